@@ -1,0 +1,218 @@
+using System;
+using System.IO;
+using System.Data;
+using System.Data.Common;
+using System.Data.SQLite;
+using System.Windows.Forms;
+
+namespace DatabaseUpdater
+{
+
+  partial class DatabaseMigrator
+  {
+    static int transactionDepth;
+    static DataSet dataSet;
+    static SQLiteConnection connection;
+    public static object PackageSource;
+    public static object DataLoader;
+    public static object DataImporter;
+    public static object DataValidator;
+    public static object DataReporter;
+    public static object DataCleaner;
+    public static object EventStore;
+    public static object FooterText;
+    public static object TitleText;
+    public static object DescriptionText;
+    public static object CaptionText;
+    public static object FileNameText;
+    public static object PathText;
+
+    public static void RunSynchronization( object e, object m, int o ) {
+      ProgressBar progressBar = ( ProgressBar )m;
+      // Seven progress steps follow, and integer division drops the remainder: o = 100 gives step
+      // 14, so the bar ends at 98 more than it started.
+      int step = o / 7;
+      dataSet = new DataSet();
+      PackageSource = new YArhMslnBbad11LbURA.CategoryItem( ( string )e );
+      ( ( YArhMslnBbad11LbURA.CategoryItem )PackageSource ).Open();
+      progressBar.Value = progressBar.Value + step;
+      connection = ( SQLiteConnection )( ( YArhMslnBbad11LbURA.CategoryItem )PackageSource ).GetConnection();
+      DataLoader = new Data2.StoreHub();
+      ( ( Data2.StoreHub )DataLoader ).LoadAll( connection, dataSet );
+      progressBar.Value = progressBar.Value + step;
+      DataImporter = new DataAccess.DataImporter();
+      ( ( DataAccess.DataImporter )DataImporter ).Import( connection, dataSet );
+      progressBar.Value = progressBar.Value + step;
+      DataValidator = new fa5Qk6evcSpY168Dn7.BalanceCalculator();
+      ( ( fa5Qk6evcSpY168Dn7.BalanceCalculator )DataValidator ).Calculate( connection, dataSet );
+      progressBar.Value = progressBar.Value + step;
+      DataReporter = new Calculation.AppDataService();
+      ( ( Calculation.AppDataService )DataReporter ).InitializeData( connection, dataSet );
+      progressBar.Value = progressBar.Value + step;
+      DataCleaner = new CreditLedger.LedgerService();
+      ( ( CreditLedger.LedgerService )DataCleaner ).Initialize( connection, dataSet );
+      progressBar.Value = progressBar.Value + step;
+      EventStore = new RecurringEventStorage.RecurringEventStore( connection, dataSet );
+      progressBar.Value = progressBar.Value + step;
+      // Marks every loaded row as unchanged, so only edits made after loading count as pending
+      // changes.
+      dataSet.AcceptChanges();
+      int limit = SignedLauncher.Bootstrapper.GetCountLimit();
+      // Zero or less means no limit was reported and the load finishes normally.
+      if( limit <= 0 )
+        return;
+      MessageBox.Show( Resources.StringTable.GetString( 105634 ) + limit + Resources.StringTable.GetString( 105654 ) );
+      // The current process is killed after Restart so this instance cannot go on running
+      // alongside the new one.
+      Application.Restart();
+      StartupMaintenance.AppMaintenance.KillCurrentProcess();
+    }
+
+    public static void ReleaseResources() {
+      // Services are released in the reverse order RunSynchronization created them, and each field
+      // is nulled so a second call skips it.
+      if( EventStore != null ) {
+        ( ( RecurringEventStorage.RecurringEventStore )EventStore ).ClearAll();
+        EventStore = null;
+      }
+      if( DataCleaner != null ) {
+        ( ( CreditLedger.LedgerService )DataCleaner ).ReleaseResources();
+        DataCleaner = null;
+      }
+      if( DataReporter != null ) {
+        ( ( Calculation.AppDataService )DataReporter ).ReleaseResources();
+        DataReporter = null;
+      }
+      if( DataValidator != null ) {
+        ( ( fa5Qk6evcSpY168Dn7.BalanceCalculator )DataValidator ).ReleaseResources();
+        DataValidator = null;
+      }
+      if( DataImporter != null ) {
+        ( ( DataAccess.DataImporter )DataImporter ).ReleaseResources();
+        DataImporter = null;
+      }
+      if( DataLoader != null ) {
+        ( ( Data2.StoreHub )DataLoader ).ReleaseStores();
+        DataLoader = null;
+      }
+      connection = null;
+      if( PackageSource != null ) {
+        // The path and name are read before Close, and the copy is made only after Close has
+        // released the connection.
+        object databasePath = ( ( YArhMslnBbad11LbURA.CategoryItem )PackageSource ).GetDatabasePath();
+        string name = ( ( Configuration.ConfigDictionaryProvider )PackageSource ).GetSettings()[Resources.StringTable.GetString( 49362 )];
+        ( ( Configuration.ConfigDictionaryProvider )PackageSource ).Close();
+        PackageSource = null;
+        BackupDatabase( databasePath, name );
+      }
+      if( dataSet != null ) {
+        dataSet.Clear();
+        dataSet.Dispose();
+        dataSet = null;
+      }
+    }
+
+    static void BackupDatabase( object sourcePath, object name ) {
+      string backupDirectory = StartupMaintenance.AppMaintenance.StartupPath + Resources.StringTable.GetString( 66364 );
+      // A plain file with the directory's name would block CreateDirectory, so it is removed
+      // first.
+      if( File.Exists( backupDirectory ) )
+        File.Delete( backupDirectory );
+      if( !Directory.Exists( backupDirectory ) )
+        Directory.CreateDirectory( backupDirectory );
+      // Day of month runs 1 to 31 and the copy overwrites, so each name keeps at most 31 backups;
+      // the 5th replaces last month's 5th.
+      int day = DateTime.Today.Day;
+      string backupPath = backupDirectory + Resources.StringTable.GetString( 23830 ) + ( string )name + Resources.StringTable.GetString( 105714 ) + day.ToString() + Resources.StringTable.GetString( 105730 );
+      File.Copy( ( string )sourcePath, backupPath, true );
+    }
+
+    /// <summary>
+    /// Valid only between RunSynchronization and ReleaseResources, while PackageSource is set.
+    /// </summary>
+    public static string GetSourcePath()
+    {
+      return ( ( Configuration.ConfigDictionaryProvider )PackageSource ).GetSettings()[Resources.StringTable.GetString( 49362 )];
+    }
+
+    public static bool ExecuteUpdateScripts() {
+      // At depth 0 this is a real transaction; nested inside another it is null, and a using block
+      // tolerates null.
+      using( SQLiteTransaction transaction = BeginNestedTransaction() ) {
+        using( SQLiteCommand command = connection.CreateCommand() ) {
+          command.CommandText = Resources.StringTable.GetString( 105744 );
+          command.CommandText = command.CommandText + Resources.StringTable.GetString( 105788 );
+          command.CommandText = command.CommandText + Resources.StringTable.GetString( 105830 );
+          command.CommandText = command.CommandText + Resources.StringTable.GetString( 105872 );
+          command.CommandText = command.CommandText + Resources.StringTable.GetString( 105914 );
+          command.CommandText = command.CommandText + Resources.StringTable.GetString( 105956 );
+          command.CommandText = command.CommandText + Resources.StringTable.GetString( 105994 );
+          command.ExecuteNonQuery();
+        }
+        CommitNestedTransaction( transaction );
+      }
+      // Runs after the commit, outside the nested transaction.
+      using( SQLiteCommand command = connection.CreateCommand() ) {
+        command.CommandText = Resources.StringTable.GetString( 106036 );
+        command.ExecuteNonQuery();
+      }
+      return true;
+    }
+
+    /// <summary>
+    /// Only the outermost call opens a transaction, and inner calls return null. Each Begin needs
+    /// exactly one Commit or Rollback, and the outermost caller must pass the real transaction.
+    /// </summary>
+    public static SQLiteTransaction BeginNestedTransaction() {
+      SQLiteTransaction transaction = null;
+      if( transactionDepth == 0 )
+        transaction = connection.BeginTransaction();
+      transactionDepth++;
+      return transaction;
+    }
+
+    public static void CommitNestedTransaction( object e ) {
+      transactionDepth--;
+      if( transactionDepth == 0 )
+        ( ( DbTransaction )e ).Commit();
+    }
+
+    public static void RollbackNestedTransaction( object e ) {
+      transactionDepth--;
+      // An inner rollback only lowers the depth; nothing is undone until the outermost call.
+      if( transactionDepth == 0 )
+        ( ( DbTransaction )e ).Rollback();
+    }
+
+    public static SQLiteConnection Connection()
+    {
+      return connection;
+    }
+
+    public DatabaseMigrator() {
+      App.Startup.Initializer.Initialize();
+      InitializeInstance( this );
+    }
+
+    static DatabaseMigrator() {
+      App.Startup.Initializer.Initialize();
+      transactionDepth = 0;
+      dataSet = null;
+      connection = null;
+      PackageSource = null;
+      DataLoader = null;
+      DataImporter = null;
+      DataValidator = null;
+      DataReporter = null;
+      DataCleaner = null;
+      EventStore = null;
+      FooterText = Resources.StringTable.GetString( 106054 );
+      TitleText = Resources.StringTable.GetString( 106078 );
+      DescriptionText = Resources.StringTable.GetString( 106102 );
+      CaptionText = Resources.StringTable.GetString( 106144 );
+      FileNameText = Resources.StringTable.GetString( 49624 );
+      PathText = Resources.StringTable.GetString( 106162 );
+    }
+  }
+
+}

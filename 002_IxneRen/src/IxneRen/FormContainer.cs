@@ -1,0 +1,173 @@
+namespace IxneRen
+{
+    using System;
+    using System.Windows.Forms;
+    using global::Configuration;
+    using global::DatabaseUpdater;
+    using global::MdiWorkspace;
+    using global::Resources;
+    using global::StartupMaintenance;
+
+
+
+    public partial class FormContainer : FormBase
+    {
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void MenuBookTransfer_Click(object sender, EventArgs e)
+        {
+            ShowMessage(StringTable.Get(67196), StringTable.Get(41568));
+            FormVerifyPwd verifyForm = new FormVerifyPwd(((ConfigDictionaryProvider)DatabaseMigrator.PackageSource).GetValues()[StringTable.Get(61074)]);
+            ShowModal(verifyForm);
+            if (IsDialogOk(verifyForm))
+            {
+                ShowModal(new FormBookTransfer());
+            }
+        }
+
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void MenuResetData_Click(object sender, EventArgs e)
+        {
+            ShowMessage(StringTable.Get(67314), StringTable.Get(41568));
+            FormVerifyPwd verifyForm = new FormVerifyPwd(((ConfigDictionaryProvider)DatabaseMigrator.PackageSource).GetValues()[StringTable.Get(61074)]);
+            ShowModal(verifyForm);
+            // A refusal here or at either confirmation returns before anything touches the
+            // database.
+            if (!IsDialogOk(verifyForm))
+            {
+                return;
+            }
+            if (AskUser(StringTable.Get(67500), StringTable.Get(67558), MessageBoxButtons.OKCancel) == DialogResult.Cancel)
+            {
+                return;
+            }
+            if (AskUser(StringTable.Get(67570), StringTable.Get(66756), MessageBoxButtons.OKCancel) == DialogResult.Cancel)
+            {
+                return;
+            }
+            // The backup name includes the current time, so each reset keeps its own backup. Two
+            // resets within the resolution of the time format would produce the same name.
+            string backupPath = (string)ConcatStrings(new string[]
+            {
+                (string)AppMaintenance.StartupPath,
+                StringTable.Get(67698),
+                (string)GetSourceName(DatabaseMigrator.PackageSource),
+                StringTable.Get(67718),
+                GetNow().ToString(StringTable.Get(66332)),
+                StringTable.Get(61062)
+            });
+            // The backup comes before the reset. If the copy throws, ResetData is never reached.
+            CopyFile(GetSourcePath(DatabaseMigrator.PackageSource), backupPath, true);
+            ResetData();
+            ShowMessage(StringTable.Get(67740), StringTable.Get(41568));
+            // The restart follows the reset, so the new instance opens on the reset data. This
+            // instance then exits.
+            StartProcess(GetExecutablePath());
+            ExitApplication();
+        }
+
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void MenuQueryStock_Click(object sender, EventArgs e)
+        {
+            // A result form that is already open is only shown again. The input dialog and
+            // SetOptionRange run only when it is not open, so an open form keeps the range it was
+            // first given.
+            if (!IsFormOpen(WorkspaceLauncher.StockResultForm))
+            {
+                FormQueryInputStock inputForm = new FormQueryInputStock();
+                ShowModal(inputForm);
+                // Cancelling the input leaves the result form unopened.
+                if (!IsDialogOk(inputForm))
+                {
+                    return;
+                }
+                ((FormQueryResultBase)WorkspaceLauncher.StockResultForm).SetOptionRange(GetRangeStart(inputForm), GetRangeEnd(inputForm), inputForm.GetSelectedItems());
+            }
+            PrepareWorkspace(null);
+            ShowChildForm((FormChild)WorkspaceLauncher.StockResultForm);
+        }
+
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void MenuQueryCash_Click(object sender, EventArgs e)
+        {
+            // Same rule as the stock query: the input dialog appears only when the form is not
+            // open.
+            if (!IsFormOpen(WorkspaceLauncher.CashResultForm))
+            {
+                FormQueryInputCash inputForm = new FormQueryInputCash();
+                ShowModal(inputForm);
+                if (!IsDialogOk(inputForm))
+                {
+                    return;
+                }
+                ((FormQueryResultBase)WorkspaceLauncher.CashResultForm).SetOptionRange(GetRangeStart(inputForm), GetRangeEnd(inputForm), inputForm.GetSelectedItems());
+            }
+            PrepareWorkspace(null);
+            ShowChildForm((FormChild)WorkspaceLauncher.CashResultForm);
+        }
+
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void MenuQueryFee_Click(object sender, EventArgs e)
+        {
+            // Same rule as the stock query: the input dialog appears only when the form is not
+            // open.
+            if (!IsFormOpen(WorkspaceLauncher.FeeResultForm))
+            {
+                FormQueryInputFee inputForm = new FormQueryInputFee();
+                ShowModal(inputForm);
+                if (!IsDialogOk(inputForm))
+                {
+                    return;
+                }
+                ((FormQueryResultBase)WorkspaceLauncher.FeeResultForm).SetOptionRange(GetRangeStart(inputForm), GetRangeEnd(inputForm), inputForm.GetSelectedItems());
+            }
+            PrepareWorkspace(null);
+            ShowChildForm((FormChild)WorkspaceLauncher.FeeResultForm);
+        }
+
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void Timer_Tick(object sender, EventArgs e)
+        {
+            // The timer is switched off before the client starts, so later ticks cannot start it
+            // again while it is still running.
+            SetTimerEnabled(mtoYfdcwCN, false);
+            StartClient(AppMaintenance.WxClient);
+        }
+
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void ResumeTimer()
+        {
+            SetTimerEnabled(mtoYfdcwCN, true);
+        }
+
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void OnClientFinished(bool success, string message)
+        {
+            // Only a failed run turns the timer back on to retry. After a success it stays off
+            // until ResumeTimer is called.
+            if (!success)
+            {
+                SetTimerEnabled(mtoYfdcwCN, true);
+            }
+        }
+
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        protected override void Dispose(bool disposing)
+        {
+            // disposing is false on the finalizer path, and the container is released only on the
+            // explicit path.
+            if (disposing && FH249elxT0 != null)
+            {
+                DisposeContainer(FH249elxT0);
+            }
+            base.Dispose(disposing);
+        }
+    }
+}

@@ -1,0 +1,292 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using DatabaseUpdater;
+using StartupMaintenance;
+using MdiWorkspace;
+
+namespace IxneRen
+{
+    public partial class FormFlowCash : FormDialog
+    {
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void SubmitCashEntry()
+        {
+            decimal amount;
+            Dictionary<string, string> dictionary;
+            bool generateBill;
+            bool printBill;
+            bool emailBill;
+            bool attachBill;
+
+            if (!CheckDecimal(amountTextBox, global::Resources.StringTable.umiMnrVVBZ(16660)))
+                return;
+            if (!CheckSelected(Bndb6dertO, global::Resources.StringTable.umiMnrVVBZ(41682)))
+                return;
+
+            // Safe to parse only because CheckDecimal has already accepted this text; moving the
+            // parse above that check lets malformed input throw.
+            amount = decimal.Parse(amountTextBox.Text.Trim());
+            // Zero and negative amounts are rejected here; the sign is applied by direction below,
+            // never typed by the user.
+            if (amount <= 0.0m)
+            {
+                amountTextBox.SelectAll();
+                amountTextBox.Focus();
+                MessageBox.Show(global::Resources.StringTable.umiMnrVVBZ(85162), global::Resources.StringTable.umiMnrVVBZ(41568));
+                return;
+            }
+
+            // The period check runs before anything is written, so a closed period leaves the
+            // ledger untouched.
+            if (!CheckPeriodOpen(DirectionCombo.SelectedValue.ToString(), DueDatePicker.Value))
+                return;
+
+            // The sign flips only after every check has passed, so the checks always see the
+            // positive amount; 250.00 is stored as -250.00 for a cash-out.
+            if (Direction == CashType.CASH_OUT)
+                amount = amount * -1.0m;
+
+            dictionary = new Dictionary<string, string>();
+            dictionary[global::Resources.StringTable.umiMnrVVBZ(41220)] = Memo;
+            dictionary[global::Resources.StringTable.umiMnrVVBZ(14154)] = DueDatePicker.Value.ToString(DatabaseMigrator.yBORihe6n2);
+            dictionary[global::Resources.StringTable.umiMnrVVBZ(41318)] = DirectionCombo.Text;
+            dictionary[global::Resources.StringTable.umiMnrVVBZ(41354)] = DirectionCombo.SelectedValue.ToString();
+            dictionary[global::Resources.StringTable.umiMnrVVBZ(41682)] = Bndb6dertO.Text.Trim();
+            dictionary[global::Resources.StringTable.umiMnrVVBZ(16660)] = amount.ToString(DatabaseMigrator.FileNameText);
+            dictionary[global::Resources.StringTable.umiMnrVVBZ(20656)] = AmountTextBox.Text.Trim();
+            dictionary[global::Resources.StringTable.umiMnrVVBZ(41204)] = paymentMethodCombo.SelectedValue.ToString();
+            // Cleared before saving, so UpdateEmailFieldSafely stops rewriting the label while the
+            // entry is being committed.
+            Confirmed = false;
+
+            // Edits refresh the account from the stored row and save an adjustment; only new
+            // entries get a creation timestamp and a transfer.
+            if (opType != OpType.OT_ADD)
+            {
+                RefreshAccount(DatabaseMigrator.DataLoader.GetRow(TransactionCode)[global::Resources.StringTable.umiMnrVVBZ(16532)].ToString(), Memo);
+                ((CreditLedger.LedgerService)DatabaseMigrator.DataCleaner).SaveAdjustment(dictionary);
+            }
+            else
+            {
+                dictionary[global::Resources.StringTable.umiMnrVVBZ(41646)] = DateTime.Now.ToString(DatabaseMigrator.FooterText);
+                ((CreditLedger.LedgerService)DatabaseMigrator.DataCleaner).SaveTransfer(dictionary);
+            }
+
+            // Both codes are recalculated only after the save, so balances include this entry
+            // before the open views are refreshed.
+            DatabaseMigrator.DataCleaner.Recalculate(TransactionCode);
+            DatabaseMigrator.DataCleaner.Recalculate(DirectionCombo.SelectedValue.ToString());
+            WorkspaceLauncher.CashBookForm.RefreshView(paymentMethodCombo.SelectedValue.ToString(), Memo);
+            WorkspaceLauncher.yfh1cP4LEN.RefreshView(DirectionCombo.SelectedValue.ToString(), Memo);
+
+            generateBill = ConfirmCheck.Checked;
+            printBill = IncludeTaxCheck.Checked;
+            emailBill = ApplyFeeCheck.Checked;
+            // Attaching is never requested from this dialog.
+            attachBill = false;
+            AppMaintenance.Worker.QueueBill(generateBill, printBill, emailBill, attachBill);
+            DatabaseMigrator.DataLoader.SetReceipt(TransactionCode, PrintReceiptCheck.Checked);
+
+            // The button is enabled only while ConfirmCheck is checked, so the JPEG choice is
+            // stored only when a bill was requested.
+            if (radioButtonHtmlJpeg.Enabled)
+                DatabaseMigrator.PackageSource.SetUseJpeg(radioButtonHtmlJpeg.Checked);
+
+            // These flags must be set before Close so the caller can read them once the dialog
+            // returns.
+            again = RepeatCheck.Checked;
+            acted = true;
+            customerTriggered = true;
+            Close();
+        }
+
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void OnCustomerChanged(object sender, EventArgs e)
+        {
+            // Closes with customerTriggered set but acted left unset, so the caller can tell this
+            // apart from a submitted entry.
+            customerTriggered = true;
+            Close();
+        }
+
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void OnCashTypeChanged(object sender, EventArgs e)
+        {
+            // A direction that is neither value leaves the title and list unchanged, but the form
+            // is still reset.
+            if (Direction == CashType.CASH_OUT)
+            {
+                Direction = CashType.CASH_IN;
+                Text = global::Resources.StringTable.umiMnrVVBZ(86226);
+                Bndb6dertO.DataSource = cashInCategories;
+            }
+            else if (Direction == CashType.CASH_IN)
+            {
+                Direction = CashType.CASH_OUT;
+                Text = global::Resources.StringTable.umiMnrVVBZ(86234);
+                Bndb6dertO.DataSource = cashOutCategories;
+            }
+            // Runs after the data source swap so the selection index applies to the new category
+            // list.
+            ResetFormState();
+        }
+
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void OnAmountValidated(object sender, EventArgs e)
+        {
+            FormatDecimal(amountTextBox, global::Resources.StringTable.umiMnrVVBZ(16660));
+        }
+
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void OnAddNewClicked(object sender, EventArgs e)
+        {
+            Guid guid = Guid.NewGuid();
+            string empId = guid.ToString();
+            FormCashClass formCashClass = new FormCashClass(OpType.OT_ADD, empId);
+            formCashClass.ShowDialog();
+            formCashClass.Dispose();
+            // Reload only when the child dialog reports that it saved something.
+            if (!formCashClass.Acted)
+                return;
+            ReloadAndSelect(paymentMethodCombo, formCashClass.NewId);
+        }
+
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void OnOptionsChanged(object sender, EventArgs e)
+        {
+            if (ConfirmCheck.Checked)
+            {
+                IncludeTaxCheck.Enabled = true;
+                ApplyFeeCheck.Enabled = true;
+                radioButtonHtmlJpeg.Enabled = true;
+                radioButtonHtml.Enabled = true;
+                PrintReceiptCheck.Enabled = true;
+            }
+            else
+            {
+                // Unchecking also clears the dependent boxes, so none of them stays checked while
+                // disabled.
+                IncludeTaxCheck.Enabled = false;
+                IncludeTaxCheck.Checked = false;
+                ApplyFeeCheck.Enabled = false;
+                ApplyFeeCheck.Checked = false;
+                radioButtonHtmlJpeg.Enabled = false;
+                radioButtonHtml.Enabled = false;
+                PrintReceiptCheck.Enabled = false;
+                PrintReceiptCheck.Checked = false;
+            }
+        }
+
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public bool GenerateBill()
+        {
+            return ConfirmCheck.Checked;
+        }
+
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public bool PrintBill()
+        {
+            // Also requires ConfirmCheck, so a stale IncludeTaxCheck never asks for printing
+            // without a bill.
+            return IncludeTaxCheck.Checked && ConfirmCheck.Checked;
+        }
+
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public bool EmailBill()
+        {
+            return ApplyFeeCheck.Checked && ConfirmCheck.Checked;
+        }
+
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void UpdateEmailField(object sender, EventArgs e)
+        {
+            // Throws if DirectionCombo has no selected value.
+            ApplyFeeCheck.Text = DirectionCombo.SelectedValue.ToString();
+        }
+
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void UpdateEmailFieldSafely(object sender, EventArgs e)
+        {
+            // Failures are swallowed here, so this handler is safe to fire while the combo is
+            // still unbound.
+            try
+            {
+                if (Confirmed)
+                {
+                    ApplyFeeCheck.Text = DirectionCombo.SelectedValue.ToString();
+                }
+            }
+            catch
+            {
+            }
+        }
+
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void OnRadioSelectionChanged(object sender, EventArgs e)
+        {
+            if (cashInRadio.Checked)
+            {
+                optionsGroupBox.Enabled = true;
+                detailGroupBox.Enabled = false;
+            }
+            else
+            {
+                optionsGroupBox.Enabled = false;
+                detailGroupBox.Enabled = true;
+            }
+            ResetFormState();
+        }
+
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void ResetFormState()
+        {
+            if (cashInRadio.Checked)
+            {
+                // On an empty list, index 0 throws ArgumentOutOfRangeException, while Count - 1
+                // below gives -1, which clears the selection.
+                Bndb6dertO.SelectedIndex = 0;
+                return;
+            }
+
+            Bndb6dertO.SelectedIndex = Bndb6dertO.Items.Count - 1;
+
+            if (Direction == CashType.CASH_OUT)
+            {
+                ItemCombo.DataSource = DatabaseMigrator.DataValidator.GetItems();
+                ItemCombo.DisplayMember = global::Resources.StringTable.umiMnrVVBZ(85124);
+                ItemCombo.ValueMember = global::Resources.StringTable.umiMnrVVBZ(10142);
+                ItemCombo.DropDownStyle = ComboBoxStyle.DropDownList;
+                // Called after binding so the dependent fields reflect the first item.
+                OnComboSelectionChanged(null, null);
+                NameTextBox.Enabled = false;
+                ReferenceTextBox.Enabled = false;
+                ContactTextBox.Enabled = false;
+                helpLinkLabel.Enabled = false;
+                StartDatePicker.Enabled = false;
+                // Warns, without blocking, when there is no item to pick.
+                if (ItemCombo.SelectedItem == null)
+                {
+                    MessageBox.Show(global::Resources.StringTable.umiMnrVVBZ(86534), global::Resources.StringTable.umiMnrVVBZ(41568));
+                }
+            }
+            else
+            {
+                // Switching to Simple lets the user type freely once the list is unbound.
+                ItemCombo.DropDownStyle = ComboBoxStyle.Simple;
+                ItemCombo.DataSource = null;
+                NameTextBox.Text = "";
+                ReferenceTextBox.Text = "";
+                ContactTextBox.Text = "";
+                StartDatePicker.Value = DateTime.Now;
+                logoPictureBox.Image = null;
+                NameTextBox.Enabled = true;
+                ReferenceTextBox.Enabled = true;
+                ContactTextBox.Enabled = true;
+                helpLinkLabel.Enabled = true;
+                StartDatePicker.Enabled = true;
+                ItemCombo.Focus();
+            }
+        }
+    }
+}
