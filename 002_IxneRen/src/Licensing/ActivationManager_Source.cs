@@ -10,7 +10,7 @@ namespace Licensing
 {
 	internal partial class ActivationManager
 	{
-		private static int TrialDays;
+		internal static int TrialDays;
 		
 		private static bool trialWarningShown;
 		
