@@ -1,0 +1,112 @@
+// Stand-in for the DataGridViewSummary control of an outside library, which is not part of these
+// sources: a DataGridView with a summary row at its foot that shows, under each column named in
+// SummaryColumns, the total of that column's visible rows. Own code, written from its callers.
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Globalization;
+using System.Windows.Forms;
+
+namespace DataHelper.DataGridViewSummary
+{
+	public class DataGridViewSummary : DataGridView
+	{
+		readonly Panel summaryRow = new Panel();
+		readonly Dictionary<int, decimal> totals = new Dictionary<int, decimal>();
+		string[] summaryColumns;
+		int summaryRowSpace;
+
+		public DataGridViewSummary()
+		{
+			summaryRow.Dock = DockStyle.Bottom;
+			summaryRow.BackColor = SystemColors.Info;
+			summaryRow.Height = RowTemplate.Height;
+			summaryRow.Paint += PaintSummaryRow;
+			Controls.Add(summaryRow);
+			DataBindingComplete += delegate { RefreshSummary(); };
+			RowsAdded += delegate { RefreshSummary(); };
+			RowsRemoved += delegate { RefreshSummary(); };
+			CellValueChanged += delegate { RefreshSummary(); };
+			Scroll += delegate { summaryRow.Invalidate(); };
+			ColumnWidthChanged += delegate { summaryRow.Invalidate(); };
+		}
+
+		public string[] SummaryColumns
+		{
+			get { return summaryColumns; }
+			set { summaryColumns = value; RefreshSummary(); }
+		}
+
+		public bool DisplaySumRowHeader { get; set; }
+		public string SumRowHeaderText { get; set; }
+		public bool SumRowHeaderTextBold { get; set; }
+
+		public Color SummaryRowBackColor
+		{
+			get { return summaryRow.BackColor; }
+			set { summaryRow.BackColor = value; }
+		}
+
+		public int SummaryRowSpace
+		{
+			get { return summaryRowSpace; }
+			set { summaryRowSpace = value; summaryRow.Height = RowTemplate.Height + value; }
+		}
+
+		public bool SummaryRowVisible
+		{
+			get { return summaryRow.Visible; }
+			set { summaryRow.Visible = value; }
+		}
+
+		bool IsSummed(DataGridViewColumn column)
+		{
+			if (summaryColumns == null) return false;
+			foreach (string name in summaryColumns)
+				if (name == column.Name || name == column.DataPropertyName) return true;
+			return false;
+		}
+
+		// Adds up the summed columns over the visible rows and repaints the summary row.
+		public void RefreshSummary()
+		{
+			totals.Clear();
+			foreach (DataGridViewColumn column in Columns)
+			{
+				if (!IsSummed(column)) continue;
+				decimal total = 0;
+				foreach (DataGridViewRow row in Rows)
+				{
+					if (row.IsNewRow || !row.Visible) continue;
+					object value = row.Cells[column.Index].Value;
+					decimal number;
+					if (value != null && value != DBNull.Value
+						&& decimal.TryParse(Convert.ToString(value, CultureInfo.CurrentCulture), NumberStyles.Any, CultureInfo.CurrentCulture, out number))
+						total += number;
+				}
+				totals[column.Index] = total;
+			}
+			summaryRow.Invalidate();
+		}
+
+		void PaintSummaryRow(object sender, PaintEventArgs e)
+		{
+			int height = summaryRow.Height - summaryRowSpace;
+			if (RowHeadersVisible && DisplaySumRowHeader && !string.IsNullOrEmpty(SumRowHeaderText))
+			{
+				using (var font = new Font(Font, SumRowHeaderTextBold ? FontStyle.Bold : FontStyle.Regular))
+					TextRenderer.DrawText(e.Graphics, SumRowHeaderText, font, new Rectangle(0, summaryRowSpace, RowHeadersWidth, height),
+						ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.Left);
+			}
+			foreach (KeyValuePair<int, decimal> total in totals)
+			{
+				if (total.Key >= Columns.Count || !Columns[total.Key].Visible) continue;
+				Rectangle cell = GetColumnDisplayRectangle(total.Key, false);
+				if (cell.Width == 0) continue;
+				string text = total.Value.ToString(Columns[total.Key].DefaultCellStyle.Format, CultureInfo.CurrentCulture);
+				TextRenderer.DrawText(e.Graphics, text, Font, new Rectangle(cell.Left, summaryRowSpace, cell.Width - 2, height),
+					ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.Right);
+			}
+		}
+	}
+}
