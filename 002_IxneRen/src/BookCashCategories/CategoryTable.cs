@@ -10,6 +10,11 @@ namespace BookCashCategories
 
     internal class CategoryTable : IxneRen.CatInfo
     {
+        public CategoryTable(System.Data.SQLite.SQLiteConnection connection)
+            : base(connection, TagStore.TableName, StringTable.Get(0xC1F0))
+        {
+        }
+
         /// <summary>
         /// Amounts start as placeholder text until CalcStat fills them in.
         /// </summary>

@@ -10,6 +10,11 @@ namespace BookStockCatalog
     /// </summary>
     internal class CategoryTable : IxneRen.CatInfo
     {
+        public CategoryTable(System.Data.SQLite.SQLiteConnection connection)
+            : base(connection, Resources.StringTable.umiMnrVVBZ(117754), Resources.StringTable.umiMnrVVBZ(49648))
+        {
+        }
+
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected override void InitTable()
         {

@@ -26,7 +26,7 @@ namespace Calculation
             QueryStorage.QueryStore();
             queryStore.Initialize(connection, dataSet);
             rateCache = new RateStore.SqliteRateCache();
-            rateCache.OpenConnection(connection);
+            rateCache.LoadRates(connection);
             ledger = new Ledger.BalanceBook();
             ledger.LoadBalances();
             itemList = new
@@ -401,14 +401,14 @@ namespace Calculation
         QueryCounts(Dictionary<string,
         string> values)
         {
-            return queryStore.QueryCounts(values);
+            return queryStore.CountRecord(values);
         }
         public Dictionary<string, int>
         QueryCountsRange(Dictionary<string,
         string> values, string
         from, string to)
         {
-            return queryStore.QueryCountsBetween(values, from, to);
+            return queryStore.CountRecordBetween(values, from, to);
         }
         public Dictionary<string, int>
         QueryCountsByKey(string key)

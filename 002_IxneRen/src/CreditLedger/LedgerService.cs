@@ -14,6 +14,9 @@ using Reporting;
 using Configuration;
 using MdiWorkspace;
 using App.Startup;
+using Categories;
+using QueryStorage;
+using fa5Qk6evcSpY168Dn7;
 
 namespace CreditLedger
 {
@@ -273,7 +276,7 @@ namespace CreditLedger
                     // Negative amounts are valued at zero. Example: amount 4 with a unit figure of
                     // 2.5 gives 10. Amount -4 gives 0, but -4 is still recorded.
                     decimal rate = amount > 0.0m ? amount : 0.0m;
-                    decimal pageValue = decimal.Parse(pageRow[((CategoryItem)DatabaseMigrator.PackageSource).S7jX7nnNyy()].ToString()) * rate;
+                    decimal pageValue = decimal.Parse(pageRow[((CategoryItem)DatabaseMigrator.PackageSource).GetColumnName()].ToString()) * rate;
                     string valueText = pageValue.ToString((string)DatabaseMigrator.FileNameText);
 
                     Dictionary<string, string> record = new Dictionary<string, string>();
@@ -300,7 +303,7 @@ namespace CreditLedger
                     store.InsertRecord(record);
                 }
 
-                ((ConfigDictionaryProvider)DatabaseMigrator.PackageSource).WfG1WKMdfn(StringTable.umiMnrVVBZ(41830), date.ToString((string)DatabaseMigrator.yBORihe6n2));
+                ((ConfigDictionaryProvider)DatabaseMigrator.PackageSource).SetValue(StringTable.umiMnrVVBZ(41830), date.ToString((string)DatabaseMigrator.yBORihe6n2));
                 DatabaseMigrator.CommitNestedTransaction(transaction);
             }
             return true;
@@ -379,14 +382,14 @@ namespace CreditLedger
         /// </summary>
         public bool PostAccounts(Dictionary<string, string> values)
         {
-            Dictionary<string, int> res = recordStore.pddfgre1eK(values);
+            Dictionary<string, int> res = recordStore.InsertEntry(values);
             ((LedgerService)DatabaseMigrator.DataCleaner).PublishSummary(res);
             return true;
         }
 
         public bool PostCredits(Dictionary<string, string> values)
         {
-            Dictionary<string, int> res = recordStore.MapCountsFromStrings(values);
+            Dictionary<string, int> res = recordStore.UpdateEntry(values);
             ((LedgerService)DatabaseMigrator.DataCleaner).PublishSummary(res);
             return true;
         }
@@ -401,7 +404,7 @@ namespace CreditLedger
             using (SQLiteTransaction transaction = DatabaseMigrator.BeginNestedTransaction())
             {
                 values.Remove(StringTable.umiMnrVVBZ(41204));
-                Dictionary<string, int> res = recordStore.pddfgre1eK(values);
+                Dictionary<string, int> res = recordStore.InsertEntry(values);
                 ((LedgerService)DatabaseMigrator.DataCleaner).PublishSummary(res);
                 // The value under 41682 moves to 41246 for the balance update.
                 balanceValues[StringTable.umiMnrVVBZ(41246)] = balanceValues[StringTable.umiMnrVVBZ(41682)];
@@ -421,8 +424,8 @@ namespace CreditLedger
 
                 balanceValues.Remove(StringTable.umiMnrVVBZ(16660));
                 BalanceCalculator calculator = (BalanceCalculator)DatabaseMigrator.DataValidator;
-                Dictionary<string, int> transVal = calculator.LWa6jVdZRS(balanceValues);
-                calculator.dnq6XOfeLN(transVal);
+                Dictionary<string, int> transVal = calculator.ReadEntries(balanceValues);
+                calculator.PublishCounts(transVal);
                 DatabaseMigrator.CommitNestedTransaction(transaction);
             }
             return true;
@@ -435,7 +438,7 @@ namespace CreditLedger
             using (SQLiteTransaction transaction = DatabaseMigrator.BeginNestedTransaction())
             {
                 values.Remove(StringTable.umiMnrVVBZ(41204));
-                Dictionary<string, int> res = recordStore.MapCountsFromStrings(values);
+                Dictionary<string, int> res = recordStore.UpdateEntry(values);
                 ((LedgerService)DatabaseMigrator.DataCleaner).PublishSummary(res);
                 balanceValues[StringTable.umiMnrVVBZ(41246)] = balanceValues[StringTable.umiMnrVVBZ(41682)];
                 balanceValues.Remove(StringTable.umiMnrVVBZ(41682));
@@ -455,8 +458,8 @@ namespace CreditLedger
 
                 balanceValues.Remove(StringTable.umiMnrVVBZ(16660));
                 BalanceCalculator calculator = (BalanceCalculator)DatabaseMigrator.DataValidator;
-                Dictionary<string, int> transVal = calculator.vE562bvWq7(balanceValues);
-                calculator.dnq6XOfeLN(transVal);
+                Dictionary<string, int> transVal = calculator.ReadEntriesFromMap(balanceValues);
+                calculator.PublishCounts(transVal);
                 DatabaseMigrator.CommitNestedTransaction(transaction);
             }
             return true;
@@ -471,9 +474,9 @@ namespace CreditLedger
             using (SQLiteTransaction transaction = DatabaseMigrator.BeginNestedTransaction())
             {
                 BalanceCalculator calculator = (BalanceCalculator)DatabaseMigrator.DataValidator;
-                if (calculator.YjoDalb6Nb(batchGuid))
+                if (calculator.IsDraftEntry(batchGuid))
                 {
-                    if (!calculator.EO4DihpY7v(batchGuid))
+                    if (!calculator.RemoveDraftEntry(batchGuid))
                     {
                         return false;
                     }
@@ -483,13 +486,13 @@ namespace CreditLedger
                 {
                     // Every other batch has its balance effect reversed through the counts the
                     // calculator returns.
-                    Dictionary<string, int> dic = calculator.GpF6bd9xew(batchGuid);
-                    calculator.dnq6XOfeLN(dic);
+                    Dictionary<string, int> dic = calculator.LoadEntryCounts(batchGuid);
+                    calculator.PublishCounts(dic);
                 }
 
                 // Counts are taken and published after the balance reversal, inside the same
                 // transaction.
-                Dictionary<string, int> counts = recordStore.TakeCountsForKey(batchGuid);
+                Dictionary<string, int> counts = recordStore.DeleteEntry(batchGuid);
                 ((LedgerService)DatabaseMigrator.DataCleaner).PublishSummary(counts);
                 DatabaseMigrator.CommitNestedTransaction(transaction);
             }
@@ -516,7 +519,7 @@ namespace CreditLedger
                 // with different dates land in different tables.
                 string itemTable = string.Concat(StringTable.umiMnrVVBZ(41846), values[StringTable.umiMnrVVBZ(14154)], StringTable.umiMnrVVBZ(16566));
                 recordStore.UpdateRecordField(batchGuid, itemTable);
-                calculator.HGD6UE64jZ(batchGuid, itemTable);
+                calculator.PersistEntryField(batchGuid, itemTable);
                 // Each detail row is registered against the batch and the item table before any
                 // amounts are posted.
                 foreach (DataRow dr in dt.Rows)
@@ -525,7 +528,7 @@ namespace CreditLedger
                     appData.SaveSettings(batchGuid, str_guid, itemTable);
                 }
 
-                Dictionary<string, int> res = recordStore.MapCountsWithRecordIndex(values);
+                Dictionary<string, int> res = recordStore.InsertEntry(values);
                 ((LedgerService)DatabaseMigrator.DataCleaner).PublishSummary(res);
 
                 // The balance side is posted only when the header carries a value under 14098.
@@ -549,8 +552,8 @@ namespace CreditLedger
                     balanceValues.Remove(StringTable.umiMnrVVBZ(14770));
                     balanceValues.Remove(StringTable.umiMnrVVBZ(17846));
                     balanceValues.Remove(StringTable.umiMnrVVBZ(17834));
-                    Dictionary<string, int> transVal = calculator.LWa6jVdZRS(balanceValues);
-                    calculator.dnq6XOfeLN(transVal);
+                    Dictionary<string, int> transVal = calculator.ReadEntries(balanceValues);
+                    calculator.PublishCounts(transVal);
                 }
 
                 // Direction comes from the sign of the total. Above zero is CREDIT_IN; zero and
@@ -592,7 +595,7 @@ namespace CreditLedger
                     decimal deci_out = decimal.Parse(dr[StringTable.umiMnrVVBZ(41874)].ToString());
                     // The stored ratio is the row's first amount over its second. Example: 150
                     // over 50 gives 3, formatted with the category's format.
-                    item[StringTable.umiMnrVVBZ(41886)] = (deci_in / deci_out).ToString(((CategoryItem)DatabaseMigrator.PackageSource).eq0HsEpiVh());
+                    item[StringTable.umiMnrVVBZ(41886)] = (deci_in / deci_out).ToString(((CategoryItem)DatabaseMigrator.PackageSource).GetPriceFormat());
                     Dictionary<string, int> newDic = appData.QueryCounts(item);
                     appData.ProcessResults(newDic);
 
@@ -631,7 +634,7 @@ namespace CreditLedger
             {
                 BalanceCalculator calculator = (BalanceCalculator)DatabaseMigrator.DataValidator;
                 AppDataService appData = (AppDataService)DatabaseMigrator.DataReporter;
-                Dictionary<string, int> res = recordStore.MapCountsWithNullDefault(values);
+                Dictionary<string, int> res = recordStore.UpdateEntry(values);
                 ((LedgerService)DatabaseMigrator.DataCleaner).PublishSummary(res);
 
                 Dictionary<string, int> dic = new Dictionary<string, int>();
@@ -657,15 +660,15 @@ namespace CreditLedger
                     balanceValues.Remove(StringTable.umiMnrVVBZ(14770));
                     balanceValues.Remove(StringTable.umiMnrVVBZ(17846));
                     balanceValues.Remove(StringTable.umiMnrVVBZ(17834));
-                    dic = calculator.vE562bvWq7(balanceValues);
+                    dic = calculator.ReadEntriesFromMap(balanceValues);
                 }
                 else
                 {
                     string str_guid = balanceValues[StringTable.umiMnrVVBZ(41220)];
-                    dic = calculator.GpF6bd9xew(str_guid);
+                    dic = calculator.LoadEntryCounts(str_guid);
                 }
 
-                calculator.dnq6XOfeLN(dic);
+                calculator.PublishCounts(dic);
 
                 // dt may be null when only the header changed. Detail postings and their
                 // registrations are then skipped.
@@ -756,7 +759,7 @@ namespace CreditLedger
                             item[StringTable.umiMnrVVBZ(15508)] = dr[StringTable.umiMnrVVBZ(15508)].ToString();
                             decimal deci_in = decimal.Parse(dr[StringTable.umiMnrVVBZ(41862)].ToString());
                             decimal deci_out = decimal.Parse(dr[StringTable.umiMnrVVBZ(41874)].ToString());
-                            item[StringTable.umiMnrVVBZ(41886)] = (deci_in / deci_out).ToString(((CategoryItem)DatabaseMigrator.PackageSource).eq0HsEpiVh());
+                            item[StringTable.umiMnrVVBZ(41886)] = (deci_in / deci_out).ToString(((CategoryItem)DatabaseMigrator.PackageSource).GetPriceFormat());
                             item[StringTable.umiMnrVVBZ(16660)] = dr[StringTable.umiMnrVVBZ(41862)].ToString();
                             if (dr.RowState == DataRowState.Added)
                             {
@@ -816,7 +819,7 @@ namespace CreditLedger
                 // registration is moved to it.
                 string itemTable = string.Concat(StringTable.umiMnrVVBZ(41846), values[StringTable.umiMnrVVBZ(14154)], StringTable.umiMnrVVBZ(16566));
                 recordStore.AppendSuffixField(batchGuid, itemTable);
-                calculator.ufG63hDNpV(batchGuid, itemTable);
+                calculator.AppendEntryValue(batchGuid, itemTable);
                 if (dt != null)
                 {
                     foreach (DataRow dr in dt.Rows)
@@ -854,10 +857,10 @@ namespace CreditLedger
             {
                 BalanceCalculator calculator = (BalanceCalculator)DatabaseMigrator.DataValidator;
                 AppDataService appData = (AppDataService)DatabaseMigrator.DataReporter;
-                Dictionary<string, int> sourceCounts = recordStore.TakeCountsForSource(batchGuid);
+                Dictionary<string, int> sourceCounts = recordStore.DeleteEntry(batchGuid);
                 ((LedgerService)DatabaseMigrator.DataCleaner).PublishSummary(sourceCounts);
-                Dictionary<string, int> dic = calculator.GpF6bd9xew(batchGuid);
-                calculator.dnq6XOfeLN(dic);
+                Dictionary<string, int> dic = calculator.LoadEntryCounts(batchGuid);
+                calculator.PublishCounts(dic);
                 Dictionary<string, int> counts = appData.QueryCountsByKey(batchGuid);
                 appData.ProcessResults(counts);
                 appData.ImportNames(new List<string>(counts.Keys));
@@ -865,7 +868,7 @@ namespace CreditLedger
                 // throws ArgumentOutOfRangeException before anything is committed.
                 string suffix = batchGuid.Substring(7);
                 recordStore.DeleteRecordAndCounters(suffix);
-                calculator.wfM6C2JMa5(suffix);
+                calculator.RemoveEntry(suffix);
                 appData.RemoveKey(suffix);
                 DatabaseMigrator.CommitNestedTransaction(transaction);
             }
@@ -887,7 +890,7 @@ namespace CreditLedger
             {
                 BalanceCalculator calculator = (BalanceCalculator)DatabaseMigrator.DataValidator;
                 AppDataService appData = (AppDataService)DatabaseMigrator.DataReporter;
-                Dictionary<string, int> res = recordStore.MapCountsWithRecordIndex(values);
+                Dictionary<string, int> res = recordStore.InsertEntry(values);
                 ((LedgerService)DatabaseMigrator.DataCleaner).PublishSummary(res);
 
                 if (balanceValues.ContainsKey(StringTable.umiMnrVVBZ(14098)))
@@ -908,8 +911,8 @@ namespace CreditLedger
                     balanceValues.Remove(StringTable.umiMnrVVBZ(14770));
                     balanceValues.Remove(StringTable.umiMnrVVBZ(17846));
                     balanceValues.Remove(StringTable.umiMnrVVBZ(17834));
-                    Dictionary<string, int> transVal = calculator.LWa6jVdZRS(balanceValues);
-                    calculator.dnq6XOfeLN(transVal);
+                    Dictionary<string, int> transVal = calculator.ReadEntries(balanceValues);
+                    calculator.PublishCounts(transVal);
                 }
 
                 decimal transTotal = decimal.Parse(listValues[StringTable.umiMnrVVBZ(14770)]);
@@ -986,7 +989,7 @@ namespace CreditLedger
             {
                 BalanceCalculator calculator = (BalanceCalculator)DatabaseMigrator.DataValidator;
                 AppDataService appData = (AppDataService)DatabaseMigrator.DataReporter;
-                Dictionary<string, int> res = recordStore.MapCountsWithNullDefault(values);
+                Dictionary<string, int> res = recordStore.UpdateEntry(values);
                 ((LedgerService)DatabaseMigrator.DataCleaner).PublishSummary(res);
 
                 Dictionary<string, int> dic = new Dictionary<string, int>();
@@ -1010,15 +1013,15 @@ namespace CreditLedger
                     balanceValues.Remove(StringTable.umiMnrVVBZ(14770));
                     balanceValues.Remove(StringTable.umiMnrVVBZ(17846));
                     balanceValues.Remove(StringTable.umiMnrVVBZ(17834));
-                    dic = calculator.vE562bvWq7(balanceValues);
+                    dic = calculator.ReadEntriesFromMap(balanceValues);
                 }
                 else
                 {
                     string str_guid = balanceValues[StringTable.umiMnrVVBZ(41220)];
-                    dic = calculator.GpF6bd9xew(str_guid);
+                    dic = calculator.LoadEntryCounts(str_guid);
                 }
 
-                calculator.dnq6XOfeLN(dic);
+                calculator.PublishCounts(dic);
 
                 if (dt != null)
                 {
@@ -1249,10 +1252,10 @@ namespace CreditLedger
             {
                 BalanceCalculator calculator = (BalanceCalculator)DatabaseMigrator.DataValidator;
                 AppDataService appData = (AppDataService)DatabaseMigrator.DataReporter;
-                Dictionary<string, int> sourceCounts = recordStore.TakeCountsForSource(batchGuid);
+                Dictionary<string, int> sourceCounts = recordStore.DeleteEntry(batchGuid);
                 ((LedgerService)DatabaseMigrator.DataCleaner).PublishSummary(sourceCounts);
-                Dictionary<string, int> dic = calculator.GpF6bd9xew(batchGuid);
-                calculator.dnq6XOfeLN(dic);
+                Dictionary<string, int> dic = calculator.LoadEntryCounts(batchGuid);
+                calculator.PublishCounts(dic);
                 Dictionary<string, int> counts = appData.QueryCountsByKey(batchGuid);
                 appData.ProcessResults(counts);
                 appData.ImportNames(new List<string>(counts.Keys));
@@ -1267,21 +1270,21 @@ namespace CreditLedger
             // before the write. StampRecordAsClosed differs only in the status value.
             values[StringTable.umiMnrVVBZ(41646)] = DateTime.Now.ToString((string)DatabaseMigrator.FooterText);
             values[StringTable.umiMnrVVBZ(41682)] = StringTable.umiMnrVVBZ(22884);
-            Dictionary<string, int> res = recordStore.MapCountsByKey(values);
+            Dictionary<string, int> res = recordStore.InsertEntry(values);
             ((LedgerService)DatabaseMigrator.DataCleaner).PublishSummary(res);
             return true;
         }
 
         public bool ComputeTotals(Dictionary<string, string> values)
         {
-            Dictionary<string, int> res = recordStore.jlifAF4l8D(values);
+            Dictionary<string, int> res = recordStore.UpdateEntry(values);
             ((LedgerService)DatabaseMigrator.DataCleaner).PublishSummary(res);
             return true;
         }
 
         public bool LoadAccountTotals(string name)
         {
-            Dictionary<string, int> res = recordStore.TakeCountsForName(name);
+            Dictionary<string, int> res = recordStore.DeleteEntry(name);
             ((LedgerService)DatabaseMigrator.DataCleaner).PublishSummary(res);
             return true;
         }
@@ -1290,21 +1293,21 @@ namespace CreditLedger
         {
             values[StringTable.umiMnrVVBZ(41646)] = DateTime.Now.ToString((string)DatabaseMigrator.FooterText);
             values[StringTable.umiMnrVVBZ(41682)] = StringTable.umiMnrVVBZ(41914);
-            Dictionary<string, int> res = recordStore.MapCountsByKey(values);
+            Dictionary<string, int> res = recordStore.InsertEntry(values);
             ((LedgerService)DatabaseMigrator.DataCleaner).PublishSummary(res);
             return true;
         }
 
         public bool ComputeBalances(Dictionary<string, string> values)
         {
-            Dictionary<string, int> res = recordStore.jlifAF4l8D(values);
+            Dictionary<string, int> res = recordStore.UpdateEntry(values);
             ((LedgerService)DatabaseMigrator.DataCleaner).PublishSummary(res);
             return true;
         }
 
         public bool LoadLedgerTotals(string name)
         {
-            Dictionary<string, int> res = recordStore.TakeCountsForName(name);
+            Dictionary<string, int> res = recordStore.DeleteEntry(name);
             ((LedgerService)DatabaseMigrator.DataCleaner).PublishSummary(res);
             return true;
         }

@@ -286,7 +286,7 @@ namespace DataSync
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void NotifyTableLoaded(object cache, object tableName)
 		{
-			((DataSetCache)cache).aQ0nf8Anjs((string)tableName);
+			((DataSetCache)cache).LoadTable((string)tableName);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -13,19 +13,31 @@ namespace DatabaseUpdater
     static int transactionDepth;
     static DataSet dataSet;
     static SQLiteConnection connection;
-    public static object PackageSource;
-    public static object DataLoader;
-    public static object DataImporter;
-    public static object DataValidator;
-    public static object DataReporter;
-    public static object DataCleaner;
-    public static object EventStore;
-    public static object FooterText;
-    public static object TitleText;
-    public static object DescriptionText;
-    public static object CaptionText;
-    public static object FileNameText;
-    public static object PathText;
+    public static YArhMslnBbad11LbURA.CategoryItem PackageSource;
+    public static Data2.StoreHub DataLoader;
+    public static DataAccess.DataImporter DataImporter;
+    public static fa5Qk6evcSpY168Dn7.BalanceCalculator DataValidator;
+    public static Calculation.AppDataService DataReporter;
+    public static CreditLedger.LedgerService DataCleaner;
+    public static RecurringEventStorage.RecurringEventStore EventStore;
+    public static string FooterText;
+    public static string TitleText;
+    public static string DescriptionText;
+    public static string CaptionText;
+    public static string FileNameText;
+    public static string PathText;
+
+    // Other names that callers use for the reminder store and for the date and date-time formats.
+    public static RecurringEventStorage.RecurringEventStore dao { get { return EventStore; } }
+    public static RecurringEventStorage.RecurringEventStore RecurringEvents { get { return EventStore; } }
+    public static RecurringEventStorage.RecurringEventStore ReminderStore { get { return EventStore; } }
+    public static string yBORihe6n2 { get { return TitleText; } }
+    public static string DateFormat { get { return TitleText; } }
+    public static string DateFormatText { get { return TitleText; } }
+    public static string format { get { return TitleText; } }
+    public static string OrigDateFormat { get { return TitleText; } }
+    public static string NNIRBnpURP { get { return FooterText; } }
+    public static string DateTimeFormat { get { return FooterText; } }
 
     public static void RunSynchronization( object e, object m, int o ) {
       ProgressBar progressBar = ( ProgressBar )m;

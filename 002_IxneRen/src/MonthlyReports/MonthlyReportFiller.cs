@@ -16,6 +16,12 @@ namespace MonthlyReports
     /// </summary>
     class MonthlyReportFiller : SqliteTableCache
     {
+        public MonthlyReportFiller(DataSet dataSet, System.Data.SQLite.SQLiteConnection connection)
+            : base(dataSet, connection, nameof(MonthlyReportFiller))
+        {
+            InitializeLibrary();
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         static DateTime ShiftToPreviousMonth(DateTime dtm)
         {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Data.SQLite;
 using System.Data;
+using DataAccess;
 
 namespace Records {
 
@@ -20,7 +21,7 @@ namespace Records {
 						string table = Resources.StringTable.GetString(112482);
 						string query = (string)JoinStrings(Resources.StringTable.GetString(119744), table, Resources.StringTable.GetString(113948));
 
-						ProcessData(connection, dataSet, table, query);
+						LoadTable(connection, dataSet, table, query);
 
 						idsByPath = new Dictionary<string,string>();
 

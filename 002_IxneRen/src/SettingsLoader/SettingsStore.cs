@@ -32,7 +32,7 @@ namespace SettingsLoader
                     // it.
                     continue;
                 }
-                Dictionary<string, string> values = item.vX21RfdFg9();
+                Dictionary<string, string> values = item.GetSettings();
                 // Both keys are checked before indexing, but bool.Parse throws on any text other
                 // than true or false (any case), and that exception is not caught here.
                 if (values.ContainsKey(Resources.StringTable.umiMnrVVBZ(61086))
@@ -122,7 +122,7 @@ namespace SettingsLoader
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void ReadItem(object item)
         {
-            ((YArhMslnBbad11LbURA.CategoryItem)item).uaIHTcdLdN();
+            ((YArhMslnBbad11LbURA.CategoryItem)item).Open();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -134,7 +134,7 @@ namespace SettingsLoader
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void FinishReading(object item)
         {
-            ((Configuration.ConfigDictionaryProvider)item).akc1TADJWx();
+            ((Configuration.ConfigDictionaryProvider)item).Close();
         }
     }
 }

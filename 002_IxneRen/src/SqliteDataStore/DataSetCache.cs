@@ -8,8 +8,14 @@ namespace SqliteDataStore {
     internal partial class DataSetCache {
         protected object tablePrefix;
         protected object sqliteConnection;
-        protected object dataSet;
+        protected DataSet dataSet;
         protected Dictionary<string, DataRow> rowCache;
+
+        // The entry's key, its date and its creation stamp, as the stores and screens name them
+        // in the values they pass; rows are kept in date order, and by stamp within a date.
+        protected static readonly string IdColumn = Resources.StringTable.umiMnrVVBZ(41220);
+        protected static readonly string DateColumn = Resources.StringTable.umiMnrVVBZ(14154);
+        protected static readonly string StampColumn = Resources.StringTable.umiMnrVVBZ(41646);
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void Initialize(SQLiteConnection connection, DataSet data, string prefix) {
@@ -24,7 +30,7 @@ namespace SqliteDataStore {
             DataTable table = ((DataSet) dataSet).Tables[tableName];
             for (int index = 0; index < table.Rows.Count; index++) {
                 DataRow row = table.Rows[index];
-                string id = row["id"].ToString();
+                string id = row[IdColumn].ToString();
                 rowCache[id] = row;
             }
         }
@@ -60,7 +66,7 @@ namespace SqliteDataStore {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public bool DeleteRecord(string id) {
             using (SQLiteCommand command = ((SQLiteConnection) sqliteConnection).CreateCommand()) {
-                command.CommandText = string.Concat(new string[]{"Delete from ", (string) tablePrefix, " where id=@id", ";"});
+                command.CommandText = string.Concat(new string[]{"Delete from ", (string) tablePrefix, " where ", IdColumn, "=@id", ";"});
                 command.Parameters.AddWithValue("@id", id);
                 command.ExecuteNonQuery();
             }
@@ -71,10 +77,10 @@ namespace SqliteDataStore {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public Dictionary<string, int> UpdateRow(Dictionary<string, string> values, string groupColumn) {
             Dictionary<string, int> result = new Dictionary<string, int>();
-            string id = values["id"];
+            string id = values[IdColumn];
             DataRow row = rowCache[id];
             DataTable table = row.Table;
-            DateTime oldCreatedAt = DateTime.Parse(row["createdAt"].ToString());
+            DateTime oldCreatedAt = DateTime.Parse(row[DateColumn].ToString());
             string oldGroup = row[groupColumn].ToString();
             foreach (KeyValuePair<string, string> field in values) {
                 if (field.Value == null) {
@@ -89,8 +95,8 @@ namespace SqliteDataStore {
                 string oldTableName = QualifyTableName(oldGroup);
                 string newTableName = QualifyTableName(newGroup);
                 DataTable targetTable = ((DataSet) dataSet).Tables[newTableName];
-                DateTime newCreatedAt = DateTime.Parse(values["createdAt"]);
-                int position = FindInsertPosition(targetTable, newCreatedAt, row["microtime"].ToString());
+                DateTime newCreatedAt = DateTime.Parse(values[DateColumn]);
+                int position = FindInsertPosition(targetTable, newCreatedAt, row[StampColumn].ToString());
                 DataRow newRow = targetTable.NewRow();
                 foreach (KeyValuePair<string, string> field in values) {
                     if (field.Value != null) {
@@ -98,7 +104,7 @@ namespace SqliteDataStore {
                     }
                 }
 
-                newRow["microtime"] = row["microtime"].ToString();
+                newRow[StampColumn] = row[StampColumn].ToString();
                 targetTable.Rows.InsertAt(newRow, position);
                 result[newGroup] = position;
                 result[oldGroup] = row.Table.Rows.IndexOf(row);
@@ -107,9 +113,9 @@ namespace SqliteDataStore {
                 targetTable.AcceptChanges();
                 table.AcceptChanges();
             } else {
-                DateTime newCreatedAt = DateTime.Parse(values["createdAt"]);
+                DateTime newCreatedAt = DateTime.Parse(values[DateColumn]);
                 if (oldCreatedAt < newCreatedAt) {
-                    int position = FindInsertPosition(table, newCreatedAt, row["microtime"].ToString());
+                    int position = FindInsertPosition(table, newCreatedAt, row[StampColumn].ToString());
                     result[oldGroup] = table.Rows.IndexOf(row);
                     if (position != table.Rows.IndexOf(row)) {
                         DataRow copy = table.NewRow();
@@ -119,7 +125,7 @@ namespace SqliteDataStore {
                         rowCache[id] = copy;
                     }
                 } else if (oldCreatedAt > newCreatedAt) {
-                    int position = FindInsertPosition(table, newCreatedAt, row["microtime"].ToString());
+                    int position = FindInsertPosition(table, newCreatedAt, row[StampColumn].ToString());
                     result[oldGroup] = position;
                     if (position != table.Rows.IndexOf(row)) {
                         DataRow copy = table.NewRow();
@@ -140,13 +146,13 @@ namespace SqliteDataStore {
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public bool UpdateRecord(Dictionary<string, string> record) {
-            string id = record["id"];
+            string id = record[IdColumn];
             string sql = string.Concat("Update ", (string) tablePrefix, " set ");
             List<SQLiteParameter> parameters = new List<SQLiteParameter>();
             foreach (KeyValuePair<string, string> field in record) {
-                if (!(field.Key == "id")) {
+                if (!(field.Key == IdColumn)) {
                     if (field.Value == null) {
-                        sql = string.Concat(sql, field.Key, ",");
+                        sql = string.Concat(sql, field.Key, "=null,");
                     } else {
                         string parameterName = "@p" + parameters.Count;
                         sql = string.Concat(new string[]{sql, field.Key, "=", parameterName, ","});
@@ -156,7 +162,7 @@ namespace SqliteDataStore {
             }
 
             sql = sql.Trim(new char[]{','});
-            sql = string.Concat(sql, " where id=@id", ";");
+            sql = string.Concat(sql, " where ", IdColumn, "=@id;");
             parameters.Add(new SQLiteParameter("@id", id));
             using (SQLiteCommand command = ((SQLiteConnection) sqliteConnection).CreateCommand()) {
                 command.CommandText = sql;
@@ -172,14 +178,14 @@ namespace SqliteDataStore {
             Dictionary<string, int> result = new Dictionary<string, int>();
             string tableName = QualifyTableName(name);
             DataTable table = ((DataSet) dataSet).Tables[tableName];
-            int position = FindInsertPosition(table, DateTime.Parse(values["createdAt"]), values["microtime"]);
+            int position = FindInsertPosition(table, DateTime.Parse(values[DateColumn]), values[StampColumn]);
             DataRow row = table.NewRow();
             foreach (KeyValuePair<string, string> field in values) {
                 row[field.Key] = field.Value;
             }
 
             table.Rows.InsertAt(row, position);
-            rowCache[row["id"].ToString()] = row;
+            rowCache[row[IdColumn].ToString()] = row;
             table.AcceptChanges();
             result[name] = position;
             return result;
@@ -249,12 +255,12 @@ namespace SqliteDataStore {
             int index = rows.Count - 1;
             while (index >= 0) {
                 DataRow row = rows[index];
-                DateTime rowCreatedAt = DateTime.Parse(row["createdAt"].ToString());
+                DateTime rowCreatedAt = DateTime.Parse(row[DateColumn].ToString());
                 if (DateTime.Compare(rowCreatedAt, createdAt) < 0) {
                     break;
                 }
 
-                if (rowCreatedAt == createdAt && string.Compare(row["microtime"].ToString(), (string) microtime) < 0) {
+                if (rowCreatedAt == createdAt && string.Compare(row[StampColumn].ToString(), (string) microtime) < 0) {
                     break;
                 }
 
@@ -296,25 +302,25 @@ namespace SqliteDataStore {
             }
 
             DataRow previous = table.Rows[index - 1];
-            if (previous["createdAt"].ToString() != row["createdAt"].ToString()) {
+            if (previous[DateColumn].ToString() != row[DateColumn].ToString()) {
                 return false;
             }
 
-            string rowMicrotime = row["microtime"].ToString();
-            string previousMicrotime = previous["microtime"].ToString();
-            row["microtime"] = previousMicrotime;
+            string rowMicrotime = row[StampColumn].ToString();
+            string previousMicrotime = previous[StampColumn].ToString();
+            row[StampColumn] = previousMicrotime;
             DataRow moved = table.NewRow();
             moved.ItemArray = previous.ItemArray;
             table.Rows.Remove(previous);
-            moved["microtime"] = rowMicrotime;
+            moved[StampColumn] = rowMicrotime;
             table.Rows.InsertAt(moved, index);
-            rowCache[moved["id"].ToString()] = moved;
+            rowCache[moved[IdColumn].ToString()] = moved;
             ShouldProcessRow(table, index - 1);
             table.AcceptChanges();
             string sql = string.Concat(new string[]{"Update ", (string) tablePrefix, Resources.StringTable.umiMnrVVBZ(110622), previousMicrotime, Resources.StringTable.umiMnrVVBZ(110648)});
             sql = string.Concat(sql, " where id=", id, Resources.StringTable.umiMnrVVBZ(110656));
             sql = string.Concat(new string[]{sql, "Update ", (string) tablePrefix, Resources.StringTable.umiMnrVVBZ(110622), rowMicrotime, Resources.StringTable.umiMnrVVBZ(110648)});
-            sql = string.Concat(sql, " where id=", moved["id"].ToString(), Resources.StringTable.umiMnrVVBZ(110656));
+            sql = string.Concat(sql, " where id=", moved[IdColumn].ToString(), Resources.StringTable.umiMnrVVBZ(110656));
             using (SQLiteCommand command = ((SQLiteConnection) sqliteConnection).CreateCommand()) {
                 command.CommandText = sql;
                 command.ExecuteNonQuery();
@@ -333,25 +339,25 @@ namespace SqliteDataStore {
             }
 
             DataRow next = table.Rows[index + 1];
-            if (next["createdAt"].ToString() != row["createdAt"].ToString()) {
+            if (next[DateColumn].ToString() != row[DateColumn].ToString()) {
                 return false;
             }
 
-            string rowMicrotime = row["microtime"].ToString();
-            string nextMicrotime = next["microtime"].ToString();
-            row["microtime"] = nextMicrotime;
+            string rowMicrotime = row[StampColumn].ToString();
+            string nextMicrotime = next[StampColumn].ToString();
+            row[StampColumn] = nextMicrotime;
             DataRow moved = table.NewRow();
             moved.ItemArray = next.ItemArray;
             table.Rows.Remove(next);
-            moved["microtime"] = rowMicrotime;
+            moved[StampColumn] = rowMicrotime;
             table.Rows.InsertAt(moved, index);
-            rowCache[moved["id"].ToString()] = moved;
+            rowCache[moved[IdColumn].ToString()] = moved;
             ShouldProcessRow(table, index);
             table.AcceptChanges();
             string sql = string.Concat(new string[]{"Update ", (string) tablePrefix, Resources.StringTable.umiMnrVVBZ(110622), nextMicrotime, Resources.StringTable.umiMnrVVBZ(110648)});
             sql = string.Concat(sql, " where id=", id, Resources.StringTable.umiMnrVVBZ(110656));
             sql = string.Concat(new string[]{sql, "Update ", (string) tablePrefix, Resources.StringTable.umiMnrVVBZ(110622), rowMicrotime, Resources.StringTable.umiMnrVVBZ(110648)});
-            sql = string.Concat(sql, " where id=", moved["id"].ToString(), Resources.StringTable.umiMnrVVBZ(110656));
+            sql = string.Concat(sql, " where id=", moved[IdColumn].ToString(), Resources.StringTable.umiMnrVVBZ(110656));
             using (SQLiteCommand command = ((SQLiteConnection) sqliteConnection).CreateCommand()) {
                 command.CommandText = sql;
                 command.ExecuteNonQuery();

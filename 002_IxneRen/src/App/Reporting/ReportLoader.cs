@@ -19,6 +19,16 @@ namespace App.Reporting
         private DataTable year_dt;
         private DataTable dt;
 
+        /// <summary>
+        /// Three leading columns (category, code, name) and one value column per period.
+        /// </summary>
+        public ReportLoader(SQLiteConnection connection)
+        {
+            con = connection;
+            dayStart = 3;
+            dayCount = 1;
+        }
+
         public void LoadPeriodData(DateTime b, DateTime e, List<string> accessories, ProgressBar pg)
         {
             // One row per item code is kept (grouped by 料号) among records in [b, e), where e is
@@ -62,8 +72,8 @@ namespace App.Reporting
             StartDate = b;
             EndDate = e;
             this.accessories = accessories;
-            DataBinding = new BindingSource();//绑定数据源
-            DataBinding.DataSource = dt;
+            BindingSource = new BindingSource();//绑定数据源
+            BindingSource.DataSource = dt;
         }
 
         /// <summary>
@@ -257,7 +267,7 @@ namespace App.Reporting
             year_dt = null;
             quarter_dt = null;
             month_dt = null;
-            DataBinding = null;
+            BindingSource = null;
             dt = null;
             con = null;
         }

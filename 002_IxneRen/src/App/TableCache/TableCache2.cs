@@ -22,6 +22,7 @@ namespace App.TableCache
             string query = StringTable.Get(117768) + tableName + StringTable.Get(118060);
             LoadTable(connection, dataSet, tableName, query);
             BindingSource.Sort = StringTable.Get(118110);
+            blobCache = new Dictionary<string, byte[]>();
             parentsByGroup = new Dictionary<string, List<string>>();
             childrenByParent = new Dictionary<string, List<string>>();
             keysByParentChild = new Dictionary<KeyValuePair<string, string>, Dictionary<string, string>>();
@@ -321,7 +322,7 @@ namespace App.TableCache
             
             if (newGroup != oldGroup)
             {
-                RemoveParent(oldGroup, newParent);
+                RemoveParent(oldGroup, oldParent);
                 AddParent(newGroup, newParent);
             }
             return base.UpdateRow(values);

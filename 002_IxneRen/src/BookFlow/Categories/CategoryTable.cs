@@ -16,6 +16,11 @@ namespace BookFlow.Categories
     /// </summary>
     internal class CategoryTable : IxneRen.CatInfo
     {
+        public CategoryTable(System.Data.SQLite.SQLiteConnection connection)
+            : base(connection, StringTable.Get(112482), StringTable.Get(49648))
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void InitTable()
         {

@@ -22,13 +22,13 @@ namespace BookStock.Sync
                 warnings.Clear();
 
                 // 2. 상품 테이블 준비 여부 확인
-                if (!AppConfig.ConfigKeys.l0rNMSKV4m.cywoXHwdDw())
+                if (!DatabaseUpdater.DatabaseMigrator.PackageSource.IsStockWarningEnabled())
                 {
                     // The list was already cleared, so it stays empty when the table is not ready.
                     return;
                 }
                 // 3. 테이블의 모든 행을 순회하며 재고가 상한을 넘거나 하한에 못 미치는 상품을 찾습니다.
-                foreach (DataRow dr in AppConfig.ConfigKeys.GjPNU54QwN.Q15aRCULd2().Rows)
+                foreach (DataRow dr in DatabaseUpdater.DatabaseMigrator.DataLoader.GetPageTable().Rows)
                 {
                     string prodID = dr["ProdID"].ToString();
                     string prodName = dr["ProdName"].ToString();
@@ -100,13 +100,13 @@ namespace BookStock.Sync
             lock (syncRoot)
             {
                 // 1. 상품 테이블 준비 여부 확인
-                if (!AppConfig.ConfigKeys.l0rNMSKV4m.cywoXHwdDw())
+                if (!DatabaseUpdater.DatabaseMigrator.PackageSource.IsStockWarningEnabled())
                 {
                     return;
                 }
 
                 // 2. 해당 상품 정보 찾기
-                DataRow drToUpdate = AppConfig.ConfigKeys.GjPNU54QwN.HvNaXw4nej(prodID);
+                DataRow drToUpdate = DatabaseUpdater.DatabaseMigrator.DataLoader.GetPageRow(prodID);
 
                 string updateProdID = drToUpdate["ProdID"].ToString();
                 string prodName = drToUpdate["ProdName"].ToString();
@@ -149,13 +149,13 @@ namespace BookStock.Sync
                     {
                         // 정상 상태: 목록에서 제거
                         warnings.Remove(updateProdID);
-                        Constants.StockFlags.JlPNsAOlKt.ClearStockWarningFlag(updateProdID);
+                        ((IxneRen.FormBookStockAll)MdiWorkspace.WorkspaceLauncher.StockBookForm).ClearStockWarningFlag(updateProdID);
                     }
                 }
                 else if (isWarning)
                 {
                     // The entry was already added above, so only the screen flag is set here.
-                    Constants.StockFlags.JlPNsAOlKt.SetStockWarningFlag(updateProdID);
+                    ((IxneRen.FormBookStockAll)MdiWorkspace.WorkspaceLauncher.StockBookForm).SetStockWarningFlag(updateProdID);
                 }
 
                 // 5. 상태가 바뀐 경우 타이머를 트리거합니다.
@@ -163,7 +163,7 @@ namespace BookStock.Sync
                 {
                     // This runs only when a product is added or removed. A changed message alone
                     // does not trigger the timer.
-                    Constants.StockFlags.YxnNcby9ry.TrigTimer();
+                    ((IxneRen.FormContainer)MdiWorkspace.WorkspaceLauncher.MdiParentForm).TrigTimer();
                 }
             }
         }

@@ -12,6 +12,11 @@ namespace Catalog.Accounting
 {
     class CategoryStatsTable : CatInfo
     {
+        public CategoryStatsTable(SQLiteConnection connection)
+            : base(connection, DataTableCache.SqliteTableEditor.TableName, "displayname")
+        {
+        }
+
         protected override void InitTable()
         {
             dt = new DataTable();

@@ -516,7 +516,7 @@ namespace Data.Sync
             ad.Dispose();
 
 
-            aQ0nf8Anjs(table);
+            LoadTable(table);
 
             ancestorDataTable = dataSet.Tables[table];
 

@@ -1,0 +1,74 @@
+using Resources;
+
+namespace Categories
+{
+    /// <summary>
+    /// The book file: one SQLite file with the book's settings. DatabaseMigrator opens it as
+    /// YArhMslnBbad11LbURA.CategoryItem and reads it under this name and as
+    /// Configuration.ConfigDictionaryProvider; all three are this one object.
+    /// </summary>
+    class CategoryItem : Configuration.ConfigDictionaryProvider
+    {
+        public CategoryItem(string path) : base(path)
+        {
+        }
+
+        /// <summary>
+        /// Decimal format of quantities, from the book's number of quantity decimals.
+        /// </summary>
+        public string GetFormat()
+        {
+            return DecimalsFormat(GetSettings()[StringTable.Get(49402)]);
+        }
+
+        /// <summary>
+        /// Decimal format of unit prices, from the book's number of price decimals.
+        /// </summary>
+        public string GetPriceFormat()
+        {
+            return DecimalsFormat(GetSettings()[StringTable.Get(49374)]);
+        }
+
+        /// <summary>
+        /// The goods column whose unit value prices the stock: the book's page mode setting holds
+        /// the column name (FormBookParams writes one of two column names there).
+        /// </summary>
+        public string GetColumnName()
+        {
+            return GetSettings()[StringTable.Get(48842)];
+        }
+
+        /// <summary>
+        /// The draft setting: while it is on, the cash book keeps its default account.
+        /// </summary>
+        public bool IsActive()
+        {
+            return bool.Parse(GetSettings()[StringTable.Get(44874)]);
+        }
+
+        /// <summary>
+        /// The stock warning setting: goods above their maximum or below their minimum stock are
+        /// listed.
+        /// </summary>
+        public bool IsStockWarningEnabled()
+        {
+            return bool.Parse(GetSettings()[StringTable.Get(43460)]);
+        }
+
+        static string DecimalsFormat(string decimals)
+        {
+            int count = int.Parse(decimals);
+            return count == 0 ? "0" : "0." + new string('0', count);
+        }
+    }
+}
+
+namespace YArhMslnBbad11LbURA
+{
+    class CategoryItem : Categories.CategoryItem
+    {
+        public CategoryItem(string path) : base(path)
+        {
+        }
+    }
+}

@@ -1,0 +1,208 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SQLite;
+using DatabaseUpdater;
+using Resources;
+
+namespace CreditLedger
+{
+    /// <summary>
+    /// The ledger entries of the trading units, one table per unit in date order: debits,
+    /// credits and the unit's running figures.
+    /// </summary>
+    class SqliteRecordStore : SqliteDataStore.DataSetCache
+    {
+        public const string TableName = "ledger";
+
+        static readonly string UnitColumn = StringTable.umiMnrVVBZ(41618);
+        static readonly string NoteColumn = StringTable.umiMnrVVBZ(20656);
+
+        /// <summary>
+        /// Loads the entries of every unit and refreshes the unit rows from them.
+        /// </summary>
+        public void ImportTableColumn(SQLiteConnection connection, DataSet data)
+        {
+            Initialize(connection, data, TableName);
+            List<string> names = new List<string>();
+            foreach (DataRow row in DatabaseMigrator.DataLoader.GetSettingTable().Rows)
+            {
+                string key = row[StringTable.umiMnrVVBZ(12384)].ToString();
+                RefreshRecordByKey(key);
+                names.Add(key);
+            }
+            DatabaseMigrator.DataLoader.SetSettingsNames(names);
+        }
+
+        /// <summary>
+        /// Loads the entries of one unit, an empty table for a new one.
+        /// </summary>
+        public void RefreshRecordByKey(string unit)
+        {
+            LoadGroup(UnitColumn, unit);
+        }
+
+        public int QueryFirstInt()
+        {
+            using (SQLiteCommand command = ((SQLiteConnection)sqliteConnection).CreateCommand())
+            {
+                command.CommandText = "select count(*) from " + TableName;
+                return Convert.ToInt32(command.ExecuteScalar());
+            }
+        }
+
+        /// <summary>
+        /// Inserts an entry into the table of its unit and the book.
+        /// </summary>
+        public Dictionary<string, int> InsertEntry(Dictionary<string, string> values)
+        {
+            Dictionary<string, int> counts = InsertRow(values[UnitColumn], values);
+            InsertRecord(values);
+            return counts;
+        }
+
+        /// <summary>
+        /// Updates an entry; the values name its unit, which may differ.
+        /// </summary>
+        public Dictionary<string, int> UpdateEntry(Dictionary<string, string> values)
+        {
+            Dictionary<string, int> counts = UpdateRow(values, UnitColumn);
+            UpdateRecord(values);
+            return counts;
+        }
+
+        public Dictionary<string, int> DeleteEntry(string id)
+        {
+            Dictionary<string, int> counts = DeleteRow(id);
+            DeleteRecord(id);
+            return counts;
+        }
+
+        public void SetRecordValue(string key, string name)
+        {
+            RenameCounterpart(key, name);
+        }
+
+        /// <summary>
+        /// Puts the name of an item table in front of an entry's note.
+        /// </summary>
+        public void UpdateRecordField(string id, string itemTable)
+        {
+            if (rowCache.ContainsKey(id))
+                SetNote(rowCache[id], itemTable + rowCache[id][NoteColumn].ToString(), UnitColumn);
+        }
+
+        /// <summary>
+        /// Replaces the item table name in front of an entry's note.
+        /// </summary>
+        public void AppendSuffixField(string id, string itemTable)
+        {
+            if (rowCache.ContainsKey(id))
+                SetNote(rowCache[id], itemTable + StripNotePrefix(rowCache[id][NoteColumn].ToString()), UnitColumn);
+        }
+
+        /// <summary>
+        /// Removes the item table name from an entry's note.
+        /// </summary>
+        public void DeleteRecordAndCounters(string id)
+        {
+            if (rowCache.ContainsKey(id))
+                SetNote(rowCache[id], StripNotePrefix(rowCache[id][NoteColumn].ToString()), UnitColumn);
+        }
+
+        public void ReloadCache()
+        {
+            Release();
+        }
+
+        public bool HasDateInRange(string unit, DateTime start, DateTime end)
+        {
+            foreach (DataRow row in GetTable(unit).Rows)
+            {
+                DateTime date = DateTime.Parse(row[DateColumn].ToString());
+                if (date >= start && date <= end)
+                    return true;
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Adds up the debits and credits of a unit's entries dated within the range, lists their
+        /// keys and returns the balance of those entries, credits less debits.
+        /// </summary>
+        public string SummarizeDateRange(string unit, DateTime start, DateTime end, ref decimal debit, ref decimal credit, out List<string> keys)
+        {
+            keys = new List<string>();
+            decimal debits = decimal.Zero;
+            decimal credits = decimal.Zero;
+            foreach (DataRow row in GetTable(unit).Rows)
+            {
+                DateTime date = DateTime.Parse(row[DateColumn].ToString());
+                if (date < start || date > end)
+                    continue;
+                debits = debits + ParseAmount(row[StringTable.umiMnrVVBZ(14098)]);
+                credits = credits + ParseAmount(row[StringTable.umiMnrVVBZ(14770)]);
+                keys.Add(row[IdColumn].ToString());
+            }
+            debit = debit + debits;
+            credit = credit + credits;
+            return (credits - debits).ToString(DatabaseMigrator.FileNameText);
+        }
+
+        public string BuildDateRangeKey(string unit, ref decimal debit, ref decimal credit, out List<string> keys)
+        {
+            return SummarizeDateRange(unit, DateTime.MinValue, DateTime.MaxValue, ref debit, ref credit, out keys);
+        }
+
+        /// <summary>
+        /// The last entry of a unit dated on or before the date, or null.
+        /// </summary>
+        public DataRow FindRowByDate(string unit, DateTime date)
+        {
+            DataRow found = null;
+            foreach (DataRow row in GetTable(unit).Rows)
+            {
+                if (DateTime.Parse(row[DateColumn].ToString()) <= date)
+                    found = row;
+            }
+            return found;
+        }
+
+        /// <summary>
+        /// Enters a bill of the unit, keyed source, at its date with the note; returns its
+        /// position among the unit's entries.
+        /// </summary>
+        public int SaveDatedRecords(string source, string unit, DateTime date, string note)
+        {
+            Dictionary<string, string> values = new Dictionary<string, string>();
+            values[IdColumn] = source;
+            values[UnitColumn] = unit;
+            values[DateColumn] = date.ToString(DatabaseMigrator.yBORihe6n2);
+            values[StampColumn] = DateTime.Now.ToString(DatabaseMigrator.FooterText);
+            values[NoteColumn] = note;
+            return InsertEntry(values)[unit];
+        }
+
+        /// <summary>
+        /// The position and date of the last entry of a unit; -1 and the earliest date when it
+        /// has none.
+        /// </summary>
+        public int FindLastIndexBeforeDate(string unit, out DateTime lastDate)
+        {
+            DataTable table = GetTable(unit);
+            int index = table.Rows.Count - 1;
+            lastDate = index < 0 ? DateTime.MinValue : DateTime.Parse(table.Rows[index][DateColumn].ToString());
+            return index;
+        }
+
+        /// <summary>
+        /// Brings the unit's entries from the position on up to date.
+        /// </summary>
+        public void RefreshTableRows(string unit, int index)
+        {
+            DataTable table = GetTable(unit);
+            ShouldProcessRow(table, index);
+            table.AcceptChanges();
+        }
+    }
+}

@@ -1,0 +1,55 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Windows.Forms;
+
+namespace Data2
+{
+    /// <summary>
+    /// The store hub under the name that DatabaseMigrator creates and the screens use; its body is
+    /// gkWKfulfA9OrwsVfVfl.StoreHub. The members below are names that callers use for members of
+    /// that body.
+    /// </summary>
+    class StoreHub : gkWKfulfA9OrwsVfVfl.StoreHub
+    {
+        public IxneRen.CatInfo CurrentCat
+        {
+            get { return GetSiteCategories(); }
+        }
+
+        public BindingSource GetNewsItemBindings()
+        {
+            return GetItemBindings();
+        }
+
+        public DataTable GetDirections()
+        {
+            return GetSettingTable();
+        }
+
+        public BindingSource GetPaymentMethods()
+        {
+            return CreateTagBindings();
+        }
+
+        public DateTime GetClosingDate(string id)
+        {
+            return GetSettingDate(id);
+        }
+
+        public bool IsPrintEnabled(string id)
+        {
+            return IsSettingEnabled(id);
+        }
+
+        public DataRow GetRow(string id)
+        {
+            return GetSettingRow(id);
+        }
+
+        public void SetReceipt(string id, bool value)
+        {
+            SetSettingEnabled(id, value);
+        }
+    }
+}

@@ -1,0 +1,15 @@
+// Stand-in for the obfuscator's per-instance hooks: the obfuscated classes hand each new instance
+// to a runtime hook from their constructors, under a name of their own. That runtime is not part of
+// these sources and nothing here needs it, so each hook does nothing.
+namespace DatabaseUpdater { partial class DatabaseMigrator { static void InitializeInstance(object instance) { } } }
+namespace SettingsLoader { partial class SettingsStore { static void InitializeInstance(object instance) { } } }
+namespace SqliteDataStore { partial class DataSetCache { static void InitializeInstance(object instance) { } } }
+namespace gkWKfulfA9OrwsVfVfl { partial class StoreHub { static void AttachInstance(object instance) { } } }
+namespace Calculation { partial class AppDataService { static void RegisterInstance(object instance) { } } }
+namespace CreditLedger { partial class LedgerService { static void nk2Qbe31DtaCO91pi0O(object instance) { } } }
+namespace Ledger { partial class BalanceBook { static void oD45E0eivPosvnQv5pBE(object instance) { } } }
+namespace RateStore { partial class SqliteRateCache { static void Yci27een0GAgJKye9SQS(object instance) { } } }
+namespace Reporting.Periods { partial class PeriodBuilder { static void spmfQLeln16wVgl4p5gK(object instance) { } } }
+namespace Reporting { partial class ReportLoader { static void InitializeBase(object instance) { } } }
+namespace Sqlite.TableStore { partial class SqliteTableStore { static void xmPeuJel6qZTLx17nVOO(object instance) { } } }
+namespace SqliteDataSetBinding { partial class DataSetBinder { static void TCpOTMes6neVcKfb61Q4(object instance) { } } }
