@@ -447,5 +447,26 @@ namespace Tests
 			Assert.False(ledger.HasEntriesInRange("u1", new DateTime(2024, 3, 1), new DateTime(2024, 3, 31)));
 			Assert.Equal("l3", ledger.ReadRecordByCode("u1")[S(41220)]);
 		}
+
+		[Fact]
+		public void Reminders_ListPendingOccurrencesDueByToday()
+		{
+			string today = DateTime.Today.ToString("yyyy-MM-dd");
+			string nextWeek = DateTime.Today.AddDays(7).ToString("yyyy-MM-dd");
+			SQLiteConnection connection = OpenBook(new Dictionary<string, string>(),
+				"create table events (" + S(12384) + ", " + S(40942) + ")",
+				"insert into events values ('ev1', '')",
+				string.Format("create table occurrences ({0}, {1}, {2}, {3}, {4}, {5})", S(12384), S(40912), S(40922), S(40962), S(14154), S(41018)),
+				"insert into occurrences values ('o1', 'ev1', '" + S(40936) + "', '2024-01-01', '2024-01-03', 'Rent'), "
+					+ "('o2', 'ev1', '" + S(40936) + "', '" + nextWeek + "', '" + nextWeek + "', 'Rent'), "
+					+ "('o3', 'ev1', '" + S(40956) + "', '" + today + "', '" + today + "', 'Rent'), "
+					+ "('o4', 'ev1', '" + S(40936) + "', '" + today + "', '" + today + "', 'Tax')");
+
+			RecurringEventStorage.RecurringEventStore reminders = new RecurringEventStorage.RecurringEventStore(connection, new DataSet());
+
+			Assert.Equal(2, reminders.GetDueEventCount());
+			Assert.Equal(2, reminders.CreateDueEventsBindingSource().Count);
+			Assert.Equal("o4", reminders.GetOccurrenceRow("o4")[S(12384)]);
+		}
 	}
 }
