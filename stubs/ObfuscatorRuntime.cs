@@ -17,3 +17,16 @@ namespace Bootstrap
 		public static void m7CncA4zbGNr8() { Initialize(); }
 	}
 }
+
+// The same runtime's lookup of a type by its metadata token, which the designer code hands to the
+// resource manager: it resolves the token in this assembly's own module.
+namespace App.Metadata
+{
+	public class MetadataResolver
+	{
+		public static System.RuntimeTypeHandle ResolveTypeHandle(int token)
+		{
+			return typeof(MetadataResolver).Module.ResolveType(token).TypeHandle;
+		}
+	}
+}

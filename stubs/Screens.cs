@@ -1,30 +1,18 @@
-// Temporary stand-in for the windows that the data layer refreshes. The real ones
-// (MdiWorkspace/WorkspaceLauncher.cs, IxneRen.FormChild, FormContainer and the four book windows)
-// belong to the window issues and are not yet in the build; the category tables, the ledger, the
-// balance calculator and the stock warning list call the members below after a change. Only those
-// members stand here, and they do nothing: no window is built, so there is nothing to refresh.
-// Delete this file when the real windows come into the build.
-using System.Windows.Forms;
-
-namespace MdiWorkspace
-{
-	internal partial class WorkspaceLauncher
-	{
-		public static object MainForm;
-		public static IxneRen.FormBookCashAll CashBookForm;
-		public static IxneRen.FormBookFeeAll FeeBookForm;
-		public static object StockBookForm;
-		public static object MdiParentForm;
-	}
-}
+// TEMPORARY stand-ins for windows and classes of later issues that are not yet in the build. The
+// start (FormContainer, WorkspaceLauncher) creates and shows them and the data layer refreshes
+// them; each holds only the members that the code in the build calls, and does nothing.
+// - issue 6 (book windows) replaces FormBookCashAll, FormBookFeeAll, FormBookFlowAll and
+//   FormBookStockAll with the real books;
+// - issue 9 (queries and exports) replaces FormQueryFlow, FormQueryResultBase and its three
+//   results, FormQueryInputBase and its three inputs, and FormChild.ShowBill, which shows the bill
+//   that ReportExport.ReportBuilder writes;
+// - issue 10 (reminders and WeChat) replaces Integration.WxApi, the WeChat client.
+// Delete each stand-in when its real class comes into the build, and this file with the last.
+using System;
+using System.Collections.Generic;
 
 namespace IxneRen
 {
-	class FormChild : Form
-	{
-		public void SetDetailSelection(string category, string id) { }
-	}
-
 	class FormBookCashAll : FormChild
 	{
 		public void RefreshCatUI() { }
@@ -48,8 +36,39 @@ namespace IxneRen
 		public void ClearStockWarningFlag(string id) { }
 	}
 
-	class FormContainer : Form
+	class FormQueryFlow : FormChild { }
+
+	class FormQueryResultBase : FormChild
 	{
-		public void TrigTimer() { }
+		public void SetOptionRange(DateTime start, DateTime end, Dictionary<string, string> items) { }
+	}
+
+	class FormQueryResultStock : FormQueryResultBase { }
+	class FormQueryResultCash : FormQueryResultBase { }
+	class FormQueryResultFee : FormQueryResultBase { }
+
+	class FormQueryInputBase : FormDialog
+	{
+		public DateTime GetStartDate() { return DateTime.Today; }
+		public DateTime GetEndDate() { return DateTime.Today; }
+		public Dictionary<string, string> GetSelectedItems() { return new Dictionary<string, string>(); }
+	}
+
+	class FormQueryInputStock : FormQueryInputBase { }
+	class FormQueryInputCash : FormQueryInputBase { }
+	class FormQueryInputFee : FormQueryInputBase { }
+
+	public partial class FormChild
+	{
+		public static void ShowBill(string id) { }
+		public static void ShowBill(string id, bool first, bool second, bool generated) { }
+	}
+}
+
+namespace Integration
+{
+	class WxApi
+	{
+		public void DogWatchingAsyn() { }
 	}
 }

@@ -55,6 +55,13 @@ namespace Categories
             return bool.Parse(GetSettings()[StringTable.Get(43460)]);
         }
 
+        // The names that FormBase's column formats and its checks of typed values use for the two
+        // formats.
+        public string QuanFmt() { return GetFormat(); }
+        public string QuanCheckFmt() { return GetFormat(); }
+        public string PriceFmt() { return GetPriceFormat(); }
+        public string PriceCheckFmt() { return GetPriceFormat(); }
+
         static string DecimalsFormat(string decimals)
         {
             int count = int.Parse(decimals);

@@ -61,6 +61,12 @@ namespace Configuration
             return settings;
         }
 
+        // The name that the main window and the dialogs use for the same dictionary.
+        public Dictionary<string, string> GetValues()
+        {
+            return settings;
+        }
+
         /// <summary>
         /// Sets one setting and writes it at once, on the book's connection, so inside a nested
         /// transaction it is committed or rolled back with the rest.

@@ -7,6 +7,7 @@ namespace DatabaseAccess
     class SettingsStore : Configuration.ConfigDictionaryProvider
     {
         const string PreviewKey = "preview";
+        const string HostNameKey = "host";
 
         public SettingsStore(string path) : base(path)
         {
@@ -18,6 +19,14 @@ namespace DatabaseAccess
         public bool GetPreviewEnabled()
         {
             return bool.Parse(GetSettings()[PreviewKey]);
+        }
+
+        /// <summary>
+        /// Whether the server that sends the program's e-mail is set.
+        /// </summary>
+        public bool HasHostName()
+        {
+            return GetSettings().ContainsKey(HostNameKey) && GetSettings()[HostNameKey].Length > 0;
         }
     }
 }

@@ -364,5 +364,103 @@ namespace IxneRen
         {
             ((System.Windows.Forms.Control)control).PerformLayout();
         }
+            internal static void ShowMessage(object text, object caption)
+        {
+            System.Windows.Forms.MessageBox.Show((string)text, (string)caption);
+        }
+        internal static void ShowModal(object form)
+        {
+            ((System.Windows.Forms.Form)form).ShowDialog();
+        }
+        internal static bool IsDialogOk(object form)
+        {
+            return ((FormDialog)form).Acted;
+        }
+        internal static System.Windows.Forms.DialogResult AskUser(object text, object caption, System.Windows.Forms.MessageBoxButtons buttons)
+        {
+            return System.Windows.Forms.MessageBox.Show((string)text, (string)caption, buttons);
+        }
+        /// <summary>
+        /// The book's name, from its settings.
+        /// </summary>
+        internal static object GetSourceName(object book)
+        {
+            return ((Configuration.ConfigDictionaryProvider)book).GetSettings()[Resources.StringTable.Get(49362)];
+        }
+        internal static System.DateTime GetNow()
+        {
+            return System.DateTime.Now;
+        }
+        internal static void CopyFile(object source, object destination, bool overwrite)
+        {
+            System.IO.File.Copy((string)source, (string)destination, overwrite);
+        }
+        /// <summary>
+        /// The book's file.
+        /// </summary>
+        internal static object GetSourcePath(object book)
+        {
+            return ((Configuration.ConfigDictionaryProvider)book).GetDatabasePath();
+        }
+        internal static void StartProcess(object path)
+        {
+            System.Diagnostics.Process.Start((string)path);
+        }
+        /// <summary>
+        /// The child windows are made once at the start and only hidden when closed, so a shown one
+        /// is open.
+        /// </summary>
+        internal static bool IsFormOpen(object form)
+        {
+            return ((System.Windows.Forms.Form)form).Visible;
+        }
+        /// <summary>
+        /// Hides every child window but the one given; null hides them all.
+        /// </summary>
+        internal static void PrepareWorkspace(object keep)
+        {
+            foreach (FormChild child in MdiWorkspace.WorkspaceLauncher.OpenForms)
+            {
+                if (child != keep)
+                    child.Hide();
+            }
+        }
+        internal static void ShowChildForm(object form)
+        {
+            ((System.Windows.Forms.Form)form).Show();
+            ((System.Windows.Forms.Form)form).Activate();
+        }
+        internal static void SetTimerEnabled(object timer, bool enabled)
+        {
+            ((System.Windows.Forms.Timer)timer).Enabled = enabled;
+        }
+        internal static void DisposeContainer(object container)
+        {
+            ((System.ComponentModel.IContainer)container).Dispose();
+        }
+        /// <summary>
+        /// The names of a lunisolar year (its stem and branch), month and day.
+        /// </summary>
+        internal static object GetLunisolarYear(int year)
+        {
+            int cycle = (year - 4) % 60;
+            return "甲乙丙丁戊己庚辛壬癸"[cycle % 10].ToString() + "子丑寅卯辰巳午未申酉戌亥"[cycle % 12] + "年";
+        }
+        internal static object GetLunisolarMonth(int month)
+        {
+            return "正二三四五六七八九十冬腊"[month - 1] + "月";
+        }
+        internal static object GetLunisolarDay(int day)
+        {
+            string[] tens = { "初", "十", "廿", "三" };
+            string digits = "十一二三四五六七八九";
+            if (day == 10)
+                return "初十";
+            if (day == 20)
+                return "二十";
+            if (day == 30)
+                return "三十";
+            return tens[day / 10] + digits[day % 10];
+        }
     }
 }

@@ -56,14 +56,14 @@ namespace IxneRen
                 GetNow().ToString(StringTable.Get(66332)),
                 StringTable.Get(61062)
             });
-            // The backup comes before the reset. If the copy throws, ResetData is never reached.
+            // The backup comes before the reset. If the copy throws, the reset is never reached.
             CopyFile(GetSourcePath(DatabaseMigrator.PackageSource), backupPath, true);
-            ResetData();
+            IsAvailable();
             ShowMessage(StringTable.Get(67740), StringTable.Get(41568));
             // The restart follows the reset, so the new instance opens on the reset data. This
             // instance then exits.
             StartProcess(GetExecutablePath());
-            ExitApplication();
+            RunInitialization();
         }
 
 
@@ -82,7 +82,7 @@ namespace IxneRen
                 {
                     return;
                 }
-                ((FormQueryResultBase)WorkspaceLauncher.StockResultForm).SetOptionRange(GetRangeStart(inputForm), GetRangeEnd(inputForm), inputForm.GetSelectedItems());
+                ((FormQueryResultBase)WorkspaceLauncher.StockResultForm).SetOptionRange(GetQueryStartDate(inputForm), GetQueryEndDate(inputForm), inputForm.GetSelectedItems());
             }
             PrepareWorkspace(null);
             ShowChildForm((FormChild)WorkspaceLauncher.StockResultForm);
@@ -102,7 +102,7 @@ namespace IxneRen
                 {
                     return;
                 }
-                ((FormQueryResultBase)WorkspaceLauncher.CashResultForm).SetOptionRange(GetRangeStart(inputForm), GetRangeEnd(inputForm), inputForm.GetSelectedItems());
+                ((FormQueryResultBase)WorkspaceLauncher.CashResultForm).SetOptionRange(GetQueryStartDate(inputForm), GetQueryEndDate(inputForm), inputForm.GetSelectedItems());
             }
             PrepareWorkspace(null);
             ShowChildForm((FormChild)WorkspaceLauncher.CashResultForm);
@@ -122,10 +122,43 @@ namespace IxneRen
                 {
                     return;
                 }
-                ((FormQueryResultBase)WorkspaceLauncher.FeeResultForm).SetOptionRange(GetRangeStart(inputForm), GetRangeEnd(inputForm), inputForm.GetSelectedItems());
+                ((FormQueryResultBase)WorkspaceLauncher.FeeResultForm).SetOptionRange(GetQueryStartDate(inputForm), GetQueryEndDate(inputForm), inputForm.GetSelectedItems());
             }
             PrepareWorkspace(null);
             ShowChildForm((FormChild)WorkspaceLauncher.FeeResultForm);
+        }
+
+
+        /// <summary>
+        /// The start, once the window shows: lists the books, opens the first one with the status
+        /// strip's bar showing its load, then opens the child windows and shows the book's first one.
+        /// </summary>
+        private void FormContainer_Shown(object sender, EventArgs e)
+        {
+            AppMaintenance.Installer = new SettingsLoader.SettingsStore();
+            AppMaintenance.Installer.LoadFiles();
+            DatabaseMigrator.RunSynchronization(AppMaintenance.Installer.GetFirstValue(), progressBar.ProgressBar, 100);
+            WorkspaceLauncher.OpenAllForms();
+            PrepareWorkspace(null);
+            ShowChildForm(WorkspaceLauncher.MainBookForm);
+        }
+
+
+        /// <summary>
+        /// Closing the main window closes the child windows, then the book, which keeps the day's
+        /// backup.
+        /// </summary>
+        private void FormContainer_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            WorkspaceLauncher.CloseAllForms();
+            DatabaseMigrator.ReleaseResources();
+        }
+
+
+        private void ToolShowChild_Click(object sender, EventArgs e)
+        {
+            PrepareWorkspace(null);
+            ShowChildForm(((Func<object>)((ToolStripItem)sender).Tag)());
         }
 
 
@@ -135,12 +168,12 @@ namespace IxneRen
             // The timer is switched off before the client starts, so later ticks cannot start it
             // again while it is still running.
             SetTimerEnabled(mtoYfdcwCN, false);
-            StartClient(AppMaintenance.WxClient);
+            StartWatching(AppMaintenance.WxClient);
         }
 
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void ResumeTimer()
+        public void TrigTimer()
         {
             SetTimerEnabled(mtoYfdcwCN, true);
         }

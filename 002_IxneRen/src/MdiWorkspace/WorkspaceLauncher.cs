@@ -7,7 +7,7 @@ using IxneRen;
 namespace MdiWorkspace {
 		internal partial class WorkspaceLauncher
 		{
-			public static object MdiParentForm;
+			public static FormContainer MdiParentForm;
 
 			public static object ReservedForm;
 
@@ -15,13 +15,20 @@ namespace MdiWorkspace {
 
 			public static object MainBookForm;
 
-			public static object FeeBookForm;
+			public static FormBookFeeAll FeeBookForm;
 
-			public static object CashBookForm;
+			public static FormBookCashAll CashBookForm;
 
-			public static object StockBookForm;
+			public static FormBookStockAll StockBookForm;
 
-			public static object FlowBookForm;
+			public static FormBookFlowAll FlowBookForm;
+
+			// Other names that callers use for the flow book.
+			public static FormBookFlowAll MainForm { get { return FlowBookForm; } }
+			public static FormBookFlowAll yfh1cP4LEN { get { return FlowBookForm; } }
+			public static FormBookFlowAll UnitBookForm { get { return FlowBookForm; } }
+			public static FormBookFlowAll DetailForm { get { return FlowBookForm; } }
+			public static FormBookFlowAll CurrentChild { get { return FlowBookForm; } }
 
 			public static object FlowQueryForm;
 
