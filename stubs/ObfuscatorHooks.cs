@@ -14,3 +14,4 @@ namespace Reporting { partial class ReportLoader { static void InitializeBase(ob
 namespace Sqlite.TableStore { partial class SqliteTableStore { static void xmPeuJel6qZTLx17nVOO(object instance) { } } }
 namespace SqliteDataSetBinding { partial class DataSetBinder { static void TCpOTMes6neVcKfb61Q4(object instance) { } } }
 namespace MdiWorkspace { partial class WorkspaceLauncher { static void MSWI5Xev4lCBNifoYP83(object instance) { } } }
+namespace Brarafen { partial class ChineseToPinYin { static void ConstructInstance(object instance) { } } }
