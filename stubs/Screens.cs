@@ -1,8 +1,6 @@
 // TEMPORARY stand-ins for windows and classes of later issues that are not yet in the build. The
 // start (FormContainer, WorkspaceLauncher) creates and shows them and the data layer refreshes
 // them; each holds only the members that the code in the build calls, and does nothing.
-// - issue 6 (book windows) replaces FormBookCashAll, FormBookFeeAll, FormBookFlowAll and
-//   FormBookStockAll with the real books;
 // - issue 9 (queries and exports) replaces FormQueryFlow, FormQueryResultBase and its three
 //   results, FormQueryInputBase and its three inputs, and FormChild.ShowBill, which shows the bill
 //   that ReportExport.ReportBuilder writes;
@@ -13,29 +11,6 @@ using System.Collections.Generic;
 
 namespace IxneRen
 {
-	class FormBookCashAll : FormChild
-	{
-		public void RefreshCatUI() { }
-		public void RefreshDraftStatusAndUI() { }
-	}
-
-	class FormBookFeeAll : FormChild
-	{
-		public void RefreshCatUI() { }
-	}
-
-	class FormBookFlowAll : FormChild
-	{
-		public void RefreshCatUI() { }
-	}
-
-	class FormBookStockAll : FormChild
-	{
-		public void RefreshCatUI() { }
-		public void SetStockWarningFlag(string id) { }
-		public void ClearStockWarningFlag(string id) { }
-	}
-
 	class FormQueryFlow : FormChild { }
 
 	class FormQueryResultBase : FormChild

@@ -379,6 +379,11 @@ namespace Calculation
             var counts = queryStore.CountByKey(key);
             ProcessResults(counts);
         }
+        // The name under which the goods book and the exchange dialog delete an entry.
+        public void RemoveEntry(string key)
+        {
+            LoadCountsByKey(key);
+        }
         public void LoadCountsFrom(Dictionary<string, string> values)
         {
             var counts = queryStore.CountRecord(values);

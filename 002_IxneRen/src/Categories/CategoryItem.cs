@@ -55,6 +55,26 @@ namespace Categories
             return bool.Parse(GetSettings()[StringTable.Get(43460)]);
         }
 
+        /// <summary>
+        /// The category switches of the four books (FormBookParams): while one is off, its book
+        /// hides its category column and menus and shows only its total row.
+        /// </summary>
+        public bool IsEnabled() { return Flag(42454); }
+        public bool HasPermission() { return Flag(42636); }
+        public bool CheckFlag() { return Flag(49446); }
+        public bool SiteCategoryEnabled { get { return Flag(49426); } }
+
+        /// <summary>
+        /// The first of the book's options (FormBookParams), which the goods book reads as the
+        /// switch of its stock value columns.
+        /// </summary>
+        public bool HasRight() { return Flag(48628); }
+
+        bool Flag(int key)
+        {
+            return bool.Parse(GetSettings()[StringTable.Get(key)]);
+        }
+
         // The names that FormBase's column formats and its checks of typed values use for the two
         // formats.
         public string QuanFmt() { return GetFormat(); }

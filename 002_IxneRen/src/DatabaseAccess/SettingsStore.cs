@@ -8,6 +8,8 @@ namespace DatabaseAccess
     {
         const string PreviewKey = "preview";
         const string HostNameKey = "host";
+        const string CashSplitterKey = "cashsplitter";
+        const string FeeSplitterKey = "feesplitter";
 
         public SettingsStore(string path) : base(path)
         {
@@ -20,6 +22,16 @@ namespace DatabaseAccess
         {
             return bool.Parse(GetSettings()[PreviewKey]);
         }
+
+        /// <summary>
+        /// The splitter positions of the book windows. The goods book writes its own under a key
+        /// of the string table, which GetRetryDelay reads.
+        /// </summary>
+        public int GetMaxItems() { return int.Parse(GetSettings()[CashSplitterKey]); }
+        public void SetMaxItems(int value) { SetValue(CashSplitterKey, value.ToString()); }
+        public int GetCacheLimit() { return int.Parse(GetSettings()[FeeSplitterKey]); }
+        public void SetCacheLimit(int value) { SetValue(FeeSplitterKey, value.ToString()); }
+        public int GetRetryDelay() { return int.Parse(GetSettings()[Resources.StringTable.Get(63604)]); }
 
         /// <summary>
         /// Whether the server that sends the program's e-mail is set.

@@ -41,6 +41,11 @@ namespace IxneRen
         private System.Windows.Forms.ToolStripSeparator separatorDetail2;
         private System.Windows.Forms.ToolStripMenuItem menuExportDetail;
 
+        public FormBookFeeAll()
+        {
+            InitializeComponent();
+        }
+
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public override void ReadToShown()
         {

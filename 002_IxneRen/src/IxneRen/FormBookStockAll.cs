@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using DataGridViewAutoFilter;
 using StringTable = Resources.StringTable;
+using CategoryItem = Categories.CategoryItem;
 
 namespace IxneRen
 {
@@ -22,6 +23,11 @@ namespace IxneRen
         /// </summary>
         bool initializing = false;
         private System.ComponentModel.IContainer components;
+
+        public FormBookStockAll()
+        {
+            InitializeComponent();
+        }
 
         private void InitializeComponent()
         {
