@@ -7,6 +7,21 @@ using System.Windows.Forms;
 namespace IxneRen
 {
 	// issue 7
+	class FormCashClass : FormDialog
+	{
+		public FormCashClass(OpType type, string id) { }
+	}
+
+	class FormCashIO : FormDialog
+	{
+		public FormCashIO(OpType type, string id, string account) { }
+	}
+
+	class FormCashTransfer : FormDialog
+	{
+		public FormCashTransfer(OpType type, string id, string account) { }
+	}
+
 	class FormFeeClass : FormDialog
 	{
 		public FormFeeClass(OpType type, string id) { }
@@ -33,6 +48,14 @@ namespace IxneRen
 	}
 
 	// issue 8
+	class FormFlowCash : FormDialog
+	{
+		public FormFlowCash(OpType type, string id, string unit, CashType cash) { }
+		public bool GenerateBill() { return false; }
+		public bool PrintBill() { return false; }
+		public bool EmailBill() { return false; }
+	}
+
 	class FormFlowCredit : FormDialog
 	{
 		public FormFlowCredit(OpType type, string id, string unit, CreditType credit) { }
@@ -50,6 +73,16 @@ namespace IxneRen
 	}
 
 	// issue 9
+	class FormExportFundaCash : Form
+	{
+		public FormExportFundaCash(DataGridView accounts, DataGridView sum) { }
+	}
+
+	class FormExportCash : Form
+	{
+		public FormExportCash(DataGridView detail, string name) { }
+	}
+
 	class FormExportFundaFee : Form
 	{
 		public FormExportFundaFee(DataGridView funda, DataGridView sum) { }

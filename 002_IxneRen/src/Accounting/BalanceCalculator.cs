@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SQLite;
+using System.Windows.Forms;
+using System;
 using DatabaseUpdater;
 using Resources;
 
@@ -52,6 +54,82 @@ namespace Accounting
         {
             PublishCounts(LoadEntryCounts(id));
             return true;
+        }
+
+        List<string> flaggedIds = new List<string>();
+
+        /// <summary>
+        /// The entries of one account, and those of the draft account, for the cash book.
+        /// </summary>
+        public BindingSource GetFlows(string id)
+        {
+            return CreateBindingSource(id);
+        }
+
+        public BindingSource GetTotalFlows()
+        {
+            return GetFlows(FavPiT9fuSxIEWy8EQh.TagStore.DefaultTag);
+        }
+
+        public bool DeleteFlow(string id)
+        {
+            return RemoveDraftEntry(id);
+        }
+
+        /// <summary>
+        /// Deletes both sides of a transfer together.
+        /// </summary>
+        public bool DeleteTransfer(string id, string pairId)
+        {
+            using (System.Data.SQLite.SQLiteTransaction transaction = DatabaseMigrator.BeginNestedTransaction())
+            {
+                DeleteFlow(id);
+                DeleteFlow(pairId);
+                DatabaseMigrator.CommitNestedTransaction(transaction);
+            }
+            return true;
+        }
+
+        // Swap an entry with the one above or below it on the same day; false when there is none.
+        public bool MoveUp(string id)
+        {
+            return RemoveRecord(id);
+        }
+
+        public bool MoveDown(string id)
+        {
+            return ReorderRecord(id);
+        }
+
+        /// <summary>
+        /// Flags the drafts older than the book's draft limit, in days.
+        /// </summary>
+        public void Reload()
+        {
+            flaggedIds.Clear();
+            DataTable drafts = GetTable(FavPiT9fuSxIEWy8EQh.TagStore.DefaultTag);
+            if (drafts == null)
+                return;
+            int days = int.Parse(DatabaseMigrator.PackageSource.GetSettings()[StringTable.Get(44886)]);
+            foreach (DataRow row in drafts.Rows)
+            {
+                if (DateTime.Parse(row[DateColumn].ToString()) < DateTime.Today.AddDays(-days))
+                    flaggedIds.Add(row[IdColumn].ToString());
+            }
+        }
+
+        public List<string> GetFlaggedIds()
+        {
+            return flaggedIds;
+        }
+
+        /// <summary>
+        /// True while the draft account holds no entry, so the draft setting may be turned off.
+        /// </summary>
+        public bool IsReady()
+        {
+            DataTable drafts = GetTable(FavPiT9fuSxIEWy8EQh.TagStore.DefaultTag);
+            return drafts == null || drafts.Rows.Count == 0;
         }
 
         public void ReleaseResources()

@@ -61,8 +61,13 @@ namespace Configuration
             return settings;
         }
 
-        // The name that the main window and the dialogs use for the same dictionary.
+        // The names that the main window and the dialogs use for the same dictionary.
         public Dictionary<string, string> GetValues()
+        {
+            return settings;
+        }
+
+        public Dictionary<string, string> GetAll()
         {
             return settings;
         }

@@ -20,6 +20,11 @@ namespace FavPiT9fuSxIEWy8EQh
         /// </summary>
         public static string DefaultTag = "draft";
 
+        /// <summary>
+        /// The cash book lists the draft account as the row that gathers the open drafts.
+        /// </summary>
+        public static string TotalRowKey { get { return DefaultTag; } }
+
         public void LoadFromDatabase(SQLiteConnection connection, DataSet dataSet)
         {
             LoadTable(connection, dataSet, TableName, "select * from " + TableName);

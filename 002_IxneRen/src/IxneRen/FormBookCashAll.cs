@@ -10,6 +10,9 @@ using DatabaseAccess;
 using DatabaseUpdater;
 using MdiWorkspace;
 using StartupMaintenance;
+using BalanceCalculator = Accounting.BalanceCalculator;
+using CategoryItem = Categories.CategoryItem;
+using TagStore = FavPiT9fuSxIEWy8EQh.TagStore;
 
 namespace IxneRen
 {
