@@ -1,7 +1,10 @@
 // TEMPORARY stand-ins for the dialogs that the four book windows (issue 6) open and that other
 // issues bring into the build: the entry dialogs of issue 7, the flow dialogs of issue 8 and the
-// export windows of issue 9. Each holds only the members that the books call and does nothing;
+// export windows of issue 9 with their base FormExportBase, on which FormExportFlow (issue 6)
+// stands. Each holds only the members that the books call and does nothing;
 // the coordinator deletes each one when its real class lands.
+using System.Collections.Generic;
+using System.Text;
 using System.Windows.Forms;
 
 namespace IxneRen
@@ -32,6 +35,10 @@ namespace IxneRen
 		public FormFeeRunning(OpType type, string id, string funda) { }
 	}
 
+	class FormUnitAdd : FormDialog
+	{
+	}
+
 	class FormGoodsInfo : FormDialog
 	{
 		public FormGoodsInfo(OpType type, string id) { }
@@ -51,6 +58,8 @@ namespace IxneRen
 	class FormFlowCash : FormDialog
 	{
 		public FormFlowCash(OpType type, string id, string unit, CashType cash) { }
+		public bool SameUnitID(string unit) { return false; }
+		public void SetContinue() { }
 		public bool GenerateBill() { return false; }
 		public bool PrintBill() { return false; }
 		public bool EmailBill() { return false; }
@@ -59,6 +68,7 @@ namespace IxneRen
 	class FormFlowCredit : FormDialog
 	{
 		public FormFlowCredit(OpType type, string id, string unit, CreditType credit) { }
+		public bool SameUnitID(string unit) { return false; }
 		public bool GenerateBill() { return false; }
 		public bool PrintBill() { return false; }
 		public bool EmailBill() { return false; }
@@ -72,7 +82,41 @@ namespace IxneRen
 		public bool EmailBill() { return false; }
 	}
 
+	class FormFlowIO : FormDialog
+	{
+		public FormFlowIO(OpType type, string id, string unit) { }
+	}
+
+	class FormFlowSellDiscount : FormDialog
+	{
+		public FormFlowSellDiscount(OpType type, string id, string unit) { }
+	}
+
+	class FormFlowBill : FormDialog
+	{
+		public FormFlowBill(string unit, string id) { }
+		public bool GenerateBill() { return false; }
+		public bool PrintBill() { return false; }
+		public bool EmailBill() { return false; }
+	}
+
+	class FormFlowStatement : Form
+	{
+		public FormFlowStatement(string unit) { }
+	}
+
 	// issue 9
+	class FormExportBase : Form
+	{
+		protected Button buttonOK = new Button();
+		protected string GetFileName(string title) { return ""; }
+		protected StringBuilder AddFileHead() { return new StringBuilder(); }
+		protected void ExportFromDgv(StringBuilder builder, DataGridView grid, List<string> columns) { }
+		protected void AddFileTail(StringBuilder builder) { }
+		protected void Write2File(string fileName, StringBuilder builder) { }
+		protected void BaseClose(string fileName) { }
+	}
+
 	class FormExportFundaCash : Form
 	{
 		public FormExportFundaCash(DataGridView accounts, DataGridView sum) { }
@@ -101,5 +145,19 @@ namespace IxneRen
 	class FormExportStock : Form
 	{
 		public FormExportStock(DataGridView detail, string name) { }
+	}
+
+	class FormExportFundaUnit : Form
+	{
+		public FormExportFundaUnit(DataGridView units, DataGridView sum) { }
+	}
+}
+
+namespace ReportExport
+{
+	// issue 9
+	class ReportBuilder
+	{
+		public static void DeleteExistingReport(object group, object recordName) { }
 	}
 }

@@ -1,3 +1,4 @@
+using System;
 using Resources;
 
 namespace Categories
@@ -63,12 +64,44 @@ namespace Categories
         public bool HasPermission() { return Flag(42636); }
         public bool CheckFlag() { return Flag(49446); }
         public bool SiteCategoryEnabled { get { return Flag(49426); } }
+        public bool GetState() { return SiteCategoryEnabled; }
 
         /// <summary>
         /// The first of the book's options (FormBookParams), which the goods book reads as the
         /// switch of its stock value columns.
         /// </summary>
         public bool HasRight() { return Flag(48628); }
+
+        /// <summary>
+        /// The second option, which the unit book reads as the switch of its entry filters and of
+        /// its extra amount column.
+        /// </summary>
+        public bool IsReady() { return Flag(48662); }
+
+        /// <summary>
+        /// Whether the unit book lists the closed flows (greyed) rather than hiding them.
+        /// </summary>
+        public bool ShowClosedFlows
+        {
+            get { return GetSettings().ContainsKey(ShowClosedKey) && bool.Parse(GetSettings()[ShowClosedKey]); }
+            set { SetValue(ShowClosedKey, value.ToString()); }
+        }
+
+        public void SetEnabled(bool value) { ShowClosedFlows = value; }
+
+        /// <summary>
+        /// The day of the book's last export, which the unit book's monthly reminder reads.
+        /// </summary>
+        public DateTime ExportTime
+        {
+            get { return GetSettings().ContainsKey(ExportTimeKey) ? DateTime.Parse(GetSettings()[ExportTimeKey]) : DateTime.MinValue; }
+        }
+
+        public DateTime GetDate() { return ExportTime; }
+        public void Refresh() { Save(); }
+
+        const string ShowClosedKey = "showclosed";
+        const string ExportTimeKey = "exporttime";
 
         bool Flag(int key)
         {

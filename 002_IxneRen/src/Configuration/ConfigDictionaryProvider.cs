@@ -34,6 +34,14 @@ namespace Configuration
             builder.FailIfMissing = true;
             connection = new SQLiteConnection(builder.ConnectionString);
             connection.Open();
+            Reset();
+        }
+
+        /// <summary>
+        /// Reads the settings again, dropping changes that were not written.
+        /// </summary>
+        public void Reset()
+        {
             settings = new Dictionary<string, string>();
             using (SQLiteCommand command = connection.CreateCommand())
             {

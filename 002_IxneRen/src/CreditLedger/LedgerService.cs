@@ -1398,6 +1398,13 @@ namespace CreditLedger
             return recordStore.BuildDateRangeKey(name, ref debit, ref credit, out keys);
         }
 
+        /// <summary>
+        /// True while the unit's flow list is loaded.
+        /// </summary>
+        public bool ValidateEntry(string name)
+        {
+            return GetBindingSource(name).DataSource != null;
+        }
         public BindingSource GetAccountBindingSource(string name)
         {
             return reportFiller.GetBindingSource(name);

@@ -17,6 +17,17 @@ namespace Data2
             get { return GetSiteCategories(); }
         }
 
+        /// <summary>
+        /// The names of the trading units, which the unit book offers in its search box.
+        /// </summary>
+        public List<string> GetPanel()
+        {
+            List<string> names = new List<string>();
+            foreach (DataRow row in GetSettingTable().Rows)
+                names.Add(row[Resources.StringTable.Get(16532)].ToString());
+            return names;
+        }
+
         public BindingSource GetNewsItemBindings()
         {
             return GetItemBindings();

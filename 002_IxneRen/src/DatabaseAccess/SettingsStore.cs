@@ -10,6 +10,8 @@ namespace DatabaseAccess
         const string HostNameKey = "host";
         const string CashSplitterKey = "cashsplitter";
         const string FeeSplitterKey = "feesplitter";
+        const string UnitSplitterKey = "unitsplitter";
+        const string UnitFlowHeightKey = "unitflowheight";
 
         public SettingsStore(string path) : base(path)
         {
@@ -32,6 +34,23 @@ namespace DatabaseAccess
         public int GetCacheLimit() { return int.Parse(GetSettings()[FeeSplitterKey]); }
         public void SetCacheLimit(int value) { SetValue(FeeSplitterKey, value.ToString()); }
         public int GetRetryDelay() { return int.Parse(GetSettings()[Resources.StringTable.Get(63604)]); }
+        public int GetWaitInterval() { return int.Parse(GetSettings()[UnitSplitterKey]); }
+        public void SetWaitInterval(int value) { SetValue(UnitSplitterKey, value.ToString()); }
+
+        /// <summary>
+        /// The height of the unit book's lower (monthly) panel.
+        /// </summary>
+        public int GetPageSize() { return int.Parse(GetSettings()[UnitFlowHeightKey]); }
+        public void SetPageSize(int value) { SetValue(UnitFlowHeightKey, value.ToString()); }
+
+        public void SetPreviewEnabled(bool value) { SetValue(PreviewKey, value.ToString()); }
+
+        /// <summary>
+        /// The mail server, or null while none is set: the unit book's export reminder asks for
+        /// one.
+        /// </summary>
+        public object Current { get { return HasHostName() ? GetSettings()[HostNameKey] : null; } }
+        public object LoadImage() { return Current; }
 
         /// <summary>
         /// Whether the server that sends the program's e-mail is set.

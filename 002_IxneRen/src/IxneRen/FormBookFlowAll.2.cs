@@ -23,7 +23,7 @@ namespace IxneRen
                 return;
             }
 
-            if (!IsRadioChecked(EI5PX4Halk))
+            if (!IsRadioChecked(radioAll))
             {
                 return;
             }
@@ -267,7 +267,7 @@ namespace IxneRen
                 {
                     return;
                 }
-                ProcessRevertEntry(DatabaseUpdater.DatabaseMigrator.DataCleaner, tpe);
+                IsFieldSet(DatabaseUpdater.DatabaseMigrator.DataCleaner, tpe);
                 // Only this branch reloads the detail list itself; the others go straight to the
                 // shared cleanup below.
                 DoDetailSelectWithGivenFunda(csh);
@@ -275,10 +275,10 @@ namespace IxneRen
 
             // Shared steps run for every type that got past its branch, including keys matching no
             // branch, since those skip all confirmations after the listing.
-            ProcessCleanerDate(DatabaseUpdater.DatabaseMigrator.DataCleaner, csh);
+            RemoveField(DatabaseUpdater.DatabaseMigrator.DataCleaner, csh);
             // The detail key is taken from the selected detail row at this point, after the
             // type-specific cleanup ran.
-            ProcessDetailEntry(GetCellValue(GetCellByName(GetRowCells(GetRowAt(GetSelectedRows(DetailGrid), 0)), Resources.StringTable.GetString(16532))).ToString(), tpe);
+            BindValue(GetCellValue(GetCellByName(GetRowCells(GetRowAt(GetSelectedRows(DetailGrid), 0)), Resources.StringTable.GetString(16532))).ToString(), tpe);
         }
 
         void AddFlowRecord(object e, EventArgs m)

@@ -27,7 +27,7 @@ namespace IxneRen
 			string account = DetailGrid.SelectedRows[0].Cells[Resources.StringTable.umiMnrVVBZ(12384)].Value.ToString();
 			// With this option checked, only the selection is synced by row index and no
 			// transactions are queried.
-			if (EI5PX4Halk.Checked)
+			if (radioAll.Checked)
 			{
 				int rowIndex = SummaryGrid.SelectedRows[0].Index;
 				SetDetailSelection(account, rowIndex);
@@ -43,7 +43,7 @@ namespace IxneRen
 			DataTable table = new DataTable();
 			// Quotes in the account and end date are doubled before being spliced into the SQL
 			// text, so a name containing an apostrophe still yields a valid literal.
-			SQLiteDataAdapter adapter = new SQLiteDataAdapter(Resources.StringTable.umiMnrVVBZ(57408) + account.Replace("'", "''") + Resources.StringTable.umiMnrVVBZ(57612) + endDate.Replace("'", "''") + Resources.StringTable.umiMnrVVBZ(57660), DbHelperSQLite.GetConnection());
+			SQLiteDataAdapter adapter = new SQLiteDataAdapter(Resources.StringTable.umiMnrVVBZ(57408) + account.Replace("'", "''") + Resources.StringTable.umiMnrVVBZ(57612) + endDate.Replace("'", "''") + Resources.StringTable.umiMnrVVBZ(57660), DatabaseUpdater.DatabaseMigrator.Connection());
 			adapter.Fill(table);
 			adapter.Dispose();
 			// Set only after a successful fill, so the flag marks that the grid holds queried
@@ -82,7 +82,7 @@ namespace IxneRen
 			}
 			// The account is re-selected only when the check on the form and account passes, so
 			// the grids reload onto it.
-			if (gV1vPggeJPBNXTDbd8f(form, account))
+			if (IsSameUnit2(form, account))
 			{
 				DoDetailSelectWithGivenFunda(account);
 			}
@@ -108,8 +108,8 @@ namespace IxneRen
 				return;
 			}
 			string accountKey = DetailGrid.SelectedRows[0].Cells[Resources.StringTable.umiMnrVVBZ(12384)].Value.ToString();
-			DKxCdygyRhxq42KZatw(DatabaseUpdater.DatabaseMigrator.DataLoader, accountKey);
-			spOqmWlHBx();
+			HasEntry(DatabaseUpdater.DatabaseMigrator.DataLoader, accountKey);
+			FillSearchCombo();
 			// After the last account is removed the summary grid and its context menu are cleared,
 			// so no stale rows stay clickable.
 			if (DetailGrid.Rows.Count == 0)
@@ -131,7 +131,7 @@ namespace IxneRen
 			}
 			if (e.Y > totalHeight)
 			{
-				guEq5LWoil(null, null);
+				OnDetailFirstMenuItemClick(null, null);
 			}
 		}
 
@@ -157,11 +157,11 @@ namespace IxneRen
 			{
 				return;
 			}
-			Qm3qWkavqd(null, null);
+			OnDetailGridSelectionChanged(null, null);
 			DoDetailSelectWithGivenFunda(account);
-			if (umhtKZghAResmjjiTea(form))
+			if (TryGenerateBill(form))
 			{
-				FormChild.ShowBill(billNumber, zpxHqYgRGyEZ08t4ihs(form), WYtyU6gcUxxaBVI6DUW(form), true);
+				FormChild.ShowBill(billNumber, TryPrintBill(form), TryEmailBill(form), true);
 			}
 		}
 
@@ -188,9 +188,9 @@ namespace IxneRen
 			string account = DetailGrid.SelectedRows[0].Cells[Resources.StringTable.umiMnrVVBZ(12384)].Value.ToString();
 			// The bill is removed from the data first, then the account-level record, and the
 			// summary is reloaded last.
-			vDofhugxcQLOPgpHund(DatabaseUpdater.DatabaseMigrator.DataCleaner, account, billNumber);
-			W7KAA6Y1fVHFWKrgdWf(DetailGrid.SelectedRows[0].Cells[Resources.StringTable.umiMnrVVBZ(16532)].Value.ToString(), billNumber);
-			Qm3qWkavqd(null, null);
+			AssignField(DatabaseUpdater.DatabaseMigrator.DataCleaner, account, billNumber);
+			BindValue(DetailGrid.SelectedRows[0].Cells[Resources.StringTable.umiMnrVVBZ(16532)].Value.ToString(), billNumber);
+			OnDetailGridSelectionChanged(null, null);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -233,13 +233,13 @@ namespace IxneRen
 		private void OnSplitterMoved(object sender, SplitterEventArgs e)
 		{
 			// The split height is not saved during loading or while the alternate view is checked.
-			if (!loaded || EI5PX4Halk.Checked)
+			if (!loaded || radioAll.Checked)
 			{
 				return;
 			}
 			// Stores the lower panel's height rather than the splitter distance, so the layout
 			// survives window resizing.
-			VjrpoTgPQDX81Ew1f3Z(StartupMaintenance.AppMaintenance.Worker, mainSplitter.Size.Height - mainSplitter.SplitterDistance);
+			SelectIndex(StartupMaintenance.AppMaintenance.Worker, mainSplitter.Size.Height - mainSplitter.SplitterDistance);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -252,21 +252,21 @@ namespace IxneRen
 			filterLabel.Visible = true;
 			// These two checks are set as a mirrored pair; the reset handler below swaps them
 			// back.
-			Y5Dl6HgEAXjjMSIdSEe(showDetailCheck, true);
-			Y5Dl6HgEAXjjMSIdSEe(showBillCheck, false);
-			rF0qJM9gWj();
+			SetControlVisible(showDetailCheck, true);
+			SetControlVisible(showBillCheck, false);
+			RefreshFlowGrid();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ResetFilterOptions(object sender, EventArgs e)
 		{
-			if (!EI5PX4Halk.Checked)
+			if (!radioAll.Checked)
 			{
 				return;
 			}
-			Y5Dl6HgEAXjjMSIdSEe(showDetailCheck, false);
-			Y5Dl6HgEAXjjMSIdSEe(showBillCheck, true);
-			rF0qJM9gWj();
+			SetControlVisible(showDetailCheck, false);
+			SetControlVisible(showBillCheck, true);
+			RefreshFlowGrid();
 		}
 	}
 }

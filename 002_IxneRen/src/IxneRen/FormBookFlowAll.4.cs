@@ -24,7 +24,7 @@ namespace IxneRen
             SetGridColumnWidth(
                 detailGrid
                 ,
-                Cacd1ix2kT.Width
+                mainSplitter.Width
                 ,
                 6
                 );
@@ -101,14 +101,14 @@ namespace IxneRen
         {
             if (showDetailCheck.Checked)
             {
-                SetShowDetail(AppMaintenance.Worker, true);
+                SetFlowFlag(AppMaintenance.Worker, true);
             }
             else
             {
-                SetShowDetail(AppMaintenance.Worker, false);
+                SetFlowFlag(AppMaintenance.Worker, false);
             }
 
-            RefreshBookFlow();
+            RefreshFlowGrid();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -116,12 +116,12 @@ namespace IxneRen
         {
             // Store the show-bill choice as "True" or "False" and reload the flow so the change
             // takes effect.
-            WriteSetting(
+            SetNamedValue(
                 DatabaseMigrator.PackageSource,
                 Resources.StringTable.GetString(42932),
                 showBillCheck.Checked.ToString());
 
-            ReloadBookFlow();
+            RefreshFlowGrid();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -173,7 +173,7 @@ namespace IxneRen
             if (funda.IndexOf(Resources.StringTable.GetString(54088)) == 0
                 || funda.IndexOf(Resources.StringTable.GetString(21024)) == 0)
             {
-                ApplyFundFilter(DatabaseMigrator.DataCleaner, funda, filter);
+                SetFieldText(DatabaseMigrator.DataCleaner, funda, filter);
             }
         }
 
@@ -272,7 +272,7 @@ namespace IxneRen
 
             int rowCount = detailGrid2.RowCount;
 
-            if (IsShowAllDetails(DatabaseMigrator.PackageSource))
+            if (GetBoolState(DatabaseMigrator.PackageSource))
             {
                 // Suspend binding while changing row visibility. The currency manager can refuse
                 // to hide the row that is current, and suspending it lets every row be toggled.

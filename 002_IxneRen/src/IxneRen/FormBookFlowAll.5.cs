@@ -24,24 +24,24 @@ namespace IxneRen
             if (!DatabaseMigrator.PackageSource.SiteCategoryEnabled)
             {
                 // The column and both menus are always shown or hidden together.
-                AYWdmL46Ll.Columns[StringTable.umiMnrVVBZ(49648)].Visible = false;
-                aDEPVmwtdG.Visible = false;
-                a9IPyDEsJb.Visible = false;
+                DetailGrid.Columns[StringTable.umiMnrVVBZ(49648)].Visible = false;
+                detailThirdMenuItem.Visible = false;
+                detailFourthMenuItem.Visible = false;
                 return;
             }
 
-            AYWdmL46Ll.Columns[StringTable.umiMnrVVBZ(49648)].Visible = true;
-            aDEPVmwtdG.Visible = true;
-            a9IPyDEsJb.Visible = true;
+            DetailGrid.Columns[StringTable.umiMnrVVBZ(49648)].Visible = true;
+            detailThirdMenuItem.Visible = true;
+            detailFourthMenuItem.Visible = true;
 
             List<string> siteNames = ((StoreHub)DatabaseMigrator.DataLoader).GetSiteCategoryNames();
             // The list is cleared first so that repeated calls do not add duplicate items.
-            aDEPVmwtdG.DropDownItems.Clear();
+            detailThirdMenuItem.DropDownItems.Clear();
             foreach (string siteName in siteNames)
             {
                 ToolStripMenuItem item = new ToolStripMenuItem(siteName);
                 item.Click += new EventHandler(SiteCategoryMenuItem_Click);
-                aDEPVmwtdG.DropDownItems.Add(item);
+                detailThirdMenuItem.DropDownItems.Add(item);
             }
         }
         public void RefreshCatUI()
@@ -52,12 +52,12 @@ namespace IxneRen
 
         private void SiteCategoryMenuItem_Click(object sender, EventArgs e)
         {
-            if (AYWdmL46Ll.Rows.Count == 0)
+            if (DetailGrid.Rows.Count == 0)
             {
                 return;
             }
 
-            DataGridViewRow row = AYWdmL46Ll.SelectedRows[0];
+            DataGridViewRow row = DetailGrid.SelectedRows[0];
             string oldSite = row.Cells[StringTable.umiMnrVVBZ(49648)].Value.ToString();
             // For a menu item, ToString returns its Text, which is the site name the item was
             // built from.
@@ -80,7 +80,7 @@ namespace IxneRen
         {
             // The Guid suffix keeps each new flow id unique.
             string flowId = StringTable.umiMnrVVBZ(22826) + Guid.NewGuid().ToString();
-            string fundaCode = AYWdmL46Ll.SelectedRows[0].Cells[StringTable.umiMnrVVBZ(12384)].Value.ToString();
+            string fundaCode = DetailGrid.SelectedRows[0].Cells[StringTable.umiMnrVVBZ(12384)].Value.ToString();
 
             FormFlowSellDiscount chlFrm = new FormFlowSellDiscount(OpType.OT_ADD, flowId, fundaCode);
             chlFrm.ShowDialog();
@@ -95,7 +95,7 @@ namespace IxneRen
         {
             // The timer is switched off first, so the reminder runs at most once per timer start
             // even if the dialogs below stay open.
-            U5oPeLGPpV.Enabled = false;
+            refreshTimer.Enabled = false;
 
             // Time of day is stripped so this can equal ExportTime when the last export happened
             // earlier today; in that case no reminder is shown.
@@ -147,12 +147,12 @@ namespace IxneRen
 
         private void renameCatTypeToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (AYWdmL46Ll.Rows.Count == 0)
+            if (DetailGrid.Rows.Count == 0)
             {
                 return;
             }
 
-            string catName = AYWdmL46Ll.SelectedRows[0].Cells[StringTable.umiMnrVVBZ(49648)].Value.ToString();
+            string catName = DetailGrid.SelectedRows[0].Cells[StringTable.umiMnrVVBZ(49648)].Value.ToString();
             FormCatRename frm = new FormCatRename(((StoreHub)DatabaseMigrator.DataLoader).CurrentCat, catName);
 
             frm.ShowDialog();
@@ -164,19 +164,19 @@ namespace IxneRen
         {
             // The check is on the flow grid, but the name is read from the selected row of the
             // other grid.
-            if (ACndWYmhTY.Rows.Count == 0)
+            if (SummaryGrid.Rows.Count == 0)
             {
                 return;
             }
 
-            string catName = AYWdmL46Ll.SelectedRows[0].Cells[StringTable.umiMnrVVBZ(16532)].Value.ToString();
-            FormExportFlow frm = new FormExportFlow(ACndWYmhTY, catName);
+            string catName = DetailGrid.SelectedRows[0].Cells[StringTable.umiMnrVVBZ(16532)].Value.ToString();
+            FormExportFlow frm = new FormExportFlow(SummaryGrid, catName);
             frm.ShowDialog();
         }
 
         private void exportUnitBtn_Click(object sender, EventArgs e)
         {
-            FormExportFundaUnit frm = new FormExportFundaUnit(AYWdmL46Ll, uFgdLPvrDk);
+            FormExportFundaUnit frm = new FormExportFundaUnit(DetailGrid, detailGrid2);
             frm.ShowDialog();
         }
 
@@ -189,9 +189,9 @@ namespace IxneRen
 
             // The preference is stored before the empty-grid check, so it persists even when no
             // rows are listed.
-            DatabaseMigrator.PackageSource.ShowClosedFlows = DWiPAtsiiB.Checked;
+            DatabaseMigrator.PackageSource.ShowClosedFlows = optionCheck.Checked;
 
-            if (AYWdmL46Ll.Rows.Count == 0)
+            if (DetailGrid.Rows.Count == 0)
             {
                 return;
             }
@@ -201,19 +201,19 @@ namespace IxneRen
             DataGridViewCellStyle defStyle = new DataGridViewCellStyle();
             defStyle.BackColor = Color.Silver;
 
-            CurrencyManager cm = (CurrencyManager)BindingContext[ACndWYmhTY.DataSource];
+            CurrencyManager cm = (CurrencyManager)BindingContext[SummaryGrid.DataSource];
             // Binding is suspended because hiding the bound grid's current row while bound throws
             // an InvalidOperationException.
             cm.SuspendBinding();
 
             int i;
             DataGridViewRow ro2;
-            if (DWiPAtsiiB.Checked)
+            if (optionCheck.Checked)
             {
                 // Rows matching neither test keep their current visibility and style.
-                for (i = 0; i < ACndWYmhTY.Rows.Count; i++)
+                for (i = 0; i < SummaryGrid.Rows.Count; i++)
                 {
-                    ro2 = ACndWYmhTY.Rows[i];
+                    ro2 = SummaryGrid.Rows[i];
                     if (ro2.Cells[StringTable.umiMnrVVBZ(41220)].Value.ToString().IndexOf(StringTable.umiMnrVVBZ(41538)) == 0)
                     {
                         ro2.Visible = true;
@@ -234,9 +234,9 @@ namespace IxneRen
             }
             else
             {
-                for (i = 0; i < ACndWYmhTY.Rows.Count; i++)
+                for (i = 0; i < SummaryGrid.Rows.Count; i++)
                 {
-                    ro2 = ACndWYmhTY.Rows[i];
+                    ro2 = SummaryGrid.Rows[i];
                     if (ro2.Cells[StringTable.umiMnrVVBZ(41580)].Value.ToString() == StringTable.umiMnrVVBZ(44038))
                     {
                         ro2.Visible = false;
@@ -255,7 +255,7 @@ namespace IxneRen
 
             cm.ResumeBinding();
 
-            string fundaCode = AYWdmL46Ll.SelectedRows[0].Cells[StringTable.umiMnrVVBZ(12384)].Value.ToString();
+            string fundaCode = DetailGrid.SelectedRows[0].Cells[StringTable.umiMnrVVBZ(12384)].Value.ToString();
             // Reloads the details for the selected record after the rows are restyled.
             DoDetailSelectWithGivenFunda(fundaCode);
         }
@@ -263,20 +263,20 @@ namespace IxneRen
         private void deleteFlowRecord_Click(object sender, EventArgs e)
         {
             // At least two flow rows are required before a delete is allowed.
-            if (ACndWYmhTY.Rows.Count < 2)
+            if (SummaryGrid.Rows.Count < 2)
             {
                 return;
             }
 
-            DataGridViewRow row = ACndWYmhTY.SelectedRows[0];
+            DataGridViewRow row = SummaryGrid.SelectedRows[0];
             string flowId = row.Cells[StringTable.umiMnrVVBZ(41220)].Value.ToString();
             int rowIndex = row.Index;
 
             // After a successful delete, the current cell moves up one row; deleting row 0 leaves
             // the selection where it is.
-            if (DatabaseMigrator.DataCleaner.Delete(flowId) && rowIndex > 0)
+            if (DatabaseMigrator.DataCleaner.HasAccount(flowId) && rowIndex > 0)
             {
-                ACndWYmhTY.CurrentCell = ACndWYmhTY.Rows[rowIndex - 1].Cells[StringTable.umiMnrVVBZ(14154)];
+                SummaryGrid.CurrentCell = SummaryGrid.Rows[rowIndex - 1].Cells[StringTable.umiMnrVVBZ(14154)];
             }
         }
     }

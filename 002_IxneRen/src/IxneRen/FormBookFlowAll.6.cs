@@ -20,7 +20,7 @@ namespace IxneRen
             object selectedRow = GetSelectedRowAt(GetSelectedRows(SummaryGrid), 0);
             string code = GetCellValue(GetCellByName(GetRowCells(selectedRow), ResourceStrings.StringTable.GetString(41220))).ToString();
             int rowIndex = GetBandIndex(selectedRow);
-            if (CanEditField(ServiceLocator.AppServices.DataCleaner, code))
+            if (CanEditField(DatabaseUpdater.DatabaseMigrator.DataCleaner, code))
             {
                 // Moves the current cell to the same named column of the row right after the
                 // selection. This happens only when CanEditField allows it for the selected code.
@@ -43,10 +43,10 @@ namespace IxneRen
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void ApplyFilter(object sender, EventArgs e)
         {
-            string filterText = (string) TrimText(GetControlText(filterComboBox));
+            string filterText = (string) TrimText(GetControlText(searchCombo));
             // Blank text, or text not found among the combo items, leaves the detail selection
             // unchanged.
-            if (GetStringLength(filterText) != 0 && HasComboItem(GetComboItems(filterComboBox), filterText))
+            if (GetStringLength(filterText) != 0 && HasComboItem(GetComboItems(searchCombo), filterText))
             {
                 SelectFundaByName(DetailGrid, filterText);
             }

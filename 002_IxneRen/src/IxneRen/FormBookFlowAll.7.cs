@@ -14,6 +14,83 @@ namespace IxneRen
 {
     public partial class FormBookFlowAll : FormChildCat
     {
+        public FormBookFlowAll()
+        {
+            InitializeComponent();
+        }
+
+        // Set while the flow grid is rebound, and while the monthly grid holds queried rows.
+        private bool isInitializing;
+        private bool isDataLoaded;
+
+        private IContainer components;
+        private SplitContainer outerSplitter;
+        private TableLayoutPanel detailPanel;
+        private DataGridView DetailGrid;
+        private ContextMenuStrip detailContextMenu;
+        private ToolStripMenuItem detailFirstMenuItem;
+        private ToolStripMenuItem detailSecondMenuItem;
+        private ToolStripMenuItem detailDeleteMenuItem;
+        private ToolStripSeparator detailSeparator1;
+        private ToolStripMenuItem detailThirdMenuItem;
+        private ToolStripMenuItem detailFourthMenuItem;
+        private ToolStripSeparator detailSeparator2;
+        private ToolStripMenuItem detailFifthMenuItem;
+        private DataGridView detailGrid2;
+        private Panel searchPanel;
+        private Brarafen.ComboBoxPY searchCombo;
+        private Label searchLabel;
+        private SplitContainer mainSplitter;
+        private TableLayoutPanel summaryPanel;
+        private Label titleLabel;
+        private DataGridView SummaryGrid;
+        private Panel optionsPanel;
+        private CheckBox optionCheck;
+        private CheckBox showBillCheck;
+        private CheckBox showDetailCheck;
+        private RadioButton radioCashIn;
+        private RadioButton radioAll;
+        private Label filterLabel;
+        private DataGridView detailGrid;
+        private ContextMenuStrip gridContextMenu;
+        private ToolStripMenuItem creditInMenuItem;
+        private ToolStripMenuItem otherEntryMenuItem;
+        private ToolStripMenuItem cashInMenuItem;
+        private ToolStripSeparator entrySeparator;
+        private ToolStripMenuItem creditOutMenuItem;
+        private ToolStripMenuItem cashOutMenuItem;
+        private ToolStripSeparator billSeparator;
+        private ToolStripMenuItem billActionMenuItem;
+        private ToolStripMenuItem addRecordMenuItem;
+        private ToolStripSeparator groupSeparator;
+        private ToolStripMenuItem groupMenuItem;
+        private ToolStripMenuItem groupFirstMenuItem;
+        private ToolStripMenuItem groupSecondMenuItem;
+        private ToolStripSeparator actionSeparator;
+        private ToolStripMenuItem billingMenuItem;
+        private ToolStripMenuItem exportMenuItem;
+        private ToolStripSeparator querySeparator;
+        private ToolStripMenuItem queryMenuItem;
+        private ToolStripMenuItem openBillMenuItem;
+        private ToolStripMenuItem editDetailMenuItem;
+        private ToolStripSeparator selectSeparator;
+        private ToolStripMenuItem selectMenuItem;
+        private ToolStripMenuItem clearFilterMenuItem;
+        private ToolStripMenuItem firstMenuItem;
+        private ToolStripMenuItem secondMenuItem;
+        private ToolStripMenuItem thirdMenuItem;
+        private ToolStripMenuItem fourthMenuItem;
+        private ToolStripSeparator lastSeparator;
+        private ToolStripMenuItem lastActionMenuItem;
+        private ToolStripSeparator viewSeparator;
+        private ToolStripMenuItem viewBillGroupMenuItem;
+        private ToolStripMenuItem viewBillMenuItem;
+        private ToolStripMenuItem viewBillExpandedMenuItem;
+        private ToolStripMenuItem viewBillWithDetailsMenuItem;
+        private System.Windows.Forms.Timer refreshTimer;
+        private ToolStripMenuItem viewBillOtherMenuItem;
+
+
         /// <summary>
         /// Designer layout; BeginInit/SuspendLayout calls must stay paired with
         /// EndInit/ResumeLayout below, in order.
@@ -199,7 +276,7 @@ namespace IxneRen
             this.detailFourthMenuItem.Name = Resources.StringTable.GetString(55432);
             this.detailFourthMenuItem.Size = new Size(165, 22);
             this.detailFourthMenuItem.Text = Resources.StringTable.GetString(55488);
-            this.detailFourthMenuItem.Click += new EventHandler(this.OnDetailFourthMenuItemClick);
+            this.detailFourthMenuItem.Click += new EventHandler(this.renameCatTypeToolStripMenuItem_Click);
             // 
             // detailSeparator2
             // 
@@ -211,7 +288,7 @@ namespace IxneRen
             this.detailFifthMenuItem.Name = Resources.StringTable.GetString(58492);
             this.detailFifthMenuItem.Size = new Size(165, 22);
             this.detailFifthMenuItem.Text = Resources.StringTable.GetString(55606);
-            this.detailFifthMenuItem.Click += new EventHandler(this.OnDetailFifthMenuItemClick);
+            this.detailFifthMenuItem.Click += new EventHandler(this.exportUnitBtn_Click);
             // 
             // detailGrid2
             // 
@@ -245,7 +322,7 @@ namespace IxneRen
             this.searchCombo.Name = Resources.StringTable.GetString(58550);
             this.searchCombo.Size = new Size(121, 21);
             this.searchCombo.TabIndex = 0;
-            this.searchCombo.SelectedIndexChanged += new EventHandler(this.OnSearchComboChanged);
+            this.searchCombo.SelectedIndexChanged += new EventHandler(this.ApplyFilter);
             // 
             // searchLabel
             // 
@@ -338,7 +415,7 @@ namespace IxneRen
             this.optionCheck.TabIndex = 3;
             this.optionCheck.Text = Resources.StringTable.GetString(44020);
             this.optionCheck.UseVisualStyleBackColor = true;
-            this.optionCheck.CheckedChanged += new EventHandler(this.OnOptionCheckChanged);
+            this.optionCheck.CheckedChanged += new EventHandler(this.showClosedFlowsCheckBox_CheckedChanged);
             // 
             // showBillCheck
             // 
@@ -446,7 +523,7 @@ namespace IxneRen
             this.otherEntryMenuItem.ShortcutKeys = Keys.Control | Keys.D;
             this.otherEntryMenuItem.Size = new Size(240, 22);
             this.otherEntryMenuItem.Text = Resources.StringTable.GetString(59356);
-            this.otherEntryMenuItem.Click += new EventHandler(this.OnOtherEntryClick);
+            this.otherEntryMenuItem.Click += new EventHandler(this.AddFlow_Click);
             // 
             // cashInMenuItem
             // 
@@ -515,14 +592,14 @@ namespace IxneRen
             this.groupFirstMenuItem.Name = Resources.StringTable.GetString(59790);
             this.groupFirstMenuItem.Size = new Size(100, 22);
             this.groupFirstMenuItem.Text = Resources.StringTable.GetString(56096);
-            this.groupFirstMenuItem.Click += new EventHandler(this.OnGroupFirstClick);
+            this.groupFirstMenuItem.Click += new EventHandler(this.deleteFlowRecord_Click);
             // 
             // groupSecondMenuItem
             // 
             this.groupSecondMenuItem.Name = Resources.StringTable.GetString(59840);
             this.groupSecondMenuItem.Size = new Size(100, 22);
             this.groupSecondMenuItem.Text = Resources.StringTable.GetString(56158);
-            this.groupSecondMenuItem.Click += new EventHandler(this.OnGroupSecondClick);
+            this.groupSecondMenuItem.Click += new EventHandler(this.NumberRows);
             // 
             // actionSeparator
             // 
@@ -553,7 +630,7 @@ namespace IxneRen
             this.queryMenuItem.Name = Resources.StringTable.GetString(59944);
             this.queryMenuItem.Size = new Size(240, 22);
             this.queryMenuItem.Text = Resources.StringTable.GetString(60000);
-            this.queryMenuItem.Click += new EventHandler(this.OnQueryMenuItemClick);
+            this.queryMenuItem.Click += new EventHandler(this.OpenStatement);
             // 
             // openBillMenuItem
             // 
@@ -627,7 +704,7 @@ namespace IxneRen
             this.lastActionMenuItem.Name = Resources.StringTable.GetString(56206);
             this.lastActionMenuItem.Size = new Size(240, 22);
             this.lastActionMenuItem.Text = Resources.StringTable.GetString(55606);
-            this.lastActionMenuItem.Click += new EventHandler(this.OnLastActionClick);
+            this.lastActionMenuItem.Click += new EventHandler(this.ExportExcel_Click);
             // 
             // viewSeparator
             // 
@@ -666,14 +743,14 @@ namespace IxneRen
             // refreshTimer
             // 
             this.refreshTimer.Enabled = true;
-            this.refreshTimer.Tick += new EventHandler(this.OnRefreshTimerTick);
+            this.refreshTimer.Tick += new EventHandler(this.UpdataTimer_Tick);
             // 
             // viewBillOtherMenuItem
             // 
             this.viewBillOtherMenuItem.Name = Resources.StringTable.GetString(60886);
             this.viewBillOtherMenuItem.Size = new Size(216, 22);
             this.viewBillOtherMenuItem.Text = Resources.StringTable.GetString(60936);
-            this.viewBillOtherMenuItem.Click += new EventHandler(this.OnViewBillOtherClick);
+            this.viewBillOtherMenuItem.Click += new EventHandler(this.ValidateAndSave);
             // 
             // FormBookFlowAll
             // 

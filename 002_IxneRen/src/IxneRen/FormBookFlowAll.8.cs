@@ -5,6 +5,7 @@ using System.Data.Common;
 using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
+using CategoryItem = Categories.CategoryItem;
 
 namespace IxneRen
 {
@@ -21,6 +22,12 @@ namespace IxneRen
 internal static bool IsFieldSet(object e, object m)
 		{
 			return ((CreditLedger.LedgerService)e).ResetLedger((string)m);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+internal static bool ProcessCreditEntry(object e, object m)
+		{
+			return ((CreditLedger.LedgerService)e).DeleteLedger((string)m);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -15,7 +15,7 @@ namespace IxneRen {
       // restored at the end. This needs a selected detail row, otherwise it throws.
       string funda = DetailGrid.SelectedRows[0].Cells[Resources.StringTable.umiMnrVVBZ(12384)].Value.ToString();
       DataGridViewColumnCollection columns = SummaryGrid.Columns;
-      if (EI5PX4Halk.Checked) {
+      if (radioAll.Checked) {
         SummaryGrid.ContextMenuStrip = gridContextMenu;
         selectMenuItem.Visible = IsConnectionReady(DatabaseUpdater.DatabaseMigrator.PackageSource);
       } else if (radioCashIn.Checked) {
@@ -24,7 +24,7 @@ namespace IxneRen {
         ApplyMoneyColumnFormat(columns[Resources.StringTable.umiMnrVVBZ(56910)]);
         // Each column gets a quarter of the container width, less 20 pixels. For example, a width
         // of 420 gives columns of 100 pixels.
-        int w = (Cacd1ix2kT.Width - 20) / 4;
+        int w = (mainSplitter.Width - 20) / 4;
         foreach (DataGridViewColumn c in columns) {
           c.Width = w;
         }
@@ -79,12 +79,12 @@ namespace IxneRen {
         ApplyMoneyColumnFormat(columns[Resources.StringTable.umiMnrVVBZ(17846)]);
         columnCount++;
       }
-      SetDetailGridColumnWidth(Cacd1ix2kT.Width, columnCount);
+      SetDetailGridColumnWidth(mainSplitter.Width, columnCount);
       DataGridViewCellStyle highlightStyle = new DataGridViewCellStyle();
       highlightStyle.BackColor = Color.Goldenrod;
       DataGridViewCellStyle grayStyle = new DataGridViewCellStyle();
       grayStyle.BackColor = Color.Silver;
-      if (DWiPAtsiiB.Checked) {
+      if (optionCheck.Checked) {
         for (int i = 0; i < SummaryGrid.Rows.Count; i++ ) {
           DataGridViewRow r = SummaryGrid.Rows[i];
           if (r.Cells[Resources.StringTable.umiMnrVVBZ(41220)].Value.ToString().IndexOf(Resources.StringTable.umiMnrVVBZ(41538)) == 0) {
@@ -154,6 +154,83 @@ namespace IxneRen {
       }
       if (GenerateFlowBill(f)) {
         FormChild.ShowBill(funda, PrintFlowBill(f), EmailFlowBill(f), true);
+      }
+    }
+    /// <summary>
+    /// Title, splitters from the program's settings, the units with their category totals, the
+    /// view options, then the flows of the selected unit.
+    /// </summary>
+    void OnFormLoad(object e, EventArgs m) {
+      SetControlText(this, ConcatStrings(GetSharedInstance(), Resources.StringTable.GetString(60948)));
+      SetControlWidth(outerSplitter, GetClientRectangle(this).Width);
+      SetControlHeight(outerSplitter, GetClientRectangle(this).Height);
+      outerSplitter.SplitterDistance = GetSequenceValue(StartupMaintenance.AppMaintenance.Worker);
+      mainSplitter.SplitterDistance = mainSplitter.Height - GetItemCount(StartupMaintenance.AppMaintenance.Worker);
+      ApplyFullGridLayout(DetailGrid);
+      DetailGrid.DataSource = GetDataSourceObject(DatabaseUpdater.DatabaseMigrator.DataLoader);
+      DetailGrid.Columns[Resources.StringTable.umiMnrVVBZ(12384)].Visible = false;
+      ApplySumGridLayout(detailGrid2);
+      detailGrid2.DataSource = GetCurrentValue(DatabaseUpdater.DatabaseMigrator.DataLoader);
+      ApplyGridLayout(SummaryGrid);
+      ApplyGridLayout(detailGrid);
+      showDetailCheck.Checked = IsAccessAllowed(StartupMaintenance.AppMaintenance.Worker);
+      optionCheck.Checked = DatabaseUpdater.DatabaseMigrator.PackageSource.ShowClosedFlows;
+      FillSearchCombo();
+      loaded = true;
+      RefreshCatUI();
+      RefreshFlowGrid();
+    }
+
+    void OnOuterSplitterMoved(object e, SplitterEventArgs m) {
+      if (!loaded) { return; }
+      ((DatabaseAccess.SettingsStore)StartupMaintenance.AppMaintenance.Worker).SetWaitInterval(outerSplitter.SplitterDistance);
+    }
+
+    /// <summary>
+    /// A right click selects the unit under the mouse, so its menu acts on it.
+    /// </summary>
+    void OnDetailGridCellMouseDown(object e, DataGridViewCellMouseEventArgs m) {
+      if (m.Button == MouseButtons.Right && m.RowIndex >= 0) {
+        SelectFundaById(DetailGrid, DetailGrid.Rows[m.RowIndex].Cells[Resources.StringTable.umiMnrVVBZ(12384)].Value);
+      }
+    }
+
+    void OnDetailGridSelectionChanged(object e, EventArgs m) {
+      RefreshFlowGrid();
+    }
+
+    /// <summary>
+    /// Lists the flows of the selected unit: every entry, or its months in the monthly view.
+    /// </summary>
+    void RefreshFlowGrid() {
+      if (!loaded || DetailGrid.SelectedRows.Count == 0) { return; }
+      string funda = DetailGrid.SelectedRows[0].Cells[Resources.StringTable.umiMnrVVBZ(12384)].Value.ToString();
+      isInitializing = true;
+      SummaryGrid.DataSource = radioAll.Checked
+        ? GetValueByName(DatabaseUpdater.DatabaseMigrator.DataCleaner, funda)
+        : GetSettingByName(DatabaseUpdater.DatabaseMigrator.DataCleaner, funda);
+    }
+
+    void OnDetailFirstMenuItemClick(object e, EventArgs m) {
+      FormUnitAdd f;
+      do {
+        f = new FormUnitAdd();
+        ShowDialogResult(f);
+      } while (IsAgainRequested(f));
+      DisposeComponent(f);
+      FillSearchCombo();
+    }
+
+    /// <summary>
+    /// Edit unit: no dialog that edits a unit stands in these sources, so the item does nothing.
+    /// </summary>
+    void OnDetailSecondMenuItemClick(object e, EventArgs m) {
+    }
+
+    void FillSearchCombo() {
+      ClearComboItems(GetComboItems(searchCombo));
+      foreach (string name in (System.Collections.Generic.List<string>)GetPanel(DatabaseUpdater.DatabaseMigrator.DataLoader)) {
+        AddComboItem(GetComboItems(searchCombo), name);
       }
     }
   }
