@@ -48,6 +48,19 @@ namespace Tests
 				"create table feeclasses (" + S(12384) + ", " + S(16532) + ", " + S(49648) + ", displayname, amount, " + S(56370) + ", " + S(50128) + ")",
 				"insert into feeclasses values ('f1', 'Taxi', 'Travel', 'Travel', '', '', ''), ('f2', 'Lunch', 'Food', 'Food', '', '', '')",
 				"create table " + fee + " (" + S(41220) + ", " + S(14154) + ", " + S(41646) + ", " + S(41302) + ", " + S(16660) + ", " + S(20656) + ", " + S(41370) + ", " + S(41330) + ", " + S(41340) + ")",
+				string.Format("create table {0} ({1}, ID, {2}, {3}, {4}, {5}, {6}, {7}, {8}, {9}, {10})", S(117754), S(12384), S(16532), S(16540), S(16600), S(48862), S(61412), S(41762), S(63580), S(63592), S(49648)),
+				"insert into " + S(117754) + " values ('g1', 'g1', 'Bolt', 'M6', 'pc', '1', '2', '', '', '', 'Parts'), ('g2', 'g2', 'Nut', 'M6', 'pc', '1', '2', '', '', '', 'Parts')",
+				string.Format("create table stock ({0}, {1}, {2}, {3}, {4}, {5}, {6}, {7}, {8}, {9}, {10}, {11}, {12}, {13}, {14})", S(41220), S(14154), S(41646), S(15508), S(41806), S(41818), S(16660), S(41762), S(63580), S(20656), S(41682), S(41318), S(41886), S(16548), S(41354)),
+				"insert into stock values ('" + S(41774) + "s1', '2024-01-01', '1', 'g1', '10', '', '50', '', '', '', '', '', '5', '', ''), ('" + S(41774) + "s2', '2024-01-05', '1', 'g1', '', '4', '20', '', '', '', '', '', '5', '', ''), ('" + S(41774) + "s3', '2024-01-06', '1', 'g2', '3', '', '9', '', '', '', '', '', '3', '', '')",
+				string.Format("create table {0} ({1}, {2}, {3}, {4}, {5}, {6})", S(112482), S(12384), S(16532), S(49648), S(14098), S(14770), S(56840)),
+				"insert into " + S(112482) + " values ('u1', 'Acme', 'Trade', '', '', ''), ('u2', 'Bolt Co', 'Trade', '', '', '')",
+				string.Format("create table ledger ({0}, {1}, {2}, {3}, {4}, {5}, {6}, {7}, {8}, {9}, {10}, {11}, {12})", S(41220), S(14154), S(41646), S(41618), S(41682), S(20656), S(14770), S(56878), S(14098), S(56894), S(56840), S(41580), S(22346)),
+				"insert into ledger values ('" + S(54066) + "c1', '2024-01-02', '1', 'u1', '', '', '100', '100', '', '', '100', '', 'False'), ('" + S(54066) + "c2', '2024-01-09', '1', 'u1', '', '', '', '', '40', '40', '60', '', 'False'), ('" + S(54066) + "c3', '2024-01-09', '1', 'u2', '', '', '5', '5', '', '', '5', '', 'False')",
+				// The cash book names its columns in plain text, the stores through the string table.
+				string.Format("create table tags ({0}, {1}, {2}, {3}, SumId, Path, Balance, Category)", S(12384), S(16532), S(49648), S(49612)),
+				"insert into tags values ('acc', 'Cash', 'Main', '', 'acc', 'Cash', '70', 'Main'), ('bank', 'Bank', 'Main', '', 'bank', 'Bank', '0', 'Main')",
+				string.Format("create table {0} ({1}, {2}, {3}, {4}, {5}, {6}, {7}, {8}, Id, TheDate, Concerned, OpName, Comment, AmountIn, AmountOut, Fee, RefId)", S(112390), S(41220), S(14154), S(41646), S(41204), S(41238), S(41270), S(54874), S(20656)),
+				"insert into " + S(112390) + " values ('IO_1', '2024-01-01', '1', 'acc', '100', '', '', '', 'IO_1', '2024-01-01', '', '', '', '100', '', '', ''), ('IO_2', '2024-01-05', '1', 'acc', '', '30', '', '', 'IO_2', '2024-01-05', '', '', '', '', '30', '', '')",
 				"insert into " + fee + " values ('" + S(54114) + "e1', '2024-01-02', '1', 'f1', '12.50', '', '', '', ''), ('" + S(54114) + "e2', '2024-01-03', '1', 'f1', '7.50', '', '', '', ''), ('" + S(54114) + "e3', '2024-01-04', '1', 'f2', '8.00', '', '', '', '')");
 			Make(root + "settings.db", new Dictionary<string, string> {
 				{ "cashsplitter", "200" }, { "feesplitter", "200" }, { S(63604), "200" }, { "unitsplitter", "200" }, { "unitflowheight", "100" }, { "preview", "False" } });
@@ -74,6 +87,40 @@ namespace Tests
 				importer.LoadTable(fee + "_" + id);
 			}
 			DatabaseMigrator.DataImporter = importer;
+			var goods = new App.TableCache.TableCache2();
+			goods.LoadTable(connection, dataSet, S(117754), "select * from " + S(117754));
+			Set(hub, "pageStore", goods);
+			var service = new Calculation.AppDataService();
+			var stock = new QueryStorage.QueryStore();
+			Set(service, "queryStore", stock);
+			Set(service, "itemList", new Items.ItemList());
+			DatabaseMigrator.DataReporter = service;
+			stock.Initialize(connection, dataSet);
+			Set(hub, "pageCategories", Categories(typeof(BookStockCatalog.CategoryTable), S(117754), S(16532), S(63592)));
+			var units = new Records.RecordStore();
+			units.LoadTable(connection, dataSet, S(112482), "select * from " + S(112482));
+			Set(hub, "settingsStore", units);
+			Set(hub, "siteCategories", Categories(typeof(BookFlow.Categories.CategoryTable), S(112482), S(16532), S(14770), S(14098), S(56840)));
+			var ledger = new CreditLedger.LedgerService();
+			DatabaseMigrator.DataCleaner = ledger;
+			var flows = new CreditLedger.SqliteRecordStore();
+			Set(ledger, "recordStore", flows);
+			Set(ledger, "reportFiller", new MonthlyReports.MonthlyReportFiller(dataSet, connection));
+			flows.ImportTableColumn(connection, dataSet);
+			var cash = new fa5Qk6evcSpY168Dn7.BalanceCalculator();
+			cash.Initialize(connection, dataSet, S(112390));
+			foreach (string id in new[] { "acc", "bank" })
+			{
+				using (var adapter = new SQLiteDataAdapter("select * from " + S(112390) + " where " + S(41204) + " = '" + id + "' order by " + S(14154), connection))
+					adapter.Fill(dataSet, S(112390) + "_" + id);
+				cash.LoadTable(S(112390) + "_" + id);
+			}
+			DatabaseMigrator.DataValidator = cash;
+			var tags = new FavPiT9fuSxIEWy8EQh.TagStore();
+			tags.LoadFromDatabase(connection, dataSet);
+			Set(hub, "tagStore", tags);
+			Set(hub, "blogCategories", Categories(typeof(BookCashCategories.CategoryTable), "tags", S(16532), S(49612), "Balance"));
+			cash.CommitTables(new Dictionary<string, int> { { "acc", 0 }, { "bank", 0 } });
 			hub.SetItemNames(new List<string> { "f1", "f2" });
 			// The fee book reads the category totals under the string-table name of the amount.
 			((DataTable)hub.GetNewsCategoryBindings().DataSource).Columns.Add(S(50128));
@@ -91,6 +138,9 @@ namespace Tests
 			DatabaseMigrator.PackageSource = null;
 			DatabaseMigrator.DataLoader = null;
 			DatabaseMigrator.DataImporter = null;
+			DatabaseMigrator.DataReporter = null;
+			DatabaseMigrator.DataCleaner = null;
+			DatabaseMigrator.DataValidator = null;
 			AppMaintenance.Worker = null;
 			SQLiteConnection.ClearAllPools();
 			Directory.Delete(root, true);
@@ -134,6 +184,30 @@ namespace Tests
 			return (T)type.GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
 		}
 
+		// A category table of the program, whose own table cannot be built here: its column type
+		// is a hidden string. Its counts and rows are filled as its constructor would.
+		CatInfo Categories(Type type, string table, params string[] columns)
+		{
+			var categories = (CatInfo)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(type);
+			var counts = new Dictionary<string, decimal>();
+			using (var command = connection.CreateCommand())
+			{
+				command.CommandText = "select " + S(49648) + ", count(*) from " + table + " group by " + S(49648);
+				using (var reader = command.ExecuteReader())
+					while (reader.Read())
+						counts[reader.GetString(0)] = reader.GetInt64(1);
+			}
+			var rows = new DataTable();
+			foreach (string column in columns)
+				rows.Columns.Add(column);
+			foreach (string name in counts.Keys.OrderBy(n => n).Concat(new[] { S(49636) }))
+				rows.Rows.Add(new object[] { name }.Concat(columns.Skip(1).Select(c => (object)"0.00")).ToArray());
+			Set(categories, "cats", counts);
+			Set(categories, "dt", rows);
+			Set(categories, "bs", new BindingSource { DataSource = rows });
+			return categories;
+		}
+
 		// A click on the main window's tool strip button.
 		static void OpenFromMainWindow(string button)
 		{
@@ -157,6 +231,55 @@ namespace Tests
 			FormChild.DoFundaSelectWithID(classes, "f2");
 			Assert.Equal(1, entries.Rows.Count);
 			Assert.Equal("8.00", entries.Rows[0].Cells[S(16660)].Value);
+		}
+	
+		[Fact]
+		public void StockBook_OpensFromTheMainWindowAndShowsTheMovementsOfTheSelectedGoods()
+		{
+			OpenFromMainWindow("toolStockBook");
+			FormBookStockAll book = WorkspaceLauncher.StockBookForm;
+			DataGridView goods = Get<DataGridView>(book, "dataGridViewCat"), movements = Get<DataGridView>(book, "dataGridViewDetail");
+
+			Assert.Equal(2, goods.Rows.Count);
+			Assert.Equal("6", goods.Rows[0].Cells[S(41762)].Value);
+			Assert.Equal(2, movements.Rows.Count);
+
+			FormChild.DoFundaSelectWithID(goods, "g2");
+			Assert.Equal(1, movements.Rows.Count);
+			Assert.Equal(S(41774) + "s3", movements.Rows[0].Cells[S(41220)].Value);
+		}
+	
+		[Fact]
+		public void UnitBook_OpensFromTheMainWindowAndShowsTheFlowsOfTheSelectedUnit()
+		{
+			OpenFromMainWindow("toolFlowBook");
+			FormBookFlowAll book = WorkspaceLauncher.FlowBookForm;
+			DataGridView units = Get<DataGridView>(book, "DetailGrid"), flows = Get<DataGridView>(book, "SummaryGrid");
+
+			Assert.Equal(2, units.Rows.Count);
+			Assert.Equal("60.00", units.Rows[0].Cells[S(56840)].Value);
+			Assert.Equal(2, flows.Rows.Count);
+			Assert.Same(Get<ContextMenuStrip>(book, "gridContextMenu"), flows.ContextMenuStrip);
+
+			FormChild.DoFundaSelectWithName(units, "Bolt Co");
+			Assert.Equal(1, flows.Rows.Count);
+		}
+	
+		[Fact]
+		public void CashBook_OpensFromTheMainWindowAndShowsTheFlowsOfTheSelectedAccount()
+		{
+			OpenFromMainWindow("toolCashBook");
+			FormBookCashAll book = WorkspaceLauncher.CashBookForm;
+			DataGridView accounts = Get<DataGridView>(book, "dataGridViewSummary"), flows = Get<DataGridView>(book, "dataGridView1");
+
+			Assert.Equal(2, accounts.Rows.Count);
+			Assert.Equal(2, flows.Rows.Count);
+			Assert.Equal("70.00", flows.Rows[1].Cells[S(54874)].Value);
+			Assert.True(flows.Columns["AmountIn"].Visible);
+			Assert.False(flows.Columns[S(54874)].Visible);
+
+			FormChild.DoFundaSelectWithID(accounts, "bank");
+			Assert.Equal(0, flows.Rows.Count);
 		}
 	}
 }
