@@ -58,7 +58,7 @@ namespace Tests
 				"insert into ledger values ('" + S(54066) + "c1', '2024-01-02', '1', 'u1', '', '', '100', '100', '', '', '100', '', 'False'), ('" + S(54066) + "c2', '2024-01-09', '1', 'u1', '', '', '', '', '40', '40', '60', '', 'False'), ('" + S(54066) + "c3', '2024-01-09', '1', 'u2', '', '', '5', '5', '', '', '5', '', 'False')",
 				// The cash book names its columns in plain text, the stores through the string table.
 				string.Format("create table tags ({0}, {1}, {2}, {3}, SumId, Path, Balance, Category)", S(12384), S(16532), S(49648), S(49612)),
-				"insert into tags values ('acc', 'Cash', 'Main', '', 'acc', 'Cash', '70', 'Main'), ('bank', 'Bank', 'Main', '', 'bank', 'Bank', '0', 'Main')",
+				"insert into tags values ('acc', 'Cash', 'Main', '70.00', 'acc', 'Cash', '70', 'Main'), ('bank', 'Bank', 'Main', '0.00', 'bank', 'Bank', '0', 'Main')",
 				string.Format("create table {0} ({1}, {2}, {3}, {4}, {5}, {6}, {7}, {8}, Id, TheDate, Concerned, OpName, Comment, AmountIn, AmountOut, Fee, RefId)", S(112390), S(41220), S(14154), S(41646), S(41204), S(41238), S(41270), S(54874), S(20656)),
 				"insert into " + S(112390) + " values ('IO_1', '2024-01-01', '1', 'acc', '100', '', '', '', 'IO_1', '2024-01-01', '', '', '', '100', '', '', ''), ('IO_2', '2024-01-05', '1', 'acc', '', '30', '', '', 'IO_2', '2024-01-05', '', '', '', '', '30', '', '')",
 				"insert into " + fee + " values ('" + S(54114) + "e1', '2024-01-02', '1', 'f1', '12.50', '', '', '', ''), ('" + S(54114) + "e2', '2024-01-03', '1', 'f1', '7.50', '', '', '', ''), ('" + S(54114) + "e3', '2024-01-04', '1', 'f2', '8.00', '', '', '', '')");
@@ -66,6 +66,7 @@ namespace Tests
 				{ "cashsplitter", "200" }, { "feesplitter", "200" }, { S(63604), "200" }, { "unitsplitter", "200" }, { "unitflowheight", "100" }, { "preview", "False" } });
 			AppMaintenance.Worker = new DatabaseAccess.SettingsStore(root + "settings.db");
 			AppMaintenance.Worker.Open();
+			AppMaintenance.WxClient = new Integration.WxApi();
 
 			// The main window opens the book as it shows; its load stops at the first hidden query,
 			// so the stores are loaded here, then the child windows are opened as the start does.
@@ -142,6 +143,7 @@ namespace Tests
 			DatabaseMigrator.DataCleaner = null;
 			DatabaseMigrator.DataValidator = null;
 			AppMaintenance.Worker = null;
+			AppMaintenance.WxClient = null;
 			SQLiteConnection.ClearAllPools();
 			Directory.Delete(root, true);
 		}
@@ -206,6 +208,27 @@ namespace Tests
 			Set(categories, "dt", rows);
 			Set(categories, "bs", new BindingSource { DataSource = rows });
 			return categories;
+		}
+
+		// Runs the action and answers the message boxes and dialogs that it opens, in turn, with
+		// the given results (Cancel once they run out); returns their captions.
+		static List<string> Answer(Action action, params DialogResult[] answers)
+		{
+			var shown = new List<string>();
+			using (var timer = new Timer { Interval = 50 })
+			{
+				timer.Tick += (s, e) =>
+				{
+					foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+					{
+						shown.Add(form.Text);
+						form.DialogResult = shown.Count <= answers.Length ? answers[shown.Count - 1] : DialogResult.Cancel;
+					}
+				};
+				timer.Start();
+				action();
+			}
+			return shown;
 		}
 
 		// A click on the main window's tool strip button.
@@ -280,6 +303,116 @@ namespace Tests
 
 			FormChild.DoFundaSelectWithID(accounts, "bank");
 			Assert.Equal(0, flows.Rows.Count);
+		}
+	
+		[Fact]
+		public void Books_SelectTheEntryADialogSavedElseTheRowLastChosenForTheCategory()
+		{
+			OpenFromMainWindow("toolFeeBook");
+			FormBookFeeAll book = WorkspaceLauncher.FeeBookForm;
+			DataGridView classes = Get<DataGridView>(book, "dgvFunda"), entries = Get<DataGridView>(book, "dgvDetail");
+			Assert.Equal(1, entries.SelectedRows[0].Index);
+
+			entries.CurrentCell = entries.Rows[0].Cells[S(14154)];
+			FormChild.DoFundaSelectWithID(classes, "f2");
+			FormChild.DoFundaSelectWithID(classes, "f1");
+			Assert.Equal(0, entries.SelectedRows[0].Index);
+
+			((FormChild)book).SetDetailSelection("f1", S(54114) + "e2");
+			FormChild.DoFundaSelectWithID(classes, "f2");
+			FormChild.DoFundaSelectWithID(classes, "f1");
+			Assert.Equal(S(54114) + "e2", entries.SelectedRows[0].Cells[S(41220)].Value);
+		}
+
+		[Fact]
+		public void FeeBook_DeletesAnEntryAfterBothConfirmationsAndUpdatesTheClassTotal()
+		{
+			OpenFromMainWindow("toolFeeBook");
+			FormBookFeeAll book = WorkspaceLauncher.FeeBookForm;
+			DataGridView entries = Get<DataGridView>(book, "dgvDetail");
+			ToolStripItem delete = Get<ToolStripMenuItem>(book, "menuDeleteRunning");
+
+			Assert.Equal(2, Answer(delete.PerformClick, DialogResult.OK, DialogResult.Cancel).Count);
+			Assert.Equal(2, entries.Rows.Count);
+
+			Answer(delete.PerformClick, DialogResult.OK, DialogResult.OK);
+			Assert.Equal(1, entries.Rows.Count);
+			Assert.Equal("12.50", hub.GetItemRow("f1")["amount"]);
+			using (var command = connection.CreateCommand())
+			{
+				command.CommandText = "select count(*) from " + S(114876);
+				Assert.Equal(2L, command.ExecuteScalar());
+			}
+		}
+
+		[Fact]
+		public void UnitBook_DeletesACashFlowAfterBothConfirmationsAndUpdatesTheUnitBalance()
+		{
+			OpenFromMainWindow("toolFlowBook");
+			FormBookFlowAll book = WorkspaceLauncher.FlowBookForm;
+			DataGridView units = Get<DataGridView>(book, "DetailGrid"), flows = Get<DataGridView>(book, "SummaryGrid");
+			ToolStripItem delete = Get<ToolStripMenuItem>(book, "exportMenuItem");
+			flows.CurrentCell = flows.Rows[1].Cells[S(14154)];
+
+			Answer(delete.PerformClick, DialogResult.OK, DialogResult.OK);
+
+			Assert.Equal(1, flows.Rows.Count);
+			Assert.Equal(S(54066) + "c1", flows.Rows[0].Cells[S(41220)].Value);
+			Assert.Equal("100.00", units.Rows[0].Cells[S(56840)].Value);
+		}
+
+		[Fact]
+		public void CategoryRename_RefusesANameThatIsTakenAndTheDraftCategory()
+		{
+			var fees = new FormCatRename(hub.GetNewsCategories(), "Food");
+			fees.Show();
+			Get<TextBox>(fees, "textBoxName").Text = "Travel";
+			Assert.Single(Answer(Get<Button>(fees, "buttonOk").PerformClick));
+			Assert.False(fees.Acted);
+			Assert.Equal(new List<string> { "Food", "Travel" }, hub.GetNewsCategories().GetSortedCats());
+
+			var cash = new FormCatRename(hub.GetBlogCategories(), "Main");
+			cash.SetCashClassInUsing();
+			cash.Show();
+			Get<TextBox>(cash, "textBoxName").Text = FavPiT9fuSxIEWy8EQh.TagStore.DefaultTag;
+			Assert.Single(Answer(Get<Button>(cash, "buttonOk").PerformClick));
+			Assert.False(cash.Acted);
+			fees.Dispose();
+			cash.Dispose();
+		}
+
+		[Fact]
+		public void CategoryRename_RenamesTheCategoryAndStopsAtTheHiddenUpdateOfItsEntries()
+		{
+			var fees = new FormCatRename(hub.GetNewsCategories(), "Food");
+			Get<TextBox>(fees, "textBoxName").Text = "Meals";
+
+			var e = Assert.Throws<TargetInvocationException>(() => typeof(FormCatRename).GetMethod("buttonOk_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(fees, new object[] { null, null }));
+
+			Assert.Contains("S108556", e.InnerException.Message);
+			Assert.Equal(new List<string> { "Meals", "Travel" }, hub.GetNewsCategories().GetSortedCats());
+			Assert.Equal("Meals", hub.GetItemRow("f2")[S(49648)]);
+		}
+
+		[Fact]
+		public void BookSettings_AreCheckedSavedAndShownByTheBooks()
+		{
+			DatabaseMigrator.PackageSource.GetSettings()[S(42636)] = "False";
+			OpenFromMainWindow("toolFeeBook");
+			var settings = new FormBookParams();
+			settings.Show();
+			Get<CheckBox>(settings, "checkBoxFeeCategory").Checked = true;
+			Get<TextBox>(settings, "textBoxName").Text = " ";
+			Button ok = Get<Button>(settings, "buttonOk");
+
+			Assert.Single(Answer(ok.PerformClick));
+			Assert.Equal("False", DatabaseMigrator.PackageSource.GetSettings()[S(42636)]);
+
+			Get<TextBox>(settings, "textBoxName").Text = "Shop";
+			ok.PerformClick();
+			Assert.Equal("True", DatabaseMigrator.PackageSource.GetSettings()[S(42636)]);
+			Assert.Equal(new[] { "Food", "Travel" }, Get<ToolStripMenuItem>(WorkspaceLauncher.FeeBookForm, "menuChangeCat").DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
+			Assert.False(settings.Visible);
 		}
 	}
 }

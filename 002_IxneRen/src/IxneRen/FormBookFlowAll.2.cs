@@ -28,8 +28,8 @@ namespace IxneRen
                 return;
             }
 
-            tpe = GetCellValue(GetCellByName(GetRowCells(GetRowAt(GetSelectedRows(SummaryGrid), 0)), Resources.StringTable.GetString(41220))).ToString();
-            csh = GetCellValue(GetCellByName(GetRowCells(GetRowAt(GetSelectedRows(DetailGrid), 0)), Resources.StringTable.GetString(12384))).ToString();
+            tpe = GetCellValue(GetCellByName(GetRowCells(GetSelectedRowAt(GetSelectedRows(SummaryGrid), 0)), Resources.StringTable.GetString(41220))).ToString();
+            csh = GetCellValue(GetCellByName(GetRowCells(GetSelectedRowAt(GetSelectedRows(DetailGrid), 0)), Resources.StringTable.GetString(12384))).ToString();
 
             // Flow type is read from the prefix of the entry key: each branch only matches when
             // the prefix string sits at index 0, so a type string appearing later in the key does
@@ -87,7 +87,7 @@ namespace IxneRen
             {
                 // Entries of this type split on a boolean column of the summary row: false opens
                 // the credit dialog, true opens the revert dialog for the same key.
-                if (!ParseBool(GetCellValue(GetCellByName(GetRowCells(GetRowAt(GetSelectedRows(SummaryGrid), 0)), Resources.StringTable.GetString(22346))).ToString()))
+                if (!ParseBool(GetCellValue(GetCellByName(GetRowCells(GetSelectedRowAt(GetSelectedRows(SummaryGrid), 0)), Resources.StringTable.GetString(22346))).ToString()))
                 {
                     FormFlowCredit o;
 
@@ -170,9 +170,9 @@ namespace IxneRen
                 return;
             }
 
-            it = (DataGridViewRow)GetRowAt(GetSelectedRows(SummaryGrid), 0);
+            it = (DataGridViewRow)GetSelectedRowAt(GetSelectedRows(SummaryGrid), 0);
             tpe = GetCellValue(GetCellByName(GetRowCells(it), Resources.StringTable.GetString(41220))).ToString();
-            csh = GetCellValue(GetCellByName(GetRowCells(GetRowAt(GetSelectedRows(DetailGrid), 0)), Resources.StringTable.GetString(12384))).ToString();
+            csh = GetCellValue(GetCellByName(GetRowCells(GetSelectedRowAt(GetSelectedRows(DetailGrid), 0)), Resources.StringTable.GetString(12384))).ToString();
 
             if (FindSubstringIndex(tpe, Resources.StringTable.GetString(41538)) == 0)
             {
@@ -278,7 +278,7 @@ namespace IxneRen
             RemoveField(DatabaseUpdater.DatabaseMigrator.DataCleaner, csh);
             // The detail key is taken from the selected detail row at this point, after the
             // type-specific cleanup ran.
-            BindValue(GetCellValue(GetCellByName(GetRowCells(GetRowAt(GetSelectedRows(DetailGrid), 0)), Resources.StringTable.GetString(16532))).ToString(), tpe);
+            BindValue(GetCellValue(GetCellByName(GetRowCells(GetSelectedRowAt(GetSelectedRows(DetailGrid), 0)), Resources.StringTable.GetString(16532))).ToString(), tpe);
         }
 
         void AddFlowRecord(object e, EventArgs m)
@@ -288,7 +288,7 @@ namespace IxneRen
             // A new record key is the flow-IO prefix followed by a fresh GUID, which gives each
             // added record a distinct key carrying the prefix the type branches above test for.
             tpe = (string)ConcatStrings(Resources.StringTable.GetString(41600), CreateNewGuid().ToString());
-            csh = GetCellValue(GetCellByName(GetRowCells(GetRowAt(GetSelectedRows(DetailGrid), 0)), Resources.StringTable.GetString(12384))).ToString();
+            csh = GetCellValue(GetCellByName(GetRowCells(GetSelectedRowAt(GetSelectedRows(DetailGrid), 0)), Resources.StringTable.GetString(12384))).ToString();
 
             FormFlowIO o;
 
