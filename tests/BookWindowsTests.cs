@@ -55,7 +55,7 @@ namespace Tests
 				string.Format("create table {0} ({1}, {2}, {3}, {4}, {5}, {6})", S(112482), S(12384), S(16532), S(49648), S(14098), S(14770), S(56840)),
 				"insert into " + S(112482) + " values ('u1', 'Acme', 'Trade', '', '', ''), ('u2', 'Bolt Co', 'Trade', '', '', '')",
 				string.Format("create table ledger ({0}, {1}, {2}, {3}, {4}, {5}, {6}, {7}, {8}, {9}, {10}, {11}, {12})", S(41220), S(14154), S(41646), S(41618), S(41682), S(20656), S(14770), S(56878), S(14098), S(56894), S(56840), S(41580), S(22346)),
-				"insert into ledger values ('" + S(54066) + "c1', '2024-01-02', '1', 'u1', '', '', '100', '100', '', '', '100', '', 'False'), ('" + S(54066) + "c2', '2024-01-09', '1', 'u1', '', '', '', '', '40', '40', '60', '', 'False'), ('" + S(54066) + "c3', '2024-01-09', '1', 'u2', '', '', '5', '5', '', '', '5', '', 'False')",
+				"insert into ledger values ('" + S(54066) + "c1', '2024-01-02', '1', 'u1', '', '', '100', '100', '', '', '100', '', 'False'), ('" + S(54066) + "c2', '2024-01-09', '1', 'u1', '', '', '', '', '40', '40', '60', '', 'False'), ('" + S(41538) + "b1', '2024-01-09', '1', 'u2', '', '', '5', '5', '', '', '5', '', 'False')",
 				// The cash book names its columns in plain text, the stores through the string table.
 				string.Format("create table tags ({0}, {1}, {2}, {3}, SumId, Path, Balance, Category)", S(12384), S(16532), S(49648), S(49612)),
 				"insert into tags values ('acc', 'Cash', 'Main', '70.00', 'acc', 'Cash', '70', 'Main'), ('bank', 'Bank', 'Main', '0.00', 'bank', 'Bank', '0', 'Main')",
@@ -211,7 +211,7 @@ namespace Tests
 		}
 
 		// Runs the action and answers the message boxes and dialogs that it opens, in turn, with
-		// the given results (Cancel once they run out); returns their captions.
+		// the given results (Cancel once they run out); returns their kinds.
 		static List<string> Answer(Action action, params DialogResult[] answers)
 		{
 			var shown = new List<string>();
@@ -221,7 +221,7 @@ namespace Tests
 				{
 					foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
 					{
-						shown.Add(form.Text);
+						shown.Add(form.GetType().Name);
 						form.DialogResult = shown.Count <= answers.Length ? answers[shown.Count - 1] : DialogResult.Cancel;
 					}
 				};
@@ -413,6 +413,22 @@ namespace Tests
 			Assert.Equal("True", DatabaseMigrator.PackageSource.GetSettings()[S(42636)]);
 			Assert.Equal(new[] { "Food", "Travel" }, Get<ToolStripMenuItem>(WorkspaceLauncher.FeeBookForm, "menuChangeCat").DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
 			Assert.False(settings.Visible);
+		}
+	
+		[Fact]
+		public void UnitBook_OpensABillUnlessTheNewestFlowIsOneAndTheUnitsStatement()
+		{
+			OpenFromMainWindow("toolFlowBook");
+			FormBookFlowAll book = WorkspaceLauncher.FlowBookForm;
+			ToolStripItem bill = Get<ToolStripMenuItem>(book, "openBillMenuItem"), statement = Get<ToolStripMenuItem>(book, "queryMenuItem");
+
+			Assert.Equal(new[] { "FormFlowBill" }, Answer(bill.PerformClick));
+			Assert.Equal(new[] { "FormFlowStatement" }, Answer(statement.PerformClick));
+
+			FormChild.DoFundaSelectWithName(Get<DataGridView>(book, "DetailGrid"), "Bolt Co");
+			List<string> refused = Answer(bill.PerformClick);
+			Assert.Single(refused);
+			Assert.NotEqual("FormFlowBill", refused[0]);
 		}
 	}
 }
