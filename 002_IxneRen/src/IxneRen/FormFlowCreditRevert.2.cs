@@ -5,7 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using DataHelper;
-using IxneRen.Facade;
 using CreditLedger;
 using DatabaseUpdater;
 using MdiWorkspace;

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Windows.Forms;
-using DataRowExtension;
-using DpdbHelper;
 using DataHelper;
 using DatabaseAccess;
 using DatabaseUpdater;

@@ -31,6 +31,14 @@ namespace IxneRen
 		private RadioButton radioButton1;
 		private RadioButton radioButton2;
 
+		public FormFlowIO(OpType opType, string identityId, string ioType)
+		{
+			this.opType = opType;
+			this.identityId = identityId;
+			this.ioType = ioType;
+			InitializeComponent();
+		}
+
 		private void FormFlowIO_Load(object sender, EventArgs e)
 		{
 			// When opType is 0, no record is read and the date starts at today.
