@@ -1,0 +1,223 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SQLite;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DatabaseUpdater;
+using IxneRen;
+using MdiWorkspace;
+using StartupMaintenance;
+using Xunit;
+
+// The tests share the program's static book and windows, so they run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+	// The flow dialogs on a book of one trading unit "u1" (closed up to 2020-01-01) whose ledger
+	// holds entries; the stores whose query is hidden are loaded straight from their tables, and
+	// the message boxes are closed and kept as they open. Column names are the string table's
+	// "S" + id.
+	public class FlowDialogsTests : IDisposable
+	{
+		readonly string root = Path.Combine(Path.GetTempPath(), "flow-test-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+		readonly DataSet dataSet = new DataSet();
+		readonly SQLiteConnection connection;
+		readonly List<string> messages = new List<string>();
+		readonly Timer closer = new Timer { Interval = 50 };
+		readonly List<Form> opened = new List<Form>();
+
+		static string S(int id)
+		{
+			return Resources.StringTable.Get(id);
+		}
+
+		public FlowDialogsTests()
+		{
+			Directory.CreateDirectory(root);
+			AppMaintenance.StartupPath = root;
+			DatabaseMigrator.FileNameText = "0.00";
+			DatabaseMigrator.TitleText = "yyyy-MM-dd";
+			DatabaseMigrator.FooterText = "yyyy-MM-dd HH:mm:ss";
+			string path = root + "book.db";
+			using (SQLiteConnection create = new SQLiteConnection("Data Source=" + path))
+			{
+				create.Open();
+				Run(create, "create table settings (key text primary key, value text)");
+				Run(create, "create table " + S(112482) + " (" + string.Join(", ", Array.ConvertAll(new[] { 12384, 16532, 41926, 101426, 120232, 14098, 14770, 56840, 49648 }, S)) + ")");
+				Run(create, "insert into " + S(112482) + " values ('u1', 'Unit one', '2020-01-01', 'False', 'False', '', '', '', 'Shops')");
+				Run(create, "create table ledger (" + string.Join(", ", Array.ConvertAll(new[] { 41220, 41618, 14154, 41646, 41682, 14098, 14770, 20656, 16660, 41318, 41354, 56840, 56878, 56894 }, S)) + ")");
+				// The data layer keeps no running figures of the units yet: the unit's last entry
+				// carries them.
+				Run(create, "insert into ledger (" + S(41220) + ", " + S(41618) + ", " + S(14154) + ", " + S(41646) + ", " + S(56840) + ", " + S(56878) + ", " + S(56894) + ") values ('last', 'u1', '2099-12-31', '1', '0.00', '', '0.00')");
+			}
+			DatabaseMigrator.PackageSource = new YArhMslnBbad11LbURA.CategoryItem(path);
+			DatabaseMigrator.PackageSource.Open();
+			connection = DatabaseMigrator.PackageSource.GetConnection();
+
+			DatabaseMigrator.DataLoader = new Data2.StoreHub();
+			Records.RecordStore units = new Records.RecordStore();
+			units.LoadTable(connection, dataSet, S(112482), "select * from " + S(112482));
+			Set(DatabaseMigrator.DataLoader, "settingsStore", units);
+			Set(DatabaseMigrator.DataLoader, "siteCategories", new Units(connection));
+			CreditLedger.SqliteRecordStore ledger = new CreditLedger.SqliteRecordStore();
+			ledger.Initialize(connection, dataSet, "ledger");
+			ledger.RefreshRecordByKey("u1");
+			DatabaseMigrator.DataCleaner = new CreditLedger.LedgerService();
+			Set(DatabaseMigrator.DataCleaner, "recordStore", ledger);
+			Set(DatabaseMigrator.DataCleaner, "reportFiller", new MonthlyReports.MonthlyReportFiller(dataSet, connection));
+			WorkspaceLauncher.FlowBookForm = new FormBookFlowAll();
+
+			closer.Tick += delegate
+			{
+				foreach (Form form in new List<Form>(Application.OpenForms.Cast<Form>()))
+				{
+					if (form.GetType().Name.Contains("MessageBox"))
+					{
+						messages.Add((string)form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form));
+						form.Close();
+					}
+				}
+			};
+			closer.Start();
+		}
+
+		// The units' category table names its column type through the string table, so it cannot
+		// be built here; this one counts the categories and totals nothing.
+		class Units : CatInfo
+		{
+			public Units(SQLiteConnection connection) : base(connection, S(112482), S(49648)) { }
+			protected override void InitTable() { dt = new DataTable(); }
+			protected override void AddDR(string name) { }
+			protected override void RmDR(string name) { }
+			public override void CalcStat() { }
+			public override bool RenameDR(string oldName, string newName) { return true; }
+		}
+
+		public void Dispose()
+		{
+			closer.Dispose();
+			foreach (Form form in opened)
+				form.Dispose();
+			DatabaseMigrator.PackageSource.Close();
+			DatabaseMigrator.PackageSource = null;
+			DatabaseMigrator.DataLoader = null;
+			DatabaseMigrator.DataCleaner = null;
+			Directory.Delete(root, true);
+		}
+
+		static void Run(SQLiteConnection connection, string sql)
+		{
+			using (SQLiteCommand command = connection.CreateCommand())
+			{
+				command.CommandText = sql;
+				command.ExecuteNonQuery();
+			}
+		}
+
+		object Scalar(string sql)
+		{
+			using (SQLiteCommand command = connection.CreateCommand())
+			{
+				command.CommandText = sql;
+				return command.ExecuteScalar();
+			}
+		}
+
+		static FieldInfo FieldOf(Type type, string name)
+		{
+			while (type.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance) == null)
+				type = type.BaseType;
+			return type.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+		}
+
+		static void Set(object target, string field, object value)
+		{
+			FieldOf(target.GetType(), field).SetValue(target, value);
+		}
+
+		static T Get<T>(object target, string field)
+		{
+			return (T)FieldOf(target.GetType(), field).GetValue(target);
+		}
+
+		// Shows the dialog as its caller would and waits for its Load to run.
+		T Open<T>(T form) where T : Form
+		{
+			opened.Add(form);
+			form.Show();
+			Application.DoEvents();
+			return form;
+		}
+
+		// Clicks a button of the dialog and lets the message boxes that it opens close.
+		void Click(Form form, string button)
+		{
+			Get<Button>(form, button).PerformClick();
+			Application.DoEvents();
+		}
+
+		// Adds a ledger entry of the unit and loads the unit's entries again.
+		void Entry(string id, string date, string column, string amount, string note)
+		{
+			Run(connection, "insert into ledger (" + S(41220) + ", " + S(41618) + ", " + S(14154) + ", " + S(41646) + ", " + column + ", " + S(20656) + ") values ('" + id + "', 'u1', '" + date + "', '1', '" + amount + "', '" + note + "')");
+			Get<CreditLedger.SqliteRecordStore>(DatabaseMigrator.DataCleaner, "recordStore").RefreshRecordByKey("u1");
+		}
+
+		string Stored(string id, int column)
+		{
+			return Scalar("select " + S(column) + " from ledger where " + S(41220) + " = '" + id + "'").ToString();
+		}
+
+		[Fact]
+		public void FlowIO_StoresTheAmountSignedByTheRadioAndSelectsIt()
+		{
+			FormFlowIO form = Open(new FormFlowIO(OpType.OT_ADD, S(41600) + "new", "u1"));
+			Get<TextBox>(form, "moneyTextBox").Text = "25";
+			Get<RadioButton>(form, "radioButton1").Checked = true;
+
+			Click(form, "submitButton");
+
+			Assert.True(form.Acted);
+			Assert.Equal("-25.00", Stored(S(41600) + "new", 14770));
+			Assert.Equal(S(41914), Stored(S(41600) + "new", 41682));
+		}
+
+		[Fact]
+		public void FlowIO_RefusesZeroAndEditsOnlyAfterTheClosingDate()
+		{
+			Entry("io1", "2019-06-01", S(14770), "-8.00", "old");
+			FormFlowIO closed = Open(new FormFlowIO(OpType.OT_UP, "io1", ""));
+			Assert.Equal(new List<string> { S(86274) }, messages);
+			Assert.False(Get<Button>(closed, "submitButton").Enabled);
+			Assert.Equal("8.00", Get<TextBox>(closed, "moneyTextBox").Text);
+
+			messages.Clear();
+			FormFlowIO form = Open(new FormFlowIO(OpType.OT_ADD, "io2", "u1"));
+			Get<TextBox>(form, "moneyTextBox").Text = "0";
+			Click(form, "submitButton");
+			Assert.Equal(new List<string> { S(85162) }, messages);
+			Assert.False(form.Acted);
+		}
+
+		[Fact]
+		public void SellDiscount_StoresTheDiscountNegativeAndShowsItPositive()
+		{
+			FormFlowSellDiscount form = Open(new FormFlowSellDiscount(OpType.OT_ADD, S(22826) + "d1", "u1"));
+			Get<TextBox>(form, "txtAmount").Text = "150";
+			Get<TextBox>(form, "txtCustomer").Text = "spring";
+			Click(form, "btnOk");
+			Assert.True(form.Acted);
+			Assert.Equal("-150.00", Stored(S(22826) + "d1", 14770));
+
+			FormFlowSellDiscount edit = Open(new FormFlowSellDiscount(OpType.OT_UP, S(22826) + "d1", ""));
+			Assert.Equal("150.00", Get<TextBox>(edit, "txtAmount").Text);
+			Get<TextBox>(edit, "txtAmount").Text = "90";
+			Click(edit, "btnOk");
+			Assert.Equal("-90.00", Stored(S(22826) + "d1", 14770));
+		}
+	}
+}
