@@ -57,6 +57,14 @@ namespace Tests
 			DatabaseMigrator.PackageSource = new YArhMslnBbad11LbURA.CategoryItem(path);
 			DatabaseMigrator.PackageSource.Open();
 			connection = DatabaseMigrator.PackageSource.GetConnection();
+			typeof(DatabaseMigrator).GetField("connection", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, connection);
+			using (SQLiteConnection create = new SQLiteConnection("Data Source=" + root + "program.db"))
+			{
+				create.Open();
+				Run(create, "create table settings (key text primary key, value text)");
+			}
+			AppMaintenance.Worker = new DatabaseAccess.SettingsStore(root + "program.db");
+			AppMaintenance.Worker.Open();
 
 			DatabaseMigrator.DataLoader = new Data2.StoreHub();
 			Records.RecordStore units = new Records.RecordStore();
@@ -102,6 +110,8 @@ namespace Tests
 			closer.Dispose();
 			foreach (Form form in opened)
 				form.Dispose();
+			typeof(DatabaseMigrator).GetField("transactionDepth", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
+			AppMaintenance.Worker.Close();
 			DatabaseMigrator.PackageSource.Close();
 			DatabaseMigrator.PackageSource = null;
 			DatabaseMigrator.DataLoader = null;
@@ -218,6 +228,27 @@ namespace Tests
 			Get<TextBox>(edit, "txtAmount").Text = "90";
 			Click(edit, "btnOk");
 			Assert.Equal("-90.00", Stored(S(22826) + "d1", 14770));
+		}
+
+		[Fact]
+		public void Bill_ShowsTheMonthsEntryAndStopsAtTheUnitsHiddenUpdate()
+		{
+			Entry("e1", "2024-01-10", S(14098), "5.00", "");
+			Run(connection, "update ledger set " + S(56840) + " = '42.00' where " + S(41220) + " = 'e1'");
+			Get<CreditLedger.SqliteRecordStore>(DatabaseMigrator.DataCleaner, "recordStore").RefreshRecordByKey("u1");
+			AppMaintenance.Worker.SaveWindowState(true, true, false, false);
+			FormFlowBill form = Open(new FormFlowBill("u1", S(41538) + "b1"));
+			Assert.True(form.PrintBill());
+			Assert.False(form.EmailBill());
+
+			Get<DateTimePicker>(form, "dtpBillDate").Value = new DateTime(2023, 12, 31);
+			Click(form, "btnConfirm");
+			Assert.Equal(new List<string> { "-流程回转-" }, messages);
+
+			Get<DateTimePicker>(form, "dtpBillDate").Value = new DateTime(2024, 1, 31);
+			Assert.Equal("42.00", Get<TextBox>(form, "txtPrintFocus").Text);
+			SQLiteException e = Assert.Throws<SQLiteException>(() => Click(form, "btnConfirm"));
+			Assert.Contains("S108556", e.Message);
 		}
 	}
 }

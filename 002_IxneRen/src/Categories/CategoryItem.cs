@@ -7,7 +7,7 @@ namespace Categories
     /// YArhMslnBbad11LbURA.CategoryItem and reads it under this name and as
     /// Configuration.ConfigDictionaryProvider; all three are this one object.
     /// </summary>
-    class CategoryItem : Configuration.ConfigDictionaryProvider
+    partial class CategoryItem : Configuration.ConfigDictionaryProvider
     {
         public CategoryItem(string path) : base(path)
         {

@@ -4,7 +4,7 @@ namespace DatabaseAccess
     /// The program's own settings file (window layout and display choices), a settings
     /// dictionary like the book file.
     /// </summary>
-    class SettingsStore : Configuration.ConfigDictionaryProvider
+    partial class SettingsStore : Configuration.ConfigDictionaryProvider
     {
         const string PreviewKey = "preview";
         const string HostNameKey = "host";

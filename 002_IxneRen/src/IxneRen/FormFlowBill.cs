@@ -36,6 +36,12 @@ namespace IxneRen {
 		private CheckBox cbCreateCustomer;
 		private System.ComponentModel.IContainer components = null;
 
+		public FormFlowBill(string maintUser, string flowID){
+			this.maintUser = maintUser;
+			this.flowID = flowID;
+			InitializeComponent();
+		}
+
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public bool GenerateBill(){
 			return cbGenerate.Checked;

@@ -1,0 +1,52 @@
+using Resources;
+
+namespace Categories
+{
+    /// <summary>
+    /// The book settings that the flow dialogs read: the bill format and the goods fields that the
+    /// credit lines show.
+    /// </summary>
+    partial class CategoryItem
+    {
+        const string JpegKey = "jpeg";
+
+        /// <summary>
+        /// Whether bills and statements are made as a JPEG picture rather than as HTML; off until
+        /// a dialog first saves the choice.
+        /// </summary>
+        public bool IsSelected()
+        {
+            return GetSettings().ContainsKey(JpegKey) && bool.Parse(GetSettings()[JpegKey]);
+        }
+
+        public void SetSelected(bool jpeg)
+        {
+            SetValue(JpegKey, jpeg.ToString());
+        }
+
+        /// <summary>
+        /// Whether the book files goods under categories (the goods category setting).
+        /// </summary>
+        public bool SFZHto4wee()
+        {
+            return bool.Parse(GetSettings()[StringTable.Get(49446)]);
+        }
+
+        /// <summary>
+        /// Whether the goods column that prices the stock is the first one (the page mode
+        /// setting), so that a credit line shows it.
+        /// </summary>
+        public bool jyhXrbsLFF()
+        {
+            return GetColumnName() == StringTable.Get(48862);
+        }
+
+        /// <summary>
+        /// Whether the goods column that prices the stock is the second one.
+        /// </summary>
+        public bool NhsXD18Aki()
+        {
+            return GetColumnName() == StringTable.Get(61412);
+        }
+    }
+}
