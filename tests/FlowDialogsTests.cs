@@ -250,5 +250,40 @@ namespace Tests
 			SQLiteException e = Assert.Throws<SQLiteException>(() => Click(form, "btnConfirm"));
 			Assert.Contains("S108556", e.Message);
 		}
+
+		[Fact]
+		public void Statement_SavesTheFormatAndStopsAtTheUnitsHiddenUpdate()
+		{
+			Entry("e1", DateTime.Today.ToString("yyyy-MM-dd"), S(14098), "5.00", "");
+			FormFlowStatement form = Open(new FormFlowStatement("u1"));
+			Assert.Equal(new DateTime(DateTime.Today.Year, 1, 1), Get<DateTimePicker>(form, "dateTimePickerStart").Value);
+			Get<RadioButton>(form, "radioButtonHtmlJpeg").Checked = true;
+
+			SQLiteException e = Assert.Throws<SQLiteException>(() => Click(form, "buttonOK"));
+
+			Assert.Contains("S108556", e.Message);
+			Assert.True(DatabaseMigrator.PackageSource.IsSelected());
+		}
+
+		[Fact]
+		public void Statement_RefusesAnOverlapThatIsCancelledAReversedRangeAndAnEmptyOne()
+		{
+			FormFlowStatement form = Open(new FormFlowStatement("u1"));
+			DateTimePicker start = Get<DateTimePicker>(form, "dateTimePickerStart");
+			DateTimePicker end = Get<DateTimePicker>(form, "dateTimePickerEnd");
+			start.Value = new DateTime(2019, 5, 1);
+			Click(form, "buttonOK");
+			Assert.Equal(new DateTime(2019, 5, 1), start.Value);
+
+			start.Value = new DateTime(2024, 5, 1);
+			end.Value = new DateTime(2024, 4, 1);
+			Click(form, "buttonOK");
+			end.Value = new DateTime(2024, 6, 1);
+			Click(form, "buttonOK");
+
+			Assert.Equal(S(101264), messages[1]);
+			Assert.Equal(S(101316), messages[2]);
+			Assert.False(DatabaseMigrator.PackageSource.IsSelected());
+		}
 	}
 }
