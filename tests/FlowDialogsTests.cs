@@ -47,6 +47,7 @@ namespace Tests
 			{
 				create.Open();
 				Run(create, "create table settings (key text primary key, value text)");
+				Run(create, "insert into settings values ('" + S(49402) + "', '1'), ('" + S(49374) + "', '2'), ('" + S(49446) + "', 'False'), ('" + S(48842) + "', '" + S(48862) + "')");
 				Run(create, "create table " + S(112482) + " (" + string.Join(", ", Array.ConvertAll(new[] { 12384, 16532, 41926, 101426, 120232, 14098, 14770, 56840, 49648 }, S)) + ")");
 				Run(create, "insert into " + S(112482) + " values ('u1', 'Unit one', '2020-01-01', 'False', 'False', '', '', '', 'Shops')");
 				Run(create, "create table ledger (" + string.Join(", ", Array.ConvertAll(new[] { 41220, 41618, 14154, 41646, 41682, 14098, 14770, 20656, 16660, 41318, 41354, 56840, 56878, 56894 }, S)) + ")");
@@ -284,6 +285,28 @@ namespace Tests
 			Assert.Equal(S(101264), messages[1]);
 			Assert.Equal(S(101316), messages[2]);
 			Assert.False(DatabaseMigrator.PackageSource.IsSelected());
+		}
+
+		[Fact]
+		public void RevertDetail_PicksALineAndRefusesMoreThanItsQuantity()
+		{
+			DataTable lines = new DataTable();
+			foreach (string column in new[] { "日期", "客户", "产品", "单价", "数量", "总价", "LeftKey", "Quantity", "Quan", "Total", "QuanLeft" })
+				lines.Columns.Add(column);
+			lines.Rows.Add("2024-01-10", "Unit one", "Bolt", "2.50", "10", "25.00");
+			DataRow picked = lines.NewRow();
+			FormFlowCreditRevertDetail form = Open(new FormFlowCreditRevertDetail(new Dictionary<string, DataRow> { { "k1", lines.Rows[0] } }, picked));
+			Get<TextBox>(form, "textBoxQuany").Text = "11";
+			Click(form, "buttonYes");
+			Assert.Equal(new List<string> { "数量最大不得超过原数量。" }, messages);
+
+			Get<TextBox>(form, "textBoxQuany").Text = "4";
+			Click(form, "buttonYes");
+
+			Assert.True(form.Acted);
+			Assert.Equal(new object[] { "k1", "10", "4", "10.00", "6.0" }, new[] { picked["LeftKey"], picked["Quantity"], picked["Quan"], picked["Total"], picked["QuanLeft"] });
+			FormFlowCreditRevertDetail edit = Open(new FormFlowCreditRevertDetail(picked));
+			Assert.Equal("25.00", Get<TextBox>(edit, "textBoxTotal").Text);
 		}
 	}
 }

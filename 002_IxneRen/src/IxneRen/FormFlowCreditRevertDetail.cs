@@ -58,6 +58,16 @@ namespace IxneRen
             this.leftDetail = leftDetail;
             this.dr = dst;
         }
+
+        /// <summary>
+        /// Edits the quantity of a line that the revert already holds.
+        /// </summary>
+        public FormFlowCreditRevertDetail(DataRow dst)
+        {
+            InitializeComponent();
+            this.opType = OpType.OT_UP;
+            this.dr = dst;
+        }
         //============================================================================================================
         private void buttonNo_Click(object sender, EventArgs e)
         {
