@@ -273,8 +273,8 @@ namespace IxneRen
             detailDR[Resources.StringTable.umiMnrVVBZ(16532)] = goods;
             detailDR[Resources.StringTable.umiMnrVVBZ(16540)] = model;
             detailDR[Resources.StringTable.umiMnrVVBZ(16600)] = spec;
-            detailDR[Resources.StringTable.umiMnrVVBZ(16624)] = price.ToString((string)settings.eq0HsEpiVh());
-            detailDR[Resources.StringTable.umiMnrVVBZ(16652)] = quantity.ToString((string)settings.kvDHugiLgN());
+            detailDR[Resources.StringTable.umiMnrVVBZ(16624)] = price.ToString((string)settings.GetPriceFormat());
+            detailDR[Resources.StringTable.umiMnrVVBZ(16652)] = quantity.ToString((string)settings.GetFormat());
             detailDR[Resources.StringTable.umiMnrVVBZ(16660)] = amount.ToString((string)DatabaseMigrator.FileNameText);
             detailDR[Resources.StringTable.umiMnrVVBZ(87946)] = textBoxCreditAmount.Text;
             detailDR[Resources.StringTable.umiMnrVVBZ(16548)] = textBoxNote.Text.Trim();
@@ -395,7 +395,7 @@ namespace IxneRen
             {
                 decimal quantity = decimal.Parse(textBoxQuantity.Text.Trim());
                 decimal price = decimal.Parse(textBoxAmount.Text.Trim()) / quantity;
-                textBoxPrice.Text = price.ToString((string)((CategoryItem)DatabaseMigrator.PackageSource).e8jHMkUKAr());
+                textBoxPrice.Text = price.ToString((string)((CategoryItem)DatabaseMigrator.PackageSource).GetPriceFormat());
             }
             catch { }
         }
@@ -565,8 +565,8 @@ namespace IxneRen
             // When the ledger call returns true, the price it wrote is used. Otherwise the goods
             // row's price is used. The price is set last so that the amount is recomputed from it.
             decimal price = 0.0m;
-            if (((CreditLedger.LedgerService)DatabaseMigrator.DataCleaner).k8p7IciloY(goodsKey, unitIDRoot, ref price))
-                textBoxPrice.Text = price.ToString((string)settings.e8jHMkUKAr());
+            if (((CreditLedger.LedgerService)DatabaseMigrator.DataCleaner).TryGetCachedValue(goodsKey, unitIDRoot, ref price))
+                textBoxPrice.Text = price.ToString((string)settings.GetPriceFormat());
             else
                 textBoxPrice.Text = goodsRow[Resources.StringTable.umiMnrVVBZ(41886)].ToString();
         }
