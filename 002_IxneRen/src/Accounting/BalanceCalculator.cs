@@ -11,11 +11,13 @@ namespace Accounting
     /// Data.Sync.SqliteSyncService under the name that DatabaseMigrator and the ledger use. It is
     /// created as fa5Qk6evcSpY168Dn7.BalanceCalculator, the same class.
     /// </summary>
-    class BalanceCalculator : Data.Sync.SqliteSyncService
+    partial class BalanceCalculator : Data.Sync.SqliteSyncService
     {
         public void Calculate(SQLiteConnection connection, DataSet dataSet)
         {
             WriteRowStatements(connection, dataSet);
+            receipts = new SqliteRowCache.RowCacheStore();
+            receipts.LoadFromDatabase(connection, dataSet);
         }
 
         /// <summary>
@@ -56,6 +58,7 @@ namespace Accounting
 
         public void ReleaseResources()
         {
+            receipts.ClearAll();
             ResetState();
         }
     }

@@ -3,8 +3,8 @@ using Resources;
 namespace Categories
 {
     /// <summary>
-    /// The book settings that the flow dialogs read: the bill format and the goods fields that the
-    /// credit lines show.
+    /// The book settings that the flow dialogs read: the bill format, the receipts of the cash flows
+    /// and the goods fields that the credit lines show.
     /// </summary>
     partial class CategoryItem
     {
@@ -22,6 +22,22 @@ namespace Categories
         public void SetSelected(bool jpeg)
         {
             SetValue(JpegKey, jpeg.ToString());
+        }
+
+        /// <summary>
+        /// How many days ahead the open receipts count as due; 0 (due from their date) until set.
+        /// </summary>
+        public int jCZXIFcBUh()
+        {
+            return GetSettings().ContainsKey("receiptdays") ? int.Parse(GetSettings()["receiptdays"]) : 0;
+        }
+
+        /// <summary>
+        /// Whether the cash flows may carry receipts; on unless the book turns them off.
+        /// </summary>
+        public bool AllowCashOut
+        {
+            get { return !GetSettings().ContainsKey("receipts") || bool.Parse(GetSettings()["receipts"]); }
         }
 
         /// <summary>

@@ -19,9 +19,9 @@ namespace IxneRen
             bool emailBill;
             bool attachBill;
 
-            if (!CheckDecimal(amountTextBox, global::Resources.StringTable.umiMnrVVBZ(16660)))
+            if (!FormBase.ValidMoneyWithEmptyError(amountTextBox, global::Resources.StringTable.umiMnrVVBZ(16660)))
                 return;
-            if (!CheckSelected(Bndb6dertO, global::Resources.StringTable.umiMnrVVBZ(41682)))
+            if (!FormBase.TrimNotEmpty(categoryCombo, global::Resources.StringTable.umiMnrVVBZ(41682)))
                 return;
 
             // Safe to parse only because CheckDecimal has already accepted this text; moving the
@@ -39,7 +39,7 @@ namespace IxneRen
 
             // The period check runs before anything is written, so a closed period leaves the
             // ledger untouched.
-            if (!CheckPeriodOpen(DirectionCombo.SelectedValue.ToString(), DueDatePicker.Value))
+            if (!FormBase.ValidDate(DirectionCombo.SelectedValue.ToString(), DueDatePicker.Value))
                 return;
 
             // The sign flips only after every check has passed, so the checks always see the
@@ -52,10 +52,11 @@ namespace IxneRen
             dictionary[global::Resources.StringTable.umiMnrVVBZ(14154)] = DueDatePicker.Value.ToString(DatabaseMigrator.yBORihe6n2);
             dictionary[global::Resources.StringTable.umiMnrVVBZ(41318)] = DirectionCombo.Text;
             dictionary[global::Resources.StringTable.umiMnrVVBZ(41354)] = DirectionCombo.SelectedValue.ToString();
-            dictionary[global::Resources.StringTable.umiMnrVVBZ(41682)] = Bndb6dertO.Text.Trim();
+            dictionary[global::Resources.StringTable.umiMnrVVBZ(41682)] = categoryCombo.Text.Trim();
             dictionary[global::Resources.StringTable.umiMnrVVBZ(16660)] = amount.ToString(DatabaseMigrator.FileNameText);
             dictionary[global::Resources.StringTable.umiMnrVVBZ(20656)] = AmountTextBox.Text.Trim();
             dictionary[global::Resources.StringTable.umiMnrVVBZ(41204)] = paymentMethodCombo.SelectedValue.ToString();
+            dictionary[global::Resources.StringTable.umiMnrVVBZ(41618)] = DirectionCombo.SelectedValue.ToString();
             // Cleared before saving, so UpdateEmailFieldSafely stops rewriting the label while the
             // entry is being committed.
             Confirmed = false;
@@ -64,7 +65,7 @@ namespace IxneRen
             // entries get a creation timestamp and a transfer.
             if (opType != OpType.OT_ADD)
             {
-                RefreshAccount(DatabaseMigrator.DataLoader.GetRow(TransactionCode)[global::Resources.StringTable.umiMnrVVBZ(16532)].ToString(), Memo);
+                ReportExport.ReportBuilder.DeleteExistingReport(DatabaseMigrator.DataLoader.GetRow(TransactionCode)[global::Resources.StringTable.umiMnrVVBZ(16532)].ToString(), Memo);
                 ((CreditLedger.LedgerService)DatabaseMigrator.DataCleaner).SaveAdjustment(dictionary);
             }
             else
@@ -75,10 +76,10 @@ namespace IxneRen
 
             // Both codes are recalculated only after the save, so balances include this entry
             // before the open views are refreshed.
-            DatabaseMigrator.DataCleaner.Recalculate(TransactionCode);
-            DatabaseMigrator.DataCleaner.Recalculate(DirectionCombo.SelectedValue.ToString());
-            WorkspaceLauncher.CashBookForm.RefreshView(paymentMethodCombo.SelectedValue.ToString(), Memo);
-            WorkspaceLauncher.yfh1cP4LEN.RefreshView(DirectionCombo.SelectedValue.ToString(), Memo);
+            DatabaseMigrator.DataCleaner.RemoveBinding(TransactionCode);
+            DatabaseMigrator.DataCleaner.RemoveBinding(DirectionCombo.SelectedValue.ToString());
+            WorkspaceLauncher.CashBookForm.SetDetailSelection(paymentMethodCombo.SelectedValue.ToString(), Memo);
+            WorkspaceLauncher.yfh1cP4LEN.SetDetailSelection(DirectionCombo.SelectedValue.ToString(), Memo);
 
             generateBill = ConfirmCheck.Checked;
             printBill = IncludeTaxCheck.Checked;
@@ -91,7 +92,7 @@ namespace IxneRen
             // The button is enabled only while ConfirmCheck is checked, so the JPEG choice is
             // stored only when a bill was requested.
             if (radioButtonHtmlJpeg.Enabled)
-                DatabaseMigrator.PackageSource.SetUseJpeg(radioButtonHtmlJpeg.Checked);
+                DatabaseMigrator.PackageSource.SetSelected(radioButtonHtmlJpeg.Checked);
 
             // These flags must be set before Close so the caller can read them once the dialog
             // returns.
@@ -99,6 +100,93 @@ namespace IxneRen
             acted = true;
             customerTriggered = true;
             Close();
+        }
+
+        /// <summary>
+        /// The receipt path: the entry moves no cash account, only the unit's ledger. A cash-in
+        /// entry files its receipt (item, name, reference, contact, date and picture); a cash-out
+        /// entry returns the open receipt picked in the list.
+        /// </summary>
+        private void SubmitTransaction()
+        {
+            if (!FormBase.ValidMoneyWithEmptyError(amountTextBox, global::Resources.StringTable.umiMnrVVBZ(16660)))
+                return;
+            if (!FormBase.TrimNotEmpty(new Control[] { categoryCombo, ItemCombo }, new[] { global::Resources.StringTable.umiMnrVVBZ(41682), global::Resources.StringTable.umiMnrVVBZ(87362) }))
+                return;
+            decimal amount = decimal.Parse(amountTextBox.Text.Trim());
+            if (amount <= 0.0m)
+            {
+                amountTextBox.SelectAll();
+                amountTextBox.Focus();
+                MessageBox.Show(global::Resources.StringTable.umiMnrVVBZ(85162), global::Resources.StringTable.umiMnrVVBZ(41568));
+                return;
+            }
+            if (!FormBase.ValidDate(DirectionCombo.SelectedValue.ToString(), DueDatePicker.Value))
+                return;
+            if (Direction == CashType.CASH_OUT)
+                amount = amount * -1.0m;
+
+            Dictionary<string, string> entry = new Dictionary<string, string>();
+            entry[global::Resources.StringTable.umiMnrVVBZ(41220)] = Memo;
+            entry[global::Resources.StringTable.umiMnrVVBZ(14154)] = DueDatePicker.Value.ToString(DatabaseMigrator.yBORihe6n2);
+            entry[global::Resources.StringTable.umiMnrVVBZ(41618)] = DirectionCombo.SelectedValue.ToString();
+            entry[global::Resources.StringTable.umiMnrVVBZ(41318)] = DirectionCombo.Text;
+            entry[global::Resources.StringTable.umiMnrVVBZ(41354)] = DirectionCombo.SelectedValue.ToString();
+            entry[global::Resources.StringTable.umiMnrVVBZ(41682)] = categoryCombo.Text.Trim();
+            entry[global::Resources.StringTable.umiMnrVVBZ(16660)] = amount.ToString(DatabaseMigrator.FileNameText);
+            entry[global::Resources.StringTable.umiMnrVVBZ(20656)] = AmountTextBox.Text.Trim();
+            Accounting.BalanceCalculator receipts = DatabaseMigrator.DataValidator;
+            using (System.Data.SQLite.SQLiteTransaction transaction = DatabaseMigrator.BeginNestedTransaction())
+            {
+                if (opType == OpType.OT_ADD)
+                {
+                    entry[global::Resources.StringTable.umiMnrVVBZ(41646)] = DateTime.Now.ToString(DatabaseMigrator.FooterText);
+                    DatabaseMigrator.DataCleaner.PostAccounts(entry);
+                }
+                else
+                    DatabaseMigrator.DataCleaner.PostCredits(entry);
+                Dictionary<string, string> receipt = new Dictionary<string, string>();
+                if (Direction == CashType.CASH_IN)
+                {
+                    receipt[global::Resources.StringTable.umiMnrVVBZ(12384)] = ReceiptText ?? Guid.NewGuid().ToString();
+                    receipt[global::Resources.StringTable.umiMnrVVBZ(54952)] = Memo;
+                    receipt[global::Resources.StringTable.umiMnrVVBZ(41146)] = ItemCombo.Text.Trim();
+                    receipt[global::Resources.StringTable.umiMnrVVBZ(54794)] = NameTextBox.Text.Trim();
+                    receipt[global::Resources.StringTable.umiMnrVVBZ(54806)] = ReferenceTextBox.Text.Trim();
+                    receipt[global::Resources.StringTable.umiMnrVVBZ(54866)] = ContactTextBox.Text.Trim();
+                    receipt[global::Resources.StringTable.umiMnrVVBZ(54784)] = StartDatePicker.Value.ToString(DatabaseMigrator.yBORihe6n2);
+                    string id = receipt[global::Resources.StringTable.umiMnrVVBZ(12384)];
+                    receipts.SaveReceipt(receipt, ReceiptText == null);
+                    if (IsRecurring)
+                        receipts.SetAttachment(id, Attachment);
+                }
+                else
+                {
+                    receipt[global::Resources.StringTable.umiMnrVVBZ(12384)] = ItemCombo.SelectedValue.ToString();
+                    receipt[global::Resources.StringTable.umiMnrVVBZ(54770)] = Memo;
+                    receipts.ReturnReceipt(receipt);
+                }
+                DatabaseMigrator.CommitNestedTransaction(transaction);
+            }
+            DatabaseMigrator.DataCleaner.RemoveBinding(DirectionCombo.SelectedValue.ToString());
+            WorkspaceLauncher.yfh1cP4LEN.SetDetailSelection(DirectionCombo.SelectedValue.ToString(), Memo);
+            acted = true;
+            customerTriggered = true;
+            Close();
+        }
+
+        /// <summary>
+        /// Lists the cash classes again and selects the one just added.
+        /// </summary>
+        private void ReloadAndSelect(ComboBox combo, object id)
+        {
+            combo.DataSource = DatabaseMigrator.DataLoader.GetPaymentMethods();
+            combo.SelectedValue = id;
+        }
+
+        private void ApplyFeeCheck_CheckedChanged(object sender, EventArgs e)
+        {
+            FormBase.CheckEmail(ApplyFeeCheck, TransactionCode);
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -119,13 +207,13 @@ namespace IxneRen
             {
                 Direction = CashType.CASH_IN;
                 Text = global::Resources.StringTable.umiMnrVVBZ(86226);
-                Bndb6dertO.DataSource = cashInCategories;
+                categoryCombo.DataSource = cashInCategories;
             }
             else if (Direction == CashType.CASH_IN)
             {
                 Direction = CashType.CASH_OUT;
                 Text = global::Resources.StringTable.umiMnrVVBZ(86234);
-                Bndb6dertO.DataSource = cashOutCategories;
+                categoryCombo.DataSource = cashOutCategories;
             }
             // Runs after the data source swap so the selection index applies to the new category
             // list.
@@ -135,7 +223,7 @@ namespace IxneRen
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnAmountValidated(object sender, EventArgs e)
         {
-            FormatDecimal(amountTextBox, global::Resources.StringTable.umiMnrVVBZ(16660));
+            FormBase.RealTimeCheckMoney(amountTextBox, global::Resources.StringTable.umiMnrVVBZ(16660));
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -149,7 +237,7 @@ namespace IxneRen
             // Reload only when the child dialog reports that it saved something.
             if (!formCashClass.Acted)
                 return;
-            ReloadAndSelect(paymentMethodCombo, formCashClass.NewId);
+            ReloadAndSelect(paymentMethodCombo, formCashClass.GetCreatedID());
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -245,11 +333,11 @@ namespace IxneRen
             {
                 // On an empty list, index 0 throws ArgumentOutOfRangeException, while Count - 1
                 // below gives -1, which clears the selection.
-                Bndb6dertO.SelectedIndex = 0;
+                categoryCombo.SelectedIndex = 0;
                 return;
             }
 
-            Bndb6dertO.SelectedIndex = Bndb6dertO.Items.Count - 1;
+            categoryCombo.SelectedIndex = categoryCombo.Items.Count - 1;
 
             if (Direction == CashType.CASH_OUT)
             {

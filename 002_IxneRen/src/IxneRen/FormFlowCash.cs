@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
-using Ionic.Zlib;
 using System.Text;
-using Newtonsoft.Json;
 using DatabaseUpdater;
 using DatabaseAccess;
 using StartupMaintenance;
@@ -70,6 +68,25 @@ namespace IxneRen
         private CheckBox PrintReceiptCheck;
 
         /// <summary>
+        /// The categories of each direction: the direction's own title and, last, the caption of
+        /// the receipt option, which ResetFormState picks for an entry with a receipt.
+        /// </summary>
+        static FormFlowCash()
+        {
+            cashInCategories = new List<string> { StringTable.GetString(86226), StringTable.GetString(87040) };
+            cashOutCategories = new List<string> { StringTable.GetString(86234), StringTable.GetString(87040) };
+        }
+
+        public FormFlowCash(OpType opType, string memo, string transactionCode, CashType direction)
+        {
+            this.opType = opType;
+            Memo = memo;
+            TransactionCode = transactionCode;
+            Direction = direction;
+            InitializeComponent();
+        }
+
+        /// <summary>
         /// This compares against the current TransactionCode, which changes once an existing entry
         /// is loaded.
         /// </summary>
@@ -89,8 +106,8 @@ namespace IxneRen
         private void RefreshCashForm(object e, System.EventArgs m)
         {
             // Exactly one export format is always checked.
-            radioButtonHtmlJpeg.Checked = DatabaseMigrator.PackageSource.ExportJpeg;
-            radioButtonHtml.Checked = !DatabaseMigrator.PackageSource.ExportJpeg;
+            radioButtonHtmlJpeg.Checked = DatabaseMigrator.PackageSource.IsSelected();
+            radioButtonHtml.Checked = !DatabaseMigrator.PackageSource.IsSelected();
 
             DataTable directions = (DataTable)DatabaseMigrator.DataLoader.GetDirections();
             DirectionCombo.DataSource = directions;
@@ -109,7 +126,7 @@ namespace IxneRen
                 cashOutRadio.Text += StringTable.GetString(86170);
             }
 
-            if (opType == OpType.新增)
+            if (opType == OpType.OT_ADD)
             {
                 DirectionCombo.SelectedValue = TransactionCode;
                 DueDatePicker.Value = DateTime.Now;
@@ -132,7 +149,7 @@ namespace IxneRen
             }
             else
             {
-                DataRow dr = (DataRow)DatabaseMigrator.DataCleaner.GetFlowRow(Memo);
+                DataRow dr = (DataRow)DatabaseMigrator.DataCleaner.ReadRecordByName(Memo);
                 // decimal.Parse throws if the stored value is empty or not a number, and
                 // DateTime.Parse below behaves the same way.
                 decimal amount = decimal.Parse(dr[StringTable.GetString(14098)].ToString());
@@ -200,7 +217,7 @@ namespace IxneRen
                 }
                 else
                 {
-                    DataRow dr2 = (DataRow)DatabaseMigrator.DataValidator.GetEntryRow(Memo);
+                    DataRow dr2 = (DataRow)DatabaseMigrator.DataValidator.GetRow(Memo);
                     // Only the magnitude is shown. The sign is carried by Direction, so -120 and
                     // 120 show the same text.
                     amountTextBox.Text = Math.Abs(amount).ToString((string)DatabaseMigrator.FileNameText);

@@ -30,7 +30,7 @@ namespace SqliteRowCache
             cols += StringTable.umiMnrVVBZ(113512);
             cols += StringTable.umiMnrVVBZ(113686);
 
-            XxJJVIVE6V(connection, dataSet, sql, cols);
+            LoadTable(connection, dataSet, sql, cols);
 
             rowsByCode = new Dictionary<string, DataRow>();
             nameMap = new Dictionary<string, string>();
