@@ -49,7 +49,7 @@ namespace Tests
 				Run(create, "create table settings (key text primary key, value text)");
 				Run(create, "insert into settings values ('" + S(49402) + "', '1'), ('" + S(49374) + "', '2'), ('" + S(49446) + "', 'False'), ('" + S(48842) + "', '" + S(48862) + "')");
 				Run(create, "create table " + S(112482) + " (" + string.Join(", ", Array.ConvertAll(new[] { 12384, 16532, 41926, 101426, 120232, 14098, 14770, 56840, 49648 }, S)) + ")");
-				Run(create, "insert into " + S(112482) + " values ('u1', 'Unit one', '2020-01-01', 'False', 'False', '', '', '', 'Shops')");
+				Run(create, "insert into " + S(112482) + " values ('u1', 'u1', '2020-01-01', 'False', 'False', '', '', '', 'Shops')");
 				Run(create, "create table ledger (" + string.Join(", ", Array.ConvertAll(new[] { 41220, 41618, 14154, 41646, 41682, 14098, 14770, 20656, 16660, 41318, 41354, 56840, 56878, 56894 }, S)) + ")");
 				// The data layer keeps no running figures of the units yet: the unit's last entry
 				// carries them.
@@ -79,6 +79,7 @@ namespace Tests
 			Set(DatabaseMigrator.DataCleaner, "recordStore", ledger);
 			Set(DatabaseMigrator.DataCleaner, "reportFiller", new MonthlyReports.MonthlyReportFiller(dataSet, connection));
 			WorkspaceLauncher.FlowBookForm = new FormBookFlowAll();
+			WorkspaceLauncher.CashBookForm = new FormBookCashAll();
 
 			closer.Tick += delegate
 			{
@@ -307,6 +308,47 @@ namespace Tests
 			Assert.Equal(new object[] { "k1", "10", "4", "10.00", "6.0" }, new[] { picked["LeftKey"], picked["Quantity"], picked["Quan"], picked["Total"], picked["QuanLeft"] });
 			FormFlowCreditRevertDetail edit = Open(new FormFlowCreditRevertDetail(picked));
 			Assert.Equal("25.00", Get<TextBox>(edit, "textBoxTotal").Text);
+		}
+
+		// The cash account "acc" and its entries, as the cash book loads them.
+		void CashAccounts()
+		{
+			Run(connection, "create table tags (" + S(12384) + ", " + S(16532) + ", " + S(49648) + ", " + S(49612) + ")");
+			Run(connection, "insert into tags values ('acc', 'Cash', 'Main', '')");
+			Run(connection, "create table " + S(112390) + " (" + string.Join(", ", Array.ConvertAll(new[] { 41220, 14154, 41646, 41204, 41238, 41270, 54874, 20656, 41246, 41318, 41354, 41618 }, S)) + ")");
+			FavPiT9fuSxIEWy8EQh.TagStore tags = new FavPiT9fuSxIEWy8EQh.TagStore();
+			tags.LoadFromDatabase(connection, dataSet);
+			Set(DatabaseMigrator.DataLoader, "tagStore", tags);
+			Set(DatabaseMigrator.DataLoader, "blogCategories", new Units(connection));
+			fa5Qk6evcSpY168Dn7.BalanceCalculator calculator = new fa5Qk6evcSpY168Dn7.BalanceCalculator();
+			calculator.Initialize(connection, dataSet, S(112390));
+			using (SQLiteDataAdapter adapter = new SQLiteDataAdapter("select * from " + S(112390), connection))
+				adapter.Fill(dataSet, S(112390) + "_acc");
+			calculator.LoadTable(S(112390) + "_acc");
+			DatabaseMigrator.DataValidator = calculator;
+		}
+
+		[Fact]
+		public void CashFlow_BooksTheAccountAndTheLedgerAndStopsAtTheUnitsHiddenUpdate()
+		{
+			CashAccounts();
+			FormFlowCash form = Open(new FormFlowCash(OpType.OT_ADD, S(54066) + "c1", "u1", CashType.CASH_OUT));
+			Assert.Equal(S(86234), form.Text);
+			Get<TextBox>(form, "amountTextBox").Text = "0";
+			Click(form, "saveButton");
+			Assert.Equal(new List<string> { S(85162) }, messages);
+
+			// The cash account list binds its pairs by the string table's names of Key and Value.
+			ComboBox accounts = Get<ComboBox>(form, "paymentMethodCombo");
+			accounts.DisplayMember = "Value";
+			accounts.ValueMember = "Key";
+			accounts.SelectedValue = "acc";
+			Get<TextBox>(form, "amountTextBox").Text = "30";
+			SQLiteException e = Assert.Throws<SQLiteException>(() => Click(form, "saveButton"));
+
+			Assert.Contains("S108556", e.Message);
+			Assert.Equal("-30.00", Stored(S(54066) + "c1", 16660));
+			Assert.Equal("30.00", Scalar("select " + S(41270) + " from " + S(112390) + " where " + S(41220) + " = '" + S(54066) + "c1'"));
 		}
 	}
 }
