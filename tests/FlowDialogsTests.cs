@@ -5,6 +5,7 @@ using System.Data.SQLite;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using DatabaseUpdater;
 using IxneRen;
@@ -27,7 +28,7 @@ namespace Tests
 		readonly DataSet dataSet = new DataSet();
 		readonly SQLiteConnection connection;
 		readonly List<string> messages = new List<string>();
-		readonly Timer closer = new Timer { Interval = 50 };
+		readonly System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 50 };
 		readonly List<Form> opened = new List<Form>();
 
 		static string S(int id)
@@ -37,6 +38,10 @@ namespace Tests
 
 		public FlowDialogsTests()
 		{
+			// A main window left by another test would start its WeChat client in these dialogs'
+			// message loops.
+			if (WorkspaceLauncher.MdiParentForm != null)
+				WorkspaceLauncher.MdiParentForm.Dispose();
 			Directory.CreateDirectory(root);
 			AppMaintenance.StartupPath = root;
 			DatabaseMigrator.FileNameText = "0.00";
@@ -349,6 +354,24 @@ namespace Tests
 			Assert.Contains("S108556", e.Message);
 			Assert.Equal("-30.00", Stored(S(54066) + "c1", 16660));
 			Assert.Equal("30.00", Scalar("select " + S(41270) + " from " + S(112390) + " where " + S(41220) + " = '" + S(54066) + "c1'"));
+		}
+
+		[Fact]
+		public void Credit_OpensOnTheUnitAndStopsAtTheHiddenQueryOfItsLines()
+		{
+			CashAccounts();
+			FormFlowCredit form = new FormFlowCredit(OpType.OT_ADD, S(54088) + "r1", "u1", CreditType.CREDIT_IN);
+			opened.Add(form);
+
+			Exception e = null;
+			ThreadExceptionEventHandler caught = (sender, args) => e = args.Exception;
+			Application.ThreadException += caught;
+			form.Show();
+			Application.ThreadException -= caught;
+
+			Assert.True(e is SQLiteException, e.ToString());
+			Assert.Contains("S87570", e.Message);
+			Assert.False(form.GenerateBill());
 		}
 	}
 }

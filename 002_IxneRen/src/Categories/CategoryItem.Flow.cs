@@ -41,6 +41,14 @@ namespace Categories
         }
 
         /// <summary>
+        /// Whether a credit entry's lines show their credit amount (the book's first option).
+        /// </summary>
+        public bool UidIsEmpty()
+        {
+            return bool.Parse(GetSettings()[StringTable.Get(48628)]);
+        }
+
+        /// <summary>
         /// Whether the book files goods under categories (the goods category setting).
         /// </summary>
         public bool SFZHto4wee()

@@ -136,7 +136,7 @@ namespace IxneRen
 
         private void CopyCreditToCash(object sender, EventArgs e)
         {
-            if (FBaAOMifmp.Checked == true)
+            if (checkBoxOption.Checked == true)
             {
                 textBoxCash.Text = textBoxCredit.Text;
             }

@@ -72,7 +72,7 @@ namespace IxneRen
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static bool IsStateFlagSet(object target)
     {
-      return ((CategoryItem) target).GetSelectValue();
+      return ((Categories.CategoryItem) target).IsSelected();
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -200,7 +200,7 @@ namespace IxneRen
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static object LookupCode(object target, object key)
     {
-      return ((BalanceCalculator) target).GetOneSystemSetting((string) key);
+      return ((Accounting.BalanceCalculator) target).GetRow((string) key);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -422,7 +422,7 @@ namespace IxneRen
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static bool IsSecondaryFlagSet(object target)
     {
-      return ((CategoryItem) target).UidIsEmpty();
+      return ((Categories.CategoryItem) target).UidIsEmpty();
     }
 
     /// <summary>
@@ -609,7 +609,7 @@ namespace IxneRen
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void SetStateFlag(object target, bool enabled)
     {
-      ((CategoryItem) target).AddModifyIsEnable(enabled);
+      ((Categories.CategoryItem) target).SetSelected(enabled);
     }
 
     /// <summary>

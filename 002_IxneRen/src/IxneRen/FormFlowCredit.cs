@@ -72,6 +72,20 @@ namespace IxneRen
         protected RadioButton radioButtonHtmlJpeg;
         private CheckBox checkBoxCashAdjust;
 
+        /// <summary>
+        /// A new entry (OT_ADD) of the unit in creditNumber, or the stored entry creditId.
+        /// </summary>
+        public FormFlowCredit(OpType opType, string creditId, string creditNumber, CreditType creditType)
+        {
+            this.opType = opType;
+            this.creditId = creditId;
+            this.creditNumber = creditNumber;
+            this.creditType = creditType;
+            detailRowsByKey = new Dictionary<string, DataRow>();
+            checkBalanceDate = true;
+            InitializeComponent();
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool SameUnitID(string id)
         {
@@ -102,7 +116,7 @@ namespace IxneRen
             comboBoxCashClass.DisplayMember = StringTable.Translate(10142);
             comboBoxCashClass.ValueMember = StringTable.Translate(85124);
             LoadDetailRows();
-            if (opType != DlgOpenType.New)
+            if (opType != OpType.OT_ADD)
             {
                 DataRow row = (DataRow)FindItemByKey(DatabaseMigrator.DataCleaner, creditId);
                 decimal balance = ParseDecimal(row[StringTable.Translate(14770)].ToString());
