@@ -356,22 +356,45 @@ namespace Tests
 			Assert.Equal("30.00", Scalar("select " + S(41270) + " from " + S(112390) + " where " + S(41220) + " = '" + S(54066) + "c1'"));
 		}
 
+		// Shows the dialog and returns what its Load threw.
+		Exception LoadFailure(Form form)
+		{
+			opened.Add(form);
+			Exception e = null;
+			ThreadExceptionEventHandler caught = (sender, args) => e = args.Exception;
+			Application.ThreadException += caught;
+			form.Show();
+			Application.DoEvents();
+			Application.ThreadException -= caught;
+			return e;
+		}
+
 		[Fact]
 		public void Credit_OpensOnTheUnitAndStopsAtTheHiddenQueryOfItsLines()
 		{
 			CashAccounts();
 			FormFlowCredit form = new FormFlowCredit(OpType.OT_ADD, S(54088) + "r1", "u1", CreditType.CREDIT_IN);
-			opened.Add(form);
 
-			Exception e = null;
-			ThreadExceptionEventHandler caught = (sender, args) => e = args.Exception;
-			Application.ThreadException += caught;
-			form.Show();
-			Application.ThreadException -= caught;
+			Exception e = LoadFailure(form);
 
 			Assert.True(e is SQLiteException, e.ToString());
 			Assert.Contains("S87570", e.Message);
-			Assert.False(form.GenerateBill());
+			Assert.Equal("u1", Get<ComboBox>(form, "comboBoxUnit").SelectedValue);
+		}
+
+		[Fact]
+		public void Revert_EmbedsTheCreditOfItsPairAndStopsAtTheHiddenQueryOfItsLines()
+		{
+			CashAccounts();
+			// A revert's id is its credit's with the pair mark at index 13 turned over.
+			FormFlowCreditRevert form = new FormFlowCreditRevert(OpType.OT_UP, S(21024) + "abcde90190");
+			Assert.Equal(S(21024) + "abcde90090", Get<string>(form, "primaryReference"));
+
+			Exception e = LoadFailure(form);
+
+			Assert.True(e is SQLiteException, e.ToString());
+			Assert.Contains("S90238", e.Message);
+			Assert.Equal(S(21024) + "abcde90090", Get<string>(Get<FormFlowCreditShrink>(form, "shrinkForm"), "creditId"));
 		}
 	}
 }

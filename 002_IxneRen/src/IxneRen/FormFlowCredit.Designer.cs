@@ -7,8 +7,8 @@ namespace IxneRen
 {
     /// <summary>
     /// The credit entry's controls: the header (date, unit, business type, in/out), the goods
-    /// lines with their menu, the amounts (credit, cash and what is left), the cash class, the
-    /// logistics and the bill options. FormFlowCreditShrink moves and hides some of them.
+    /// lines with their menu in panel1, the credit, the cash with its class, what is left, the
+    /// logistics, the note and the bill options. FormFlowCreditShrink moves and hides some of them.
     /// </summary>
     public partial class FormFlowCredit
     {
@@ -58,18 +58,19 @@ namespace IxneRen
             buttonCancle = new Button();
             SuspendLayout();
 
-            Place(label1, StringTable.Get(14154), 20, 18, 60);
+            Place(label1, StringTable.Get(14154), 20, 9, 120);
             dateTimePicker1.CustomFormat = StringTable.Get(50504);
             dateTimePicker1.Format = DateTimePickerFormat.Custom;
-            dateTimePicker1.SetBounds(85, 15, 130, 20);
-            Place(label2, StringTable.Get(41318), 235, 18, 60);
+            dateTimePicker1.SetBounds(20, 26, 130, 20);
+            Place(label2, StringTable.Get(41318), 170, 9, 120);
             comboBoxUnit.DropDownStyle = ComboBoxStyle.DropDownList;
-            comboBoxUnit.SetBounds(300, 15, 150, 21);
+            comboBoxUnit.SetBounds(170, 25, 150, 21);
             comboBoxUnit.SelectedIndexChanged += UpdateEmailIfPending;
-            Place(label3, StringTable.Get(41682), 470, 18, 60);
-            comboBoxBizType.SetBounds(535, 15, 120, 21);
-            checkBoxInOut.SetBounds(665, 16, 40, 20);
+            Place(label4, StringTable.Get(41682), 340, 9, 120);
+            comboBoxBizType.SetBounds(340, 25, 140, 21);
+            checkBoxInOut.SetBounds(500, 26, 40, 20);
             checkBoxInOut.CheckedChanged += InitializeForCreditType;
+            Place(label7, "", 20, 60, 400);
 
             AddToolStripMenuItem.Click += AddDetailRow;
             ModifyToolStripMenuItem.Click += EditDetailRow;
@@ -79,73 +80,76 @@ namespace IxneRen
             dataGridViewDetail.Dock = DockStyle.Fill;
             dataGridViewDetail.CellMouseDoubleClick += dataGridViewDetail_CellMouseDoubleClick;
             dataGridViewDetail.MouseDoubleClick += dataGridViewDetail_MouseDoubleClick;
-            groupBox1.SetBounds(15, 45, 690, 220);
-            groupBox1.Controls.Add(dataGridViewDetail);
+            panel1.SetBounds(20, 80, 680, 220);
+            panel1.Controls.Add(dataGridViewDetail);
 
-            groupBox3.SetBounds(15, 270, 450, 140);
-            Place(label4, StringTable.Get(14770), 10, 23, 70, groupBox3);
-            textBoxCredit.SetBounds(85, 20, 110, 20);
+            groupBox3.SetBounds(20, 310, 200, 55);
+            Place(label3, StringTable.Get(14770), 10, 25, 55, groupBox3);
+            textBoxCredit.SetBounds(67, 22, 120, 20);
             textBoxCredit.ReadOnly = true;
             textBoxCredit.TextChanged += OnCreditOrCashChanged;
-            Place(label5, StringTable.Get(87980), 220, 23, 70, groupBox3);
-            textBoxCash.SetBounds(295, 20, 110, 20);
+            groupBox3.Controls.Add(textBoxCredit);
+
+            groupBox1.SetBounds(230, 310, 250, 95);
+            Place(label5, StringTable.Get(87980), 10, 25, 40, groupBox1);
+            textBoxCash.SetBounds(52, 22, 110, 20);
             textBoxCash.TextChanged += OnCreditOrCashChanged;
             textBoxCash.Leave += RecalculateSubstract;
-            checkBoxOption.SetBounds(410, 20, 30, 20);
+            checkBoxOption.SetBounds(170, 22, 70, 20);
             checkBoxOption.CheckedChanged += CopyCreditToCash;
-            Place(label6, "", 10, 53, 70, groupBox3);
-            textBoxSubstract.SetBounds(85, 50, 110, 20);
-            textBoxSubstract.ReadOnly = true;
-            Place(label12, StringTable.Get(41370), 220, 53, 70, groupBox3);
+            Place(label12, StringTable.Get(41370), 10, 52, 120, groupBox1);
             comboBoxCashClass.DropDownStyle = ComboBoxStyle.DropDownList;
-            comboBoxCashClass.SetBounds(295, 50, 110, 21);
+            comboBoxCashClass.SetBounds(10, 67, 150, 21);
             buttonAddCashClass.Text = StringTable.Get(85222);
-            buttonAddCashClass.SetBounds(410, 49, 30, 23);
+            buttonAddCashClass.SetBounds(170, 66, 70, 23);
             buttonAddCashClass.Click += AddCashClass;
-            Place(label11, StringTable.Get(20656), 10, 83, 70, groupBox3);
-            textBoxAbs.SetBounds(85, 80, 355, 50);
-            textBoxAbs.Multiline = true;
-            groupBox3.Controls.AddRange(new Control[] { textBoxCredit, textBoxCash, checkBoxOption, textBoxSubstract, comboBoxCashClass, buttonAddCashClass, textBoxAbs });
+            groupBox1.Controls.AddRange(new Control[] { textBoxCash, checkBoxOption, comboBoxCashClass, buttonAddCashClass });
 
-            groupBoxLogistics.SetBounds(475, 270, 230, 140);
-            Place(label8, StringTable.Get(17846), 10, 23, 60, groupBoxLogistics);
-            comboBoxExpress.SetBounds(75, 20, 145, 21);
-            Place(label9, StringTable.Get(17834), 10, 53, 60, groupBoxLogistics);
-            textBoxExpress.SetBounds(75, 50, 145, 20);
+            Place(label6, "", 20, 378, 60);
+            textBoxSubstract.SetBounds(85, 375, 135, 20);
+            textBoxSubstract.ReadOnly = true;
+
+            groupBoxLogistics.SetBounds(490, 310, 210, 95);
+            Place(label8, StringTable.Get(17846), 6, 22, 60, groupBoxLogistics);
+            comboBoxExpress.SetBounds(70, 19, 130, 21);
+            Place(label9, StringTable.Get(17834), 6, 50, 60, groupBoxLogistics);
+            textBoxExpress.SetBounds(70, 47, 130, 40);
+            textBoxExpress.Multiline = true;
             groupBoxLogistics.Controls.AddRange(new Control[] { comboBoxExpress, textBoxExpress });
 
-            panel1.SetBounds(15, 415, 690, 60);
+            Place(label11, StringTable.Get(20656), 20, 415, 60);
+            textBoxAbs.SetBounds(85, 412, 615, 20);
+
             checkBoxGenerate.Text = StringTable.Get(86840);
-            checkBoxGenerate.SetBounds(5, 5, 120, 20);
+            checkBoxGenerate.SetBounds(20, 445, 130, 20);
             checkBoxGenerate.CheckedChanged += cbCheckChanged;
             checkBoxPrint.Text = StringTable.Get(85830);
-            checkBoxPrint.SetBounds(130, 5, 120, 20);
+            checkBoxPrint.SetBounds(155, 445, 130, 20);
             checkBoxPrint.Enabled = false;
             checkBoxEmail.Text = StringTable.Get(86858);
-            checkBoxEmail.SetBounds(255, 5, 120, 20);
+            checkBoxEmail.SetBounds(290, 445, 130, 20);
             checkBoxEmail.Enabled = false;
             checkBoxCashAdjust.Text = StringTable.Get(86064);
-            checkBoxCashAdjust.SetBounds(380, 5, 150, 20);
+            checkBoxCashAdjust.SetBounds(425, 445, 170, 20);
             checkBoxCashAdjust.Enabled = false;
             radioButtonHtmlJpeg.Text = StringTable.Get(85960);
-            radioButtonHtmlJpeg.SetBounds(5, 32, 150, 20);
+            radioButtonHtmlJpeg.SetBounds(20, 470, 160, 20);
             radioButtonHtmlJpeg.Enabled = false;
             radioButtonHtml.Text = StringTable.Get(86012);
-            radioButtonHtml.SetBounds(160, 32, 150, 20);
+            radioButtonHtml.SetBounds(185, 470, 160, 20);
             radioButtonHtml.Enabled = false;
-            panel1.Controls.AddRange(new Control[] { checkBoxGenerate, checkBoxPrint, checkBoxEmail, checkBoxCashAdjust, radioButtonHtmlJpeg, radioButtonHtml });
 
-            Place(label7, "", 20, 490, 60);
             buttonOK.Text = StringTable.Get(50470);
-            buttonOK.SetBounds(230, 485, 75, 23);
+            buttonOK.SetBounds(230, 505, 75, 23);
             buttonOK.Click += SubmitCredit;
             buttonCancle.Text = StringTable.Get(50442);
-            buttonCancle.SetBounds(420, 485, 75, 23);
+            buttonCancle.SetBounds(420, 505, 75, 23);
             buttonCancle.Click += OnCustomerSelected;
 
             AutoScaleMode = AutoScaleMode.None;
-            ClientSize = new Size(720, 520);
-            Controls.AddRange(new Control[] { dateTimePicker1, comboBoxUnit, comboBoxBizType, checkBoxInOut, groupBox1, groupBox3, groupBoxLogistics, panel1, buttonOK, buttonCancle });
+            ClientSize = new Size(720, 540);
+            Controls.AddRange(new Control[] { dateTimePicker1, comboBoxUnit, comboBoxBizType, checkBoxInOut, panel1, groupBox3, groupBox1, textBoxSubstract, groupBoxLogistics, textBoxAbs,
+                checkBoxGenerate, checkBoxPrint, checkBoxEmail, checkBoxCashAdjust, radioButtonHtmlJpeg, radioButtonHtml, buttonOK, buttonCancle });
             AcceptButton = buttonOK;
             Name = "FormFlowCredit";
             Load += HandleFormLoad;

@@ -75,7 +75,7 @@ namespace IxneRen
 			values[StringTable.umiMnrVVBZ(20656)] = (string)TrimText(GetControlText(textBoxAbs));
 			// Edits post journal changes against the existing entry. New entries also get a
 			// creation timestamp and post as invoice rows.
-			if (opType != DlgItem.OP_ADD)
+			if (opType != OpType.OT_ADD)
 			{
 				ApplyBinding(GetUnitName2(shrinkForm), secondaryReference);
 				((LedgerService)DatabaseMigrator.DataCleaner).PostJournalChanges(values, detailTable, primaryReference);
@@ -89,7 +89,7 @@ namespace IxneRen
 			SetLookupName(DatabaseMigrator.DataCleaner, GetUnitId(shrinkForm));
 			// The cash book is refreshed by one of two references, chosen by the flag and by which
 			// cash amount is non-zero.
-			if (F9heodVpnH)
+			if (same)
 			{
 				if (IsNotEqualDecimal(GetCashValue2(shrinkForm), 0m))
 				{
@@ -101,7 +101,7 @@ namespace IxneRen
 				ApplyDetailSelection(WorkspaceLauncher.CashBookForm, GetComboSelectedValue(comboBoxCashClass).ToString(), secondaryReference);
 			}
 			string reference = secondaryReference;
-			if (F9heodVpnH)
+			if (same)
 			{
 				reference = primaryReference;
 			}
@@ -185,7 +185,7 @@ namespace IxneRen
 			// values. For example, 10 × 6 / 4 gives 15.
 			SetRowField(dataRow, StringTable.umiMnrVVBZ(90170), (object)DivideDecimal(MultiplyDecimal(sendTime, totalTime), clearingTime));
 			RefreshSummary2(dataGridViewDetail);
-			jbyeA5f7KZ(null, null);
+			OnUseCreditChecked(null, null);
 		}
 		private void OnDetailGridClick(object sender, EventArgs e)
 		{
@@ -218,7 +218,7 @@ namespace IxneRen
 			decimal totalTime = ParseDecimal(GetRowField(dataRow, StringTable.umiMnrVVBZ(90158)).ToString());
 			SetRowField(dataRow, StringTable.umiMnrVVBZ(90170), (object)DivideDecimal(MultiplyDecimal(sendTime, totalTime), clearingTime));
 			RefreshSummary2(dataGridViewDetail);
-			jbyeA5f7KZ(null, null);
+			OnUseCreditChecked(null, null);
 		}
 	}
 }

@@ -49,7 +49,7 @@ namespace IxneRen
 			// The removed row goes back into the pending set so that restoring the original
 			// figures can add it again.
 			pendingDetailRows[key] = detailRowsByKey[key];
-			jbyeA5f7KZ(null, null);
+			OnUseCreditChecked(null, null);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -107,7 +107,7 @@ namespace IxneRen
 			// it during enumeration throws.
 			pendingDetailRows.Clear();
 			RefreshSummary2(dataGridViewDetail);
-			jbyeA5f7KZ(null, null);
+			OnUseCreditChecked(null, null);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -127,7 +127,7 @@ namespace IxneRen
 				pendingDetailRows = shrinkForm.GetDetail();
 				editedRowsByKey.Clear();
 				textBoxCredit.Text = 0.0.ToString((string)DatabaseUpdater.DatabaseMigrator.FileNameText);
-				jbyeA5f7KZ(null, null);
+				OnUseCreditChecked(null, null);
 			}
 		}
 

@@ -16,24 +16,24 @@ namespace IxneRen
         height += this.dataGridViewDetail.Rows[index].Height;
       if (e.Y <= height || this.pendingDetailRows.Count <= 0)
         return;
-      this.AddPendingDetails(null, null);
+      this.OnAddDetailClick(null, null);
     }
 
     private void AddCashClass(object sender, EventArgs e)
     {
       string summaryName = Guid.NewGuid().ToString();
       FormCashClass formCashClass = new FormCashClass(OpType.OT_ADD, summaryName);
-      formCashClass.ClearContinueCheck();
+      formCashClass.UncheckContinueBox();
       formCashClass.ShowDialog();
       if (!formCashClass.Acted)
         return;
-      this.comboBoxCashClass.SelectedValue = formCashClass.CreatedId;
+      this.comboBoxCashClass.SelectedValue = formCashClass.GetCreatedID();
     }
 
     private void textBoxCash_TextChanged(object sender, EventArgs e)
     {
       // Invalid cash text skips the recalculation, so the previous difference stays shown.
-      if (!this.IsValidMoneyOrEmpty(this.textBoxCash, ResourceStrings.StringTable.GetString(87980)))
+      if (!IsValidMoneyOrEmpty(this.textBoxCash, ResourceStrings.StringTable.GetString(87980)))
         return;
       this.RecalculateSubtract();
     }

@@ -55,7 +55,7 @@ namespace IxneRen
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static bool HasPendingFlag(object e)
         {
-            return ((global::Catalog.CategoryItem)e).IsPending();
+            return ((global::Categories.CategoryItem)e).IsSelected();
         }
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void SetRadioChecked(object e, bool m)
@@ -170,7 +170,7 @@ namespace IxneRen
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object FindByKey(object e, object m)
         {
-            return ((global::Accounting.BalanceCalculator)e).FindByKey((string)m);
+            return ((global::Accounting.BalanceCalculator)e).GetRow((string)m);
         }
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static global::System.DateTime ParseStoredDate(object e, object m)
@@ -375,7 +375,7 @@ namespace IxneRen
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void SetActedFlag(object e, bool m)
         {
-            ((global::Catalog.CategoryItem)e).SetActed(m);
+            ((global::Categories.CategoryItem)e).SetSelected(m);
         }
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void CloseForm(object e)
@@ -475,7 +475,7 @@ namespace IxneRen
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object GetDialogValue(object e)
         {
-            return ((global::Catalog.CategoryItem)e).GetValue();
+            return ((global::Categories.CategoryItem)e).GetFormat();
         }
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static int GetDataCollectionCount(object e)

@@ -107,13 +107,13 @@ namespace IxneRen
             SetComboDisplayMember(comboBoxCashClass, global::Resources.StringTable.Get(10142));
             SetComboValueMember(comboBoxCashClass, global::Resources.StringTable.Get(85124));
 
-            PrepareForm();
+            LoadDetail();
             SetControlText(this, ConcatText(GetOriginalText(shrinkForm), global::Resources.StringTable.Get(89840)));
 
-            if (opType == OpType.OT_NEW)
+            if (opType == OpType.OT_ADD)
             {
                 SetPickerValue(dateTimePicker1, GetToday());
-                SetSelectedValue(comboBoxCashClass, GetPayTypeOf(shrinkForm));
+                SetSelectedValue(comboBoxCashClass, GetCashClassValue(shrinkForm));
                 SetControlText(textBoxAbs, ConcatThreeTexts(global::Resources.StringTable.Get(89852), GetDateValue(shrinkForm).ToString((string)DatabaseMigrator.DateFormat), global::Resources.StringTable.Get(16566)));
                 // In new mode this only shows a message. Unlike the closing-date checks below, it
                 // leaves the dialog editable.

@@ -15,6 +15,16 @@ namespace IxneRen
 
 		private IContainer components;
 
+		/// <summary>
+		/// The stored credit entry, read only; its period is not checked, since nothing here saves.
+		/// </summary>
+		public FormFlowCreditShrink(OpType opType, string creditId, string creditNumber, CreditType creditType)
+			: base(opType, creditId, creditNumber, creditType)
+		{
+			checkBalanceDate = false;
+			InitializeComponent();
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string GetOriText()
 		{
@@ -101,11 +111,11 @@ namespace IxneRen
 		public Dictionary<string, DataRow> GetDetail()
 		{
 			Dictionary<string, DataRow> dictionary = new Dictionary<string, DataRow>();
-			for (int i = 0; i < this.dt.Rows.Count; i++)
+			for (int i = 0; i < this.detailTable.Rows.Count; i++)
 			{
-				string key = this.dt.Rows[i][ResourceStrings.StringTable.umiMnrVVBZ(15508)].ToString();
+				string key = this.detailTable.Rows[i][ResourceStrings.StringTable.umiMnrVVBZ(15508)].ToString();
 				// Rows with the same key overwrite earlier ones, so the last row wins.
-				dictionary[key] = this.dt.Rows[i];
+				dictionary[key] = this.detailTable.Rows[i];
 			}
 			return dictionary;
 		}
