@@ -396,5 +396,31 @@ namespace Tests
 			Assert.Contains("S90238", e.Message);
 			Assert.Equal(S(21024) + "abcde90090", Get<string>(Get<FormFlowCreditShrink>(form, "shrinkForm"), "creditId"));
 		}
+
+		[Fact]
+		public void CashFlowWithReceipt_FilesTheReceiptInTheLedgersTransactionAndStopsAtItsHiddenInsert()
+		{
+			CashAccounts();
+			Run(connection, "create table receipts (" + string.Join(", ", Array.ConvertAll(new[] { 12384, 54952, 54770, 54842, 54854, 41146, 54794, 54806, 54866, 54784 }, S)) + ")");
+			SqliteRowCache.RowCacheStore receipts = new SqliteRowCache.RowCacheStore();
+			receipts.LoadTable(connection, dataSet, "receipts", "select * from receipts");
+			Set(receipts, "rowsByCode", new Dictionary<string, DataRow>());
+			Set(receipts, "nameMap", new Dictionary<string, string>());
+			Set(receipts, "keyList", new List<string>());
+			Set(DatabaseMigrator.DataValidator, "receipts", receipts);
+			FormFlowCash form = Open(new FormFlowCash(OpType.OT_ADD, S(54066) + "c2", "u1", CashType.CASH_IN));
+			Get<RadioButton>(form, "cashOutRadio").Checked = true;
+			Assert.Equal(S(87040), Get<ComboBox>(form, "categoryCombo").Text);
+			Get<TextBox>(form, "amountTextBox").Text = "50";
+			Click(form, "saveButton");
+			Assert.Equal(new List<string> { I18N.I18NFormBaseTitle + S(87362) + I18N.I18NFormBaseTrimNotEmpty2 }, messages);
+
+			Get<ComboBox>(form, "ItemCombo").Text = "Deposit";
+			SQLiteException e = Assert.Throws<SQLiteException>(() => Click(form, "saveButton"));
+
+			Assert.Contains("S108464", e.Message);
+			Assert.True(DatabaseMigrator.DataValidator.HasReceipt(S(54066) + "c2"));
+			Assert.Equal(0L, Scalar("select count(*) from ledger where " + S(41220) + " = '" + S(54066) + "c2'"));
+		}
 	}
 }
