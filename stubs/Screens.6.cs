@@ -9,11 +9,6 @@ using System.Windows.Forms;
 
 namespace IxneRen
 {
-	// issue 7
-	class FormCashClass : FormDialog
-	{
-		public FormCashClass(OpType type, string id) { }
-	}
 
 	class FormCashIO : FormDialog
 	{
@@ -39,11 +34,6 @@ namespace IxneRen
 	{
 	}
 
-	class FormGoodsInfo : FormDialog
-	{
-		public FormGoodsInfo(OpType type, string id) { }
-	}
-
 	class FormStockIO : FormDialog
 	{
 		public FormStockIO(OpType type, string id, string goods) { }
@@ -52,57 +42,6 @@ namespace IxneRen
 	class FormStockExchange : FormDialog
 	{
 		public FormStockExchange(OpType type, string id, string goods) { }
-	}
-
-	// issue 8
-	class FormFlowCash : FormDialog
-	{
-		public FormFlowCash(OpType type, string id, string unit, CashType cash) { }
-		public bool SameUnitID(string unit) { return false; }
-		public void SetContinue() { }
-		public bool GenerateBill() { return false; }
-		public bool PrintBill() { return false; }
-		public bool EmailBill() { return false; }
-	}
-
-	class FormFlowCredit : FormDialog
-	{
-		public FormFlowCredit(OpType type, string id, string unit, CreditType credit) { }
-		public bool SameUnitID(string unit) { return false; }
-		public bool GenerateBill() { return false; }
-		public bool PrintBill() { return false; }
-		public bool EmailBill() { return false; }
-	}
-
-	class FormFlowCreditRevert : FormDialog
-	{
-		public FormFlowCreditRevert(OpType type, string id) { }
-		public bool GenerateBill() { return false; }
-		public bool PrintBill() { return false; }
-		public bool EmailBill() { return false; }
-	}
-
-	class FormFlowIO : FormDialog
-	{
-		public FormFlowIO(OpType type, string id, string unit) { }
-	}
-
-	class FormFlowSellDiscount : FormDialog
-	{
-		public FormFlowSellDiscount(OpType type, string id, string unit) { }
-	}
-
-	class FormFlowBill : FormDialog
-	{
-		public FormFlowBill(string unit, string id) { }
-		public bool GenerateBill() { return false; }
-		public bool PrintBill() { return false; }
-		public bool EmailBill() { return false; }
-	}
-
-	class FormFlowStatement : Form
-	{
-		public FormFlowStatement(string unit) { }
 	}
 
 	// issue 9
@@ -153,11 +92,3 @@ namespace IxneRen
 	}
 }
 
-namespace ReportExport
-{
-	// issue 9
-	class ReportBuilder
-	{
-		public static void DeleteExistingReport(object group, object recordName) { }
-	}
-}

@@ -13,7 +13,6 @@ using StartupMaintenance;
 using Xunit;
 
 // The windows and the book are process-wide state, shared with the other test classes.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Tests
 {
