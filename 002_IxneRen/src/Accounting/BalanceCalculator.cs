@@ -65,5 +65,65 @@ namespace fa5Qk6evcSpY168Dn7
 {
     class BalanceCalculator : Accounting.BalanceCalculator
     {
+        /// <summary>
+        /// The cash entry with this id.
+        /// </summary>
+        public DataRow Eg06dcG6dy(string id)
+        {
+            return GetRow(id);
+        }
+
+        /// <summary>
+        /// Books a cash entry, and brings the balances up to date. The entry of a transfer names
+        /// the other account's entry (id, account) and holds the amount and its direction: it is
+        /// booked on both accounts, into the one that the direction names and out of the other.
+        /// </summary>
+        public void ukf68bWE3G(Dictionary<string, string> values)
+        {
+            Save(values, true);
+        }
+
+        /// <summary>
+        /// Updates a cash entry, or both entries of a transfer, as ukf68bWE3G books them.
+        /// </summary>
+        public void gnv64q5NSJ(Dictionary<string, string> values)
+        {
+            Save(values, false);
+        }
+
+        void Save(Dictionary<string, string> values, bool insert)
+        {
+            List<Dictionary<string, string>> entries = new List<Dictionary<string, string>>();
+            entries.Add(new Dictionary<string, string>(values));
+            if (values.ContainsKey(StringTable.umiMnrVVBZ(41190)))
+            {
+                Dictionary<string, string> other = new Dictionary<string, string>(values);
+                other[StringTable.umiMnrVVBZ(41220)] = values[StringTable.umiMnrVVBZ(41190)];
+                other[StringTable.umiMnrVVBZ(41190)] = values[StringTable.umiMnrVVBZ(41220)];
+                other[StringTable.umiMnrVVBZ(41204)] = values[StringTable.umiMnrVVBZ(41170)];
+                other[StringTable.umiMnrVVBZ(41170)] = values[StringTable.umiMnrVVBZ(41204)];
+                entries.Add(other);
+                bool intoFirst = values[StringTable.umiMnrVVBZ(41158)] == StringTable.umiMnrVVBZ(41230);
+                SetAmount(entries[0], intoFirst, insert);
+                SetAmount(other, !intoFirst, insert);
+            }
+            using (SQLiteTransaction transaction = DatabaseMigrator.BeginNestedTransaction())
+            {
+                foreach (Dictionary<string, string> entry in entries)
+                    PublishCounts(insert ? ReadEntries(entry) : ReadEntriesFromMap(entry));
+                DatabaseMigrator.CommitNestedTransaction(transaction);
+            }
+        }
+
+        // Moves the amount of a transfer to the entry's in or out column; an update clears the
+        // other one.
+        static void SetAmount(Dictionary<string, string> entry, bool incoming, bool insert)
+        {
+            string amount = entry[StringTable.umiMnrVVBZ(16660)];
+            entry.Remove(StringTable.umiMnrVVBZ(16660));
+            entry[StringTable.umiMnrVVBZ(incoming ? 41238 : 41270)] = amount;
+            if (!insert)
+                entry[StringTable.umiMnrVVBZ(incoming ? 41270 : 41238)] = null;
+        }
     }
 }

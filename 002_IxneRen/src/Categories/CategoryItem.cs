@@ -77,5 +77,18 @@ namespace YArhMslnBbad11LbURA
         public CategoryItem(string path) : base(path)
         {
         }
+
+        // The book's category settings of the fee classes, the cash accounts, the goods and the
+        // trading units, and the stock warning setting, under the names that the entry dialogs use.
+        public bool HGdH9KWPxf() { return IsOn(42636); }
+        public bool j73HFxOZP3() { return IsOn(42454); }
+        public bool SFZHto4wee() { return IsOn(49446); }
+        public bool CanEdit() { return IsOn(49426); }
+        public bool Rt5HixTff5() { return IsStockWarningEnabled(); }
+
+        bool IsOn(int setting)
+        {
+            return bool.Parse(GetSettings()[StringTable.Get(setting)]);
+        }
     }
 }

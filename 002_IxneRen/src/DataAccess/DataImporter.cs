@@ -1,5 +1,8 @@
+using System.Collections.Generic;
 using System.Data;
 using System.Data.SQLite;
+using DatabaseUpdater;
+using Resources;
 
 namespace DataAccess
 {
@@ -25,6 +28,46 @@ namespace DataAccess
         public void ReleaseResources()
         {
             Initialize();
+        }
+
+        /// <summary>
+        /// The entries table of a fee class that has just been added.
+        /// </summary>
+        public void cW261q16GF(string id)
+        {
+            RefreshRecord(id);
+        }
+
+        /// <summary>
+        /// Books a fee payment: the entry in its fee class, and the same amount paid out of its
+        /// cash account under the same id, both with their totals brought up to date.
+        /// </summary>
+        public void Insert(Dictionary<string, string> values)
+        {
+            Save(values, true);
+        }
+
+        public void Update(Dictionary<string, string> values)
+        {
+            Save(values, false);
+        }
+
+        void Save(Dictionary<string, string> values, bool insert)
+        {
+            Dictionary<string, string> payment = new Dictionary<string, string>();
+            foreach (int key in new int[] { 41220, 14154, 41204, 20656, 41646 })
+            {
+                if (values.ContainsKey(StringTable.umiMnrVVBZ(key)))
+                    payment[StringTable.umiMnrVVBZ(key)] = values[StringTable.umiMnrVVBZ(key)];
+            }
+            payment[StringTable.umiMnrVVBZ(41270)] = values[StringTable.umiMnrVVBZ(16660)];
+            fa5Qk6evcSpY168Dn7.BalanceCalculator cash = DatabaseMigrator.DataValidator;
+            using (SQLiteTransaction transaction = DatabaseMigrator.BeginNestedTransaction())
+            {
+                DatabaseMigrator.DataLoader.SetItemNames(CommitTables(insert ? ExtractCountsFromParams(values) : BuildCountMap(values)));
+                cash.PublishCounts(insert ? cash.ReadEntries(payment) : cash.ReadEntriesFromMap(payment));
+                DatabaseMigrator.CommitNestedTransaction(transaction);
+            }
         }
     }
 }

@@ -11,11 +11,23 @@ namespace IxneRen
         /// docID must be set before Load runs in Save mode.
         /// </summary>
         string docID; string docNO;
+
+        /// <summary>
+        /// The entry docID of the cash account docNO.
+        /// </summary>
+        public FormCashIO(OpType opType, string id, string sumId)
+        {
+            InitializeComponent();
+            this.opType = opType;
+            docID = id;
+            docNO = sumId;
+        }
+
         void FormCashIOLoad(object sender, EventArgs e)
         {
-            if (opType == OperationType.Save)
+            if (opType == OpType.OT_UP)
             {
-                DataRow dr = (DataRow)((RecordStore)DatabaseUpdater.DatabaseMigrator.DataValidator).GetRecord(docID);
+                DataRow dr = DatabaseUpdater.DatabaseMigrator.DataValidator.Eg06dcG6dy(docID);
                 // A non-empty IOMODE marks an income entry whose amount is stored in IOMODE;
                 // otherwise the amount is read from AMOUNT.
                 if (dr[DocHead.IOMODE].ToString().Length > 0)
@@ -54,19 +66,19 @@ namespace IxneRen
                 dic[DocHead.TYPE] = rbOut.Text;
                 dic[DocHead.AMOUNT] = tbMoney.Text.Trim();
             }
-            RecordStore records = (RecordStore)DatabaseUpdater.DatabaseMigrator.DataValidator;
-            if (opType == OperationType.Save)
+            fa5Qk6evcSpY168Dn7.BalanceCalculator records = DatabaseUpdater.DatabaseMigrator.DataValidator;
+            if (opType == OpType.OT_UP)
             {
                 // Switching an entry between income and expense must blank the other amount
                 // column, or the row would keep both and reload as income.
                 if (rbIn.Checked) dic[DocHead.AMOUNT] = null; else dic[DocHead.IOMODE] = null;
-                records.UpdateRecordsByKey(dic);
+                records.gnv64q5NSJ(dic);
             }
             else
             {
                 // REMARKDATE is stamped only when inserting.
                 dic[DocHead.REMARKDATE] = DateTime.Now.ToString((string)DatabaseUpdater.DatabaseMigrator.FooterText);
-                records.InsertRecord(dic);
+                records.ukf68bWE3G(dic);
             }
             ((FormChild)MdiWorkspace.WorkspaceLauncher.CashBookForm).SetDetailSelection(docNO, docID);
             acted = true;

@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using DatabaseUpdater;
 using MdiWorkspace;
+using StringTable = Resources.StringTable;
 
 namespace IxneRen
 {
@@ -33,6 +34,23 @@ namespace IxneRen
         private TextBox txtRemark;
         private Label lblRemark;
 
+        /// <summary>
+        /// The transfer entry id of the cash account sumId. The other account's side is a second
+        /// entry: a new one on an add, keyed like id (a prefix and a Guid) with a Guid of its own,
+        /// and on an edit the one that the stored entry names.
+        /// </summary>
+        public FormCashTransfer(OpType opType, string id, string sumId)
+        {
+            InitializeComponent();
+            this.opType = opType;
+            srcCust = id;
+            ccy = sumId;
+            if (opType == OpType.OT_ADD)
+                tarCust = id.Substring(0, id.Length - 36) + Guid.NewGuid().ToString();
+            else
+                tarCust = DatabaseMigrator.DataValidator.Eg06dcG6dy(id)[StringTable.umiMnrVVBZ(41190)].ToString();
+        }
+
         private void FormImport_Load(object sender, EventArgs m)
         {
             List<string> dsAllCcy;
@@ -48,7 +66,7 @@ namespace IxneRen
                 cmbCAccount.Items.Add(name);
             }
             cmbCAccount.Text = "";
-            if (opType == ENUM_OPERATIONTYPE.appnew)
+            if (opType == OpType.OT_ADD)
             {
                 dtValueDate.Value = DateTime.Today;
                 // With exactly two accounts, the target is preselected as whichever one is not the
@@ -167,7 +185,7 @@ namespace IxneRen
             }
             // Only a new record gets the timestamp entry. An update sends the dictionary without
             // it.
-            if (opType == ENUM_OPERATIONTYPE.appnew)
+            if (opType == OpType.OT_ADD)
             {
                 values[StringTable.umiMnrVVBZ(41646)] = DateTime.Now.ToString(DatabaseMigrator.FooterText);
                 DatabaseMigrator.DataValidator.ukf68bWE3G(values);

@@ -9,6 +9,20 @@ namespace IxneRen
     {
         Dictionary<string, Control> s_controls;
 
+        /// <summary>
+        /// Each setting of the end user and the field that shows it: the four that the confirm
+        /// button requires, in its order.
+        /// </summary>
+        public FormEndUser()
+        {
+            InitializeComponent();
+            s_controls = new Dictionary<string, Control>();
+            s_controls[ResourceStrings.StringTable.GetString(66102)] = edtEndUserName;
+            s_controls[ResourceStrings.StringTable.GetString(66914)] = edtEndUserZip;
+            s_controls[ResourceStrings.StringTable.GetString(71082)] = edtEndUserFirstAdd;
+            s_controls[ResourceStrings.StringTable.GetString(71058)] = edtEndUserPersonIC;
+        }
+
         private void FormEndUser_Load(object sender, EventArgs e)
         {
             var settings = ((Configuration.ConfigDictionaryProvider)AppMaintenance.Worker).GetValues();

@@ -44,6 +44,12 @@ namespace IxneRen
             InitializeComponent();
         }
 
+        public FormFeeClass(OpType opType, string rowID) : this()
+        {
+            this.opType = opType;
+            this.rowID = rowID;
+        }
+
         private static bool CategoriesEnabled()
         {
             return ((YArhMslnBbad11LbURA.CategoryItem)DatabaseMigrator.PackageSource).HGdH9KWPxf();
@@ -147,6 +153,7 @@ namespace IxneRen
                     if (!((StoreHub)DatabaseMigrator.DataLoader).AddNewsItem(fieldValues))
                         return;
                     ((DataAccess.DataImporter)DatabaseMigrator.DataImporter).cW261q16GF(rowID);
+                    createdID = rowID;
                     break;
                 default:
                     if (!((StoreHub)DatabaseMigrator.DataLoader).UpdateNewsItem(fieldValues))

@@ -40,6 +40,17 @@ namespace IxneRen
         private bool isLoaded;
 
         /// <summary>
+        /// The fee entry recordId; a new one is preset to the fee class defaultFeeTypeId.
+        /// </summary>
+        public FormFeeRunning(OpType opType, string recordId, string defaultFeeTypeId)
+        {
+            InitializeComponent();
+            this.opType = opType;
+            this.recordId = recordId;
+            this.defaultFeeTypeId = defaultFeeTypeId;
+        }
+
+        /// <summary>
         /// Each list is bound before its SelectedValue is set, because SelectedValue can only pick
         /// from items that are already bound.
         /// </summary>

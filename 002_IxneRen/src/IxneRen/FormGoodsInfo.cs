@@ -24,6 +24,13 @@ namespace IxneRen
         /// </summary>
         private bool _picChanged;
 
+        public FormGoodsInfo(OpType opType, string barcode)
+        {
+            InitializeComponent();
+            this.opType = opType;
+            _barcode = barcode;
+        }
+
 		public void UncheckContinueBox()
 		{
 		      checkBoxGoonAppend.Checked=false;
@@ -55,7 +62,7 @@ namespace IxneRen
 			    label8.Visible=true;
 			    comboBoxMoneyType.Visible=false;
 			 }
-			 if(opType==opTypeEnum.addNew)
+			 if(opType==OpType.OT_ADD)
 			 {
 			    this.Text=Resources.StringTable.umiMnrVVBZ(63754);
 			    comboBoxLift.Text="";
@@ -221,7 +228,7 @@ namespace IxneRen
 			      d[Resources.StringTable.umiMnrVVBZ(96734)]=textBoxAlarmStart.Text.Trim();
 			      d[Resources.StringTable.umiMnrVVBZ(96746)]=textBoxSafe.Text.Trim();
 			 }
-			 if (opType==opTypeEnum.addNew) 
+			 if (opType==OpType.OT_ADD) 
 			 {
 			      if(!((StoreHub)DatabaseMigrator.DataLoader).AddPage(d)) return;
 			      // Only a successful add sets again. Edits never continue.

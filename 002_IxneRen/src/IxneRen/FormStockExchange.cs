@@ -8,7 +8,7 @@ using DatabaseMigrator = DatabaseUpdater.DatabaseMigrator;
 using StoreHub = Data2.StoreHub;
 using AppDataService = Calculation.AppDataService;
 using WorkspaceLauncher = MdiWorkspace.WorkspaceLauncher;
-using CategoryItem = Models.CategoryItem;
+using CategoryItem = YArhMslnBbad11LbURA.CategoryItem;
 
 namespace IxneRen
 {
@@ -30,6 +30,17 @@ namespace IxneRen
         private decimal oldAmount;
         private string oldSourceKey;
         private string oldTargetKey;
+
+        /// <summary>
+        /// The exchange entry recordId, from the goods item itemKey to another packaging of it.
+        /// </summary>
+        public FormStockExchange(OpType opType, string recordId, string itemKey)
+        {
+            InitializeComponent();
+            this.opType = opType;
+            this.recordId = recordId;
+            this.itemKey = itemKey;
+        }
 
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.Button cancelButton;
@@ -83,13 +94,14 @@ namespace IxneRen
                 targetItemComboBox.Items.Add(name);
             }
 
-            if (opType != OperationType.Add)
+            if (opType != OpType.OT_ADD)
             {
                 AppDataService service = (AppDataService)DatabaseMigrator.DataReporter;
                 DataRow row = (DataRow)service.GetRowByKeys(recordId, itemKey);
                 datePicker.Text = row[StringTable.GetString(14154)].ToString();
                 amountTextBox.Text = row[StringTable.GetString(16660)].ToString();
                 memoTextBox.Text = row[StringTable.GetString(20656)].ToString();
+                oldSourceKey = itemKey;
                 oldTargetKey = row[StringTable.GetString(41354)].ToString();
                 DataRow pairRow = (DataRow)service.GetRowByKeys(recordId, oldTargetKey);
                 DataRow targetItemRow = (DataRow)store.GetPageRow(oldTargetKey);
@@ -193,7 +205,7 @@ namespace IxneRen
                 values[StringTable.GetString(41158)] = StringTable.GetString(65618);
             }
 
-            if (opType == OperationType.Add)
+            if (opType == OpType.OT_ADD)
             {
                 // Only a new record gets this timestamp.
                 values[StringTable.GetString(41646)] = DateTime.Now.ToString((string)DatabaseMigrator.FooterText);

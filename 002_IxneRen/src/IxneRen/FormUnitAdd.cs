@@ -7,6 +7,7 @@ using CreditLedger;
 using Data2;
 using DatabaseUpdater;
 using Resources;
+using YArhMslnBbad11LbURA;
 
 namespace IxneRen
 {
@@ -40,6 +41,15 @@ namespace IxneRen
 		private ComboBox comboBoxUnit;
 		private Label labelUnitTip;
 		private Label labelUnitNote;
+
+		/// <summary>
+		/// Adds the trading unit with this id.
+		/// </summary>
+		public FormUnitAdd(string ownerName)
+		{
+			this.InitializeComponent();
+			this.ownerName = ownerName;
+		}
 
 		private void btnOK0_Click(object e, EventArgs m)
 		{

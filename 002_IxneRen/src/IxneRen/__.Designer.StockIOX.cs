@@ -11,6 +11,16 @@ public class FormStockIO : FormDialog {
         private bool wasStockIn;
         private decimal oldAmount;
         private decimal oldQuantity;
+
+    /// <summary>
+    /// The stock entry customerCode of the goods item fishCode.
+    /// </summary>
+    public FormStockIO(OpType opType, string customerCode, string fishCode) {
+        InitializeComponent();
+        this.opType = opType;
+        this.customerCode = customerCode;
+        this.fishCode = fishCode;
+    }
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.Button btnOkay;
         private System.Windows.Forms.Button btnClose;

@@ -6,7 +6,11 @@ namespace IxneRen
         /// <summary>
         /// Implicitly 1.
         /// </summary>
-        OT_UP       // 更新
+        OT_UP,      // 更新
+        // The names that other versions' dialogs give the add mode.
+        OT_NEW = OT_ADD,
+        新增 = OT_ADD,
+        Add = OT_ADD
     }
 
     public enum ReminderHandleType
