@@ -1,0 +1,275 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SQLite;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using DatabaseUpdater;
+using IxneRen;
+using MdiWorkspace;
+using StartupMaintenance;
+using Xunit;
+
+// The window tests share the program's static state (the open book, its stores, the book windows).
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+	// The entry dialogs, each built through the constructor that its caller uses and shown modally
+	// as the caller shows it. The book is opened as the program opens it; its load stops at the
+	// first hidden query, so the stores that a dialog needs are then loaded from tables that carry
+	// the string-table names ("S" + id), as in DataLayerTests.
+	public class EntryDialogsTests : IDisposable
+	{
+		readonly string root = Path.Combine(Path.GetTempPath(), "entry-test-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+		readonly DataSet dataSet = new DataSet();
+		SQLiteConnection connection;
+
+		public EntryDialogsTests()
+		{
+			Directory.CreateDirectory(root);
+			AppMaintenance.StartupPath = root;
+			DatabaseMigrator.FileNameText = "0.00";
+			DatabaseMigrator.TitleText = "yyyy-MM-dd";
+			DatabaseMigrator.FooterText = "yyyyMMddHHmmssfff";
+			WorkspaceLauncher.CashBookForm = new FormBookCashAll();
+			WorkspaceLauncher.FeeBookForm = new FormBookFeeAll();
+			WorkspaceLauncher.StockBookForm = new FormBookStockAll();
+		}
+
+		public void Dispose()
+		{
+			if (DatabaseMigrator.PackageSource != null)
+				DatabaseMigrator.PackageSource.Close();
+			DatabaseMigrator.PackageSource = null;
+			DatabaseMigrator.DataLoader = null;
+			DatabaseMigrator.DataValidator = null;
+			DatabaseMigrator.DataImporter = null;
+			Directory.Delete(root, true);
+		}
+
+		static string S(int id)
+		{
+			return Resources.StringTable.Get(id);
+		}
+
+		// Opens a book with these tables as the program does, every category setting off.
+		void OpenBook(params string[] sql)
+		{
+			string path = root + "book.db";
+			using (SQLiteConnection file = new SQLiteConnection("Data Source=" + path))
+			{
+				file.Open();
+				List<string> statements = new List<string> { "create table settings (key, value)" };
+				foreach (int key in new[] { 42636, 42454, 49446, 49426, 43460 })
+					statements.Add("insert into settings values ('" + S(key) + "', 'False')");
+				statements.AddRange(sql);
+				foreach (string statement in statements)
+					using (SQLiteCommand command = new SQLiteCommand(statement, file))
+						command.ExecuteNonQuery();
+			}
+			Assert.Throws<SQLiteException>(() => DatabaseMigrator.RunSynchronization(path, new ProgressBar(), 70));
+			connection = DatabaseMigrator.Connection();
+		}
+
+		static FieldInfo Field(object target, string name)
+		{
+			Type type = target.GetType();
+			while (type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance) == null)
+				type = type.BaseType;
+			return type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance);
+		}
+
+		static void Set(object target, string field, object value)
+		{
+			Field(target, field).SetValue(target, value);
+		}
+
+		static T Get<T>(object target, string field)
+		{
+			return (T)Field(target, field).GetValue(target);
+		}
+
+		static void Click(Form form, string button)
+		{
+			Get<Button>(form, button).PerformClick();
+		}
+
+		// Shows the dialog modally. Once it is up, act fills it in and presses its buttons; each
+		// message box that opens meanwhile is answered with answer and its text kept. A dialog that
+		// is still open afterwards is closed.
+		static List<string> Show(Form dialog, Action act, DialogResult answer = DialogResult.OK)
+		{
+			List<string> messages = new List<string>();
+			Exception failure = null;
+			Timer boxes = new Timer { Interval = 20 };
+			Timer run = new Timer { Interval = 20 };
+			boxes.Tick += (s, e) =>
+			{
+				foreach (Form open in Application.OpenForms)
+				{
+					if (open.GetType().Name != "MessageBoxForm")
+						continue;
+					messages.Add((string)open.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(open));
+					open.DialogResult = answer;
+					return;
+				}
+			};
+			run.Tick += (s, e) =>
+			{
+				run.Stop();
+				try { act(); }
+				catch (Exception x) { failure = x; }
+				if (!dialog.IsDisposed && dialog.Visible)
+					dialog.Close();
+			};
+			boxes.Start();
+			run.Start();
+			dialog.ShowDialog();
+			boxes.Dispose();
+			run.Dispose();
+			if (failure != null)
+				throw failure;
+			return messages;
+		}
+
+		// The cash accounts' category totals: their table's column type is a hidden string, so the
+		// program cannot build it here; this one only counts.
+		class CashCategories : CatInfo
+		{
+			public CashCategories(SQLiteConnection connection) : base(connection, "tags", S(49648)) { }
+			protected override void InitTable() { }
+			protected override void AddDR(string name) { }
+			protected override void RmDR(string name) { }
+			public override void CalcStat() { }
+			public override bool RenameDR(string oldName, string newName) { return true; }
+		}
+
+		const string CashColumns = "({0}, {1}, {2}, {3}, {4}, {5}, {6}, {7}, {8}, {9}, {10})";
+
+		// Two cash accounts, Cash (acc) and Bank (bank), and their entries, loaded as the balance
+		// calculator loads them.
+		fa5Qk6evcSpY168Dn7.BalanceCalculator CashBook(params string[] sql)
+		{
+			List<string> statements = new List<string> {
+				string.Format("create table tags ({0}, {1}, {2}, {3})", S(12384), S(16532), S(49648), S(49612)),
+				"insert into tags values ('acc', 'Cash', 'Main', '0.00'), ('bank', 'Bank', 'Main', '0.00')",
+				"create table " + S(112390) + " " + string.Format(CashColumns, S(41220), S(14154), S(41646), S(41204), S(41238), S(41270), S(54874), S(20656), S(41158), S(41170), S(41190)) };
+			statements.AddRange(sql);
+			OpenBook(statements.ToArray());
+			FavPiT9fuSxIEWy8EQh.TagStore tags = new FavPiT9fuSxIEWy8EQh.TagStore();
+			tags.LoadFromDatabase(connection, dataSet);
+			Set(DatabaseMigrator.DataLoader, "tagStore", tags);
+			Set(DatabaseMigrator.DataLoader, "blogCategories", new CashCategories(connection));
+			fa5Qk6evcSpY168Dn7.BalanceCalculator calculator = new fa5Qk6evcSpY168Dn7.BalanceCalculator();
+			calculator.Initialize(connection, dataSet, S(112390));
+			foreach (string account in new[] { "acc", "bank" })
+			{
+				string query = "select * from " + S(112390) + " where " + S(41204) + " = '" + account + "' order by " + S(14154);
+				using (SQLiteDataAdapter adapter = new SQLiteDataAdapter(query, connection))
+					adapter.Fill(dataSet, S(112390) + "_" + account);
+				calculator.LoadTable(S(112390) + "_" + account);
+			}
+			DatabaseMigrator.DataValidator = calculator;
+			return calculator;
+		}
+
+		static string Balance(string account)
+		{
+			return DatabaseMigrator.DataLoader.GetTagRow(account)[S(49612)].ToString();
+		}
+
+		[Fact]
+		public void CashEntry_IsBookedAndEditedFromTheCashBook()
+		{
+			fa5Qk6evcSpY168Dn7.BalanceCalculator calculator = CashBook();
+			FormCashIO add = new FormCashIO(OpType.OT_ADD, "IO_1", "acc");
+			Show(add, () =>
+			{
+				Get<TextBox>(add, "tbMoney").Text = "100";
+				Get<DateTimePicker>(add, "dtpDate").Value = new DateTime(2024, 1, 2);
+				Click(add, "BOK");
+			});
+
+			Assert.True(add.Acted);
+			Assert.Equal("100", calculator.Eg06dcG6dy("IO_1")[S(41238)]);
+			Assert.Equal("100.00", Balance("acc"));
+
+			FormCashIO edit = new FormCashIO(OpType.OT_UP, "IO_1", "acc");
+			Show(edit, () =>
+			{
+				Assert.Equal("100", Get<TextBox>(edit, "tbMoney").Text);
+				Get<RadioButton>(edit, "rbOut").Checked = true;
+				Get<TextBox>(edit, "tbMoney").Text = "40";
+				Click(edit, "BOK");
+			});
+
+			Assert.True(edit.Acted);
+			Assert.Equal("", calculator.Eg06dcG6dy("IO_1")[S(41238)].ToString());
+			Assert.Equal("-40.00", Balance("acc"));
+			using (SQLiteCommand command = new SQLiteCommand("select " + S(41270) + " from " + S(112390), connection))
+				Assert.Equal("40", command.ExecuteScalar());
+		}
+
+		[Fact]
+		public void CashEntry_WithoutAnAmountIsRefused()
+		{
+			fa5Qk6evcSpY168Dn7.BalanceCalculator calculator = CashBook();
+			FormCashIO add = new FormCashIO(OpType.OT_ADD, "IO_1", "acc");
+
+			List<string> messages = Show(add, () => Click(add, "BOK"));
+
+			Assert.Single(messages);
+			Assert.False(add.Acted);
+			Assert.Empty(calculator.GetTable("acc").Rows);
+		}
+		[Fact]
+		public void Transfer_BooksBothAccountsAndIsEditedFromEitherSide()
+		{
+			fa5Qk6evcSpY168Dn7.BalanceCalculator calculator = CashBook();
+			string id = "TR_" + Guid.NewGuid();
+			FormCashTransfer add = new FormCashTransfer(OpType.OT_ADD, id, "acc");
+			Show(add, () =>
+			{
+				Assert.Equal("Bank", Get<ComboBox>(add, "cmbCAccount").Text);
+				Get<TextBox>(add, "txtAmt").Text = "30";
+				Click(add, "btnCreateTask");
+			});
+
+			Assert.True(add.Acted);
+			Assert.Equal(new[] { "-30.00", "30.00" }, new[] { Balance("acc"), Balance("bank") });
+			string other = calculator.Eg06dcG6dy(id)[S(41190)].ToString();
+			Assert.Equal("bank", calculator.Eg06dcG6dy(other)[S(41204)]);
+
+			FormCashTransfer edit = new FormCashTransfer(OpType.OT_UP, other, "bank");
+			Show(edit, () =>
+			{
+				Assert.Equal("Cash", Get<ComboBox>(edit, "cmbCAccount").Text);
+				Assert.True(Get<RadioButton>(edit, "rdoFeeType2").Checked);
+				Get<TextBox>(edit, "txtAmt").Text = "50";
+				Click(edit, "btnCreateTask");
+			});
+
+			Assert.Equal(new[] { "-50.00", "50.00" }, new[] { Balance("acc"), Balance("bank") });
+		}
+
+		[Fact]
+		public void Transfer_WithinOneAccountIsRefused()
+		{
+			fa5Qk6evcSpY168Dn7.BalanceCalculator calculator = CashBook();
+			FormCashTransfer add = new FormCashTransfer(OpType.OT_ADD, "TR_" + Guid.NewGuid(), "acc");
+
+			List<string> messages = Show(add, () =>
+			{
+				Get<ComboBox>(add, "cmbCAccount").Text = "Cash";
+				Get<TextBox>(add, "txtAmt").Text = "30";
+				Click(add, "btnCreateTask");
+			});
+
+			Assert.Equal(S(65550), messages[messages.Count - 1]);
+			Assert.False(add.Acted);
+			Assert.Empty(calculator.GetTable("acc").Rows);
+		}
+	}
+}
