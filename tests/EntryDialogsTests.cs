@@ -36,6 +36,10 @@ namespace Tests
 			WorkspaceLauncher.CashBookForm = new FormBookCashAll();
 			WorkspaceLauncher.FeeBookForm = new FormBookFeeAll();
 			WorkspaceLauncher.StockBookForm = new FormBookStockAll();
+			// A main window that another test left behind would run its timer in these dialogs.
+			if (WorkspaceLauncher.MdiParentForm != null)
+				WorkspaceLauncher.MdiParentForm.Dispose();
+			WorkspaceLauncher.MdiParentForm = null;
 		}
 
 		public void Dispose()
@@ -54,7 +58,8 @@ namespace Tests
 			return Resources.StringTable.Get(id);
 		}
 
-		// Opens a book with these tables as the program does, every category setting off.
+		// Opens a book with these tables as the program does: two decimals, every category setting
+		// off.
 		void OpenBook(params string[] sql)
 		{
 			string path = root + "book.db";
@@ -62,6 +67,7 @@ namespace Tests
 			{
 				file.Open();
 				List<string> statements = new List<string> { "create table settings (key, value)" };
+				statements.Add("insert into settings values ('" + S(49402) + "', '2'), ('" + S(49374) + "', '2')");
 				foreach (int key in new[] { 42636, 42454, 49446, 49426, 43460 })
 					statements.Add("insert into settings values ('" + S(key) + "', 'False')");
 				statements.AddRange(sql);
@@ -91,9 +97,11 @@ namespace Tests
 			return (T)Field(target, field).GetValue(target);
 		}
 
+		// Clicks the button as the user does, whether or not the window has the focus yet.
 		static void Click(Form form, string button)
 		{
-			Get<Button>(form, button).PerformClick();
+			MethodInfo onClick = typeof(Button).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance);
+			((Action<EventArgs>)Delegate.CreateDelegate(typeof(Action<EventArgs>), Get<Button>(form, button), onClick))(EventArgs.Empty);
 		}
 
 		// Shows the dialog modally. Once it is up, act fills it in and presses its buttons; each
@@ -118,6 +126,8 @@ namespace Tests
 			};
 			run.Tick += (s, e) =>
 			{
+				if (!dialog.Visible)
+					return;
 				run.Stop();
 				try { act(); }
 				catch (Exception x) { failure = x; }
@@ -270,6 +280,151 @@ namespace Tests
 			Assert.Equal(S(65550), messages[messages.Count - 1]);
 			Assert.False(add.Acted);
 			Assert.Empty(calculator.GetTable("acc").Rows);
+		}
+		[Fact]
+		public void CashAccount_ReachesTheAccountStoreAndStopsAtItsHiddenInsert()
+		{
+			CashBook();
+			FormCashClass add = new FormCashClass(OpType.OT_ADD, "wallet");
+			add.UncheckContinueBox();
+
+			SQLiteException e = Assert.Throws<SQLiteException>(() => Show(add, () =>
+			{
+				Get<TextBox>(add, "nameBox").Text = "Wallet";
+				Click(add, "okButton");
+			}));
+
+			Assert.Contains("S108464", e.Message);
+			Assert.Contains("Wallet", DatabaseMigrator.DataLoader.GetTagNames());
+			Assert.False(add.Acted);
+		}
+
+		[Fact]
+		public void FeeClass_WithoutANameIsRefused()
+		{
+			OpenBook();
+			FormFeeClass add = new FormFeeClass(OpType.OT_ADD, "f1");
+
+			List<string> messages = Show(add, () => Click(add, "okButton"));
+
+			Assert.Contains(S(16532), Assert.Single(messages));
+			Assert.False(add.Acted);
+		}
+
+		[Fact]
+		public void FeePayment_OfNothingIsRefused()
+		{
+			CashBook("create table feeclasses (" + S(12384) + ", " + S(16532) + ")", "insert into feeclasses values ('f1', 'Taxi')");
+			DataTableCache.SqliteTableEditor classes = new DataTableCache.SqliteTableEditor();
+			classes.LoadEntries(connection, dataSet);
+			Set(DatabaseMigrator.DataLoader, "itemStore", classes);
+			SqliteDataSetBinding.DataSetBinder counterparties = new SqliteDataSetBinding.DataSetBinder();
+			Set(counterparties, "bindingSource", new BindingSource(new List<string>(), null));
+			Set(DatabaseMigrator.DataLoader, "catalog", counterparties);
+			FormFeeRunning add = new FormFeeRunning(OpType.OT_ADD, "FE_1", "f1");
+
+			List<string> messages = Show(add, () =>
+			{
+				Assert.Equal("Taxi", Get<ComboBox>(add, "feeTypeComboBox").Text);
+				Get<TextBox>(add, "amountTextBox").Text = "0";
+				Click(add, "saveButton");
+			});
+
+			Assert.Equal(new List<string> { S(85162) }, messages);
+			Assert.False(add.Acted);
+		}
+
+		[Fact]
+		public void StockEntry_OfNoValueIsRefused()
+		{
+			OpenBook();
+			FormStockIO add = new FormStockIO(OpType.OT_ADD, "IO_1", "g1");
+
+			List<string> messages = Show(add, () =>
+			{
+				Get<TextBox>(add, "txtQuant").Text = "3";
+				Get<TextBox>(add, "txtPrice").Text = "0";
+				Click(add, "btnOkay");
+			});
+
+			Assert.Single(messages);
+			Assert.False(add.Acted);
+		}
+
+		[Fact]
+		public void TradingUnit_WithoutAnAbbreviationIsRefused()
+		{
+			OpenBook();
+			FormUnitAdd add = new FormUnitAdd("u1");
+
+			List<string> messages = Show(add, () =>
+			{
+				Get<TextBox>(add, "textBoxN").Text = "Acme";
+				Click(add, "btnOK");
+			});
+
+			Assert.Contains(S(102184), Assert.Single(messages));
+			Assert.False(add.Acted);
+		}
+
+		// The end user's settings file, with the four settings that the dialog requires.
+		string EndUserSettings()
+		{
+			string path = root + "settings.db";
+			using (SQLiteConnection file = new SQLiteConnection("Data Source=" + path))
+			{
+				file.Open();
+				using (SQLiteCommand command = new SQLiteCommand("create table settings (key, value)", file))
+					command.ExecuteNonQuery();
+				foreach (int key in new[] { 66102, 66914, 71082, 71058 })
+					using (SQLiteCommand command = new SQLiteCommand("insert into settings values ('" + S(key) + "', 'old')", file))
+						command.ExecuteNonQuery();
+			}
+			DatabaseAccess.SettingsStore settings = new DatabaseAccess.SettingsStore(path);
+			settings.Open();
+			AppMaintenance.Worker = settings;
+			return path;
+		}
+
+		[Fact]
+		public void EndUser_DetailsAreSavedAndStayOpenToEditInAnUnlicensedCopy()
+		{
+			string path = EndUserSettings();
+			FormEndUser form = new FormEndUser();
+
+			Show(form, () =>
+			{
+				Assert.True(Get<TextBox>(form, "edtEndUserName").Enabled);
+				Assert.EndsWith(S(71186), form.Text);
+				Assert.Equal("old", Get<TextBox>(form, "edtEndUserZip").Text);
+				Get<TextBox>(form, "edtEndUserName").Text = " Li Wei ";
+				Click(form, "btnConfirm");
+			});
+
+			Assert.True(form.Acted);
+			AppMaintenance.Worker.Close();
+			DatabaseAccess.SettingsStore saved = new DatabaseAccess.SettingsStore(path);
+			saved.Open();
+			Assert.Equal("Li Wei", saved.GetValues()[S(66102)]);
+			saved.Close();
+		}
+
+		[Fact]
+		public void EndUser_WithoutAZipIsRefused()
+		{
+			EndUserSettings();
+			FormEndUser form = new FormEndUser();
+
+			List<string> messages = Show(form, () =>
+			{
+				Get<TextBox>(form, "edtEndUserZip").Text = " ";
+				Click(form, "btnConfirm");
+			});
+
+			Assert.Contains(S(66914), Assert.Single(messages));
+			Assert.False(form.Acted);
+			Assert.Equal("old", AppMaintenance.Worker.GetValues()[S(66914)]);
+			AppMaintenance.Worker.Close();
 		}
 	}
 }
