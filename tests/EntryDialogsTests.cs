@@ -334,6 +334,44 @@ namespace Tests
 			Assert.False(add.Acted);
 		}
 
+		// A fee payment as FormFeeRunning hands it to the fee store (its cash account box binds the
+		// accounts by hidden member names, so the dialog's own save stops short of the store here).
+		[Fact]
+		public void FeePayment_IsBookedInItsClassAndPaidOutOfItsCashAccount()
+		{
+			CashBook("create table feeclasses (" + S(12384) + ", " + S(16532) + ", displayname, amount)",
+				"insert into feeclasses values ('f1', 'Taxi', 'Travel', '')",
+				string.Format("create table {0} ({1}, {2}, {3}, {4}, {5}, {6}, {7}, {8}, {9}, {10}, {11})", S(114876),
+					S(41220), S(14154), S(41646), S(41302), S(41290), S(16660), S(41204), S(41370), S(20656), S(41340), S(41330)));
+			DataTableCache.SqliteTableEditor classes = new DataTableCache.SqliteTableEditor();
+			classes.LoadEntries(connection, dataSet);
+			Set(DatabaseMigrator.DataLoader, "itemStore", classes);
+			Set(DatabaseMigrator.DataLoader, "newsCategories", new Catalog.Accounting.CategoryStatsTable(connection));
+			DataAccess.DataImporter fees = new DataAccess.DataImporter();
+			fees.Initialize(connection, dataSet, S(114876));
+			using (SQLiteDataAdapter adapter = new SQLiteDataAdapter("select * from " + S(114876), connection))
+				adapter.Fill(dataSet, S(114876) + "_f1");
+			fees.LoadTable(S(114876) + "_f1");
+			DatabaseMigrator.DataImporter = fees;
+			Dictionary<string, string> payment = new Dictionary<string, string> {
+				{ S(41220), "FE_1" }, { S(14154), "2024-01-02" }, { S(41302), "f1" }, { S(41290), "Taxi" }, { S(16660), "12.50" },
+				{ S(41204), "acc" }, { S(41370), "Cash" }, { S(20656), "" }, { S(41340), "" }, { S(41330), "" }, { S(41646), "1" } };
+
+			fees.Insert(new Dictionary<string, string>(payment));
+
+			Assert.Equal("12.50", DatabaseMigrator.DataLoader.GetItemRow("f1")["amount"]);
+			Assert.Equal("-12.50", Balance("acc"));
+
+			payment.Remove(S(41646));
+			payment[S(16660)] = "20.00";
+			fees.Update(payment);
+
+			Assert.Equal("20.00", DatabaseMigrator.DataLoader.GetItemRow("f1")["amount"]);
+			Assert.Equal("-20.00", Balance("acc"));
+			using (SQLiteCommand command = new SQLiteCommand("select " + S(16660) + " from " + S(114876), connection))
+				Assert.Equal("20.00", command.ExecuteScalar());
+		}
+
 		[Fact]
 		public void StockEntry_OfNoValueIsRefused()
 		{
