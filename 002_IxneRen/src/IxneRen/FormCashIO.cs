@@ -8,7 +8,7 @@ namespace IxneRen
     public partial class FormCashIO : FormDialog
     {
         /// <summary>
-        /// docID must be set before Load runs in Save mode.
+        /// docID must be set before Load runs in edit mode.
         /// </summary>
         string docID; string docNO;
 
