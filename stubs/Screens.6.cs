@@ -10,40 +10,6 @@ using System.Windows.Forms;
 namespace IxneRen
 {
 
-	class FormCashIO : FormDialog
-	{
-		public FormCashIO(OpType type, string id, string account) { }
-	}
-
-	class FormCashTransfer : FormDialog
-	{
-		public FormCashTransfer(OpType type, string id, string account) { }
-	}
-
-	class FormFeeClass : FormDialog
-	{
-		public FormFeeClass(OpType type, string id) { }
-	}
-
-	class FormFeeRunning : FormDialog
-	{
-		public FormFeeRunning(OpType type, string id, string funda) { }
-	}
-
-	class FormUnitAdd : FormDialog
-	{
-	}
-
-	class FormStockIO : FormDialog
-	{
-		public FormStockIO(OpType type, string id, string goods) { }
-	}
-
-	class FormStockExchange : FormDialog
-	{
-		public FormStockExchange(OpType type, string id, string goods) { }
-	}
-
 	// issue 9
 	class FormExportBase : Form
 	{

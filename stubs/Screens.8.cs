@@ -10,18 +10,6 @@ using System.Windows.Forms;
 
 namespace IxneRen
 {
-	class FormCashClass : FormDialog
-	{
-		public FormCashClass(OpType opType, string id) { }
-		public void UncheckContinueBox() { }
-		public string GetCreatedID() { return null; }
-	}
-
-	class FormGoodsInfo : FormDialog
-	{
-		public FormGoodsInfo(OpType opType, string id) { }
-		public void UncheckContinueBox() { }
-	}
 
 	class FormWxSendMsg : FormDialog
 	{

@@ -214,7 +214,7 @@ namespace IxneRen {
     void OnDetailFirstMenuItemClick(object e, EventArgs m) {
       FormUnitAdd f;
       do {
-        f = new FormUnitAdd();
+        f = new FormUnitAdd(CreateNewGuid().ToString());
         ShowDialogResult(f);
       } while (IsAgainRequested(f));
       DisposeComponent(f);
