@@ -11,7 +11,9 @@ namespace Ledger { partial class BalanceBook { static void oD45E0eivPosvnQv5pBE(
 namespace RateStore { partial class SqliteRateCache { static void Yci27een0GAgJKye9SQS(object instance) { } } }
 namespace Reporting.Periods { partial class PeriodBuilder { static void spmfQLeln16wVgl4p5gK(object instance) { } } }
 namespace Reporting { partial class ReportLoader { static void InitializeBase(object instance) { } } }
+namespace ReportGeneration { partial class LineCollector { static void aiTQk9UnLBY1gXdeStd(object instance) { } } }
 namespace Sqlite.TableStore { partial class SqliteTableStore { static void xmPeuJel6qZTLx17nVOO(object instance) { } } }
 namespace SqliteDataSetBinding { partial class DataSetBinder { static void TCpOTMes6neVcKfb61Q4(object instance) { } } }
 namespace MdiWorkspace { partial class WorkspaceLauncher { static void MSWI5Xev4lCBNifoYP83(object instance) { } } }
 namespace Brarafen { partial class ChineseToPinYin { static void ConstructInstance(object instance) { } } }
+namespace Brarafen { partial class FormWxLogin { static void PrepareForm(object instance) { } } }

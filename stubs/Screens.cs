@@ -6,7 +6,6 @@
 // - issue 9 (queries and exports) replaces FormQueryFlow, FormQueryResultBase and its three
 //   results, FormQueryInputBase and its three inputs, and FormChild.ShowBill, which shows the bill
 //   that ReportExport.ReportBuilder writes;
-// - issue 10 (reminders and WeChat) replaces Integration.WxApi, the WeChat client.
 // Delete each stand-in when its real class comes into the build, and this file with the last.
 using System;
 using System.Collections.Generic;
@@ -62,13 +61,5 @@ namespace IxneRen
 	{
 		public static void ShowBill(string id) { }
 		public static void ShowBill(string id, bool first, bool second, bool generated) { }
-	}
-}
-
-namespace Integration
-{
-	class WxApi
-	{
-		public void DogWatchingAsyn() { }
 	}
 }

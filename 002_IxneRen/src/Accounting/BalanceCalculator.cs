@@ -19,6 +19,32 @@ namespace Accounting
         }
 
         /// <summary>
+        /// The periodic payments that their paying account cannot cover yet, in LineCollector's
+        /// words.
+        /// </summary>
+        public List<string> GetShortageList()
+        {
+            ReportGeneration.LineCollector collector = new ReportGeneration.LineCollector();
+            collector.BuildReportLines();
+            return collector.GetLines();
+        }
+
+        /// <summary>
+        /// The accounts whose balance is below zero, each by its name and balance.
+        /// </summary>
+        public List<string> GetExceptionList()
+        {
+            List<string> lines = new List<string>();
+            foreach (DataRow row in ((Data2.StoreHub)DatabaseMigrator.DataLoader).GetTagTable().Rows)
+            {
+                decimal balance = GetBalanceAsOf(row[StringTable.umiMnrVVBZ(12384)].ToString(), System.DateTime.MaxValue);
+                if (balance < 0)
+                    lines.Add(row[StringTable.umiMnrVVBZ(16532)] + " " + balance.ToString((string)DatabaseMigrator.FileNameText));
+            }
+            return lines;
+        }
+
+        /// <summary>
         /// Moves the entries of one fee category to another.
         /// </summary>
         public bool ReassignCategory(string oldName, string newName)

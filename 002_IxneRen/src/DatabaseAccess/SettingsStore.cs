@@ -8,9 +8,18 @@ namespace DatabaseAccess
     {
         const string PreviewKey = "preview";
         const string HostNameKey = "host";
+        const string ImageKey = "image";
 
         public SettingsStore(string path) : base(path)
         {
+        }
+
+        /// <summary>
+        /// The picture that the program's settings hold, or null when none is set.
+        /// </summary>
+        public string LoadImage()
+        {
+            return GetSettings().ContainsKey(ImageKey) ? GetSettings()[ImageKey] : null;
         }
 
         /// <summary>

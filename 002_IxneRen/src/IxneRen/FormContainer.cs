@@ -141,6 +141,8 @@ namespace IxneRen
             WorkspaceLauncher.OpenAllForms();
             PrepareWorkspace(null);
             ShowChildForm(WorkspaceLauncher.MainBookForm);
+            ((Brarafen.WxApi)AppMaintenance.WxClient).DogWatchingCb += OnClientFinished;
+            TrigTimer();
         }
 
 
@@ -175,6 +177,12 @@ namespace IxneRen
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void TrigTimer()
         {
+            // The status strip counts what the warning window lists: the due reminders, then the
+            // goods, payments and accounts to look at. The reminders are the last part of a book
+            // that loads, so before that there is nothing to count.
+            if (DatabaseMigrator.EventStore != null)
+                statusLabel.Text = string.Format("提醒 {0}，风险报警 {1}", DatabaseMigrator.EventStore.GetDueEventCount(),
+                    DatabaseMigrator.DataReporter.GetItemCodes().Count + DatabaseMigrator.DataValidator.GetShortageList().Count + DatabaseMigrator.DataValidator.GetExceptionList().Count);
             SetTimerEnabled(mtoYfdcwCN, true);
         }
 

@@ -27,6 +27,13 @@ namespace IxneRen
 
 		private NumericUpDown nudDelayDays;
 
+		public FormFinishBizReminder(ReminderHandleType handleType, string recordId)
+		{
+			this.handleType = handleType;
+			this.recordId = recordId;
+			InitializeComponent();
+		}
+
 		private void FormFinishBizReminder_Load(object sender, EventArgs e)
 		{
 			// Only delay mode uses the day picker; finish mode hides it because RemoveGroup takes
@@ -45,7 +52,7 @@ namespace IxneRen
 			}
 			DataRow dataRow = DatabaseMigrator.ReminderStore.GetOccurrenceRow(this.recordId);
 			string str = dataRow["content"].ToString();
-			this.txtMemo.Text = str + "/r/n";
+			this.txtMemo.Text = str + "\r\n";
 			this.txtMemo.Text = this.txtMemo.Text + dataRow["memo"].ToString();
 			this.txtMemo.Text = this.txtMemo.Text + dataRow["remark"].ToString();
 		}

@@ -100,7 +100,7 @@ namespace IxneRen
             this.cylanexBtnFinishTask.TabIndex = 3;
             this.cylanexBtnFinishTask.Text = "调账完成";
             this.cylanexBtnFinishTask.UseVisualStyleBackColor = true;
-            this.cylanexBtnFinishTask.Click += new System.EventHandler(this.DelayTask_Click);
+            this.cylanexBtnFinishTask.Click += new System.EventHandler(this.FinishTask_Click);
             // 
             // cylanexBtnDelayTask
             // 
@@ -110,7 +110,7 @@ namespace IxneRen
             this.cylanexBtnDelayTask.TabIndex = 3;
             this.cylanexBtnDelayTask.Text = "推迟工作";
             this.cylanexBtnDelayTask.UseVisualStyleBackColor = true;
-            this.cylanexBtnDelayTask.Click += new System.EventHandler(this.FinishTask_Click);
+            this.cylanexBtnDelayTask.Click += new System.EventHandler(this.DelayTask_Click);
             // 
             // FormWarningMsg
             // 

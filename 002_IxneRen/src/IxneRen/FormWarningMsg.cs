@@ -5,6 +5,11 @@ namespace IxneRen
 {
     public partial class FormWarningMsg : FormDialog
     {
+        public FormWarningMsg()
+        {
+            InitializeComponent();
+        }
+
         #region//Layout Routines
         /// <summary>
         /// Sets customerTriggered before Close, so the flag is already set while the form is

@@ -41,10 +41,10 @@ namespace IxneRen
             }
 
             this.sndWarmsgReminders.DataSource = ((RecurringEventStore)DatabaseMigrator.RecurringEvents).CreateDueEventsBindingSource();
-            this.sndWarmsgReminders.DisplayMember = "calendar_Dt";
-            // ValueMember makes SelectedValue return calendar_Id, which the task handlers pass to
-            // FormFinishBizReminder.
-            this.sndWarmsgReminders.ValueMember = "calendar_Id";
+            this.sndWarmsgReminders.DisplayMember = "Value";
+            // The due reminders are pairs of the occurrence id and its text. ValueMember makes
+            // SelectedValue return the id, which the task handlers pass to FormFinishBizReminder.
+            this.sndWarmsgReminders.ValueMember = "Key";
             if (this.sndWarmsgReminders.Items.Count > 0)
                 this.sndWarmsgReminders.SelectedIndex = 0;
 
@@ -77,8 +77,8 @@ namespace IxneRen
             // After the dialog acted, reload the due reminders, reselect the first one, then
             // trigger the container's timer.
             this.sndWarmsgReminders.DataSource = ((RecurringEventStore)DatabaseMigrator.RecurringEvents).CreateDueEventsBindingSource();
-            this.sndWarmsgReminders.DisplayMember = "calendar_Dt";
-            this.sndWarmsgReminders.ValueMember = "calendar_Id";
+            this.sndWarmsgReminders.DisplayMember = "Value";
+            this.sndWarmsgReminders.ValueMember = "Key";
             if (this.sndWarmsgReminders.Items.Count > 0)
                 this.sndWarmsgReminders.SelectedIndex = 0;
             ((FormContainer)WorkspaceLauncher.MdiParentForm).TrigTimer();
@@ -96,8 +96,8 @@ namespace IxneRen
             if (!frmReminder.Acted) return;
 
             this.sndWarmsgReminders.DataSource = ((RecurringEventStore)DatabaseMigrator.RecurringEvents).CreateDueEventsBindingSource();
-            this.sndWarmsgReminders.DisplayMember = "calendar_Dt";
-            this.sndWarmsgReminders.ValueMember = "calendar_Id";
+            this.sndWarmsgReminders.DisplayMember = "Value";
+            this.sndWarmsgReminders.ValueMember = "Key";
             if (this.sndWarmsgReminders.Items.Count > 0)
                 this.sndWarmsgReminders.SelectedIndex = 0;
             ((FormContainer)WorkspaceLauncher.MdiParentForm).TrigTimer();

@@ -34,6 +34,17 @@ namespace IxneRen
         private System.Windows.Forms.TextBox textBox_freeText;
         private System.Windows.Forms.Button button_send;
 
+        /// <summary>
+        /// Sends the picture at picServerPath; imgFilename is the setting under which the
+        /// picture's last recipient is kept.
+        /// </summary>
+        public FormWxSendMsg(string imgFilename, string picServerPath)
+        {
+            this._imgFilename = imgFilename;
+            this._picServerPath = picServerPath;
+            InitializeComponent();
+        }
+
         private void button_cancel_Click(object sender, System.EventArgs e)
         {
             // Marks the close as started by the user, not by the code.

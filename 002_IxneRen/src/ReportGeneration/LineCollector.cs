@@ -259,7 +259,7 @@ namespace ReportGeneration
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static decimal GetOpeningBalance(object calculator, object account, DateTime date)
 		{
-			return ((BalanceCalculator)calculator).Vpi6cVxDLe((string)account, date);
+			return ((BalanceCalculator)calculator).GetBalanceAsOf((string)account, date);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -277,7 +277,7 @@ namespace ReportGeneration
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static decimal GetPeriodDelta(object calculator, object account, DateTime date)
 		{
-			return ((BalanceCalculator)calculator).KMR6vlhDDa((string)account, date);
+			return ((BalanceCalculator)calculator).SumAmountsSince((string)account, date);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -31,7 +31,7 @@ namespace StartupMaintenance
         /// <summary>
         /// The WeChat client of the messages window.
         /// </summary>
-        public static object WxClient;
+        public static object WxClient = new Integration.WxApi();
 
         public static void KillCurrentProcess()
         {
