@@ -151,8 +151,8 @@ namespace IxneRen
                     this.comboBox_to.DataSource = contacts;
                     this.comboBox_to.DisplayMember = Resources.StringTable.umiMnrVVBZ(104654);
                     this.comboBox_to.ValueMember = Resources.StringTable.umiMnrVVBZ(104674);
-                    // Selection is cleared before the text is matched so the Sorted list doesn't
-                    // select its first entry by itself.
+                    // Selection is cleared before the text is matched so the bound list doesn't
+                    // keep the first entry that binding selects.
                     this.comboBox_to.SelectedItem = null;
                     // The saved recipient is a nickname; FindString matches by prefix, and an
                     // unknown name leaves the box empty instead of showing a stale value.
@@ -346,7 +346,6 @@ namespace IxneRen
             this.comboBox_to.Location = new System.Drawing.Point(191, 435);
             this.comboBox_to.Name = Resources.StringTable.umiMnrVVBZ(105146);
             this.comboBox_to.Size = new System.Drawing.Size(177, 28);
-            this.comboBox_to.Sorted = true;
             this.comboBox_to.TabIndex = 12;
             // 
             // label_error
