@@ -74,14 +74,17 @@ namespace Tests
 		}
 
 		// A statement's picture, the unit that remembers its last recipient (Alice), and the
-		// program's picture setting.
+		// program's logo.
 		FormWxSendMsg SendWindow(string picture)
 		{
 			using (Bitmap bitmap = new Bitmap(40, 20))
+			{
 				bitmap.Save(picture, ImageFormat.Png);
+				bitmap.Save(root + "logo.png", ImageFormat.Png);
+			}
 			Run(root + "book.db", "create table " + S(112482) + " (" + S(12384) + ", " + S(16532) + ", " + S(102340) + ")",
 				"insert into " + S(112482) + " values ('unit1', 'U1', 'Alice')");
-			Run(root + "program.db", "create table settings (key, value)", "insert into settings values ('image', 'logo.png')");
+			Run(root + "program.db", "create table settings (key, value)", "insert into settings values ('logo', '" + root + "logo.png')");
 			AppMaintenance.Worker = new DatabaseAccess.SettingsStore(root + "program.db");
 			AppMaintenance.Worker.Open();
 			SQLiteConnection connection = new SQLiteConnection("Data Source=" + root + "book.db");

@@ -8,18 +8,19 @@ namespace DatabaseAccess
     {
         const string PreviewKey = "preview";
         const string HostNameKey = "host";
-        const string ImageKey = "image";
+        const string LogoKey = "logo";
 
         public SettingsStore(string path) : base(path)
         {
         }
 
         /// <summary>
-        /// The picture that the program's settings hold, or null when none is set.
+        /// The logo that the reports and the statement pictures carry: the picture file that the
+        /// settings name, or null when none is set.
         /// </summary>
-        public string LoadImage()
+        public System.Drawing.Image LoadImage()
         {
-            return GetSettings().ContainsKey(ImageKey) ? GetSettings()[ImageKey] : null;
+            return GetSettings().ContainsKey(LogoKey) ? System.Drawing.Image.FromFile(GetSettings()[LogoKey]) : null;
         }
 
         /// <summary>
