@@ -11,11 +11,6 @@ using System.Windows.Forms;
 namespace IxneRen
 {
 
-	class FormWxSendMsg : FormDialog
-	{
-		public FormWxSendMsg(string operateId, string imagePath) { }
-	}
-
 	public class FormExportDateRangeBase : FormDialog
 	{
 		protected DateTimePicker dateTimePickerStart = new DateTimePicker();

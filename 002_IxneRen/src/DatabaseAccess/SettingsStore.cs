@@ -12,9 +12,19 @@ namespace DatabaseAccess
         const string FeeSplitterKey = "feesplitter";
         const string UnitSplitterKey = "unitsplitter";
         const string UnitFlowHeightKey = "unitflowheight";
+        const string LogoKey = "logo";
 
         public SettingsStore(string path) : base(path)
         {
+        }
+
+        /// <summary>
+        /// The logo that the reports and the statement pictures carry: the picture file that the
+        /// settings name, or null when none is set.
+        /// </summary>
+        public System.Drawing.Image LoadImage()
+        {
+            return GetSettings().ContainsKey(LogoKey) ? System.Drawing.Image.FromFile(GetSettings()[LogoKey]) : null;
         }
 
         /// <summary>
@@ -50,7 +60,6 @@ namespace DatabaseAccess
         /// one.
         /// </summary>
         public object Current { get { return HasHostName() ? GetSettings()[HostNameKey] : null; } }
-        public object LoadImage() { return Current; }
 
         /// <summary>
         /// Whether the server that sends the program's e-mail is set.
