@@ -13,7 +13,6 @@ using StartupMaintenance;
 using Xunit;
 
 // The windows and the book live in static fields, so the tests run one at a time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Tests
 {
