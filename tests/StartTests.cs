@@ -176,6 +176,7 @@ namespace Tests
 		public void Close_ClosesTheChildWindowsAndTheBookAndKeepsTheDaysBackup()
 		{
 			Start();
+			// The load stopped inside the store hub, which has nothing to release.
 			DatabaseMigrator.DataLoader = null;
 			WorkspaceLauncher.OpenAllForms();
 			Form cash = WorkspaceLauncher.CashBookForm;

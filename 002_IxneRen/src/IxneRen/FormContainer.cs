@@ -58,6 +58,7 @@ namespace IxneRen
             });
             // The backup comes before the reset. If the copy throws, the reset is never reached.
             CopyFile(GetSourcePath(DatabaseMigrator.PackageSource), backupPath, true);
+            // The reset: DatabaseMigrator.ExecuteUpdateScripts, through IsAvailable.
             IsAvailable();
             ShowMessage(StringTable.Get(67740), StringTable.Get(41568));
             // The restart follows the reset, so the new instance opens on the reset data. This
