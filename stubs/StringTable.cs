@@ -43,3 +43,31 @@ namespace StringPool
 		public static string DYoi8VSuZg(int id) { return Get(id); }
 	}
 }
+
+namespace IxneRen
+{
+	// The program's resource texts that the query dialogs read by name; like the string table's,
+	// their text is not part of these sources, so each reads as its own name. The nested class
+	// keeps Resources.StringTable meaning the string table inside namespace IxneRen.
+	public class Resources
+	{
+		public static string STR_WARNING { get { return "STR_WARNING"; } }
+		public static string STR_WARNING_18 { get { return "STR_WARNING_18"; } }
+		public static string STR_WARNING_19 { get { return "STR_WARNING_19"; } }
+		public static string STR_WARNING_20 { get { return "STR_WARNING_20"; } }
+
+		public class StringTable : global::Resources.StringTable { }
+	}
+}
+
+namespace SqliteReports
+{
+	// The name under which the fee report reads the string table.
+	class StringTable
+	{
+		public class ResourceStrings : Resources.StringTable
+		{
+			public static string iPCelpHHcp(int id) { return Get(id); }
+		}
+	}
+}

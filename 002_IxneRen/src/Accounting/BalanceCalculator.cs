@@ -1,6 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SQLite;
+using System.Windows.Forms;
 using DatabaseUpdater;
 using Resources;
 
@@ -13,9 +15,41 @@ namespace Accounting
     /// </summary>
     class BalanceCalculator : Data.Sync.SqliteSyncService
     {
+        Reporting2.ReportBuilder report;
+
         public void Calculate(SQLiteConnection connection, DataSet dataSet)
         {
             WriteRowStatements(connection, dataSet);
+            report = new Reporting2.ReportBuilder(connection);
+        }
+
+        /// <summary>
+        /// The cash query: loads the entries of the accounts in the range, which the period tables
+        /// and the detail list below then show.
+        /// </summary>
+        public void FinClmPara_GetPaySum(DateTime from, DateTime to, List<string> tags, ProgressBar progressBar)
+        {
+            report.LoadData(from, to, tags, progressBar);
+        }
+
+        public BindingSource GetDetailTable(string filter)
+        {
+            return report.ApplyFilter(filter);
+        }
+
+        public DataTable GetMonthlyTable(ProgressBar progressBar)
+        {
+            return report.BuildMonthlyTable(progressBar);
+        }
+
+        public DataTable GetQuarterlyTable(ProgressBar progressBar)
+        {
+            return report.BuildQuarterlyTable(progressBar);
+        }
+
+        public DataTable GetDefaultTable(ProgressBar progressBar)
+        {
+            return report.BuildYearlyTable(progressBar);
         }
 
         /// <summary>
@@ -56,6 +90,9 @@ namespace Accounting
 
         public void ReleaseResources()
         {
+            if (report != null)
+                report.ReleaseTables();
+            report = null;
             ResetState();
         }
     }

@@ -55,6 +55,23 @@ namespace Categories
             return bool.Parse(GetSettings()[StringTable.Get(43460)]);
         }
 
+        // The books' category settings (FormBookParams writes them): while one is on, that book's
+        // lists, queries and exports group their rows by category. Callers read them under these
+        // names: the cash book's (IsEnabled is also read by the fee, stock and flow queries, and
+        // reads the cash setting), the fee book's, the stock book's and the flow book's.
+        public bool IsEnabled() { return Flag(42454); }
+        public bool IsReady() { return Flag(42454); }
+        public bool j73HFxOZP3() { return Flag(42454); }
+        public bool IsSourceReady() { return Flag(42636); }
+        public bool HasPendingData() { return Flag(49446); }
+        public bool IsChecked() { return Flag(49426); }
+        public bool jOrHNvp08l() { return Flag(49426); }
+
+        bool Flag(int id)
+        {
+            return bool.Parse(GetSettings()[StringTable.Get(id)]);
+        }
+
         // The names that FormBase's column formats and its checks of typed values use for the two
         // formats.
         public string QuanFmt() { return GetFormat(); }

@@ -16,6 +16,13 @@ namespace IxneRen
         protected string selectedFunda;
         protected string selectedDetail;
 
+        /// <summary>
+        /// A hook that the child windows override; here it does nothing.
+        /// </summary>
+        public virtual void ReadToShown()
+        {
+        }
+
         public void SetDetailSelection(string funda, string detail)
         {
             selectedFunda = funda;

@@ -22,6 +22,17 @@ namespace Reporting2
         private DataTable m_dataSet;
 
         /// <summary>
+        /// Three leading columns (category, tag, name) and three values per period (income,
+        /// expense, net), as CreateTable lays them out.
+        /// </summary>
+        public ReportBuilder(SQLiteConnection connection)
+        {
+            m_dbConnection = connection;
+            lead_columns = 3;
+            tag_columns = 3;
+        }
+
+        /// <summary>
         /// Runs the query for the date range and tags, keeps the rows for later aggregation, and
         /// records the range that the column offsets are measured from.
         /// </summary>

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SQLite;
 using System.Windows.Forms;
+using RowIndex = Data2.StoreHub;
 
 namespace SqliteReports
 {
@@ -19,6 +20,17 @@ namespace SqliteReports
         private DataTable monthlyTable;
         private DataTable quarterlyTable;
         private DataTable yearlyTable;
+
+        /// <summary>
+        /// Three leading columns (category, type, name) and one amount per period, as
+        /// PrepareLayout lays them out.
+        /// </summary>
+        public ReportBuilder(SQLiteConnection connection)
+        {
+            this.connection = connection;
+            fixedColumnCount = 3;
+            columnsPerPeriod = 1;
+        }
 
         /// <summary>
         /// 查询报告

@@ -12,6 +12,13 @@ namespace Reporting.Periods
 
         protected BindingSource BindingSource;
 
+        // The name that the cash report uses for the same binding source.
+        protected object bindingSource1
+        {
+            get { return BindingSource; }
+            set { BindingSource = (BindingSource)value; }
+        }
+
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public List<string> GetMonthlyPeriods()
         {

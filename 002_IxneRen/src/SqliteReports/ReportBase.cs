@@ -1,0 +1,43 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+/// <summary>
+/// The period report base (Reporting.Periods.PeriodBuilder) under the member names that the fee
+/// report uses: the range, the detail list's binding source and the period labels.
+/// </summary>
+class ReportBase : Reporting.Periods.PeriodBuilder
+{
+    protected DateTime f53KVTY19h
+    {
+        get { return StartDate; }
+        set { StartDate = value; }
+    }
+
+    protected DateTime tddKeiOSWE
+    {
+        get { return EndDate; }
+        set { EndDate = value; }
+    }
+
+    protected BindingSource wOoKloJnGw
+    {
+        get { return BindingSource; }
+        set { BindingSource = value; }
+    }
+
+    protected List<string> Q7RKKvxPis()
+    {
+        return GetMonthlyPeriods();
+    }
+
+    protected List<string> f2tK9DY2WE()
+    {
+        return GetQuarterlyPeriods();
+    }
+
+    protected List<string> wSKKvLh6w5()
+    {
+        return GetYearlyPeriods();
+    }
+}
