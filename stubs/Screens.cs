@@ -36,27 +36,7 @@ namespace IxneRen
 		public void ClearStockWarningFlag(string id) { }
 	}
 
-	class FormQueryFlow : FormChild { }
 
-	class FormQueryResultBase : FormChild
-	{
-		public void SetOptionRange(DateTime start, DateTime end, Dictionary<string, string> items) { }
-	}
-
-	class FormQueryResultStock : FormQueryResultBase { }
-	class FormQueryResultCash : FormQueryResultBase { }
-	class FormQueryResultFee : FormQueryResultBase { }
-
-	class FormQueryInputBase : FormDialog
-	{
-		public DateTime GetStartDate() { return DateTime.Today; }
-		public DateTime GetEndDate() { return DateTime.Today; }
-		public Dictionary<string, string> GetSelectedItems() { return new Dictionary<string, string>(); }
-	}
-
-	class FormQueryInputStock : FormQueryInputBase { }
-	class FormQueryInputCash : FormQueryInputBase { }
-	class FormQueryInputFee : FormQueryInputBase { }
 
 	public partial class FormChild
 	{

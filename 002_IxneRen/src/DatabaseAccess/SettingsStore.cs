@@ -8,6 +8,7 @@ namespace DatabaseAccess
     {
         const string PreviewKey = "preview";
         const string HostNameKey = "host";
+        const string FlowQuerySplitKey = "flowquerysplit";
 
         public SettingsStore(string path) : base(path)
         {
@@ -27,6 +28,29 @@ namespace DatabaseAccess
         public bool HasHostName()
         {
             return GetSettings().ContainsKey(HostNameKey) && GetSettings()[HostNameKey].Length > 0;
+        }
+
+        /// <summary>
+        /// The height of the flow query window's period grid, or the given one until it is moved.
+        /// </summary>
+        public int GetStartIndex(int defaultValue)
+        {
+            string value;
+            return GetSettings().TryGetValue(FlowQuerySplitKey, out value) ? int.Parse(value) : defaultValue;
+        }
+
+        public void SetStartIndex(int value)
+        {
+            SetValue(FlowQuerySplitKey, value.ToString());
+        }
+
+        /// <summary>
+        /// The user's name as the end-user dialog keeps it, which the exports and reports show as
+        /// the shop.
+        /// </summary>
+        public string BuildConnectionString()
+        {
+            return GetSettings()[Resources.StringTable.Get(66102)];
         }
     }
 }

@@ -53,7 +53,7 @@ namespace IxneRen
             SetControlName13(menuStrip, "menuStrip");
 
             // The tool strip: one button for each child window. The three query results open
-            // through their query, as from the menu.
+            // through their query, as from the menu, and the flow query through its own.
             SetToolStripGripStyle(toolStrip, ToolStripGripStyle.Hidden);
             SetToolStripShowItemToolTips(toolStrip, true);
             AddToolStripItems(toolStrip.Items, new ToolStripItem[] {
@@ -62,7 +62,7 @@ namespace IxneRen
                 ToolButton("toolCashBook", "现金", () => WorkspaceLauncher.CashBookForm),
                 ToolButton("toolStockBook", "商品", () => WorkspaceLauncher.StockBookForm),
                 ToolButton("toolFlowBook", "往来", () => WorkspaceLauncher.FlowBookForm),
-                ToolButton("toolFlowQuery", "往来查询", () => WorkspaceLauncher.FlowQueryForm),
+                ToolButton("toolFlowQuery", "往来查询", MenuQueryFlow_Click),
                 ToolButton("toolStockResult", "库存查询", MenuQueryStock_Click),
                 ToolButton("toolCashResult", "现金查询", MenuQueryCash_Click),
                 ToolButton("toolFeeResult", "费用查询", MenuQueryFee_Click),

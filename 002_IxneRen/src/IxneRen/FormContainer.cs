@@ -130,6 +130,28 @@ namespace IxneRen
 
 
         /// <summary>
+        /// The flow query window loads its lists from a query, so the first time it is asked
+        /// for a range; after that it keeps its lists and is queried again from its own button.
+        /// </summary>
+        private void MenuQueryFlow_Click(object sender, EventArgs e)
+        {
+            FormQueryFlow flowForm = (FormQueryFlow)WorkspaceLauncher.FlowQueryForm;
+            if (!flowForm.Created)
+            {
+                FormQueryFlowInput inputForm = new FormQueryFlowInput();
+                ShowModal(inputForm);
+                if (!IsDialogOk(inputForm))
+                {
+                    return;
+                }
+                flowForm.SetOptionRange(inputForm.GetStartDate(), inputForm.GetEndDate(), inputForm.GetSelectedUnits(), inputForm.QueryMargin());
+            }
+            PrepareWorkspace(null);
+            ShowChildForm(flowForm);
+        }
+
+
+        /// <summary>
         /// The start, once the window shows: lists the books, opens the first one with the status
         /// strip's bar showing its load, then opens the child windows and shows the book's first one.
         /// </summary>

@@ -7,6 +7,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using DataGridViewAutoFilter;
 using DatabaseUpdater;
+using IxneRen.Extension;
 using StartupMaintenance;
 using StringTable = Resources.StringTable;
 
@@ -48,6 +49,11 @@ namespace IxneRen
         private System.Windows.Forms.ToolStripMenuItem exportSummaryMenuItem;
         private System.Windows.Forms.SaveFileDialog saveFileDialog1;
 
+        public FormQueryFlow()
+        {
+            InitializeComponent();
+        }
+
         public override void ReadToShown()
         {
         }
@@ -61,6 +67,8 @@ namespace IxneRen
             this.endDate = end;
             this.selectedUnits = units;
             this.calcMargin = calcMargin;
+            // A new query brings a new detail list, whose columns are set up once.
+            this.firstBinding = true;
 
             if (!calcMargin)
             {

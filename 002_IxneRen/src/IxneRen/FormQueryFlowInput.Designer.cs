@@ -6,6 +6,7 @@ namespace IxneRen
 	using System.Data;
 	using System.Drawing;
 	using System.Windows.Forms;
+	using CategoryItem = YArhMslnBbad11LbURA.CategoryItem;
 
 	public class FormQueryFlowInput : FormDialog
 	{
@@ -40,6 +41,11 @@ namespace IxneRen
 		private RadioButton lastYearRadio;
 		private RadioButton lastQuarterRadio;
 		private RadioButton lastMonthRadio;
+
+		public FormQueryFlowInput()
+		{
+			InitializeComponent();
+		}
 
 		public void SetOptionRange(DateTime start, DateTime end, Dictionary<string, string> units, bool queryMargin)
 		{

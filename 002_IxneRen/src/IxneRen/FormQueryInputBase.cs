@@ -46,6 +46,12 @@ namespace IxneRen
         protected TriStateTreeView triStateTreeViewUnit;
         protected ProgressBar progressBar1;
 
+        public FormQueryInputBase()
+        {
+            InitializeComponent();
+            selectedItems = new Dictionary<String, String>();
+        }
+
         private void CheckTreeNodes(TreeNode node)
         {
             foreach (TreeNode node2 in node.Nodes)

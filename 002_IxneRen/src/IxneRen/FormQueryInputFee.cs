@@ -10,6 +10,11 @@ namespace IxneRen
 	{
 		private System.ComponentModel.IContainer components;
 
+		public FormQueryInputFee()
+		{
+			InitializeComponent();
+		}
+
 		private System.Windows.Forms.TreeNode OrganizeTree()
 		{
 			this.triStateTreeViewUnit.Nodes.Clear();

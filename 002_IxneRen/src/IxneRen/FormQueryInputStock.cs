@@ -13,6 +13,11 @@ namespace IxneRen
     {
         private System.ComponentModel.IContainer components;
 
+        public FormQueryInputStock()
+        {
+            InitializeComponent();
+        }
+
         private void formQueryInputStock_Load(object sender, EventArgs e)
         {
             LoadTreeView();

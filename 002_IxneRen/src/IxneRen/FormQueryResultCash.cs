@@ -23,6 +23,17 @@ namespace IxneRen
 	{
 		private IContainer components;
 
+		/// <summary>
+		/// The cash tables have three leading columns and three amounts per period (income,
+		/// expense, net).
+		/// </summary>
+		public FormQueryResultCash()
+		{
+			idcols = 3;
+			colsPerRange = 3;
+			InitializeComponent();
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void buttonQuery_Click(object sender, EventArgs e)
 		{

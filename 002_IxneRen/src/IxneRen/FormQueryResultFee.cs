@@ -12,6 +12,16 @@ namespace IxneRen {
     {
         private System.ComponentModel.IContainer components;
 
+        /// <summary>
+        /// The fee tables have three leading columns and one amount per period.
+        /// </summary>
+        public FormQueryResultFee()
+        {
+            idcols = 3;
+            colsPerRange = 1;
+            InitializeComponent();
+        }
+
         private void buttonQuery_Click(object sender, EventArgs e)
         {
             FormQueryInputFee form = new FormQueryInputFee();

@@ -14,6 +14,16 @@ namespace IxneRen
     {
         private System.ComponentModel.IContainer components;
 
+        /// <summary>
+        /// The stock tables have three leading columns and one quantity per period.
+        /// </summary>
+        public FormQueryResultStock()
+        {
+            idcols = 3;
+            colsPerRange = 1;
+            InitializeComponent();
+        }
+
         public override void RefreshQueryData()
         {
             DataTable dt, dt1, dt2;
