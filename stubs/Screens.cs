@@ -3,9 +3,8 @@
 // them; each holds only the members that the code in the build calls, and does nothing.
 // - issue 6 (book windows) replaces FormBookCashAll, FormBookFeeAll, FormBookFlowAll and
 //   FormBookStockAll with the real books;
-// - issue 9 (queries and exports) replaces FormQueryFlow, FormQueryResultBase and its three
-//   results, FormQueryInputBase and its three inputs, and FormChild.ShowBill, which shows the bill
-//   that ReportExport.ReportBuilder writes;
+// - FormChild.ShowBill, which shows a bill that ReportExport.ReportBuilder writes, is opened by the
+//   book windows and bill dialogs (issues 6 and 8) and stays until they bring the bill's kind;
 // - issue 10 (reminders and WeChat) replaces Integration.WxApi, the WeChat client.
 // Delete each stand-in when its real class comes into the build, and this file with the last.
 using System;
@@ -35,8 +34,6 @@ namespace IxneRen
 		public void SetStockWarningFlag(string id) { }
 		public void ClearStockWarningFlag(string id) { }
 	}
-
-
 
 	public partial class FormChild
 	{

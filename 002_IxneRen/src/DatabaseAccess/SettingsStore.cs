@@ -9,6 +9,7 @@ namespace DatabaseAccess
         const string PreviewKey = "preview";
         const string HostNameKey = "host";
         const string FlowQuerySplitKey = "flowquerysplit";
+        const string LogoKey = "logo";
 
         public SettingsStore(string path) : base(path)
         {
@@ -51,6 +52,30 @@ namespace DatabaseAccess
         public string BuildConnectionString()
         {
             return GetSettings()[Resources.StringTable.Get(66102)];
+        }
+
+        /// <summary>
+        /// The shop's logo, kept base64-encoded in the settings; null when none is set.
+        /// </summary>
+        public object LoadImage()
+        {
+            string value;
+            if (!GetSettings().TryGetValue(LogoKey, out value) || value.Length == 0)
+                return null;
+            return System.Drawing.Image.FromStream(new System.IO.MemoryStream(System.Convert.FromBase64String(value)));
+        }
+
+        /// <summary>
+        /// The folder of the settings file, with a separator at its end.
+        /// </summary>
+        public string GetDataFolderPath()
+        {
+            return System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(GetDatabasePath())) + System.IO.Path.DirectorySeparatorChar;
+        }
+
+        public string BuildFullPath()
+        {
+            return System.IO.Path.GetFullPath(GetDatabasePath());
         }
     }
 }

@@ -43,6 +43,17 @@ namespace IxneRen
             + "\n<table>{rows}"
             + "\n</table></body>\n</html>";
         private System.ComponentModel.IContainer components = null;
+
+        /// <summary>
+        /// Exports the rows of the cash book's entry grid; fieldNames is the account's path, which
+        /// titles the file.
+        /// </summary>
+        public FormExportCash(DataGridView dgv, string fieldNames)
+        {
+            InitializeComponent();
+            this.dgvbase = dgv;
+            this.fieldNames = fieldNames;
+        }
         private int count_affected_rows()
         {
             int j;

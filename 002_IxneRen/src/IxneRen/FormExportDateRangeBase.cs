@@ -24,6 +24,19 @@ namespace IxneRen
         private RadioButton radioBtnThisMonth;
         private RadioButton radioBtnThisQuarter;
 
+        public FormExportDateRangeBase()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// FormFlowStatement passes its function number, which it keeps itself.
+        /// </summary>
+        public FormExportDateRangeBase(string func)
+            : this()
+        {
+        }
+
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {

@@ -19,6 +19,16 @@ namespace IxneRen
         string period;
         private System.ComponentModel.IContainer components;
 
+        /// <summary>
+        /// Exports the rows of the fee book's entry grid; period names the fee class in the title.
+        /// </summary>
+        public FormExportFee(DataGridView dataGridViewData, string period)
+        {
+            InitializeComponent();
+            this.dataGridViewData = dataGridViewData;
+            this.period = period;
+        }
+
         static FormExportFee()
         {
             ConfigureLogger();

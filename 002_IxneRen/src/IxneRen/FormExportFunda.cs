@@ -18,6 +18,11 @@ namespace IxneRen
 
 		protected System.Windows.Forms.CheckBox checkBoxSelectAll;
 
+		public FormExportFunda()
+		{
+			InitializeComponent();
+		}
+
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected void SetVariedItems(System.Collections.Generic.List<string> allItems, System.Collections.Generic.List<string> checkedItems)
 		{

@@ -6,12 +6,25 @@ namespace IxneRen
     using System.Drawing;
     using System.Text;
     using System.Windows.Forms;
+    using CategoryItem = YArhMslnBbad11LbURA.CategoryItem;
 
     public class FormExportFundaCash : FormExportFunda
     {
         private DataGridView dataGridViewMain;
         private DataGridView dataGridViewDetail;
         private IContainer components;
+
+        /// <summary>
+        /// Offers the shown columns of the account grid, all ticked; the totals grid below it
+        /// shares its columns.
+        /// </summary>
+        public FormExportFundaCash(DataGridView dataGridViewMain, DataGridView dataGridViewDetail)
+        {
+            InitializeComponent();
+            this.dataGridViewMain = dataGridViewMain;
+            this.dataGridViewDetail = dataGridViewDetail;
+            SetVariedItems(GetShownColumns(dataGridViewMain), GetShownColumns(dataGridViewMain));
+        }
 
         private void buttonOK_Click(object sender, EventArgs e)
         {

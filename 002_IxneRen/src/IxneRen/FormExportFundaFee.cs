@@ -14,6 +14,18 @@ namespace IxneRen
         private DataGridView dgvFee;
         private IContainer components;
 
+        /// <summary>
+        /// Offers the shown columns of the fee class grid, all ticked; the totals grid below it
+        /// shares its columns.
+        /// </summary>
+        public FormExportFundaFee(DataGridView dgvSummary, DataGridView dgvFee)
+        {
+            InitializeComponent();
+            this.dgvSummary = dgvSummary;
+            this.dgvFee = dgvFee;
+            SetVariedItems(GetShownColumns(dgvSummary), GetShownColumns(dgvSummary));
+        }
+
         private void buttonOK_Click(object sender, EventArgs e)
         {
             string fileName = CheckItemsAndGetFileName();

@@ -11,6 +11,16 @@ namespace IxneRen
         private System.Windows.Forms.DataGridView dataGridView;
         private IContainer components = null;
 
+        /// <summary>
+        /// Offers the shown columns of the goods category grid, all ticked.
+        /// </summary>
+        public FormExportFundaGoods(DataGridView dataGridView)
+        {
+            InitializeComponent();
+            this.dataGridView = dataGridView;
+            SetVariedItems(GetShownColumns(dataGridView), GetShownColumns(dataGridView));
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && components != null)

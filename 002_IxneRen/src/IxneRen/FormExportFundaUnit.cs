@@ -8,6 +8,18 @@ namespace IxneRen
 {
     public partial class FormExportFundaUnit : FormExportFunda
     {
+        /// <summary>
+        /// Offers the shown columns of the unit grid, all ticked; the totals grid below it shares
+        /// its columns.
+        /// </summary>
+        public FormExportFundaUnit(DataGridView dgvSource, DataGridView dgvTarget)
+        {
+            InitializeComponent();
+            this.dgvSource = dgvSource;
+            this.dgvTarget = dgvTarget;
+            SetVariedItems(GetShownColumns(dgvSource), GetShownColumns(dgvSource));
+        }
+
         private void buttonOK_Click(object sender, EventArgs e)
         {
             string fileName = CheckItemsAndGetFileName();

@@ -21,6 +21,16 @@ namespace IxneRen
         private System.ComponentModel.IContainer components;
 
         /// <summary>
+        /// Exports the rows of the stock book's entry grid under the goods' title.
+        /// </summary>
+        public FormExportStock(DataGridView grid, string reportTitle)
+        {
+            InitializeComponent();
+            this.grid = grid;
+            this.reportTitle = reportTitle;
+        }
+
+        /// <summary>
         /// This uses the same filter as the export loops, so the empty check and the progress total
         /// agree with what gets written.
         /// </summary>

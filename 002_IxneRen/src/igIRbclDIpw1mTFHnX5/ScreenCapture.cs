@@ -1,0 +1,22 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace igIRbclDIpw1mTFHnX5
+{
+    /// <summary>
+    /// The picture of the screen that the reports keep beside their files.
+    /// </summary>
+    static class ScreenCapture
+    {
+        public static object jHd1B5OSNU()
+        {
+            Rectangle bounds = Screen.PrimaryScreen.Bounds;
+            Bitmap picture = new Bitmap(bounds.Width, bounds.Height);
+            using (Graphics graphics = Graphics.FromImage(picture))
+            {
+                graphics.CopyFromScreen(bounds.Location, Point.Empty, bounds.Size);
+            }
+            return picture;
+        }
+    }
+}
