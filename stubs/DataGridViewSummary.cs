@@ -12,7 +12,6 @@ namespace DataHelper.DataGridViewSummary
 	public class DataGridViewSummary : DataGridView
 	{
 		readonly Panel summaryRow = new Panel();
-		readonly Dictionary<int, decimal> totals = new Dictionary<int, decimal>();
 		string[] summaryColumns;
 		int summaryRowSpace;
 
@@ -67,26 +66,31 @@ namespace DataHelper.DataGridViewSummary
 			return false;
 		}
 
-		// Adds up the summed columns over the visible rows and repaints the summary row.
+		// Repaints the summary row, which adds up the summed columns over the rows shown.
 		public void RefreshSummary()
 		{
-			totals.Clear();
-			foreach (DataGridViewColumn column in Columns)
-			{
-				if (!IsSummed(column)) continue;
-				decimal total = 0;
-				foreach (DataGridViewRow row in Rows)
-				{
-					if (row.IsNewRow || !row.Visible) continue;
-					object value = row.Cells[column.Index].Value;
-					decimal number;
-					if (value != null && value != DBNull.Value
-						&& decimal.TryParse(Convert.ToString(value, CultureInfo.CurrentCulture), NumberStyles.Any, CultureInfo.CurrentCulture, out number))
-						total += number;
-				}
-				totals[column.Index] = total;
-			}
 			summaryRow.Invalidate();
+		}
+
+		// The total shown under the column.
+		internal decimal SummaryValue(string column)
+		{
+			return Total(Columns[column]);
+		}
+
+		decimal Total(DataGridViewColumn column)
+		{
+			decimal total = 0;
+			foreach (DataGridViewRow row in Rows)
+			{
+				if (row.IsNewRow || !row.Visible) continue;
+				object value = row.Cells[column.Index].Value;
+				decimal number;
+				if (value != null && value != DBNull.Value
+					&& decimal.TryParse(Convert.ToString(value, CultureInfo.CurrentCulture), NumberStyles.Any, CultureInfo.CurrentCulture, out number))
+					total += number;
+			}
+			return total;
 		}
 
 		void PaintSummaryRow(object sender, PaintEventArgs e)
@@ -98,12 +102,12 @@ namespace DataHelper.DataGridViewSummary
 					TextRenderer.DrawText(e.Graphics, SumRowHeaderText, font, new Rectangle(0, summaryRowSpace, RowHeadersWidth, height),
 						ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.Left);
 			}
-			foreach (KeyValuePair<int, decimal> total in totals)
+			foreach (DataGridViewColumn column in Columns)
 			{
-				if (total.Key >= Columns.Count || !Columns[total.Key].Visible) continue;
-				Rectangle cell = GetColumnDisplayRectangle(total.Key, false);
+				if (!column.Visible || !IsSummed(column)) continue;
+				Rectangle cell = GetColumnDisplayRectangle(column.Index, false);
 				if (cell.Width == 0) continue;
-				string text = total.Value.ToString(Columns[total.Key].DefaultCellStyle.Format, CultureInfo.CurrentCulture);
+				string text = Total(column).ToString(column.DefaultCellStyle.Format, CultureInfo.CurrentCulture);
 				TextRenderer.DrawText(e.Graphics, text, Font, new Rectangle(cell.Left, summaryRowSpace, cell.Width - 2, height),
 					ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.Right);
 			}

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Data;
 using System.Data.SQLite;
 using System.IO;
@@ -9,6 +10,8 @@ using System.Windows.Forms;
 using DatabaseUpdater;
 using IxneRen;
 using MdiWorkspace;
+using DataGridViewAutoFilter;
+using DataHelper.DataGridViewSummary;
 using My.Examples.UserControls;
 using StartupMaintenance;
 using Xunit;
@@ -30,6 +33,7 @@ namespace Tests
 		readonly Timer timer = new Timer { Interval = 100 };
 		readonly DataSet dataSet = new DataSet();
 		FormContainer container;
+		string suggested;
 		SQLiteConnection connection;
 
 		public QueryExportTests()
@@ -288,6 +292,243 @@ namespace Tests
 
 			Assert.Contains("S116062", Assert.IsType<SQLiteException>(Assert.Single(thrown)).Message);
 			Assert.False(((Form)WorkspaceLauncher.FlowQueryForm).Visible);
+		}
+
+		static IEnumerable<Control> All(Control parent)
+		{
+			foreach (Control child in parent.Controls)
+			{
+				yield return child;
+				foreach (Control grandChild in All(child))
+					yield return grandChild;
+			}
+		}
+
+		// Saves under the path in the save dialog and notes the name that the export suggested.
+		Action<Form> SaveAs(string path)
+		{
+			return f =>
+			{
+				ComboBox name = All(f).OfType<ComboBox>().Last(c => c.GetType() == typeof(ComboBox));
+				suggested = name.Text;
+				name.Text = path;
+				All(f).OfType<Button>().First(b => b.Text == "Save").PerformClick();
+			};
+		}
+
+		static DataGridView Grid(string columns, params string[] rows)
+		{
+			DataTable table = new DataTable();
+			foreach (string column in columns.Split(','))
+				table.Columns.Add(column);
+			foreach (string row in rows)
+				table.Rows.Add(row.Split(','));
+			return new DataGridView { AllowUserToAddRows = false, BindingContext = new BindingContext(), DataSource = table };
+		}
+
+		[Fact]
+		public void QueryFlowWindow_FiltersItsListAndTotalsWhatItShows()
+		{
+			Start();
+			DatabaseMigrator.DataCleaner = new CreditLedger.LedgerService();
+			Reporting.ReportLoader report = new Reporting.ReportLoader(connection);
+			Set(DatabaseMigrator.DataCleaner, "reportLoader", report);
+			DataTable list = new DataTable();
+			foreach (int id in new[] { 49648, 14154, 98402, 41682, 20656, 14770, 14098, 56840, 87946 })
+				list.Columns.Add(S(id), Array.IndexOf(new[] { 14770, 14098, 56840, 87946 }, id) >= 0 ? typeof(decimal) : typeof(string));
+			list.Rows.Add("Trade", "2024-01-05", "Acme", "Sale", "", 100m, 40m, 60m, 0m);
+			list.Rows.Add("Trade", "2024-01-09", "Bolt Co", "Sale", "", 30m, 30m, 0m, 0m);
+			list.Rows.Add("Trade", "2024-02-01", "Acme", "Sale", "", 20m, 5m, 15m, 0m);
+			Set(report, "bindingSource", new BindingSource(list, null));
+			FormQueryFlow flow = (FormQueryFlow)WorkspaceLauncher.FlowQueryForm;
+			flow.SetOptionRange(new DateTime(2024, 1, 1), new DateTime(2024, 2, 29), new Dictionary<string, string> { { "u1", "Acme" }, { "u2", "Bolt Co" } }, false);
+
+			flow.Show();
+
+			DataGridViewSummary summary = Get<DataGridViewSummary>(flow, "summaryGridView");
+			Assert.Equal(150m, summary.SummaryValue(S(14770)));
+			Assert.False(summary.Columns[S(87946)].Visible);
+			((DataGridViewAutoFilterColumnHeaderCell)summary.Columns[S(98402)].HeaderCell).ApplyFilter("Acme");
+			Assert.Equal(2, summary.Rows.Count);
+			Assert.Equal(120m, summary.SummaryValue(S(14770)));
+			Assert.Equal(75m, summary.SummaryValue(S(56840)));
+			// The export's file types are hidden text, which the save dialog refuses.
+			Assert.Throws<ArgumentException>(() => Get<ToolStripMenuItem>(flow, "exportSummaryMenuItem").PerformClick());
+		}
+
+		// The program's settings, which give the shop's name to the exports' titles.
+		void OpenSettings()
+		{
+			string path = root + "settings.db";
+			using (SQLiteConnection settings = new SQLiteConnection("Data Source=" + path))
+			{
+				settings.Open();
+				Run(settings, "create table settings (key text primary key, value text)");
+				Run(settings, "insert into settings values ('" + S(66102) + "', 'My shop')");
+			}
+			AppMaintenance.Worker = new DatabaseAccess.SettingsStore(path);
+			AppMaintenance.Worker.Open();
+		}
+
+		// Runs the export dialog with the answers; the export ends by opening the written file,
+		// which needs a viewer that this machine lacks.
+		List<Exception> Export(Form export, params Action<Form>[] steps)
+		{
+			List<Exception> thrown = new List<Exception>();
+			Answers(steps.Select(step => step ?? ClickCatching("buttonOK", thrown)).ToArray());
+			export.ShowDialog();
+			return thrown;
+		}
+
+		static Action<Form> Range(DateTime start, DateTime end)
+		{
+			return f =>
+			{
+				Get<DateTimePicker>(f, "dateTimePickerStart").Value = start;
+				Get<DateTimePicker>(f, "dateTimePickerEnd").Value = end;
+			};
+		}
+
+		[Fact]
+		public void ExportCash_WritesTheEntriesOfTheRangeAsTabSeparatedText()
+		{
+			DataGridView grid = Grid("流水编号,制单人,小票号,会员,会员折扣,员工价格,单价",
+				"2024-01-05,Ann,T1,M1,0.9,8,10", "2024-02-10,Bob,T2,M2,1,9,12", "2024-03-01,Cid,T3,M3,1,9,5");
+			string file = root + "cash.csv";
+
+			List<Exception> thrown = Export(new FormExportCash(grid, "Main"), Range(new DateTime(2024, 1, 1), new DateTime(2024, 2, 29)), null, SaveAs(file));
+
+			Assert.IsType<Win32Exception>(Assert.Single(thrown));
+			Assert.Equal("(流水表)Main_20240101_20240229.csv", suggested);
+			Assert.Equal(new[] { "Main　　　　20240101-20240229", "流水编号\t制单人\t小票号\t会员\t会员折扣\t员工价格\t单价",
+				"2024-01-05\tAnn\tT1\tM1\t0.9\t8\t10", "2024-02-10\tBob\tT2\tM2\t1\t9\t12", "" }, File.ReadAllLines(file));
+		}
+
+		[Fact]
+		public void ExportFee_RefusesAReversedRangeThenWritesTheRangeAsCommaSeparatedText()
+		{
+			DataGridView grid = Grid("出水日期," + S(20656) + "," + S(16660) + "," + S(41370) + "," + S(41330),
+				"2024-01-05,Taxi,12.50,c1,", "2024-03-01,Lunch,8.00,,");
+			string file = root + "fee.csv";
+			Action<Form> reversed = f => { Range(new DateTime(2024, 2, 1), new DateTime(2024, 1, 1))(f); Click(f, "buttonOK"); };
+
+			List<Exception> thrown = Export(new FormExportFee(grid, "Travel"), reversed, Ok, Range(new DateTime(2024, 1, 1), new DateTime(2024, 1, 31)), null, SaveAs(file));
+
+			Assert.IsType<Win32Exception>(Assert.Single(thrown));
+			Assert.Equal(S(52160), captions[1]);
+			Assert.Equal(new[] { "Travel" + S(66892) + S(75536) + "2024/01/01到: 2024/01/31" + S(34) + "出水日期," + S(20656) + "," + S(16660) + "," + S(41370) + "," + S(41330),
+				"2024-01-05,Taxi,12.50,c1,", "" }, File.ReadAllLines(file));
+		}
+
+		[Fact]
+		public void ExportStock_RefusesARangeWithoutEntriesAndStopsAtItsHiddenFileTypes()
+		{
+			DataGridView grid = Grid(S(14154) + "," + S(16660), "2024-01-05,3");
+			List<Exception> thrown = new List<Exception>();
+			Action<Form> empty = f => { Range(new DateTime(2024, 2, 1), new DateTime(2024, 2, 2))(f); Click(f, "buttonOK"); };
+
+			Export(new FormExportStock(grid, "Bolt"), empty, Ok, Range(new DateTime(2024, 1, 1), new DateTime(2024, 1, 31)), ClickCatching("buttonOK", thrown), f => f.Close());
+
+			Assert.Equal(S(52160), captions[1]);
+			Assert.IsType<ArgumentException>(Assert.Single(thrown));
+		}
+
+		[Fact]
+		public void ExportFundaGoods_WritesTheTickedColumnsAndRefusesNone()
+		{
+			DataGridView grid = Grid(S(16532) + "," + S(49612) + ",code", "Bolt,12,g1", "Nut,3,g2");
+			grid.Columns["code"].Visible = false;
+			string file = root + "goods.htm";
+			Action<Form> none = f =>
+			{
+				CheckBox all = Get<CheckBox>(f, "checkBoxSelectAll");
+				all.Checked = true;
+				all.Checked = false;
+				Click(f, "buttonOK");
+			};
+			Action<Form> one = f =>
+			{
+				Get<FlowLayoutPanel>(f, "flowLayoutPanel1").Controls.Cast<CheckBox>().First(c => c.Text == S(49612)).Checked = true;
+				Get<RadioButton>(f, "radioButtonHTM").Checked = true;
+			};
+
+			List<Exception> thrown = Export(new FormExportFundaGoods(grid), none, Ok, one, null, SaveAs(file));
+
+			Assert.Equal(S(41568), captions[1]);
+			Assert.IsType<Win32Exception>(Assert.Single(thrown));
+			Assert.Equal("导出资源.htm", suggested);
+			string page = File.ReadAllText(file);
+			Assert.Contains("<table border='1' class='excelTable'><tr><td>" + S(49612) + "</td></tr><tr><td>12</td></tr><tr bgcolor='#B8CCEC'><td>3</td></tr></table>", page);
+			Assert.EndsWith("</body></html>\r\n", page);
+		}
+
+		void OpenBook()
+		{
+			DatabaseMigrator.PackageSource = new YArhMslnBbad11LbURA.CategoryItem(root + S(61046) + "/" + S(108342));
+			DatabaseMigrator.PackageSource.Open();
+		}
+
+		static readonly Action<Form> Html = f => Get<RadioButton>(f, "radioButtonHTM").Checked = true;
+
+		[Fact]
+		public void ExportCash_AsAPageTitlesItWithTheShopAndKeepsAPictureOfTheScreen()
+		{
+			OpenSettings();
+			DataGridView grid = Grid("流水编号,制单人,小票号,会员,会员折扣,员工价格,单价", "2024-01-05,Ann,T1,M1,0.9,8,10");
+			grid.Columns["单价"].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
+			string file = root + "cash.xls";
+
+			Export(new FormExportCash(grid, "Main"), f => { Html(f); Range(new DateTime(2024, 1, 1), new DateTime(2024, 1, 31))(f); }, null, SaveAs(file));
+
+			string page = File.ReadAllText(file);
+			Assert.Contains("<p>My shop　　Main　　20240101-20240131</p>" + S(23978), page);
+			Assert.Contains("<tr class=\"even\">\n<td>2024-01-05</td>", page);
+			Assert.Contains("<td align=right>10</td>\n</tr>\n</table>", page);
+			Assert.True(File.Exists(root + S(23836)));
+		}
+
+		[Fact]
+		public void ExportFundaCash_WritesTheAccountsThenTheirTotalRow()
+		{
+			OpenBook();
+			DataGridView accounts = Grid(S(16532) + "," + S(49612), "Cash,70", "Bank,30");
+			DataGridView totals = Grid(S(16532) + "," + S(49612), "Main,100", "Total,100");
+			string file = root + "accounts.csv";
+
+			Export(new FormExportFundaCash(accounts, totals), null, SaveAs(file));
+
+			// The row drops its last separator, one character in the real string table and the last
+			// character of the stand-in's text.
+			Assert.Equal(S(81766) + "\r\n" + S(16532) + "," + S(49612) + "\r\nCash,70\r\nBank,30\r\n" + S(66892) + "Total" + S(42) + "100" + S(42).TrimEnd('2') + S(66892),
+				File.ReadAllText(file));
+		}
+
+		[Fact]
+		public void ExportFundaFee_WritesTheClassesThenTheirTotalRowAsATable()
+		{
+			OpenBook();
+			DataGridView classes = Grid(S(16532) + "," + S(50128), "Travel,30", "Food,8");
+			DataGridView totals = Grid(S(16532) + "," + S(50128), "Total,38");
+			string file = root + "fees.htm";
+
+			Export(new FormExportFundaFee(classes, totals), Html, null, SaveAs(file));
+
+			string page = File.ReadAllText(file);
+			Assert.Contains("<tr><td>Travel</td><td>30</td></tr><tr bgcolor='#B8CCEC'><td>Food</td><td>8</td></tr></table>", page);
+			Assert.Contains(S(74474) + S(74424) + "Total" + S(74440) + S(74424) + "38" + S(74440) + S(74456), page);
+		}
+
+		[Fact]
+		public void ExportFundaUnit_WritesTheUnitsThenTheirTotalRow()
+		{
+			OpenBook();
+			DataGridView units = Grid("ID,ReportGuid,Type,CreateTime", "u1,g1,Sale,2024-01-05", "u2,g2,Buy,2024-01-07");
+			DataGridView totals = Grid("ID,ReportGuid,Type,CreateTime", "Total,,,");
+			string file = root + "units.htm";
+
+			Export(new FormExportFundaUnit(units, totals), Html, null, SaveAs(file));
+
+			Assert.Contains("<table border='1' class='excelTable'><tr><td colspan='4'></td></tr><tr><td>Total</td><td></td><td></td><td></td></tr></body></html>", File.ReadAllText(file));
 		}
 	}
 }
