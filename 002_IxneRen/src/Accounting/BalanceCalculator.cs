@@ -1,8 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SQLite;
 using System.Windows.Forms;
-using System;
 using DatabaseUpdater;
 using Resources;
 
@@ -15,11 +15,14 @@ namespace Accounting
     /// </summary>
     partial class BalanceCalculator : Data.Sync.SqliteSyncService
     {
+        Reporting2.ReportBuilder report;
+
         public void Calculate(SQLiteConnection connection, DataSet dataSet)
         {
             WriteRowStatements(connection, dataSet);
             receipts = new SqliteRowCache.RowCacheStore();
             receipts.LoadFromDatabase(connection, dataSet);
+            report = new Reporting2.ReportBuilder(connection);
         }
 
         /// <summary>
@@ -46,6 +49,35 @@ namespace Accounting
                     lines.Add(row[StringTable.umiMnrVVBZ(16532)] + " " + balance.ToString((string)DatabaseMigrator.FileNameText));
             }
             return lines;
+        }
+
+        /// <summary>
+        /// The cash query: loads the entries of the accounts in the range, which the period tables
+        /// and the detail list below then show.
+        /// </summary>
+        public void FinClmPara_GetPaySum(DateTime from, DateTime to, List<string> tags, ProgressBar progressBar)
+        {
+            report.LoadData(from, to, tags, progressBar);
+        }
+
+        public BindingSource GetDetailTable(string filter)
+        {
+            return report.ApplyFilter(filter);
+        }
+
+        public DataTable GetMonthlyTable(ProgressBar progressBar)
+        {
+            return report.BuildMonthlyTable(progressBar);
+        }
+
+        public DataTable GetQuarterlyTable(ProgressBar progressBar)
+        {
+            return report.BuildQuarterlyTable(progressBar);
+        }
+
+        public DataTable GetDefaultTable(ProgressBar progressBar)
+        {
+            return report.BuildYearlyTable(progressBar);
         }
 
         /// <summary>
@@ -163,6 +195,9 @@ namespace Accounting
         public void ReleaseResources()
         {
             receipts.ClearAll();
+            if (report != null)
+                report.ReleaseTables();
+            report = null;
             ResetState();
         }
     }

@@ -60,7 +60,6 @@ namespace Categories
         /// The category switches of the four books (FormBookParams): while one is off, its book
         /// hides its category column and menus and shows only its total row.
         /// </summary>
-        public bool IsEnabled() { return Flag(42454); }
         public bool HasPermission() { return Flag(42636); }
         public bool CheckFlag() { return Flag(49446); }
         public bool SiteCategoryEnabled { get { return Flag(49426); } }
@@ -71,12 +70,6 @@ namespace Categories
         /// switch of its stock value columns.
         /// </summary>
         public bool HasRight() { return Flag(48628); }
-
-        /// <summary>
-        /// The second option, which the unit book reads as the switch of its entry filters and of
-        /// its extra amount column.
-        /// </summary>
-        public bool IsReady() { return Flag(48662); }
 
         /// <summary>
         /// Whether the unit book lists the closed flows (greyed) rather than hiding them.
@@ -103,9 +96,21 @@ namespace Categories
         const string ShowClosedKey = "showclosed";
         const string ExportTimeKey = "exporttime";
 
-        bool Flag(int key)
+        // The books' category settings (FormBookParams writes them): while one is on, that book's
+        // lists, queries and exports group their rows by category. Callers read them under these
+        // names: the cash book's (IsEnabled is also read by the fee, stock and flow queries, and
+        // reads the cash setting), the fee book's, the stock book's and the flow book's.
+        public bool IsEnabled() { return Flag(42454); }
+        public bool IsReady() { return Flag(42454); }
+        public bool j73HFxOZP3() { return Flag(42454); }
+        public bool IsSourceReady() { return Flag(42636); }
+        public bool HasPendingData() { return Flag(49446); }
+        public bool IsChecked() { return Flag(49426); }
+        public bool jOrHNvp08l() { return Flag(49426); }
+
+        bool Flag(int id)
         {
-            return bool.Parse(GetSettings()[StringTable.Get(key)]);
+            return bool.Parse(GetSettings()[StringTable.Get(id)]);
         }
 
         // The names that FormBase's column formats and its checks of typed values use for the two
@@ -114,6 +119,7 @@ namespace Categories
         public string QuanCheckFmt() { return GetFormat(); }
         public string PriceFmt() { return GetPriceFormat(); }
         public string PriceCheckFmt() { return GetPriceFormat(); }
+        public string e8jHMkUKAr() { return GetPriceFormat(); }
 
         static string DecimalsFormat(string decimals)
         {

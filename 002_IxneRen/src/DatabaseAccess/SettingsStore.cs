@@ -12,6 +12,7 @@ namespace DatabaseAccess
         const string FeeSplitterKey = "feesplitter";
         const string UnitSplitterKey = "unitsplitter";
         const string UnitFlowHeightKey = "unitflowheight";
+        const string FlowQuerySplitKey = "flowquerysplit";
         const string LogoKey = "logo";
 
         public SettingsStore(string path) : base(path)
@@ -67,6 +68,42 @@ namespace DatabaseAccess
         public bool HasHostName()
         {
             return GetSettings().ContainsKey(HostNameKey) && GetSettings()[HostNameKey].Length > 0;
+        }
+
+        /// <summary>
+        /// The height of the flow query window's period grid, or the given one until it is moved.
+        /// </summary>
+        public int GetStartIndex(int defaultValue)
+        {
+            string value;
+            return GetSettings().TryGetValue(FlowQuerySplitKey, out value) ? int.Parse(value) : defaultValue;
+        }
+
+        public void SetStartIndex(int value)
+        {
+            SetValue(FlowQuerySplitKey, value.ToString());
+        }
+
+        /// <summary>
+        /// The user's name as the end-user dialog keeps it, which the exports and reports show as
+        /// the shop.
+        /// </summary>
+        public string BuildConnectionString()
+        {
+            return GetSettings()[Resources.StringTable.Get(66102)];
+        }
+
+        /// <summary>
+        /// The folder of the settings file, with a separator at its end.
+        /// </summary>
+        public string GetDataFolderPath()
+        {
+            return System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(GetDatabasePath())) + System.IO.Path.DirectorySeparatorChar;
+        }
+
+        public string BuildFullPath()
+        {
+            return System.IO.Path.GetFullPath(GetDatabasePath());
         }
     }
 }
