@@ -129,21 +129,10 @@ namespace Tests
 
 		public void Dispose()
 		{
-			WorkspaceLauncher.CloseAllForms();
-			if (WorkspaceLauncher.MdiParentForm != null)
-				WorkspaceLauncher.MdiParentForm.Dispose();
-			WorkspaceLauncher.MdiParentForm = null;
-			DatabaseMigrator.PackageSource.Close();
+			ProgramState.Reset();
 			AppMaintenance.Worker.Close();
-			DatabaseMigrator.PackageSource = null;
-			DatabaseMigrator.DataLoader = null;
-			DatabaseMigrator.DataImporter = null;
-			DatabaseMigrator.DataReporter = null;
-			DatabaseMigrator.DataCleaner = null;
-			DatabaseMigrator.DataValidator = null;
 			AppMaintenance.Worker = null;
 			AppMaintenance.WxClient = null;
-			SQLiteConnection.ClearAllPools();
 			Directory.Delete(root, true);
 		}
 

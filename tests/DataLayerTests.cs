@@ -30,13 +30,7 @@ namespace Tests
 
 		public void Dispose()
 		{
-			if (DatabaseMigrator.PackageSource != null)
-				DatabaseMigrator.PackageSource.Close();
-			DatabaseMigrator.PackageSource = null;
-			DatabaseMigrator.DataLoader = null;
-			DatabaseMigrator.DataImporter = null;
-			DatabaseMigrator.DataValidator = null;
-			DatabaseMigrator.DataReporter = null;
+			ProgramState.Reset();
 			foreach (SQLiteConnection connection in connections)
 				connection.Dispose();
 			Directory.Delete(root, true);

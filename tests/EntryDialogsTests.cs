@@ -35,20 +35,11 @@ namespace Tests
 			WorkspaceLauncher.CashBookForm = new FormBookCashAll();
 			WorkspaceLauncher.FeeBookForm = new FormBookFeeAll();
 			WorkspaceLauncher.StockBookForm = new FormBookStockAll();
-			// A main window that another test left behind would run its timer in these dialogs.
-			if (WorkspaceLauncher.MdiParentForm != null)
-				WorkspaceLauncher.MdiParentForm.Dispose();
-			WorkspaceLauncher.MdiParentForm = null;
 		}
 
 		public void Dispose()
 		{
-			if (DatabaseMigrator.PackageSource != null)
-				DatabaseMigrator.PackageSource.Close();
-			DatabaseMigrator.PackageSource = null;
-			DatabaseMigrator.DataLoader = null;
-			DatabaseMigrator.DataValidator = null;
-			DatabaseMigrator.DataImporter = null;
+			ProgramState.Reset();
 			Directory.Delete(root, true);
 		}
 

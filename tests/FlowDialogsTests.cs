@@ -37,10 +37,6 @@ namespace Tests
 
 		public FlowDialogsTests()
 		{
-			// A main window left by another test would start its WeChat client in these dialogs'
-			// message loops.
-			if (WorkspaceLauncher.MdiParentForm != null)
-				WorkspaceLauncher.MdiParentForm.Dispose();
 			Directory.CreateDirectory(root);
 			AppMaintenance.StartupPath = root;
 			DatabaseMigrator.FileNameText = "0.00";
@@ -51,7 +47,7 @@ namespace Tests
 			{
 				create.Open();
 				Run(create, "create table settings (key text primary key, value text)");
-				Run(create, "insert into settings values ('" + S(49402) + "', '1'), ('" + S(49374) + "', '2'), ('" + S(49446) + "', 'False'), ('" + S(48842) + "', '" + S(48862) + "')");
+				Run(create, "insert into settings values ('" + S(49402) + "', '1'), ('" + S(49374) + "', '2'), ('" + S(49446) + "', 'False'), ('" + S(48842) + "', '" + S(48862) + "'), ('exporttime', '" + DateTime.Today.ToString("yyyy-MM-dd") + "')");
 				Run(create, "create table " + S(112482) + " (" + string.Join(", ", Array.ConvertAll(new[] { 12384, 16532, 41926, 101426, 120232, 14098, 14770, 56840, 49648 }, S)) + ")");
 				Run(create, "insert into " + S(112482) + " values ('u1', 'u1', '2020-01-01', 'False', 'False', '', '', '', 'Shops')");
 				Run(create, "create table ledger (" + string.Join(", ", Array.ConvertAll(new[] { 41220, 41618, 14154, 41646, 41682, 14098, 14770, 20656, 16660, 41318, 41354, 56840, 56878, 56894 }, S)) + ")");
@@ -82,6 +78,7 @@ namespace Tests
 			DatabaseMigrator.DataCleaner = new CreditLedger.LedgerService();
 			Set(DatabaseMigrator.DataCleaner, "recordStore", ledger);
 			Set(DatabaseMigrator.DataCleaner, "reportFiller", new MonthlyReports.MonthlyReportFiller(dataSet, connection));
+			// The flow book reminds of the monthly export unless the book was exported today.
 			WorkspaceLauncher.FlowBookForm = new FormBookFlowAll();
 			WorkspaceLauncher.CashBookForm = new FormBookCashAll();
 
@@ -116,12 +113,8 @@ namespace Tests
 			closer.Dispose();
 			foreach (Form form in opened)
 				form.Dispose();
-			typeof(DatabaseMigrator).GetField("transactionDepth", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
+			ProgramState.Reset();
 			AppMaintenance.Worker.Close();
-			DatabaseMigrator.PackageSource.Close();
-			DatabaseMigrator.PackageSource = null;
-			DatabaseMigrator.DataLoader = null;
-			DatabaseMigrator.DataCleaner = null;
 			Directory.Delete(root, true);
 		}
 

@@ -63,22 +63,9 @@ namespace Tests
 
 		public void Dispose()
 		{
-			// Lets a window that failed as it loaded finish closing.
-			Application.DoEvents();
 			timer.Dispose();
-			WorkspaceLauncher.CloseAllForms();
-			if (container != null)
-				container.Dispose();
-			WorkspaceLauncher.MdiParentForm = null;
-			if (DatabaseMigrator.PackageSource != null)
-				DatabaseMigrator.PackageSource.Close();
-			DatabaseMigrator.PackageSource = null;
-			DatabaseMigrator.DataLoader = null;
-			DatabaseMigrator.DataValidator = null;
-			DatabaseMigrator.DataImporter = null;
-			DatabaseMigrator.DataReporter = null;
-			DatabaseMigrator.DataCleaner = null;
-			SQLiteConnection.ClearAllPools();
+			container?.Dispose();
+			ProgramState.Reset();
 			Directory.Delete(root, true);
 		}
 

@@ -51,15 +51,7 @@ namespace Tests
 		{
 			foreach (Form form in new List<Form>(Forms()))
 				form.Dispose();
-			WorkspaceLauncher.MdiParentForm.Dispose();
-			// A write that stopped at its hidden SQL leaves its nested transaction counted.
-			typeof(DatabaseMigrator).GetField("transactionDepth", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
-			DatabaseMigrator.PackageSource.Close();
-			DatabaseMigrator.PackageSource = null;
-			DatabaseMigrator.EventStore = null;
-			DatabaseMigrator.DataLoader = null;
-			DatabaseMigrator.DataValidator = null;
-			DatabaseMigrator.DataReporter = null;
+			ProgramState.Reset();
 			Directory.Delete(root, true);
 		}
 

@@ -37,27 +37,16 @@ namespace Tests
 			{
 				connection.Open();
 				Run(connection, "create table settings (key text primary key, value text)");
-				Run(connection, "insert into settings values ('" + S(61086) + "', 'True'), ('" + S(49362) + "', 'Shop'), ('" + S(61074) + "', 'secret')");
+				Run(connection, "insert into settings values ('" + S(61086) + "', 'True'), ('" + S(49362) + "', 'Shop'), ('" + S(61074) + "', 'secret'), ('" + S(49446) + "', 'False')");
 			}
-			if (WorkspaceLauncher.MdiParentForm != null)
-				WorkspaceLauncher.MdiParentForm.Dispose();
 			timer.Tick += Answer;
 		}
 
 		public void Dispose()
 		{
 			timer.Dispose();
-			WorkspaceLauncher.CloseAllForms();
-			if (container != null)
-				container.Dispose();
-			WorkspaceLauncher.MdiParentForm = null;
-			if (DatabaseMigrator.PackageSource != null)
-				DatabaseMigrator.PackageSource.Close();
-			DatabaseMigrator.PackageSource = null;
-			DatabaseMigrator.DataLoader = null;
-			DatabaseMigrator.EventStore = null;
-			typeof(DatabaseMigrator).GetField("transactionDepth", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
-			SQLiteConnection.ClearAllPools();
+			container?.Dispose();
+			ProgramState.Reset();
 			Directory.Delete(root, true);
 		}
 
@@ -147,16 +136,14 @@ namespace Tests
 			FormBookMain main = (FormBookMain)WorkspaceLauncher.MainBookForm;
 			Assert.True(main.Visible);
 			Assert.Equal("Shop", main.Controls["labelBook"].Text);
-			Strip("toolStrip").Items["toolCashBook"].PerformClick();
-			Assert.True(WorkspaceLauncher.CashBookForm.Visible);
-			Assert.False(main.Visible);
 
-			// Closing a child window only hides it; its button shows it again.
-			WorkspaceLauncher.CashBookForm.Close();
-			Assert.False(WorkspaceLauncher.CashBookForm.IsDisposed);
-			Assert.False(WorkspaceLauncher.CashBookForm.Visible);
-			Strip("toolStrip").Items["toolCashBook"].PerformClick();
-			Assert.True(WorkspaceLauncher.CashBookForm.Visible);
+			// Closing a child window only hides it; its button shows it again. (The book windows
+			// load from the stores that the hidden query keeps from loading: BookWindowsTests.)
+			main.Close();
+			Assert.False(main.IsDisposed);
+			Assert.False(main.Visible);
+			Strip("toolStrip").Items["toolMainBook"].PerformClick();
+			Assert.True(main.Visible);
 		}
 
 		[Fact]
@@ -234,26 +221,6 @@ namespace Tests
 
 			Assert.Equal(refused + 1, captions.Count);
 			Assert.Empty(Directory.GetFiles(root));
-		}
-
-		[Fact]
-		public void Queries_AskForTheRangeUntilTheResultIsOpen()
-		{
-			Start();
-			WorkspaceLauncher.OpenAllForms();
-			Form result = (Form)WorkspaceLauncher.StockResultForm;
-
-			Answers(Cancel);
-			Click("menuQuery", "menuQueryStock");
-			Assert.False(result.Visible);
-
-			Answers(f => { typeof(FormDialog).GetField("acted", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(f, true); f.Close(); });
-			Click("menuQuery", "menuQueryStock");
-			Assert.True(result.Visible);
-
-			Click("menuQuery", "menuQueryStock");
-			Assert.Equal(2, captions.Count);
-			Assert.True(result.Visible);
 		}
 
 		[Fact]

@@ -36,8 +36,7 @@ namespace Tests
 				form.Dispose();
 			AppMaintenance.WxClient = new Integration.WxApi();
 			AppMaintenance.Worker = null;
-			DatabaseMigrator.DataLoader = null;
-			SQLiteConnection.ClearAllPools();
+			ProgramState.Reset();
 			Directory.Delete(root, true);
 		}
 
