@@ -254,8 +254,13 @@ namespace Tests
 		public void Statement_SavesTheFormatAndStopsAtTheUnitsHiddenUpdate()
 		{
 			Entry("e1", DateTime.Today.ToString("yyyy-MM-dd"), S(14098), "5.00", "");
-			FormFlowStatement form = Open(new FormFlowStatement("u1"));
-			Assert.Equal(new DateTime(DateTime.Today.Year, 1, 1), Get<DateTimePicker>(form, "dateTimePickerStart").Value);
+			FormFlowStatement form = new FormFlowStatement("u1");
+			// The range that the load sets; under Mono the range button that then takes the focus
+			// is checked and sets its own.
+			DateTime start = DateTime.MinValue;
+			form.Load += delegate { start = Get<DateTimePicker>(form, "dateTimePickerStart").Value; };
+			Open(form);
+			Assert.Equal(new DateTime(DateTime.Today.Year, 1, 1), start);
 			Get<RadioButton>(form, "radioButtonHtmlJpeg").Checked = true;
 
 			SQLiteException e = Assert.Throws<SQLiteException>(() => Click(form, "buttonOK"));
