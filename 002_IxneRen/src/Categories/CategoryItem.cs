@@ -1,3 +1,4 @@
+using System;
 using Resources;
 
 namespace Categories
@@ -7,7 +8,7 @@ namespace Categories
     /// YArhMslnBbad11LbURA.CategoryItem and reads it under this name and as
     /// Configuration.ConfigDictionaryProvider; all three are this one object.
     /// </summary>
-    class CategoryItem : Configuration.ConfigDictionaryProvider
+    partial class CategoryItem : Configuration.ConfigDictionaryProvider
     {
         public CategoryItem(string path) : base(path)
         {
@@ -55,12 +56,70 @@ namespace Categories
             return bool.Parse(GetSettings()[StringTable.Get(43460)]);
         }
 
+        /// <summary>
+        /// The category switches of the four books (FormBookParams): while one is off, its book
+        /// hides its category column and menus and shows only its total row.
+        /// </summary>
+        public bool HasPermission() { return Flag(42636); }
+        public bool CheckFlag() { return Flag(49446); }
+        public bool SiteCategoryEnabled { get { return Flag(49426); } }
+        public bool GetState() { return SiteCategoryEnabled; }
+
+        /// <summary>
+        /// The first of the book's options (FormBookParams), which the goods book reads as the
+        /// switch of its stock value columns.
+        /// </summary>
+        public bool HasRight() { return Flag(48628); }
+
+        /// <summary>
+        /// Whether the unit book lists the closed flows (greyed) rather than hiding them.
+        /// </summary>
+        public bool ShowClosedFlows
+        {
+            get { return GetSettings().ContainsKey(ShowClosedKey) && bool.Parse(GetSettings()[ShowClosedKey]); }
+            set { SetValue(ShowClosedKey, value.ToString()); }
+        }
+
+        public void SetEnabled(bool value) { ShowClosedFlows = value; }
+
+        /// <summary>
+        /// The day of the book's last export, which the unit book's monthly reminder reads.
+        /// </summary>
+        public DateTime ExportTime
+        {
+            get { return GetSettings().ContainsKey(ExportTimeKey) ? DateTime.Parse(GetSettings()[ExportTimeKey]) : DateTime.MinValue; }
+        }
+
+        public DateTime GetDate() { return ExportTime; }
+        public void Refresh() { Save(); }
+
+        const string ShowClosedKey = "showclosed";
+        const string ExportTimeKey = "exporttime";
+
+        // The books' category settings (FormBookParams writes them): while one is on, that book's
+        // lists, queries and exports group their rows by category. Callers read them under these
+        // names: the cash book's (IsEnabled is also read by the fee, stock and flow queries, and
+        // reads the cash setting), the fee book's, the stock book's and the flow book's.
+        public bool IsEnabled() { return Flag(42454); }
+        public bool IsReady() { return Flag(42454); }
+        public bool j73HFxOZP3() { return Flag(42454); }
+        public bool IsSourceReady() { return Flag(42636); }
+        public bool HasPendingData() { return Flag(49446); }
+        public bool IsChecked() { return Flag(49426); }
+        public bool jOrHNvp08l() { return Flag(49426); }
+
+        bool Flag(int id)
+        {
+            return bool.Parse(GetSettings()[StringTable.Get(id)]);
+        }
+
         // The names that FormBase's column formats and its checks of typed values use for the two
         // formats.
         public string QuanFmt() { return GetFormat(); }
         public string QuanCheckFmt() { return GetFormat(); }
         public string PriceFmt() { return GetPriceFormat(); }
         public string PriceCheckFmt() { return GetPriceFormat(); }
+        public string e8jHMkUKAr() { return GetPriceFormat(); }
 
         static string DecimalsFormat(string decimals)
         {
@@ -76,6 +135,19 @@ namespace YArhMslnBbad11LbURA
     {
         public CategoryItem(string path) : base(path)
         {
+        }
+
+        // The book's category settings of the fee classes, the cash accounts, the goods and the
+        // trading units, and the stock warning setting, under the names that the entry dialogs use.
+        public bool HGdH9KWPxf() { return IsOn(42636); }
+        public bool j73HFxOZP3() { return IsOn(42454); }
+        public bool SFZHto4wee() { return IsOn(49446); }
+        public bool CanEdit() { return IsOn(49426); }
+        public bool Rt5HixTff5() { return IsStockWarningEnabled(); }
+
+        bool IsOn(int setting)
+        {
+            return bool.Parse(GetSettings()[StringTable.Get(setting)]);
         }
     }
 }

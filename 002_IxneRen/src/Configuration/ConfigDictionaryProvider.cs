@@ -34,6 +34,14 @@ namespace Configuration
             builder.FailIfMissing = true;
             connection = new SQLiteConnection(builder.ConnectionString);
             connection.Open();
+            Reset();
+        }
+
+        /// <summary>
+        /// Reads the settings again, dropping changes that were not written.
+        /// </summary>
+        public void Reset()
+        {
             settings = new Dictionary<string, string>();
             using (SQLiteCommand command = connection.CreateCommand())
             {
@@ -61,8 +69,13 @@ namespace Configuration
             return settings;
         }
 
-        // The name that the main window and the dialogs use for the same dictionary.
+        // The names that the main window and the dialogs use for the same dictionary.
         public Dictionary<string, string> GetValues()
+        {
+            return settings;
+        }
+
+        public Dictionary<string, string> GetAll()
         {
             return settings;
         }

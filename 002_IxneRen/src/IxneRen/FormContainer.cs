@@ -131,6 +131,28 @@ namespace IxneRen
 
 
         /// <summary>
+        /// The flow query window loads its lists from a query, so the first time it is asked
+        /// for a range; after that it keeps its lists and is queried again from its own button.
+        /// </summary>
+        private void MenuQueryFlow_Click(object sender, EventArgs e)
+        {
+            FormQueryFlow flowForm = (FormQueryFlow)WorkspaceLauncher.FlowQueryForm;
+            if (!flowForm.Created)
+            {
+                FormQueryFlowInput inputForm = new FormQueryFlowInput();
+                ShowModal(inputForm);
+                if (!IsDialogOk(inputForm))
+                {
+                    return;
+                }
+                flowForm.SetOptionRange(inputForm.GetStartDate(), inputForm.GetEndDate(), inputForm.GetSelectedUnits(), inputForm.QueryMargin());
+            }
+            PrepareWorkspace(null);
+            ShowChildForm(flowForm);
+        }
+
+
+        /// <summary>
         /// The start, once the window shows: lists the books, opens the first one with the status
         /// strip's bar showing its load, then opens the child windows and shows the book's first one.
         /// </summary>
@@ -142,6 +164,8 @@ namespace IxneRen
             WorkspaceLauncher.OpenAllForms();
             PrepareWorkspace(null);
             ShowChildForm(WorkspaceLauncher.MainBookForm);
+            ((Brarafen.WxApi)AppMaintenance.WxClient).DogWatchingCb += OnClientFinished;
+            TrigTimer();
         }
 
 
@@ -176,6 +200,12 @@ namespace IxneRen
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void TrigTimer()
         {
+            // The status strip counts what the warning window lists: the due reminders, then the
+            // goods, payments and accounts to look at. The reminders are the last part of a book
+            // that loads, so before that there is nothing to count.
+            if (DatabaseMigrator.EventStore != null)
+                statusLabel.Text = string.Format("提醒 {0}，风险报警 {1}", DatabaseMigrator.EventStore.GetDueEventCount(),
+                    DatabaseMigrator.DataReporter.GetItemCodes().Count + DatabaseMigrator.DataValidator.GetShortageList().Count + DatabaseMigrator.DataValidator.GetExceptionList().Count);
             SetTimerEnabled(mtoYfdcwCN, true);
         }
 

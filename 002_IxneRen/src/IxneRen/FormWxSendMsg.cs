@@ -34,6 +34,17 @@ namespace IxneRen
         private System.Windows.Forms.TextBox textBox_freeText;
         private System.Windows.Forms.Button button_send;
 
+        /// <summary>
+        /// Sends the picture at picServerPath; imgFilename is the setting under which the
+        /// picture's last recipient is kept.
+        /// </summary>
+        public FormWxSendMsg(string imgFilename, string picServerPath)
+        {
+            this._imgFilename = imgFilename;
+            this._picServerPath = picServerPath;
+            InitializeComponent();
+        }
+
         private void button_cancel_Click(object sender, System.EventArgs e)
         {
             // Marks the close as started by the user, not by the code.
@@ -140,8 +151,8 @@ namespace IxneRen
                     this.comboBox_to.DataSource = contacts;
                     this.comboBox_to.DisplayMember = Resources.StringTable.umiMnrVVBZ(104654);
                     this.comboBox_to.ValueMember = Resources.StringTable.umiMnrVVBZ(104674);
-                    // Selection is cleared before the text is matched so the Sorted list doesn't
-                    // select its first entry by itself.
+                    // Selection is cleared before the text is matched so the bound list doesn't
+                    // keep the first entry that binding selects.
                     this.comboBox_to.SelectedItem = null;
                     // The saved recipient is a nickname; FindString matches by prefix, and an
                     // unknown name leaves the box empty instead of showing a stale value.
@@ -335,7 +346,6 @@ namespace IxneRen
             this.comboBox_to.Location = new System.Drawing.Point(191, 435);
             this.comboBox_to.Name = Resources.StringTable.umiMnrVVBZ(105146);
             this.comboBox_to.Size = new System.Drawing.Size(177, 28);
-            this.comboBox_to.Sorted = true;
             this.comboBox_to.TabIndex = 12;
             // 
             // label_error
