@@ -1,13 +1,12 @@
-// TEMPORARY stand-ins for windows and classes of later issues that are not yet in the build. The
-// start (FormContainer, WorkspaceLauncher) creates and shows them and the data layer refreshes
-// them; each holds only the members that the code in the build calls, and does nothing.
-// Delete each stand-in when its real class comes into the build, and this file with the last.
+// Stand-in for FormChild.ShowBill, the bill viewer that the book windows and the flow dialogs call
+// after saving an entry. The bills are the report files that ReportExport.ReportBuilder writes, but
+// nothing in these sources says which of its reports belongs to each kind of bill, so it does nothing
+// until that is known.
 using System;
 using System.Collections.Generic;
 
 namespace IxneRen
 {
-
 	public partial class FormChild
 	{
 		public static void ShowBill(string id) { }
