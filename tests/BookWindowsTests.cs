@@ -14,6 +14,8 @@ using Xunit;
 
 // The windows and the book are process-wide state, shared with the other test classes.
 
+using static Tests.TestSupport;
+
 namespace Tests
 {
 	// The four book windows on a small book. Its stores are loaded as DataLayerTests does (their own
@@ -25,8 +27,6 @@ namespace Tests
 		readonly DataSet dataSet = new DataSet();
 		readonly SQLiteConnection connection;
 		readonly Data2.StoreHub hub = new Data2.StoreHub();
-
-		static string S(int id) { return Resources.StringTable.Get(id); }
 
 		public BookWindowsTests()
 		{
@@ -148,31 +148,6 @@ namespace Tests
 				foreach (string statement in sql)
 					Run(c, statement);
 			}
-		}
-
-		static void Run(SQLiteConnection c, string sql)
-		{
-			using (var command = c.CreateCommand())
-			{
-				command.CommandText = sql;
-				command.ExecuteNonQuery();
-			}
-		}
-
-		static void Set(object target, string field, object value)
-		{
-			Type type = target.GetType();
-			while (type.GetField(field, BindingFlags.NonPublic | BindingFlags.Instance) == null)
-				type = type.BaseType;
-			type.GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(target, value);
-		}
-
-		static T Get<T>(object target, string field)
-		{
-			Type type = target.GetType();
-			while (type.GetField(field, BindingFlags.NonPublic | BindingFlags.Instance) == null)
-				type = type.BaseType;
-			return (T)type.GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
 		}
 
 		// A category table of the program, whose own table cannot be built here: its column type

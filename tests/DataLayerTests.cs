@@ -9,6 +9,8 @@ using DatabaseUpdater;
 using StartupMaintenance;
 using Xunit;
 
+using static Tests.TestSupport;
+
 namespace Tests
 {
 	// The book's SQL, column names and formats come from the string table, whose text is not in
@@ -36,11 +38,6 @@ namespace Tests
 			Directory.Delete(root, true);
 		}
 
-		static string S(int id)
-		{
-			return Resources.StringTable.Get(id);
-		}
-
 		// A book file: its settings, then any other tables.
 		string MakeBook(string path, Dictionary<string, string> settings, params string[] sql)
 		{
@@ -55,15 +52,6 @@ namespace Tests
 					Run(connection, statement);
 			}
 			return path;
-		}
-
-		static void Run(SQLiteConnection connection, string sql)
-		{
-			using (SQLiteCommand command = connection.CreateCommand())
-			{
-				command.CommandText = sql;
-				command.ExecuteNonQuery();
-			}
 		}
 
 		static long Count(SQLiteConnection connection, string table)
@@ -82,14 +70,6 @@ namespace Tests
 			DatabaseMigrator.PackageSource = new YArhMslnBbad11LbURA.CategoryItem(path);
 			DatabaseMigrator.PackageSource.Open();
 			return DatabaseMigrator.PackageSource.GetConnection();
-		}
-
-		static void Set(object target, string field, object value)
-		{
-			Type type = target.GetType();
-			while (type.GetField(field, BindingFlags.NonPublic | BindingFlags.Instance) == null)
-				type = type.BaseType;
-			type.GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(target, value);
 		}
 
 		// Fills a per-key table of a DataSetCache store as its hidden load query would.

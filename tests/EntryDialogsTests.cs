@@ -13,6 +13,8 @@ using Xunit;
 
 // The window tests share the program's static state (the open book, its stores, the book windows).
 
+using static Tests.TestSupport;
+
 namespace Tests
 {
 	// The entry dialogs, each built through the constructor that its caller uses and shown modally
@@ -43,11 +45,6 @@ namespace Tests
 			Directory.Delete(root, true);
 		}
 
-		static string S(int id)
-		{
-			return Resources.StringTable.Get(id);
-		}
-
 		// Opens a book with these tables as the program does: two decimals, every category setting
 		// off.
 		void OpenBook(params string[] sql)
@@ -67,24 +64,6 @@ namespace Tests
 			}
 			Assert.Throws<SQLiteException>(() => DatabaseMigrator.RunSynchronization(path, new ProgressBar(), 70));
 			connection = DatabaseMigrator.Connection();
-		}
-
-		static FieldInfo Field(object target, string name)
-		{
-			Type type = target.GetType();
-			while (type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance) == null)
-				type = type.BaseType;
-			return type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance);
-		}
-
-		static void Set(object target, string field, object value)
-		{
-			Field(target, field).SetValue(target, value);
-		}
-
-		static T Get<T>(object target, string field)
-		{
-			return (T)Field(target, field).GetValue(target);
 		}
 
 		// Clicks the button as the user does, whether or not the window has the focus yet.

@@ -15,6 +15,8 @@ using Xunit;
 
 // The tests share the program's static book and windows, so they run one at a time.
 
+using static Tests.TestSupport;
+
 namespace Tests
 {
 	// The flow dialogs on a book of one trading unit "u1" (closed up to 2020-01-01) whose ledger
@@ -29,11 +31,6 @@ namespace Tests
 		readonly List<string> messages = new List<string>();
 		readonly System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 50 };
 		readonly List<Form> opened = new List<Form>();
-
-		static string S(int id)
-		{
-			return Resources.StringTable.Get(id);
-		}
 
 		public FlowDialogsTests()
 		{
@@ -118,15 +115,6 @@ namespace Tests
 			Directory.Delete(root, true);
 		}
 
-		static void Run(SQLiteConnection connection, string sql)
-		{
-			using (SQLiteCommand command = connection.CreateCommand())
-			{
-				command.CommandText = sql;
-				command.ExecuteNonQuery();
-			}
-		}
-
 		object Scalar(string sql)
 		{
 			using (SQLiteCommand command = connection.CreateCommand())
@@ -134,23 +122,6 @@ namespace Tests
 				command.CommandText = sql;
 				return command.ExecuteScalar();
 			}
-		}
-
-		static FieldInfo FieldOf(Type type, string name)
-		{
-			while (type.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance) == null)
-				type = type.BaseType;
-			return type.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
-		}
-
-		static void Set(object target, string field, object value)
-		{
-			FieldOf(target.GetType(), field).SetValue(target, value);
-		}
-
-		static T Get<T>(object target, string field)
-		{
-			return (T)FieldOf(target.GetType(), field).GetValue(target);
 		}
 
 		// Shows the dialog as its caller would and waits for its Load to run.

@@ -18,6 +18,8 @@ using Xunit;
 
 // The windows and the book live in static fields, so the tests run one at a time.
 
+using static Tests.TestSupport;
+
 namespace Tests
 {
 	// The queries from the main window and the exports from the grids of the book windows. The book
@@ -68,36 +70,6 @@ namespace Tests
 			container?.Dispose();
 			ProgramState.Reset();
 			Directory.Delete(root, true);
-		}
-
-		static string S(int id)
-		{
-			return Resources.StringTable.Get(id);
-		}
-
-		static void Run(SQLiteConnection connection, string sql)
-		{
-			using (SQLiteCommand command = connection.CreateCommand())
-			{
-				command.CommandText = sql;
-				command.ExecuteNonQuery();
-			}
-		}
-
-		static void Set(object target, string field, object value)
-		{
-			Type type = target.GetType();
-			while (type.GetField(field, BindingFlags.NonPublic | BindingFlags.Instance) == null)
-				type = type.BaseType;
-			type.GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(target, value);
-		}
-
-		static T Get<T>(object target, string field)
-		{
-			Type type = target.GetType();
-			while (type.GetField(field, BindingFlags.NonPublic | BindingFlags.Instance) == null)
-				type = type.BaseType;
-			return (T)type.GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
 		}
 
 		// Answers the top modal window with the next answer.

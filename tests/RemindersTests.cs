@@ -13,6 +13,8 @@ using Xunit;
 
 // The windows and the book are static state of the program, so the tests run one at a time.
 
+using static Tests.TestSupport;
+
 namespace Tests
 {
 	// A book whose load stops at its first hidden query, as every book here does, with the reminder
@@ -55,11 +57,6 @@ namespace Tests
 			Directory.Delete(root, true);
 		}
 
-		internal static string S(int id)
-		{
-			return Resources.StringTable.Get(id);
-		}
-
 		internal static void Run(string path, params string[] sql)
 		{
 			using (SQLiteConnection connection = new SQLiteConnection("Data Source=" + path))
@@ -69,14 +66,6 @@ namespace Tests
 					using (SQLiteCommand command = new SQLiteCommand(statement, connection))
 						command.ExecuteNonQuery();
 			}
-		}
-
-		internal static T Get<T>(object owner, string field)
-		{
-			Type type = owner.GetType();
-			while (type.GetField(field, BindingFlags.NonPublic | BindingFlags.Instance) == null)
-				type = type.BaseType;
-			return (T)type.GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
 		}
 
 		internal static IEnumerable<Form> Forms()

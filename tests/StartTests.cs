@@ -14,6 +14,8 @@ using Xunit;
 
 // The windows and the book live in static fields, so the tests run one at a time.
 
+using static Tests.TestSupport;
+
 namespace Tests
 {
 	// The start and the main window's menu. A book in the books folder stops loading at its first
@@ -48,20 +50,6 @@ namespace Tests
 			container?.Dispose();
 			ProgramState.Reset();
 			Directory.Delete(root, true);
-		}
-
-		static string S(int id)
-		{
-			return Resources.StringTable.Get(id);
-		}
-
-		static void Run(SQLiteConnection connection, string sql)
-		{
-			using (SQLiteCommand command = connection.CreateCommand())
-			{
-				command.CommandText = sql;
-				command.ExecuteNonQuery();
-			}
 		}
 
 		// Answers the top modal window with the next answer.

@@ -13,6 +13,7 @@ using IxneRen;
 using StartupMaintenance;
 using Xunit;
 using static Tests.RemindersTests;
+using static Tests.TestSupport;
 
 namespace Tests
 {

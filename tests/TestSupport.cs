@@ -1,0 +1,44 @@
+using System;
+using System.Data.SQLite;
+using System.Reflection;
+
+namespace Tests
+{
+	// What the test classes share: the string-table stand-in's text, plain SQL on a test book, and
+	// the program's own fields, reached through the first class up the hierarchy that declares them.
+	static class TestSupport
+	{
+		public static string S(int id)
+		{
+			return Resources.StringTable.Get(id);
+		}
+
+		public static void Run(SQLiteConnection connection, string sql)
+		{
+			using (SQLiteCommand command = connection.CreateCommand())
+			{
+				command.CommandText = sql;
+				command.ExecuteNonQuery();
+			}
+		}
+
+		static FieldInfo Field(object target, string name)
+		{
+			const BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
+			Type type = target.GetType();
+			while (type.GetField(name, flags) == null)
+				type = type.BaseType;
+			return type.GetField(name, flags);
+		}
+
+		public static void Set(object target, string field, object value)
+		{
+			Field(target, field).SetValue(target, value);
+		}
+
+		public static T Get<T>(object target, string field)
+		{
+			return (T)Field(target, field).GetValue(target);
+		}
+	}
+}
