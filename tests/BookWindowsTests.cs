@@ -51,8 +51,8 @@ namespace Tests
 				"insert into " + S(117754) + " values ('g1', 'g1', 'Bolt', 'M6', 'pc', '1', '2', '', '', '', 'Parts'), ('g2', 'g2', 'Nut', 'M6', 'pc', '1', '2', '', '', '', 'Parts')",
 				string.Format("create table stock ({0}, {1}, {2}, {3}, {4}, {5}, {6}, {7}, {8}, {9}, {10}, {11}, {12}, {13}, {14})", S(41220), S(14154), S(41646), S(15508), S(41806), S(41818), S(16660), S(41762), S(63580), S(20656), S(41682), S(41318), S(41886), S(16548), S(41354)),
 				"insert into stock values ('" + S(41774) + "s1', '2024-01-01', '1', 'g1', '10', '', '50', '', '', '', '', '', '5', '', ''), ('" + S(41774) + "s2', '2024-01-05', '1', 'g1', '', '4', '20', '', '', '', '', '', '5', '', ''), ('" + S(41774) + "s3', '2024-01-06', '1', 'g2', '3', '', '9', '', '', '', '', '', '3', '', '')",
-				string.Format("create table {0} ({1}, {2}, {3}, {4}, {5}, {6}, {7}, {8})", S(112482), S(12384), S(16532), S(49648), S(14098), S(14770), S(56840), S(120232), S(101426)),
-				"insert into " + S(112482) + " values ('u1', 'Acme', 'Trade', '', '', '', 'False', 'False'), ('u2', 'Bolt Co', 'Trade', '', '', '', 'False', 'False')",
+				string.Format("create table {0} ({1}, {2}, {3}, {4}, {5}, {6}, {7}, {8}, {9}, {10}, {11}, {12})", S(112482), S(12384), S(16532), S(49648), S(14098), S(14770), S(56840), S(120232), S(101426), S(102184), S(71082), S(102878), S(71070)),
+				"insert into " + S(112482) + " values ('u1', 'Acme', 'Trade', '', '', '', 'False', 'False', '', '', '', ''), ('u2', 'Bolt Co', 'Trade', '', '', '', 'False', 'False', '', '', '', '')",
 				// The unit book shows the ledger's S17846 column while the book's cash setting (S42454) is on.
 				string.Format("create table ledger ({0}, {1}, {2}, {3}, {4}, {5}, {6}, {7}, {8}, {9}, {10}, {11}, {12}, {13})", S(41220), S(14154), S(41646), S(41618), S(41682), S(20656), S(14770), S(56878), S(14098), S(56894), S(56840), S(41580), S(22346), S(17846)),
 				"insert into ledger values ('" + S(54066) + "c1', '2024-01-02', '1', 'u1', '', '', '100', '100', '', '', '100', '', 'False', ''), ('" + S(54066) + "c2', '2024-01-09', '1', 'u1', '', '', '', '', '40', '40', '60', '', 'False', ''), ('" + S(41538) + "b1', '2024-01-09', '1', 'u2', '', '', '5', '5', '', '', '5', '', 'False', '')",
@@ -63,9 +63,7 @@ namespace Tests
 				"insert into " + S(112390) + " values ('IO_1', '2024-01-01', '1', 'acc', '100', '', '', '', 'IO_1', '2024-01-01', '', '', '', '100', '', '', ''), ('IO_2', '2024-01-05', '1', 'acc', '', '30', '', '', 'IO_2', '2024-01-05', '', '', '', '', '30', '', '')",
 				"insert into " + fee + " values ('" + S(54114) + "e1', '2024-01-02', '1', 'f1', '12.50', '', '', '', ''), ('" + S(54114) + "e2', '2024-01-03', '1', 'f1', '7.50', '', '', '', ''), ('" + S(54114) + "e3', '2024-01-04', '1', 'f2', '8.00', '', '', '', '')");
 			Make(root + "settings.db", new Dictionary<string, string> {
-				{ "cashsplitter", "200" }, { "feesplitter", "200" }, { S(63604), "200" }, { "unitsplitter", "200" }, { "unitflowheight", "100" }, { "preview", "False" } });
-			AppMaintenance.Worker = new DatabaseAccess.SettingsStore(root + "settings.db");
-			AppMaintenance.Worker.Open();
+				{ "cashsplitter", "200" }, { "feesplitter", "200" }, { S(63604), "200" }, { "unitsplitter", "200" }, { "unitflowheight", "100" }, { "preview", "False" }, { S(66102), "My shop" } });
 			AppMaintenance.WxClient = new Integration.WxApi();
 
 			// The main window opens the book as it shows; its load stops at the first hidden query,
@@ -101,6 +99,7 @@ namespace Tests
 			var units = new Records.RecordStore();
 			units.LoadTable(connection, dataSet, S(112482), "select * from " + S(112482));
 			Set(hub, "settingsStore", units);
+			Set(units, "idsByPath", new Dictionary<string, string> { { "Acme", "u1" }, { "Bolt Co", "u2" } });
 			Set(hub, "siteCategories", Categories(typeof(BookFlow.Categories.CategoryTable), S(112482), S(16532), S(14770), S(14098), S(56840)));
 			var ledger = new CreditLedger.LedgerService();
 			DatabaseMigrator.DataCleaner = ledger;
@@ -131,8 +130,6 @@ namespace Tests
 		public void Dispose()
 		{
 			ProgramState.Reset();
-			AppMaintenance.Worker.Close();
-			AppMaintenance.Worker = null;
 			AppMaintenance.WxClient = null;
 			Directory.Delete(root, true);
 		}
@@ -393,6 +390,27 @@ namespace Tests
 			List<string> refused = Answer(bill.PerformClick);
 			Assert.Single(refused);
 			Assert.NotEqual("FormFlowBill", refused[0]);
+		}
+	
+		[Fact]
+		public void UnitBook_ViewBillBuildsTheReportOfTheFlowsKindInTheUnitsFolder()
+		{
+			OpenFromMainWindow("toolFlowBook");
+			FormBookFlowAll book = WorkspaceLauncher.FlowBookForm;
+			DataGridView flows = Get<DataGridView>(book, "SummaryGrid");
+			ToolStripItem view = Get<ToolStripMenuItem>(book, "viewBillMenuItem");
+			flows.CurrentCell = flows.Rows[1].Cells[S(14154)];
+
+			// The bill is opened last, which needs a viewer that this machine lacks.
+			Assert.Throws<System.ComponentModel.Win32Exception>(() => view.PerformClick());
+			FormChild.DoFundaSelectWithName(Get<DataGridView>(book, "DetailGrid"), "Bolt Co");
+			Assert.Throws<System.ComponentModel.Win32Exception>(() => view.PerformClick());
+
+			// A cash flow's bill is its receipt (the detail report), a bill's the account listing.
+			string receipt = root + S(23814) + "Acme" + S(23830) + "2024-01-09" + S(8944) + S(14110) + S(8944) + S(54066) + "c2" + S(14162);
+			Assert.Equal("S37594", File.ReadAllText(receipt).Trim());
+			string listing = root + S(23814) + "Bolt Co" + S(23830) + "2024-01-09" + S(20624) + S(41538) + "b1" + S(14162);
+			Assert.Equal("S24880", File.ReadAllText(listing).Trim());
 		}
 	}
 }

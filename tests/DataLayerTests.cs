@@ -396,12 +396,12 @@ namespace Tests
 		}
 
 		[Fact]
-		public void Ledger_SumsAUnitsEntriesWithinADateRange()
+		public void Ledger_SumsAUnitsEntriesWithinADateRangeAndThoseABillCovers()
 		{
 			DataSet dataSet = new DataSet();
 			SQLiteConnection connection = OpenBook(new Dictionary<string, string>(),
 				string.Format("create table ledger ({0}, {1}, {2}, {3}, {4}, {5}, {6})", S(41220), S(14154), S(41646), S(41618), S(14098), S(14770), S(20656)),
-				"insert into ledger values ('l1', '2024-01-01', '1', 'u1', '100', '', ''), ('l2', '2024-01-10', '1', 'u1', '', '40', ''), ('l3', '2024-02-01', '1', 'u1', '15', '', '')");
+				"insert into ledger values ('l1', '2024-01-01', '1', 'u1', '100', '', ''), ('" + S(41538) + "b0', '2024-01-05', '1', 'u1', '', '', ''), ('l2', '2024-01-10', '1', 'u1', '', '40', ''), ('" + S(41538) + "b1', '2024-01-31', '1', 'u1', '', '', ''), ('l3', '2024-02-01', '1', 'u1', '15', '', '')");
 			CreditLedger.SqliteRecordStore store = new CreditLedger.SqliteRecordStore();
 			store.Initialize(connection, dataSet, "ledger");
 			store.RefreshRecordByKey("u1");
@@ -414,12 +414,17 @@ namespace Tests
 
 			Assert.Equal("-60.00", balance);
 			Assert.Equal(new[] { 100m, 40m }, new[] { debit, credit });
-			Assert.Equal(new List<string> { "l1", "l2" }, keys);
-			Assert.Equal("l2", ledger.GetRowForDate("u1", new DateTime(2024, 1, 31))[S(41220)]);
+			Assert.Equal(new List<string> { "l1", S(41538) + "b0", "l2", S(41538) + "b1" }, keys);
+			Assert.Equal("l2", ledger.GetRowForDate("u1", new DateTime(2024, 1, 30))[S(41220)]);
 			Assert.Null(ledger.GetRowForDate("u1", new DateTime(2023, 12, 31)));
 			Assert.True(ledger.HasEntriesInRange("u1", new DateTime(2024, 1, 15), new DateTime(2024, 2, 15)));
 			Assert.False(ledger.HasEntriesInRange("u1", new DateTime(2024, 3, 1), new DateTime(2024, 3, 31)));
 			Assert.Equal("l3", ledger.ReadRecordByCode("u1")[S(41220)]);
+			// A bill covers its unit's entries after the bill before it.
+			Assert.Equal("40.00", ledger.GetCashSummary(S(41538) + "b1", ref debit, ref credit, out keys));
+			Assert.Equal(new List<string> { "l2" }, keys);
+			Assert.Equal("-100.00", ledger.GetCashSummary(S(41538) + "b0", ref debit, ref credit, out keys));
+			Assert.Equal(new List<string> { "l1" }, keys);
 		}
 
 		[Fact]

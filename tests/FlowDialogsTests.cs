@@ -111,7 +111,6 @@ namespace Tests
 			foreach (Form form in opened)
 				form.Dispose();
 			ProgramState.Reset();
-			AppMaintenance.Worker.Close();
 			Directory.Delete(root, true);
 		}
 

@@ -32,6 +32,8 @@ namespace Tests
 			DatabaseMigrator.DataReporter = null;
 			DatabaseMigrator.DataCleaner = null;
 			DatabaseMigrator.EventStore = null;
+			StartupMaintenance.AppMaintenance.Worker?.Close();
+			StartupMaintenance.AppMaintenance.Worker = null;
 			// A write that stopped at its hidden SQL leaves its nested transaction counted.
 			typeof(DatabaseMigrator).GetField("transactionDepth", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
 			SQLiteConnection.ClearAllPools();

@@ -110,6 +110,7 @@ namespace Tests
 		// The start as Main runs it, up to the book's first hidden query, then the child windows.
 		void Start()
 		{
+			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "settings.db"), root + "settings.db");
 			container = new FormContainer();
 			WorkspaceLauncher.MdiParentForm = container;
 			Assert.Throws<SQLiteException>(() => container.Show());

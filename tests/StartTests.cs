@@ -41,6 +41,8 @@ namespace Tests
 				Run(connection, "create table settings (key text primary key, value text)");
 				Run(connection, "insert into settings values ('" + S(61086) + "', 'True'), ('" + S(49362) + "', 'Shop'), ('" + S(61074) + "', 'secret'), ('" + S(49446) + "', 'False')");
 			}
+			// The program's settings file as it ships beside the program.
+			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "settings.db"), root + "settings.db");
 			timer.Tick += Answer;
 		}
 
@@ -109,6 +111,8 @@ namespace Tests
 
 			Assert.Equal(14, ((ToolStripProgressBar)Strip("statusStrip").Items["progressBar"]).Value);
 			Assert.Equal("Shop", DatabaseMigrator.GetSourcePath());
+			Assert.Equal(root + "settings.db", AppMaintenance.Worker.GetDatabasePath());
+			Assert.Equal(286, AppMaintenance.Worker.GetWaitInterval());
 			Assert.Null(WorkspaceLauncher.OpenForms);
 			Assert.True(container.IsMdiContainer);
 			Assert.Same(Strip("menuStrip"), container.MainMenuStrip);
@@ -161,6 +165,7 @@ namespace Tests
 			Assert.True(cash.IsDisposed);
 			Assert.Null(WorkspaceLauncher.OpenForms);
 			Assert.Null(DatabaseMigrator.PackageSource);
+			Assert.Null(AppMaintenance.Worker.GetConnection());
 			string backup = root + S(66364) + S(23830) + "Shop" + S(105714) + DateTime.Today.Day + S(105730);
 			Assert.Equal(File.ReadAllBytes(book), File.ReadAllBytes(backup));
 		}
@@ -208,7 +213,7 @@ namespace Tests
 			Click("menuBook", "menuResetData");
 
 			Assert.Equal(refused + 1, captions.Count);
-			Assert.Empty(Directory.GetFiles(root));
+			Assert.Equal(new[] { root + "settings.db" }, Directory.GetFiles(root));
 		}
 
 		[Fact]

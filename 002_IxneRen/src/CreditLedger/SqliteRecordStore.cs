@@ -132,14 +132,41 @@ namespace CreditLedger
         /// </summary>
         public string SummarizeDateRange(string unit, DateTime start, DateTime end, ref decimal debit, ref decimal credit, out List<string> keys)
         {
-            keys = new List<string>();
-            decimal debits = decimal.Zero;
-            decimal credits = decimal.Zero;
+            List<DataRow> rows = new List<DataRow>();
             foreach (DataRow row in GetTable(unit).Rows)
             {
                 DateTime date = DateTime.Parse(row[DateColumn].ToString());
-                if (date < start || date > end)
-                    continue;
+                if (date >= start && date <= end)
+                    rows.Add(row);
+            }
+            return Summarize(rows, ref debit, ref credit, out keys);
+        }
+
+        /// <summary>
+        /// Sums the entries that a bill covers as SummarizeDateRange sums a range: those of its unit
+        /// after the unit's bill before it, up to the bill.
+        /// </summary>
+        public string BuildDateRangeKey(string id, ref decimal debit, ref decimal credit, out List<string> keys)
+        {
+            DataRow bill = GetRow(id);
+            DataRowCollection rows = GetTable(bill[UnitColumn].ToString()).Rows;
+            int end = rows.IndexOf(bill);
+            int start = end;
+            while (start > 0 && !rows[start - 1][IdColumn].ToString().StartsWith(StringTable.umiMnrVVBZ(41538)))
+                start--;
+            List<DataRow> covered = new List<DataRow>();
+            for (int index = start; index < end; index++)
+                covered.Add(rows[index]);
+            return Summarize(covered, ref debit, ref credit, out keys);
+        }
+
+        string Summarize(List<DataRow> rows, ref decimal debit, ref decimal credit, out List<string> keys)
+        {
+            keys = new List<string>();
+            decimal debits = decimal.Zero;
+            decimal credits = decimal.Zero;
+            foreach (DataRow row in rows)
+            {
                 debits = debits + ParseAmount(row[StringTable.umiMnrVVBZ(14098)]);
                 credits = credits + ParseAmount(row[StringTable.umiMnrVVBZ(14770)]);
                 keys.Add(row[IdColumn].ToString());
@@ -147,11 +174,6 @@ namespace CreditLedger
             debit = debit + debits;
             credit = credit + credits;
             return (credits - debits).ToString(DatabaseMigrator.FileNameText);
-        }
-
-        public string BuildDateRangeKey(string unit, ref decimal debit, ref decimal credit, out List<string> keys)
-        {
-            return SummarizeDateRange(unit, DateTime.MinValue, DateTime.MaxValue, ref debit, ref credit, out keys);
         }
 
         /// <summary>

@@ -1,4 +1,9 @@
+using System;
+using System.Data;
+using System.Diagnostics;
 using System.Windows.Forms;
+using DatabaseUpdater;
+using ReportExport;
 
 namespace IxneRen
 {
@@ -62,6 +67,55 @@ namespace IxneRen
                 row.Selected = true;
                 return;
             }
+        }
+
+        /// <summary>
+        /// Shows the bill of an entry as the book's view-bill item does: neither printed nor sent.
+        /// </summary>
+        public static void ShowBill(string id)
+        {
+            ShowBill(id, false, false, false);
+        }
+
+        /// <summary>
+        /// Shows the bill of an entry: its report file in the folder of its unit, built again when
+        /// the entry has just been saved (the save deletes the old one) or when there is none. The
+        /// kind of entry, read from the id as the book's view-bill items read it, picks the report:
+        /// the cash entry's receipt, the credit's list of goods, the revert's list beside its
+        /// credit's, the month's bill's account listing. With the JPEG choice the bill is its
+        /// picture. It is printed when asked, else opened, and handed to Outlook for the unit's
+        /// address when e-mail is asked.
+        /// </summary>
+        public static void ShowBill(string id, bool print, bool email, bool generated)
+        {
+            Func<object, object, string> build;
+            if (id.StartsWith(Resources.StringTable.Get(54066)))
+                build = ReportBuilder.BuildDetailReport;
+            else if (id.StartsWith(Resources.StringTable.Get(41538)))
+                build = ReportBuilder.BuildAccountReport;
+            else if (id.StartsWith(Resources.StringTable.Get(21024)))
+                build = ReportBuilder.BuildSummaryReport;
+            else if (id.StartsWith(Resources.StringTable.Get(54088)))
+                build = null;
+            else
+                return;
+            DataRow record = DatabaseMigrator.DataCleaner.ReadRecordByName(id);
+            if (build == null)
+                build = bool.Parse(record[Resources.StringTable.Get(22346)].ToString()) ? (Func<object, object, string>)ReportBuilder.BuildSummaryReport : ReportBuilder.BuildSimpleReport;
+            DataRow unit = DatabaseMigrator.DataLoader.GetSettingRow(record[Resources.StringTable.Get(41618)].ToString());
+            string group = unit[Resources.StringTable.Get(16532)].ToString();
+            string file = "";
+            if (generated || !ReportBuilder.FindReportFile(group, id, ref file))
+                file = build(group, id);
+            if (DatabaseMigrator.PackageSource.IsSelected())
+                file = HtmlToImg.GetHtmlToImg(file);
+            if (print)
+                Process.Start(new ProcessStartInfo(file) { Verb = "print" });
+            else
+                Process.Start(file);
+            string outlook = "";
+            if (email && FormBase.OutlookFound(ref outlook))
+                Process.Start(outlook, "/c ipm.note /m \"" + unit["cs02200A1"] + "\" /a \"" + file + "\"");
         }
 
         protected override void OnFormClosing(FormClosingEventArgs e)

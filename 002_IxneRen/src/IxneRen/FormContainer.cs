@@ -153,11 +153,14 @@ namespace IxneRen
 
 
         /// <summary>
-        /// The start, once the window shows: lists the books, opens the first one with the status
-        /// strip's bar showing its load, then opens the child windows and shows the book's first one.
+        /// The start, once the window shows: opens the program's settings file, lists the books,
+        /// opens the first one with the status strip's bar showing its load, then opens the child
+        /// windows and shows the book's first one.
         /// </summary>
         private void FormContainer_Shown(object sender, EventArgs e)
         {
+            AppMaintenance.Worker = new DatabaseAccess.SettingsStore(AppMaintenance.StartupPath + "settings.db");
+            AppMaintenance.Worker.Open();
             AppMaintenance.Installer = new SettingsLoader.SettingsStore();
             AppMaintenance.Installer.LoadFiles();
             DatabaseMigrator.RunSynchronization(AppMaintenance.Installer.GetFirstValue(), progressBar.ProgressBar, 100);
@@ -171,12 +174,13 @@ namespace IxneRen
 
         /// <summary>
         /// Closing the main window closes the child windows, then the book, which keeps the day's
-        /// backup.
+        /// backup, and the program's settings file.
         /// </summary>
         private void FormContainer_FormClosed(object sender, FormClosedEventArgs e)
         {
             WorkspaceLauncher.CloseAllForms();
             DatabaseMigrator.ReleaseResources();
+            AppMaintenance.Worker.Close();
         }
 
 
