@@ -29,9 +29,7 @@ namespace Tests
 	public class QueryExportTests : IDisposable
 	{
 		readonly string root = Path.Combine(Path.GetTempPath(), "query-test-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
-		readonly List<string> captions = new List<string>();
-		readonly Queue<Action<Form>> answers = new Queue<Action<Form>>();
-		readonly Timer timer = new Timer { Interval = 100 };
+		readonly ModalAnswers dialogs = new ModalAnswers(100);
 		readonly DataSet dataSet = new DataSet();
 		FormContainer container;
 		string suggested;
@@ -61,33 +59,14 @@ namespace Tests
 				Run(book, "create table accumulated_base (code, amount, is_monthly)");
 				Run(book, "insert into accumulated_base values ('g1', '3', 'True'), ('g2', '1', 'True')");
 			}
-			timer.Tick += Answer;
 		}
 
 		public void Dispose()
 		{
-			timer.Dispose();
+			dialogs.Dispose();
 			container?.Dispose();
 			ProgramState.Reset();
 			Directory.Delete(root, true);
-		}
-
-		// Answers the top modal window with the next answer.
-		void Answer(object sender, EventArgs e)
-		{
-			Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
-			if (top == null || answers.Count == 0)
-				return;
-			captions.Add(top.Text);
-			// Runs after the tick, so that a dialog that the answer opens gets its own answers.
-			top.BeginInvoke(answers.Dequeue(), top);
-		}
-
-		void Answers(params Action<Form>[] steps)
-		{
-			foreach (Action<Form> step in steps)
-				answers.Enqueue(step);
-			timer.Start();
 		}
 
 		static readonly Action<Form> Ok = f => f.DialogResult = DialogResult.OK;
@@ -139,7 +118,7 @@ namespace Tests
 			List<Exception> thrown = new List<Exception>();
 			FormQueryInputCash input = null;
 			TriStateTreeView tree = null;
-			Answers(f =>
+			dialogs.Add(f =>
 			{
 				input = (FormQueryInputCash)f;
 				tree = Get<TriStateTreeView>(f, "triStateTreeViewUnit");
@@ -166,7 +145,7 @@ namespace Tests
 			Set(DatabaseMigrator.DataImporter, "report", new SqliteReports.ReportBuilder(connection));
 			List<Exception> thrown = new List<Exception>();
 			FormQueryInputFee input = null;
-			Answers(f => { input = (FormQueryInputFee)f; ClickCatching("buttonSelect", thrown)(f); });
+			dialogs.Add(f => { input = (FormQueryInputFee)f; ClickCatching("buttonSelect", thrown)(f); });
 
 			Menu("menuQueryFee");
 
@@ -191,7 +170,7 @@ namespace Tests
 		{
 			Start();
 			LoadGoodsIndex();
-			Answers(f =>
+			dialogs.Add(f =>
 			{
 				Get<DateTimePicker>(f, "dateTimePickerStart").Value = new DateTime(2024, 1, 1);
 				Get<DateTimePicker>(f, "dateTimePickerEnd").Value = new DateTime(2024, 1, 31);
@@ -216,7 +195,7 @@ namespace Tests
 		{
 			Start();
 			FormQueryInputCash input = null;
-			Answers(f =>
+			dialogs.Add(f =>
 			{
 				input = (FormQueryInputCash)f;
 				Get<DateTimePicker>(f, "dateTimePickerStart").Value = DateTime.Today.AddDays(1);
@@ -230,7 +209,7 @@ namespace Tests
 
 			Menu("menuQueryCash");
 
-			Assert.Equal(new[] { input.Text, "STR_WARNING", input.Text, "STR_WARNING" }, captions);
+			Assert.Equal(new[] { input.Text, "STR_WARNING", input.Text, "STR_WARNING" }, dialogs.Captions);
 			Assert.False(input.Acted);
 			Assert.Empty(input.GetSelectedItems());
 			Assert.False(((Form)WorkspaceLauncher.CashResultForm).Visible);
@@ -246,7 +225,7 @@ namespace Tests
 			units.LoadTable(connection, dataSet, "units", "select * from units");
 			Set(DatabaseMigrator.DataLoader, "settingsStore", units);
 			List<Exception> thrown = new List<Exception>();
-			Answers(ClickCatching("queryButton", thrown));
+			dialogs.Add(ClickCatching("queryButton", thrown));
 
 			((ToolStrip)container.Controls.Find("toolStrip", true)[0]).Items["toolFlowQuery"].PerformClick();
 
@@ -335,7 +314,7 @@ namespace Tests
 		List<Exception> Export(Form export, params Action<Form>[] steps)
 		{
 			List<Exception> thrown = new List<Exception>();
-			Answers(steps.Select(step => step ?? ClickCatching("buttonOK", thrown)).ToArray());
+			dialogs.Add(steps.Select(step => step ?? ClickCatching("buttonOK", thrown)).ToArray());
 			export.ShowDialog();
 			return thrown;
 		}
@@ -375,7 +354,7 @@ namespace Tests
 			List<Exception> thrown = Export(new FormExportFee(grid, "Travel"), reversed, Ok, Range(new DateTime(2024, 1, 1), new DateTime(2024, 1, 31)), null, SaveAs(file));
 
 			Assert.IsType<Win32Exception>(Assert.Single(thrown));
-			Assert.Equal(S(52160), captions[1]);
+			Assert.Equal(S(52160), dialogs.Captions[1]);
 			Assert.Equal(new[] { "Travel" + S(66892) + S(75536) + "2024/01/01到: 2024/01/31" + S(34) + "出水日期," + S(20656) + "," + S(16660) + "," + S(41370) + "," + S(41330),
 				"2024-01-05,Taxi,12.50,c1,", "" }, File.ReadAllLines(file));
 		}
@@ -389,7 +368,7 @@ namespace Tests
 
 			Export(new FormExportStock(grid, "Bolt"), empty, Ok, Range(new DateTime(2024, 1, 1), new DateTime(2024, 1, 31)), ClickCatching("buttonOK", thrown), f => f.Close());
 
-			Assert.Equal(S(52160), captions[1]);
+			Assert.Equal(S(52160), dialogs.Captions[1]);
 			Assert.IsType<ArgumentException>(Assert.Single(thrown));
 		}
 
@@ -414,7 +393,7 @@ namespace Tests
 
 			List<Exception> thrown = Export(new FormExportFundaGoods(grid), none, Ok, one, null, SaveAs(file));
 
-			Assert.Equal(S(41568), captions[1]);
+			Assert.Equal(S(41568), dialogs.Captions[1]);
 			Assert.IsType<Win32Exception>(Assert.Single(thrown));
 			Assert.Equal("导出资源.htm", suggested);
 			string page = File.ReadAllText(file);

@@ -24,9 +24,7 @@ namespace Tests
 	public class StartTests : IDisposable
 	{
 		readonly string root = Path.Combine(Path.GetTempPath(), "start-test-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
-		readonly List<string> captions = new List<string>();
-		readonly Queue<Action<Form>> answers = new Queue<Action<Form>>();
-		readonly Timer timer = new Timer { Interval = 150 };
+		readonly ModalAnswers dialogs = new ModalAnswers(150);
 		string book;
 		FormContainer container;
 
@@ -43,34 +41,14 @@ namespace Tests
 			}
 			// The program's settings file as it ships beside the program.
 			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "settings.db"), root + "settings.db");
-			timer.Tick += Answer;
 		}
 
 		public void Dispose()
 		{
-			timer.Dispose();
+			dialogs.Dispose();
 			container?.Dispose();
 			ProgramState.Reset();
 			Directory.Delete(root, true);
-		}
-
-		// Answers the top modal window with the next answer.
-		void Answer(object sender, EventArgs e)
-		{
-			Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
-			if (top == null || answers.Count == 0)
-				return;
-			captions.Add(top.Text);
-			// Run from the window's own loop, so that a message box that the answer opens is
-			// answered in turn.
-			top.BeginInvoke(answers.Dequeue(), top);
-		}
-
-		void Answers(params Action<Form>[] steps)
-		{
-			foreach (Action<Form> step in steps)
-				answers.Enqueue(step);
-			timer.Start();
 		}
 
 		static readonly Action<Form> Ok = f => f.DialogResult = DialogResult.OK;
@@ -176,11 +154,11 @@ namespace Tests
 			Start();
 			string folder = root + "usb";
 			Directory.CreateDirectory(folder);
-			Answers(Ok, Type("textBoxPassword", "wrong"), Ok, Type("textBoxPassword", "secret"), Type("textBoxFolder", folder), Ok);
+			dialogs.Add(Ok, Type("textBoxPassword", "wrong"), Ok, Type("textBoxPassword", "secret"), Type("textBoxFolder", folder), Ok);
 
 			Click("menuBook", "menuBookTransfer");
 
-			Assert.Equal(new List<string> { S(41568), "验证密码", "提示", "验证密码", "账簿转移", "提示" }, captions);
+			Assert.Equal(new List<string> { S(41568), "验证密码", "提示", "验证密码", "账簿转移", "提示" }, dialogs.Captions);
 			Assert.Equal(File.ReadAllBytes(book), File.ReadAllBytes(Path.Combine(folder, S(108342))));
 		}
 
@@ -188,12 +166,12 @@ namespace Tests
 		public void ResetData_BacksUpTheBookThenStopsAtTheHiddenResetScript()
 		{
 			Start();
-			Answers(Ok, Type("textBoxPassword", "secret"), Ok, Ok);
+			dialogs.Add(Ok, Type("textBoxPassword", "secret"), Ok, Ok);
 
 			SQLiteException e = Assert.Throws<SQLiteException>(() => Click("menuBook", "menuResetData"));
 
 			Assert.Contains("S105744", e.Message);
-			Assert.Equal(new List<string> { S(41568), "验证密码", S(67558), S(66756) }, captions);
+			Assert.Equal(new List<string> { S(41568), "验证密码", S(67558), S(66756) }, dialogs.Captions);
 			string backup = root + S(67698) + "Shop" + S(67718) + "S66332" + S(61062);
 			Assert.Equal(File.ReadAllBytes(book), File.ReadAllBytes(backup));
 		}
@@ -208,11 +186,11 @@ namespace Tests
 			Start();
 			List<Action<Form>> steps = new List<Action<Form>> { Ok, Type("textBoxPassword", "secret"), Ok, Ok };
 			steps[refused] = Cancel;
-			Answers(steps.Take(refused + 1).ToArray());
+			dialogs.Add(steps.Take(refused + 1).ToArray());
 
 			Click("menuBook", "menuResetData");
 
-			Assert.Equal(refused + 1, captions.Count);
+			Assert.Equal(refused + 1, dialogs.Captions.Count);
 			Assert.Equal(new[] { root + "settings.db" }, Directory.GetFiles(root));
 		}
 
@@ -251,7 +229,7 @@ namespace Tests
 			DatabaseMigrator.PackageSource.Open();
 			DatabaseMigrator.PackageSource.GetSettings()[S(49374)] = "2";
 			TextBox box = new TextBox();
-			Answers(Ok, Ok, Ok, Ok);
+			dialogs.Add(Ok, Ok, Ok, Ok);
 
 			box.Text = "";
 			Assert.True(FormBase.ValidMoneyWithEmptyOK(box, "Amount"));
@@ -264,7 +242,7 @@ namespace Tests
 			Assert.False(FormBase.ValidPrice(box, "Price"));
 			Assert.Equal("3.46", box.Text);
 			Assert.True(FormBase.ValidPrice(box, "Price"));
-			Assert.Equal(new List<string> { "提示", "提示", "提示", "格式调整" }, captions);
+			Assert.Equal(new List<string> { "提示", "提示", "提示", "格式调整" }, dialogs.Captions);
 		}
 	}
 }
