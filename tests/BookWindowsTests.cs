@@ -39,7 +39,7 @@ namespace Tests
 				{ S(49362), "Shop" }, { S(49402), "0" }, { S(49374), "2" }, { S(42454), "True" }, { S(42636), "True" },
 				{ S(49446), "True" }, { S(49426), "True" }, { S(42952), "False" }, { S(42932), "False" }, { S(43460), "False" },
 				{ S(44874), "False" }, { S(44886), "7" }, { S(48628), "False" }, { S(48662), "False" }, { S(48714), "False" },
-				{ S(48842), S(48862) }, { "exporttime", DateTime.Today.ToString("yyyy-MM-dd") } };
+				{ S(48842), S(48862) }, { S(41830), DateTime.Today.ToString("yyyy-MM-dd") } };
 			string fee = S(114876);
 			Directory.CreateDirectory(root + S(61046));
 			settings[S(61086)] = "True";
@@ -49,10 +49,10 @@ namespace Tests
 				"create table " + fee + " (" + S(41220) + ", " + S(14154) + ", " + S(41646) + ", " + S(41302) + ", " + S(16660) + ", " + S(20656) + ", " + S(41370) + ", " + S(41330) + ", " + S(41340) + ")",
 				string.Format("create table {0} ({1}, ID, {2}, {3}, {4}, {5}, {6}, {7}, {8}, {9}, {10})", S(117754), S(12384), S(16532), S(16540), S(16600), S(48862), S(61412), S(41762), S(63580), S(63592), S(49648)),
 				"insert into " + S(117754) + " values ('g1', 'g1', 'Bolt', 'M6', 'pc', '1', '2', '', '', '', 'Parts'), ('g2', 'g2', 'Nut', 'M6', 'pc', '1', '2', '', '', '', 'Parts')",
-				string.Format("create table stock ({0}, {1}, {2}, {3}, {4}, {5}, {6}, {7}, {8}, {9}, {10}, {11}, {12}, {13}, {14})", S(41220), S(14154), S(41646), S(15508), S(41806), S(41818), S(16660), S(41762), S(63580), S(20656), S(41682), S(41318), S(41886), S(16548), S(41354)),
-				"insert into stock values ('" + S(41774) + "s1', '2024-01-01', '1', 'g1', '10', '', '50', '', '', '', '', '', '5', '', ''), ('" + S(41774) + "s2', '2024-01-05', '1', 'g1', '', '4', '20', '', '', '', '', '', '5', '', ''), ('" + S(41774) + "s3', '2024-01-06', '1', 'g2', '3', '', '9', '', '', '', '', '', '3', '', '')",
-				string.Format("create table {0} ({1}, {2}, {3}, {4}, {5}, {6}, {7}, {8}, {9}, {10}, {11}, {12})", S(112482), S(12384), S(16532), S(49648), S(14098), S(14770), S(56840), S(120232), S(101426), S(102184), S(71082), S(102878), S(71070)),
-				"insert into " + S(112482) + " values ('u1', 'Acme', 'Trade', '', '', '', 'False', 'False', '', '', '', ''), ('u2', 'Bolt Co', 'Trade', '', '', '', 'False', 'False', '', '', '', '')",
+				string.Format("create table stock ({0}, {1}, {2}, {3}, {4}, {5}, {6}, {7}, {8}, {9}, {10}, {11}, {12}, {13}, {14}, {15})", S(41220), S(14154), S(41646), S(15508), S(41806), S(41818), S(16660), S(41762), S(63580), S(20656), S(41682), S(41318), S(41886), S(16548), S(41354), S(41794)),
+				"insert into stock values ('" + S(41774) + "s1', '2024-01-01', '1', 'g1', '10', '', '50', '', '', '', '', '', '5', '', '', ''), ('" + S(41774) + "s2', '2024-01-05', '1', 'g1', '', '4', '20', '', '', '', '', '', '5', '', '', ''), ('" + S(41774) + "s3', '2024-01-06', '1', 'g2', '3', '', '9', '', '', '', '', '', '3', '', '', '')",
+				string.Format("create table {0} ({1}, {2}, {3}, {4}, {5}, {6}, {7}, {8}, {9}, {10}, {11}, {12}, {13}, {14})", S(112482), S(12384), S(16532), S(49648), S(14098), S(14770), S(56840), S(120232), S(101426), S(102184), S(71082), S(102878), S(71070), S(41926), S(102292)),
+				"insert into " + S(112482) + " values ('u1', 'Acme', 'Trade', '', '', '', 'False', 'False', 'AC', '', '', '', '2020-01-01', 'A1'), ('u2', 'Bolt Co', 'Trade', '', '', '', 'False', 'False', '', '', '', '', '2024-01-09', '')",
 				// The unit book shows the ledger's S17846 column while the book's cash setting (S42454) is on.
 				string.Format("create table ledger ({0}, {1}, {2}, {3}, {4}, {5}, {6}, {7}, {8}, {9}, {10}, {11}, {12}, {13})", S(41220), S(14154), S(41646), S(41618), S(41682), S(20656), S(14770), S(56878), S(14098), S(56894), S(56840), S(41580), S(22346), S(17846)),
 				"insert into ledger values ('" + S(54066) + "c1', '2024-01-02', '1', 'u1', '', '', '100', '100', '', '', '100', '', 'False', ''), ('" + S(54066) + "c2', '2024-01-09', '1', 'u1', '', '', '', '', '40', '40', '60', '', 'False', ''), ('" + S(41538) + "b1', '2024-01-09', '1', 'u2', '', '', '5', '5', '', '', '5', '', 'False', '')",
@@ -320,6 +320,101 @@ namespace Tests
 			Assert.Equal(1, flows.Rows.Count);
 			Assert.Equal(S(54066) + "c1", flows.Rows[0].Cells[S(41220)].Value);
 			Assert.Equal("100.00", units.Rows[0].Cells[S(56840)].Value);
+		}
+
+		[Fact]
+		public void UnitBook_DeletesTheSelectedBillBackToTheUnitsBillBeforeAndStopsAtTheUnitsHiddenUpdate()
+		{
+			Run(connection, "insert into ledger (" + S(41220) + ", " + S(14154) + ", " + S(41646) + ", " + S(41618) + ", " + S(22346) + ") values (@p0, '2024-01-03', '1', 'u2', 'False')", S(41538) + "b0");
+			DatabaseMigrator.DataCleaner.RegisterName("u2");
+			OpenFromMainWindow("toolFlowBook");
+			FormBookFlowAll book = WorkspaceLauncher.FlowBookForm;
+			DataGridView flows = Get<DataGridView>(book, "SummaryGrid");
+			FormChild.DoFundaSelectWithName(Get<DataGridView>(book, "DetailGrid"), "Bolt Co");
+			flows.CurrentCell = flows.Rows[1].Cells[S(14154)];
+			ToolStripItem delete = Get<ToolStripMenuItem>(book, "editDetailMenuItem");
+
+			SQLiteException e = null;
+			Answer(() => e = Assert.Throws<SQLiteException>(() => delete.PerformClick()), DialogResult.OK);
+
+			Assert.Contains("S108556", e.Message);
+			Assert.Equal(S(41538) + "b0", Assert.Single(flows.Rows.Cast<DataGridViewRow>()).Cells[S(41220)].Value);
+			Assert.Equal("2024-01-03", hub.GetSettingRow("u2")[S(41926)]);
+		}
+
+		[Fact]
+		public void UnitBook_KindChoiceIsWrittenOnTheSelectedCreditAndTypesItsGoods()
+		{
+			string credit = S(54088) + "r1";
+			Run(connection, "insert into ledger (" + S(41220) + ", " + S(14154) + ", " + S(41646) + ", " + S(41618) + ", " + S(14770) + ", " + S(22346) + ") values (@p0, '2024-01-10', '1', 'u1', '8', 'False')", credit);
+			Run(connection, "insert into stock (" + S(41220) + ", " + S(14154) + ", " + S(41646) + ", " + S(15508) + ", " + S(41818) + ", " + S(16660) + ") values (@p0, '2024-01-10', '1', 'g2', '1', '3')", credit);
+			Get<QueryStorage.QueryStore>(DatabaseMigrator.DataReporter, "queryStore").MarkItemMissing("g2");
+			DatabaseMigrator.DataCleaner.RegisterName("u1");
+			OpenFromMainWindow("toolFlowBook");
+			FormBookFlowAll book = WorkspaceLauncher.FlowBookForm;
+			DataGridView flows = Get<DataGridView>(book, "SummaryGrid");
+			flows.CurrentCell = flows.Rows[2].Cells[S(14154)];
+
+			Get<ToolStripMenuItem>(book, "firstMenuItem").PerformClick();
+
+			Assert.Equal(S(41894), flows.Rows[2].Cells[S(17846)].Value);
+			using (var command = connection.CreateCommand())
+			{
+				command.CommandText = "select l." + S(17846) + ", s." + S(41794) + " from ledger l, stock s where l." + S(41220) + " = @id and s." + S(41220) + " = @id";
+				command.Parameters.AddWithValue("@id", credit);
+				using (var reader = command.ExecuteReader())
+				{
+					Assert.True(reader.Read());
+					Assert.Equal(new[] { S(41894), S(176) }, new[] { reader.GetString(0), reader.GetString(1) });
+				}
+			}
+		}
+
+		[Fact]
+		public void UnitBook_EditsTheSelectedUnitRefusingAnEmptyNameAndStopsAtTheUnitsHiddenUpdate()
+		{
+			OpenFromMainWindow("toolFlowBook");
+			FormBookFlowAll book = WorkspaceLauncher.FlowBookForm;
+			var shown = new List<string>();
+			Exception e = null;
+			using (var dialogs = new ModalAnswers(50))
+			{
+				dialogs.Add(
+					form =>
+					{
+						foreach (string box in new[] { "textBoxN", "textBoxCode", "textBoxAbbr" })
+							shown.Add(Get<TextBox>(form, box).Text);
+						shown.Add(Get<ComboBox>(form, "comboBoxUnit").Text);
+						Assert.False(Get<GroupBox>(form, "groupBoxBalance").Visible);
+						Get<TextBox>(form, "textBoxN").Text = " ";
+						Get<Button>(form, "btnOK").PerformClick();
+					},
+					refusal => refusal.Close(),
+					form =>
+					{
+						Get<TextBox>(form, "textBoxN").Text = "Acme Ltd";
+						e = Record.Exception(() => Get<Button>(form, "btnOK").PerformClick());
+						form.Close();
+					});
+				Get<ToolStripMenuItem>(book, "detailSecondMenuItem").PerformClick();
+				Assert.Equal(3, dialogs.Captions.Count);
+			}
+
+			Assert.Equal(new List<string> { "Acme", "A1", "AC", "Trade" }, shown);
+			Assert.Contains("S108556", e.Message);
+			Assert.Equal("Acme Ltd", hub.GetSettingRow("u1")[S(16532)]);
+		}
+
+		[Fact]
+		public void UnitBook_ExportReminderReadsTheDayOfTheLastPeriodClose()
+		{
+			OpenFromMainWindow("toolFlowBook");
+			MethodInfo tick = typeof(FormBookFlowAll).GetMethod("UpdataTimer_Tick", BindingFlags.NonPublic | BindingFlags.Instance);
+			Action remind = () => tick.Invoke(WorkspaceLauncher.FlowBookForm, new object[] { null, null });
+
+			Assert.Empty(Answer(remind));
+			((Configuration.ConfigDictionaryProvider)DatabaseMigrator.PackageSource).SetValue(S(41830), DateTime.Today.AddDays(-40).ToString("yyyy-MM-dd"));
+			Assert.NotEmpty(Answer(remind));
 		}
 
 		[Fact]

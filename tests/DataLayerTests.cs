@@ -400,8 +400,8 @@ namespace Tests
 		{
 			DataSet dataSet = new DataSet();
 			SQLiteConnection connection = OpenBook(new Dictionary<string, string>(),
-				string.Format("create table ledger ({0}, {1}, {2}, {3}, {4}, {5}, {6})", S(41220), S(14154), S(41646), S(41618), S(14098), S(14770), S(20656)),
-				"insert into ledger values ('l1', '2024-01-01', '1', 'u1', '100', '', ''), ('" + S(41538) + "b0', '2024-01-05', '1', 'u1', '', '', ''), ('l2', '2024-01-10', '1', 'u1', '', '40', ''), ('" + S(41538) + "b1', '2024-01-31', '1', 'u1', '', '', ''), ('l3', '2024-02-01', '1', 'u1', '15', '', '')");
+				string.Format("create table ledger ({0}, {1}, {2}, {3}, {4}, {5}, {6}, {7}, {8}, {9})", S(41220), S(14154), S(41646), S(41618), S(14098), S(14770), S(20656), S(56840), S(56878), S(56894)),
+				"insert into ledger values ('l1', '2024-01-01', '1', 'u1', '100', '', '', '', '', ''), ('" + S(41538) + "b0', '2024-01-05', '1', 'u1', '', '', '', '', '', ''), ('l2', '2024-01-10', '1', 'u1', '', '40', '', '', '', ''), ('" + S(41538) + "b1', '2024-01-31', '1', 'u1', '', '', '', '', '', ''), ('l3', '2024-02-01', '1', 'u1', '15', '', '', '', '', '')");
 			CreditLedger.SqliteRecordStore store = new CreditLedger.SqliteRecordStore();
 			store.Initialize(connection, dataSet, "ledger");
 			store.RefreshRecordByKey("u1");

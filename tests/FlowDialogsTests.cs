@@ -44,13 +44,10 @@ namespace Tests
 			{
 				create.Open();
 				Run(create, "create table settings (key text primary key, value text)");
-				Run(create, "insert into settings values ('" + S(49402) + "', '1'), ('" + S(49374) + "', '2'), ('" + S(49446) + "', 'False'), ('" + S(48842) + "', '" + S(48862) + "'), ('exporttime', '" + DateTime.Today.ToString("yyyy-MM-dd") + "')");
-				Run(create, "create table " + S(112482) + " (" + string.Join(", ", Array.ConvertAll(new[] { 12384, 16532, 41926, 101426, 120232, 14098, 14770, 56840, 49648 }, S)) + ")");
-				Run(create, "insert into " + S(112482) + " values ('u1', 'u1', '2020-01-01', 'False', 'False', '', '', '', 'Shops')");
-				Run(create, "create table ledger (" + string.Join(", ", Array.ConvertAll(new[] { 41220, 41618, 14154, 41646, 41682, 14098, 14770, 20656, 16660, 41318, 41354, 56840, 56878, 56894 }, S)) + ")");
-				// The data layer keeps no running figures of the units yet: the unit's last entry
-				// carries them.
-				Run(create, "insert into ledger (" + S(41220) + ", " + S(41618) + ", " + S(14154) + ", " + S(41646) + ", " + S(56840) + ", " + S(56878) + ", " + S(56894) + ") values ('last', 'u1', '2099-12-31', '1', '0.00', '', '0.00')");
+				Run(create, "insert into settings values ('" + S(49402) + "', '1'), ('" + S(49374) + "', '2'), ('" + S(49446) + "', 'False'), ('" + S(48842) + "', '" + S(48862) + "'), ('" + S(41830) + "', '" + DateTime.Today.ToString("yyyy-MM-dd") + "')");
+				Run(create, "create table " + S(112482) + " (" + string.Join(", ", Array.ConvertAll(new[] { 12384, 16532, 41926, 101426, 120232, 14098, 14770, 56840, 49648, 102292, 102184, 71082, 102878, 71070 }, S)) + ")");
+				Run(create, "insert into " + S(112482) + " values ('u1', 'u1', '2020-01-01', 'False', 'False', '', '', '', 'Shops', '', '', '', '', '')");
+				Run(create, "create table ledger (" + string.Join(", ", Array.ConvertAll(new[] { 41220, 41618, 14154, 41646, 41682, 14098, 14770, 20656, 16660, 41318, 41354, 56840, 56878, 56894, 17846, 17834 }, S)) + ")");
 			}
 			DatabaseMigrator.PackageSource = new YArhMslnBbad11LbURA.CategoryItem(path);
 			DatabaseMigrator.PackageSource.Open();
@@ -60,6 +57,7 @@ namespace Tests
 			{
 				create.Open();
 				Run(create, "create table settings (key text primary key, value text)");
+				Run(create, "insert into settings values (@p0, @p1)", S(66102), "My shop");
 			}
 			AppMaintenance.Worker = new DatabaseAccess.SettingsStore(root + "program.db");
 			AppMaintenance.Worker.Open();
@@ -68,6 +66,7 @@ namespace Tests
 			Records.RecordStore units = new Records.RecordStore();
 			units.LoadTable(connection, dataSet, S(112482), "select * from " + S(112482));
 			Set(DatabaseMigrator.DataLoader, "settingsStore", units);
+			Set(units, "idsByPath", new Dictionary<string, string> { { "u1", "u1" } });
 			Set(DatabaseMigrator.DataLoader, "siteCategories", new Units(connection));
 			CreditLedger.SqliteRecordStore ledger = new CreditLedger.SqliteRecordStore();
 			ledger.Initialize(connection, dataSet, "ledger");
@@ -166,6 +165,24 @@ namespace Tests
 		}
 
 		[Fact]
+		public void UnitBalance_AfterThreeEntriesIsTheirRunningSum()
+		{
+			foreach (string amount in new[] { "100", "30", "5" })
+			{
+				FormFlowIO form = Open(new FormFlowIO(OpType.OT_ADD, S(41600) + amount, "u1"));
+				Get<TextBox>(form, "moneyTextBox").Text = amount;
+				Get<RadioButton>(form, amount == "30" ? "radioButton1" : "radioButton2").Checked = true;
+				Click(form, "submitButton");
+			}
+			Entry("e1", DateTime.Today.ToString("yyyy-MM-dd"), S(14098), "20.00", "");
+			DatabaseMigrator.DataLoader.SetSettingsNames(new List<string> { "u1" });
+
+			DataRow unit = DatabaseMigrator.DataLoader.GetSettingRow("u1");
+			Assert.Equal(new object[] { "75.00", "20.00", "55.00" }, new[] { unit[S(14770)], unit[S(14098)], unit[S(56840)] });
+			Assert.Equal("75.00", DatabaseMigrator.DataCleaner.ReadRecordByName(S(41600) + "5")[S(56878)]);
+		}
+
+		[Fact]
 		public void FlowIO_RefusesZeroAndEditsOnlyAfterTheClosingDate()
 		{
 			Entry("io1", "2019-06-01", S(14770), "-8.00", "old");
@@ -203,8 +220,6 @@ namespace Tests
 		public void Bill_ShowsTheMonthsEntryAndStopsAtTheUnitsHiddenUpdate()
 		{
 			Entry("e1", "2024-01-10", S(14098), "5.00", "");
-			Run(connection, "update ledger set " + S(56840) + " = '42.00' where " + S(41220) + " = 'e1'");
-			Get<CreditLedger.SqliteRecordStore>(DatabaseMigrator.DataCleaner, "recordStore").RefreshRecordByKey("u1");
 			AppMaintenance.Worker.SaveWindowState(true, true, false, false);
 			FormFlowBill form = Open(new FormFlowBill("u1", S(41538) + "b1"));
 			Assert.True(form.PrintBill());
@@ -215,7 +230,7 @@ namespace Tests
 			Assert.Equal(new List<string> { "-流程回转-" }, messages);
 
 			Get<DateTimePicker>(form, "dtpBillDate").Value = new DateTime(2024, 1, 31);
-			Assert.Equal("42.00", Get<TextBox>(form, "txtPrintFocus").Text);
+			Assert.Equal("-5.00", Get<TextBox>(form, "txtPrintFocus").Text);
 			SQLiteException e = Assert.Throws<SQLiteException>(() => Click(form, "btnConfirm"));
 			Assert.Contains("S108556", e.Message);
 		}
@@ -282,7 +297,8 @@ namespace Tests
 			Assert.Equal("25.00", Get<TextBox>(edit, "textBoxTotal").Text);
 		}
 
-		// The cash account "acc" and its entries, as the cash book loads them.
+		// The cash account "acc" and its entries, as the cash book loads them, and the receipts
+		// that cash flows may carry.
 		void CashAccounts()
 		{
 			Run(connection, "create table tags (" + S(12384) + ", " + S(16532) + ", " + S(49648) + ", " + S(49612) + ")");
@@ -298,10 +314,17 @@ namespace Tests
 				adapter.Fill(dataSet, S(112390) + "_acc");
 			calculator.LoadTable(S(112390) + "_acc");
 			DatabaseMigrator.DataValidator = calculator;
+			Run(connection, "create table receipts (" + string.Join(", ", Array.ConvertAll(new[] { 12384, 54952, 54770, 54842, 54854, 41146, 54794, 54806, 54866, 54784 }, S)) + ")");
+			SqliteRowCache.RowCacheStore receipts = new SqliteRowCache.RowCacheStore();
+			receipts.LoadTable(connection, dataSet, "receipts", "select * from receipts");
+			Set(receipts, "rowsByCode", new Dictionary<string, DataRow>());
+			Set(receipts, "nameMap", new Dictionary<string, string>());
+			Set(receipts, "keyList", new List<string>());
+			Set(calculator, "receipts", receipts);
 		}
 
 		[Fact]
-		public void CashFlow_BooksTheAccountAndTheLedgerAndStopsAtTheUnitsHiddenUpdate()
+		public void CashFlow_BooksTheAccountAndTheLedgerStopsAtTheUnitsHiddenUpdateAndEditsAndShowsItsBill()
 		{
 			CashAccounts();
 			FormFlowCash form = Open(new FormFlowCash(OpType.OT_ADD, S(54066) + "c1", "u1", CashType.CASH_OUT));
@@ -319,8 +342,18 @@ namespace Tests
 			SQLiteException e = Assert.Throws<SQLiteException>(() => Click(form, "saveButton"));
 
 			Assert.Contains("S108556", e.Message);
-			Assert.Equal("-30.00", Stored(S(54066) + "c1", 16660));
+			Assert.Equal("-30.00", Stored(S(54066) + "c1", 14098));
 			Assert.Equal("30.00", Scalar("select " + S(41270) + " from " + S(112390) + " where " + S(41220) + " = '" + S(54066) + "c1'"));
+
+			// Its edit screen shows it as it was saved, up to choosing its account in the list
+			// whose member names are hidden strings; its bill, the receipt, is built and then
+			// opened, which needs a viewer that this machine lacks.
+			FormFlowCash edit = new FormFlowCash(OpType.OT_UP, S(54066) + "c1", "u1", CashType.CASH_IN);
+			Assert.IsType<NullReferenceException>(LoadFailure(edit));
+			Assert.Equal(S(86234), edit.Text);
+			Assert.Equal("30.00", Get<TextBox>(edit, "amountTextBox").Text);
+			Assert.Throws<System.ComponentModel.Win32Exception>(() => FormChild.ShowBill(S(54066) + "c1"));
+			Assert.True(File.Exists(root + S(23814) + "u1" + S(23830) + DateTime.Today.ToString("yyyy-MM-dd") + S(8944) + S(14132) + S(8944) + S(54066) + "c1" + S(14162)));
 		}
 
 		// Shows the dialog and returns what its Load threw.
@@ -350,6 +383,31 @@ namespace Tests
 		}
 
 		[Fact]
+		public void Credit_SavesItsEntryUnderItsUnitAndStopsAtTheUnitsHiddenUpdate()
+		{
+			CashAccounts();
+			FormFlowCredit form = new FormFlowCredit(OpType.OT_ADD, S(54088) + "r1", "u1", CreditType.CREDIT_IN);
+			Assert.Contains("S87570", LoadFailure(form).Message);
+			// Its lines come from the hidden query: one line stands in the grid, none is booked.
+			DataGridView lines = Get<DataGridView>(form, "dataGridViewDetail");
+			lines.Columns.Add("line", "line");
+			lines.Rows.Add("1");
+			Get<ComboBox>(form, "comboBoxBizType").Text = "Sale";
+			ComboBox accounts = Get<ComboBox>(form, "comboBoxCashClass");
+			accounts.DisplayMember = "Value";
+			accounts.ValueMember = "Key";
+			accounts.SelectedValue = "acc";
+			Get<TextBox>(form, "textBoxCredit").Text = "100";
+			Get<TextBox>(form, "textBoxCash").Text = "0";
+
+			SQLiteException e = Assert.Throws<SQLiteException>(() => Click(form, "buttonOK"));
+
+			Assert.Contains("S108556", e.Message);
+			Assert.Equal("u1", Stored(S(54088) + "r1", 41618));
+			Assert.Equal("100.00", DatabaseMigrator.DataLoader.GetSettingRow("u1")[S(56840)]);
+		}
+
+		[Fact]
 		public void Revert_EmbedsTheCreditOfItsPairAndStopsAtTheHiddenQueryOfItsLines()
 		{
 			CashAccounts();
@@ -368,13 +426,6 @@ namespace Tests
 		public void CashFlowWithReceipt_FilesTheReceiptInTheLedgersTransactionAndStopsAtItsHiddenInsert()
 		{
 			CashAccounts();
-			Run(connection, "create table receipts (" + string.Join(", ", Array.ConvertAll(new[] { 12384, 54952, 54770, 54842, 54854, 41146, 54794, 54806, 54866, 54784 }, S)) + ")");
-			SqliteRowCache.RowCacheStore receipts = new SqliteRowCache.RowCacheStore();
-			receipts.LoadTable(connection, dataSet, "receipts", "select * from receipts");
-			Set(receipts, "rowsByCode", new Dictionary<string, DataRow>());
-			Set(receipts, "nameMap", new Dictionary<string, string>());
-			Set(receipts, "keyList", new List<string>());
-			Set(DatabaseMigrator.DataValidator, "receipts", receipts);
 			FormFlowCash form = Open(new FormFlowCash(OpType.OT_ADD, S(54066) + "c2", "u1", CashType.CASH_IN));
 			Get<RadioButton>(form, "cashOutRadio").Checked = true;
 			Assert.Equal(S(87040), Get<ComboBox>(form, "categoryCombo").Text);

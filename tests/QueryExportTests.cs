@@ -47,7 +47,7 @@ namespace Tests
 				// The flow book reminds of the monthly export unless the book was exported today.
 				Run(book, "create table settings (key text primary key, value text)");
 				Run(book, "insert into settings values ('" + S(61086) + "', 'True'), ('" + S(49362) + "', 'Shop'), ('" + S(42454) + "', 'False'), ('"
-					+ S(42636) + "', 'False'), ('" + S(49446) + "', 'False'), ('" + S(49426) + "', 'False'), ('" + S(66102) + "', 'My shop'), ('exporttime', '" + DateTime.Today.ToString("yyyy-MM-dd") + "')");
+					+ S(42636) + "', 'False'), ('" + S(49446) + "', 'False'), ('" + S(49426) + "', 'False'), ('" + S(66102) + "', 'My shop'), ('" + S(41830) + "', '" + DateTime.Today.ToString("yyyy-MM-dd") + "')");
 				Run(book, "create table tags (" + S(12384) + ", " + S(16532) + ", " + S(49648) + ", " + S(49612) + ", code, screenName, name)");
 				Run(book, "insert into tags values ('acc', 'Cash', 'Main', '', 'acc', 'Cash', 'Main'), ('bank', 'Bank', 'Main', '', 'bank', 'Bank', 'Main')");
 				Run(book, "create table feeclasses (" + S(12384) + ", user_name, user_id)");

@@ -13,11 +13,13 @@ namespace Tests
 			return Resources.StringTable.Get(id);
 		}
 
-		public static void Run(SQLiteConnection connection, string sql)
+		public static void Run(SQLiteConnection connection, string sql, params object[] values)
 		{
 			using (SQLiteCommand command = connection.CreateCommand())
 			{
 				command.CommandText = sql;
+				for (int i = 0; i < values.Length; i++)
+					command.Parameters.AddWithValue("@p" + i, values[i]);
 				command.ExecuteNonQuery();
 			}
 		}

@@ -94,7 +94,8 @@ namespace Categories
         public void Refresh() { Save(); }
 
         const string ShowClosedKey = "showclosed";
-        const string ExportTimeKey = "exporttime";
+        // The period close (LedgerService.ExportStatement) writes the day under this key.
+        static readonly string ExportTimeKey = StringTable.Get(41830);
 
         // The books' category settings (FormBookParams writes them): while one is on, that book's
         // lists, queries and exports group their rows by category. Callers read them under these

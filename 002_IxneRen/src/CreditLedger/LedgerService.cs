@@ -395,8 +395,8 @@ namespace CreditLedger
         }
 
         /// <summary>
-        /// values loses the key 41204 before the record write. balanceValues is copied first, so
-        /// the balance update still sees that key. The caller's dictionary is changed by this call.
+        /// values loses the key 41204 before the record write, and its amount 16660 becomes the
+        /// debit 14098. balanceValues is copied first, so the balance update still sees both keys. The caller's dictionary is changed by this call.
         /// </summary>
         public bool SaveTransfer(Dictionary<string, string> values)
         {
@@ -404,6 +404,10 @@ namespace CreditLedger
             using (SQLiteTransaction transaction = DatabaseMigrator.BeginNestedTransaction())
             {
                 values.Remove(StringTable.umiMnrVVBZ(41204));
+                // The ledger keeps the signed amount as the entry's debit, where its edit screen,
+                // its bill and the unit's running figures read it.
+                values[StringTable.umiMnrVVBZ(14098)] = values[StringTable.umiMnrVVBZ(16660)];
+                values.Remove(StringTable.umiMnrVVBZ(16660));
                 Dictionary<string, int> res = recordStore.InsertEntry(values);
                 ((LedgerService)DatabaseMigrator.DataCleaner).PublishSummary(res);
                 // The value under 41682 moves to 41246 for the balance update.
@@ -438,6 +442,10 @@ namespace CreditLedger
             using (SQLiteTransaction transaction = DatabaseMigrator.BeginNestedTransaction())
             {
                 values.Remove(StringTable.umiMnrVVBZ(41204));
+                // The ledger keeps the signed amount as the entry's debit, where its edit screen,
+                // its bill and the unit's running figures read it.
+                values[StringTable.umiMnrVVBZ(14098)] = values[StringTable.umiMnrVVBZ(16660)];
+                values.Remove(StringTable.umiMnrVVBZ(16660));
                 Dictionary<string, int> res = recordStore.UpdateEntry(values);
                 ((LedgerService)DatabaseMigrator.DataCleaner).PublishSummary(res);
                 balanceValues[StringTable.umiMnrVVBZ(41246)] = balanceValues[StringTable.umiMnrVVBZ(41682)];
@@ -1212,7 +1220,7 @@ namespace CreditLedger
         /// </summary>
         /// <param name="pt"></param>
         /// <param name="transType"></param>
-        private static void ConvertTransType(Dictionary<string, string> pt, CreditType transType)
+        internal static void ConvertTransType(Dictionary<string, string> pt, CreditType transType)
         {
             // Inbound entries: only kind 41894 gets the first code. Outbound entries: kind 41894
             // or 41904 gets it. Every other kind gets the second code. The kind key 17846 must be

@@ -17,6 +17,7 @@ namespace CreditLedger
 
         static readonly string UnitColumn = StringTable.umiMnrVVBZ(41618);
         static readonly string NoteColumn = StringTable.umiMnrVVBZ(20656);
+        static readonly string KindColumn = StringTable.umiMnrVVBZ(17846);
 
         /// <summary>
         /// Loads the entries of every unit and refreshes the unit rows from them.
@@ -78,9 +79,13 @@ namespace CreditLedger
             return counts;
         }
 
-        public void SetRecordValue(string key, string name)
+        /// <summary>
+        /// Writes the kind of an entry.
+        /// </summary>
+        public void SetRecordValue(string id, string kind)
         {
-            RenameCounterpart(key, name);
+            if (rowCache.ContainsKey(id))
+                SetField(rowCache[id], KindColumn, kind, UnitColumn);
         }
 
         /// <summary>
@@ -151,9 +156,7 @@ namespace CreditLedger
             DataRow bill = GetRow(id);
             DataRowCollection rows = GetTable(bill[UnitColumn].ToString()).Rows;
             int end = rows.IndexOf(bill);
-            int start = end;
-            while (start > 0 && !rows[start - 1][IdColumn].ToString().StartsWith(StringTable.umiMnrVVBZ(41538)))
-                start--;
+            int start = PreviousBill(rows, end) + 1;
             List<DataRow> covered = new List<DataRow>();
             for (int index = start; index < end; index++)
                 covered.Add(rows[index]);
@@ -206,15 +209,54 @@ namespace CreditLedger
         }
 
         /// <summary>
-        /// The position and date of the last entry of a unit; -1 and the earliest date when it
-        /// has none.
+        /// Deletes a bill from its unit's entries and the book; returns the position that it had
+        /// and the date of the unit's bill before it, the earliest date when it has none.
         /// </summary>
-        public int FindLastIndexBeforeDate(string unit, out DateTime lastDate)
+        public int FindLastIndexBeforeDate(string id, out DateTime lastDate)
         {
-            DataTable table = GetTable(unit);
-            int index = table.Rows.Count - 1;
-            lastDate = index < 0 ? DateTime.MinValue : DateTime.Parse(table.Rows[index][DateColumn].ToString());
+            DataRow bill = GetRow(id);
+            DataRowCollection rows = bill.Table.Rows;
+            int index = rows.IndexOf(bill);
+            int previous = PreviousBill(rows, index);
+            lastDate = previous < 0 ? DateTime.MinValue : DateTime.Parse(rows[previous][DateColumn].ToString());
+            DeleteEntry(id);
             return index;
+        }
+
+        // The position of the last bill before the position, or -1.
+        static int PreviousBill(DataRowCollection rows, int index)
+        {
+            int previous = index - 1;
+            while (previous >= 0 && !rows[previous][IdColumn].ToString().StartsWith(StringTable.umiMnrVVBZ(41538)))
+                previous--;
+            return previous;
+        }
+
+        /// <summary>
+        /// Brings the running figures of a unit's entries up to date from the changed position
+        /// on: 56878 sums the credits (14770), 56894 the debits (14098) and 56840, the balance,
+        /// is credits less debits; the unit's totals read them from its last entry. Always
+        /// reports the table as changed.
+        /// </summary>
+        public override bool ShouldProcessRow(DataTable table, int index)
+        {
+            decimal credits = decimal.Zero;
+            decimal debits = decimal.Zero;
+            if (index > 0)
+            {
+                credits = ParseAmount(table.Rows[index - 1][StringTable.umiMnrVVBZ(56878)]);
+                debits = ParseAmount(table.Rows[index - 1][StringTable.umiMnrVVBZ(56894)]);
+            }
+            for (int i = index; i < table.Rows.Count; i++)
+            {
+                DataRow row = table.Rows[i];
+                credits = credits + ParseAmount(row[StringTable.umiMnrVVBZ(14770)]);
+                debits = debits + ParseAmount(row[StringTable.umiMnrVVBZ(14098)]);
+                row[StringTable.umiMnrVVBZ(56878)] = credits.ToString(DatabaseMigrator.FileNameText);
+                row[StringTable.umiMnrVVBZ(56894)] = debits.ToString(DatabaseMigrator.FileNameText);
+                row[StringTable.umiMnrVVBZ(56840)] = (credits - debits).ToString(DatabaseMigrator.FileNameText);
+            }
+            return true;
         }
 
         /// <summary>

@@ -222,9 +222,14 @@ namespace IxneRen {
     }
 
     /// <summary>
-    /// Edit unit: no dialog that edits a unit stands in these sources, so the item does nothing.
+    /// Edits the selected unit.
     /// </summary>
     void OnDetailSecondMenuItemClick(object e, EventArgs m) {
+      if (DetailGrid.SelectedRows.Count == 0) { return; }
+      FormUnitAdd f = new FormUnitAdd(OpType.OT_UP, DetailGrid.SelectedRows[0].Cells[Resources.StringTable.umiMnrVVBZ(12384)].Value.ToString());
+      ShowDialogResult(f);
+      DisposeComponent(f);
+      FillSearchCombo();
     }
 
     void FillSearchCombo() {

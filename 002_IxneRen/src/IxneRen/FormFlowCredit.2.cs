@@ -46,6 +46,7 @@ namespace IxneRen
             d[StringTable.Get(14154)] = dateTimePicker1.Value.ToString(DatabaseMigrator.DateFormat);
             d[StringTable.Get(41318)] = comboBoxUnit.Text;
             d[StringTable.Get(41354)] = comboBoxUnit.SelectedValue.ToString();
+            d[StringTable.Get(41618)] = comboBoxUnit.SelectedValue.ToString();
             d[StringTable.Get(41682)] = comboBoxBizType.Text.Trim();
             d[StringTable.Get(14770)] = credit.ToString(DatabaseMigrator.FileNameText);
             // The cash field is added only when nonzero, and the cash book is refreshed under the

@@ -62,6 +62,7 @@ namespace IxneRen
 			values[StringTable.umiMnrVVBZ(14154)] = GetPickerValue(dateTimePicker1).ToString((string)DatabaseMigrator.yBORihe6n2);
 			values[StringTable.umiMnrVVBZ(41318)] = (string)GetUnitName2(shrinkForm);
 			values[StringTable.umiMnrVVBZ(41354)] = (string)GetUnitId(shrinkForm);
+			values[StringTable.umiMnrVVBZ(41618)] = (string)GetUnitId(shrinkForm);
 			values[StringTable.umiMnrVVBZ(41682)] = (string)GetControlText(this);
 			values[StringTable.umiMnrVVBZ(14770)] = originPrice.ToString((string)DatabaseMigrator.FileNameText);
 			// A zero cash amount is left out of the values entirely rather than posted as zero.

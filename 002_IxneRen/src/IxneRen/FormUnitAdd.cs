@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using CreditLedger;
@@ -51,6 +52,14 @@ namespace IxneRen
 			this.ownerName = ownerName;
 		}
 
+		/// <summary>
+		/// Adds (OT_ADD) or edits (OT_UP) the trading unit with this id.
+		/// </summary>
+		public FormUnitAdd(OpType opType, string ownerName) : this(ownerName)
+		{
+			this.opType = opType;
+		}
+
 		private void btnOK0_Click(object e, EventArgs m)
 		{
 			Control[] controls = new Control[]
@@ -99,7 +108,8 @@ namespace IxneRen
 					}
 				}
 			}
-			if (!FormBase.ValidMoneyWithEmptyOK(this.textBoxAmt, StringTable.GetString(85742)))
+			// An edit has no opening balance to check.
+			if (this.opType == OpType.OT_ADD && !FormBase.ValidMoneyWithEmptyOK(this.textBoxAmt, StringTable.GetString(85742)))
 			{
 				return;
 			}
@@ -109,9 +119,13 @@ namespace IxneRen
 			dictionary_[StringTable.GetString(102292)] = this.textBoxCode.Text.Trim();
 			dictionary_[StringTable.GetString(102184)] = this.textBoxAbbr.Text.Trim();
 			dictionary_[StringTable.GetString(71082)] = this.textBoxLinkman.Text.Trim();
-			dictionary_[StringTable.GetString(41926)] = StringTable.GetString(102304);
-			dictionary_[StringTable.GetString(101426)] = StringTable.GetString(102328);
-			dictionary_[StringTable.GetString(102340)] = "";
+			// An edit keeps the unit's date and flags.
+			if (this.opType == OpType.OT_ADD)
+			{
+				dictionary_[StringTable.GetString(41926)] = StringTable.GetString(102304);
+				dictionary_[StringTable.GetString(101426)] = StringTable.GetString(102328);
+				dictionary_[StringTable.GetString(102340)] = "";
+			}
 			if (((CategoryItem)DatabaseMigrator.PackageSource).CanEdit())
 			{
 				dictionary_[StringTable.GetString(49648)] = this.comboBoxUnit.Text.Trim();
@@ -119,6 +133,17 @@ namespace IxneRen
 			else
 			{
 				dictionary_[StringTable.GetString(49648)] = StringTable.GetString(64556);
+			}
+			if (this.opType == OpType.OT_UP)
+			{
+				// A refused update (a name that another unit has) leaves the dialog open.
+				if (((StoreHub)DatabaseMigrator.DataLoader).UpdateSiteCategory(dictionary_))
+				{
+					this.acted = true;
+					this.customerTriggered = true;
+					this.Close();
+				}
+				return;
 			}
 			// If saving fails the dialog stays open and nothing after this runs, so no name is
 			// registered and no balance is booked.
@@ -182,10 +207,23 @@ namespace IxneRen
 				this.labelUnitTip.Visible = false;
 				// The list is loaded only in editable mode; otherwise the combo box is hidden.
 				this.comboBoxUnit.DataSource = ((StoreHub)DatabaseMigrator.DataLoader).GetSiteCategoryNames();
-				return;
 			}
-			this.comboBoxUnit.Visible = false;
-			this.labelUnitNote.Visible = false;
+			else
+			{
+				this.comboBoxUnit.Visible = false;
+				this.labelUnitNote.Visible = false;
+			}
+			if (this.opType == OpType.OT_UP)
+			{
+				DataRow row = ((StoreHub)DatabaseMigrator.DataLoader).GetSettingRow(this.ownerName);
+				this.textBoxN.Text = row[StringTable.GetString(16532)].ToString();
+				this.textBoxCode.Text = row[StringTable.GetString(102292)].ToString();
+				this.textBoxAbbr.Text = row[StringTable.GetString(102184)].ToString();
+				this.textBoxLinkman.Text = row[StringTable.GetString(71082)].ToString();
+				this.comboBoxUnit.Text = row[StringTable.GetString(49648)].ToString();
+				this.groupBoxBalance.Visible = false;
+				this.checkBoxAgain.Visible = false;
+			}
 		}
 
 		private void textBoxAmt_TextChanged(object e, EventArgs m)

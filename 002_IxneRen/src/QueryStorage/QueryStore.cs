@@ -235,9 +235,19 @@ namespace QueryStorage
             return counts;
         }
 
-        public void WriteValue(string key, string name)
+        /// <summary>
+        /// Follows a new kind of an entry into its goods entries: their type is derived from the
+        /// kind and their direction as the ledger derives it when it files them.
+        /// </summary>
+        public void WriteValue(string id, string kind)
         {
-            RenameCounterpart(key, name);
+            foreach (DataRow row in FindAll(id))
+            {
+                Dictionary<string, string> values = new Dictionary<string, string>();
+                values[StringTable.umiMnrVVBZ(17846)] = kind;
+                CreditLedger.LedgerService.ConvertTransType(values, row[StringTable.umiMnrVVBZ(41818)].ToString().Length > 0 ? IxneRen.CreditType.CREDIT_IN : IxneRen.CreditType.CREDIT_OUT);
+                SetField(row, StringTable.umiMnrVVBZ(41794), values[StringTable.umiMnrVVBZ(41794)], GoodsColumn);
+            }
         }
 
         public void Close()

@@ -41,42 +41,24 @@ namespace SqliteDataStore
         }
 
         /// <summary>
-        /// Writes a new name into every entry that names this counterpart.
-        /// </summary>
-        protected void RenameCounterpart(string key, string name)
-        {
-            string keyColumn = Resources.StringTable.umiMnrVVBZ(41354);
-            string nameColumn = Resources.StringTable.umiMnrVVBZ(41318);
-            foreach (DataTable table in GroupTables())
-            {
-                foreach (DataRow row in table.Rows)
-                {
-                    if (row[keyColumn].ToString() == key)
-                        row[nameColumn] = name;
-                }
-                table.AcceptChanges();
-            }
-            using (SQLiteCommand command = ((SQLiteConnection)sqliteConnection).CreateCommand())
-            {
-                command.CommandText = "update " + (string)tablePrefix + " set " + nameColumn + " = @name where " + keyColumn + " = @key";
-                command.Parameters.AddWithValue("@name", name);
-                command.Parameters.AddWithValue("@key", key);
-                command.ExecuteNonQuery();
-            }
-        }
-
-        /// <summary>
         /// Writes an entry's note; the entry is found by its key and the key of its table.
         /// </summary>
         protected void SetNote(DataRow row, string note, string groupColumn)
         {
-            string noteColumn = Resources.StringTable.umiMnrVVBZ(20656);
-            row[noteColumn] = note;
+            SetField(row, Resources.StringTable.umiMnrVVBZ(20656), note, groupColumn);
+        }
+
+        /// <summary>
+        /// Writes a field of an entry, in its table and the book.
+        /// </summary>
+        protected void SetField(DataRow row, string column, string value, string groupColumn)
+        {
+            row[column] = value;
             row.Table.AcceptChanges();
             using (SQLiteCommand command = ((SQLiteConnection)sqliteConnection).CreateCommand())
             {
-                command.CommandText = "update " + (string)tablePrefix + " set " + noteColumn + " = @note where " + IdColumn + " = @id and " + groupColumn + " = @key";
-                command.Parameters.AddWithValue("@note", note);
+                command.CommandText = "update " + (string)tablePrefix + " set " + column + " = @value where " + IdColumn + " = @id and " + groupColumn + " = @key";
+                command.Parameters.AddWithValue("@value", value);
                 command.Parameters.AddWithValue("@id", row[IdColumn].ToString());
                 command.Parameters.AddWithValue("@key", row[groupColumn].ToString());
                 command.ExecuteNonQuery();
