@@ -72,12 +72,6 @@ namespace DataHelper.DataGridViewSummary
 			summaryRow.Invalidate();
 		}
 
-		// The total shown under the column.
-		internal decimal SummaryValue(string column)
-		{
-			return Total(Columns[column]);
-		}
-
 		decimal Total(DataGridViewColumn column)
 		{
 			decimal total = 0;

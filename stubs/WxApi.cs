@@ -5,8 +5,8 @@
 // the step (the UI thread), after the step:
 // - the account is the file wxcontacts.txt in the program's data folder: one contact a line,
 //   "user name<TAB>nickname[<TAB>head image url]", the first line being the account itself. The
-//   QR code is drawn from the login's id, the scan succeeds when the file is there, the login reads
-//   the account from it and the contact list is the other lines;
+//   QR code is drawn from the login's id, the scan and its confirmation succeed when the file is
+//   there, the login reads the account from it and the contact list is the other lines;
 // - sending writes each text (.txt) or picture (a copy) into the folder wxoutbox there, named by
 //   the time and the recipient's user name;
 // - the keep-alive reads the contacts again while logged in, and ends the session when the file
@@ -113,7 +113,8 @@ namespace Brarafen
 
 		public void Wait4ConfirmAsync()
 		{
-			Raise(() => { if (Wait4ConfirmCb != null) Wait4ConfirmCb(true, ""); });
+			bool ok = File.Exists(ContactsPath);
+			Raise(() => { if (Wait4ConfirmCb != null) Wait4ConfirmCb(ok, ok ? "" : "no account: " + ContactsPath); });
 		}
 
 		public void LoginAsync()

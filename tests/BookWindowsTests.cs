@@ -43,25 +43,29 @@ namespace Tests
 			string fee = S(114876);
 			Directory.CreateDirectory(root + S(61046));
 			settings[S(61086)] = "True";
-			Make(root + S(61046) + "/" + S(108342), settings,
+			string book = root + S(61046) + "/" + S(108342);
+			Make(book, settings,
 				"create table feeclasses (" + S(12384) + ", " + S(16532) + ", " + S(49648) + ", displayname, amount, " + S(56370) + ", " + S(50128) + ")",
 				"insert into feeclasses values ('f1', 'Taxi', 'Travel', 'Travel', '', '', ''), ('f2', 'Lunch', 'Food', 'Food', '', '', '')",
 				"create table " + fee + " (" + S(41220) + ", " + S(14154) + ", " + S(41646) + ", " + S(41302) + ", " + S(16660) + ", " + S(20656) + ", " + S(41370) + ", " + S(41330) + ", " + S(41340) + ")",
 				string.Format("create table {0} ({1}, ID, {2}, {3}, {4}, {5}, {6}, {7}, {8}, {9}, {10})", S(117754), S(12384), S(16532), S(16540), S(16600), S(48862), S(61412), S(41762), S(63580), S(63592), S(49648)),
 				"insert into " + S(117754) + " values ('g1', 'g1', 'Bolt', 'M6', 'pc', '1', '2', '', '', '', 'Parts'), ('g2', 'g2', 'Nut', 'M6', 'pc', '1', '2', '', '', '', 'Parts')",
 				string.Format("create table stock ({0}, {1}, {2}, {3}, {4}, {5}, {6}, {7}, {8}, {9}, {10}, {11}, {12}, {13}, {14})", S(41220), S(14154), S(41646), S(15508), S(41806), S(41818), S(16660), S(41762), S(63580), S(20656), S(41682), S(41318), S(41886), S(16548), S(41354)),
-				"insert into stock values ('" + S(41774) + "s1', '2024-01-01', '1', 'g1', '10', '', '50', '', '', '', '', '', '5', '', ''), ('" + S(41774) + "s2', '2024-01-05', '1', 'g1', '', '4', '20', '', '', '', '', '', '5', '', ''), ('" + S(41774) + "s3', '2024-01-06', '1', 'g2', '3', '', '9', '', '', '', '', '', '3', '', '')",
 				string.Format("create table {0} ({1}, {2}, {3}, {4}, {5}, {6}, {7}, {8}, {9}, {10}, {11}, {12})", S(112482), S(12384), S(16532), S(49648), S(14098), S(14770), S(56840), S(120232), S(101426), S(102184), S(71082), S(102878), S(71070)),
 				"insert into " + S(112482) + " values ('u1', 'Acme', 'Trade', '', '', '', 'False', 'False', '', '', '', ''), ('u2', 'Bolt Co', 'Trade', '', '', '', 'False', 'False', '', '', '', '')",
 				// The unit book shows the ledger's S17846 column while the book's cash setting (S42454) is on.
 				string.Format("create table ledger ({0}, {1}, {2}, {3}, {4}, {5}, {6}, {7}, {8}, {9}, {10}, {11}, {12}, {13})", S(41220), S(14154), S(41646), S(41618), S(41682), S(20656), S(14770), S(56878), S(14098), S(56894), S(56840), S(41580), S(22346), S(17846)),
-				"insert into ledger values ('" + S(54066) + "c1', '2024-01-02', '1', 'u1', '', '', '100', '100', '', '', '100', '', 'False', ''), ('" + S(54066) + "c2', '2024-01-09', '1', 'u1', '', '', '', '', '40', '40', '60', '', 'False', ''), ('" + S(41538) + "b1', '2024-01-09', '1', 'u2', '', '', '5', '5', '', '', '5', '', 'False', '')",
 				// The cash book names its columns in plain text, the stores through the string table.
 				string.Format("create table tags ({0}, {1}, {2}, {3}, SumId, Path, Balance, Category)", S(12384), S(16532), S(49648), S(49612)),
 				"insert into tags values ('acc', 'Cash', 'Main', '70.00', 'acc', 'Cash', '70', 'Main'), ('bank', 'Bank', 'Main', '0.00', 'bank', 'Bank', '0', 'Main')",
 				string.Format("create table {0} ({1}, {2}, {3}, {4}, {5}, {6}, {7}, {8}, Id, TheDate, Concerned, OpName, Comment, AmountIn, AmountOut, Fee, RefId)", S(112390), S(41220), S(14154), S(41646), S(41204), S(41238), S(41270), S(54874), S(20656)),
-				"insert into " + S(112390) + " values ('IO_1', '2024-01-01', '1', 'acc', '100', '', '', '', 'IO_1', '2024-01-01', '', '', '', '100', '', '', ''), ('IO_2', '2024-01-05', '1', 'acc', '', '30', '', '', 'IO_2', '2024-01-05', '', '', '', '', '30', '', '')",
-				"insert into " + fee + " values ('" + S(54114) + "e1', '2024-01-02', '1', 'f1', '12.50', '', '', '', ''), ('" + S(54114) + "e2', '2024-01-03', '1', 'f1', '7.50', '', '', '', ''), ('" + S(54114) + "e3', '2024-01-04', '1', 'f2', '8.00', '', '', '', '')");
+				"insert into " + S(112390) + " values ('IO_1', '2024-01-01', '1', 'acc', '100', '', '', '', 'IO_1', '2024-01-01', '', '', '', '100', '', '', ''), ('IO_2', '2024-01-05', '1', 'acc', '', '30', '', '', 'IO_2', '2024-01-05', '', '', '', '', '30', '', '')");
+			Run(book, "insert into stock values (@p0, '2024-01-01', '1', 'g1', '10', '', '50', '', '', '', '', '', '5', '', ''), (@p1, '2024-01-05', '1', 'g1', '', '4', '20', '', '', '', '', '', '5', '', ''), (@p2, '2024-01-06', '1', 'g2', '3', '', '9', '', '', '', '', '', '3', '', '')",
+				S(41774) + "s1", S(41774) + "s2", S(41774) + "s3");
+			Run(book, "insert into ledger values (@p0, '2024-01-02', '1', 'u1', '', '', '100', '100', '', '', '100', '', 'False', ''), (@p1, '2024-01-09', '1', 'u1', '', '', '', '', '40', '40', '60', '', 'False', ''), (@p2, '2024-01-09', '1', 'u2', '', '', '5', '5', '', '', '5', '', 'False', '')",
+				S(54066) + "c1", S(54066) + "c2", S(41538) + "b1");
+			Run(book, "insert into " + fee + " values (@p0, '2024-01-02', '1', 'f1', '12.50', '', '', '', ''), (@p1, '2024-01-03', '1', 'f1', '7.50', '', '', '', ''), (@p2, '2024-01-04', '1', 'f2', '8.00', '', '', '', '')",
+				S(54114) + "e1", S(54114) + "e2", S(54114) + "e3");
 			Make(root + "settings.db", new Dictionary<string, string> {
 				{ "cashsplitter", "200" }, { "feesplitter", "200" }, { S(63604), "200" }, { "unitsplitter", "200" }, { "unitflowheight", "100" }, { "preview", "False" }, { S(66102), "My shop" } });
 			AppMaintenance.WxClient = new Integration.WxApi();
@@ -81,7 +85,7 @@ namespace Tests
 			importer.Initialize(connection, dataSet, fee);
 			foreach (string id in new[] { "f1", "f2" })
 			{
-				using (var adapter = new SQLiteDataAdapter("select * from " + fee + " where " + S(41302) + " = '" + id + "' order by " + S(14154), connection))
+				using (var adapter = new SQLiteDataAdapter(Command(connection, "select * from " + fee + " where " + S(41302) + " = @p0 order by " + S(14154), id)))
 					adapter.Fill(dataSet, fee + "_" + id);
 				importer.LoadTable(fee + "_" + id);
 			}
@@ -111,7 +115,7 @@ namespace Tests
 			cash.Initialize(connection, dataSet, S(112390));
 			foreach (string id in new[] { "acc", "bank" })
 			{
-				using (var adapter = new SQLiteDataAdapter("select * from " + S(112390) + " where " + S(41204) + " = '" + id + "' order by " + S(14154), connection))
+				using (var adapter = new SQLiteDataAdapter(Command(connection, "select * from " + S(112390) + " where " + S(41204) + " = @p0 order by " + S(14154), id)))
 					adapter.Fill(dataSet, S(112390) + "_" + id);
 				cash.LoadTable(S(112390) + "_" + id);
 			}
@@ -141,7 +145,7 @@ namespace Tests
 				c.Open();
 				Run(c, "create table settings (key text primary key, value text)");
 				foreach (var s in settings)
-					Run(c, "insert into settings values ('" + s.Key + "', '" + s.Value + "')");
+					Run(c, "insert into settings values (@p0, @p1)", s.Key, s.Value);
 				foreach (string statement in sql)
 					Run(c, statement);
 			}

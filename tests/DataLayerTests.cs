@@ -47,7 +47,7 @@ namespace Tests
 				connection.Open();
 				Run(connection, "create table settings (key text primary key, value text)");
 				foreach (KeyValuePair<string, string> setting in settings)
-					Run(connection, "insert into settings values ('" + setting.Key + "', '" + setting.Value + "')");
+					Run(connection, "insert into settings values (@p0, @p1)", setting.Key, setting.Value);
 				foreach (string statement in sql)
 					Run(connection, statement);
 			}
@@ -75,7 +75,7 @@ namespace Tests
 		// Fills a per-key table of a DataSetCache store as its hidden load query would.
 		static void Fill(SQLiteConnection connection, DataSet dataSet, string table, string column, string key, string name)
 		{
-			using (SQLiteDataAdapter adapter = new SQLiteDataAdapter("select * from " + table + " where " + column + " = '" + key + "' order by " + S(14154) + ", " + S(41646), connection))
+			using (SQLiteDataAdapter adapter = new SQLiteDataAdapter(Command(connection, "select * from " + table + " where " + column + " = @p0 order by " + S(14154) + ", " + S(41646), key)))
 				adapter.Fill(dataSet, name);
 		}
 
@@ -400,8 +400,9 @@ namespace Tests
 		{
 			DataSet dataSet = new DataSet();
 			SQLiteConnection connection = OpenBook(new Dictionary<string, string>(),
-				string.Format("create table ledger ({0}, {1}, {2}, {3}, {4}, {5}, {6})", S(41220), S(14154), S(41646), S(41618), S(14098), S(14770), S(20656)),
-				"insert into ledger values ('l1', '2024-01-01', '1', 'u1', '100', '', ''), ('" + S(41538) + "b0', '2024-01-05', '1', 'u1', '', '', ''), ('l2', '2024-01-10', '1', 'u1', '', '40', ''), ('" + S(41538) + "b1', '2024-01-31', '1', 'u1', '', '', ''), ('l3', '2024-02-01', '1', 'u1', '15', '', '')");
+				string.Format("create table ledger ({0}, {1}, {2}, {3}, {4}, {5}, {6})", S(41220), S(14154), S(41646), S(41618), S(14098), S(14770), S(20656)));
+			Run(connection, "insert into ledger values ('l1', '2024-01-01', '1', 'u1', '100', '', ''), (@p0, '2024-01-05', '1', 'u1', '', '', ''), ('l2', '2024-01-10', '1', 'u1', '', '40', ''), (@p1, '2024-01-31', '1', 'u1', '', '', ''), ('l3', '2024-02-01', '1', 'u1', '15', '', '')",
+				S(41538) + "b0", S(41538) + "b1");
 			CreditLedger.SqliteRecordStore store = new CreditLedger.SqliteRecordStore();
 			store.Initialize(connection, dataSet, "ledger");
 			store.RefreshRecordByKey("u1");
@@ -435,11 +436,9 @@ namespace Tests
 			SQLiteConnection connection = OpenBook(new Dictionary<string, string>(),
 				"create table events (" + S(12384) + ", " + S(40942) + ")",
 				"insert into events values ('ev1', '')",
-				string.Format("create table occurrences ({0}, {1}, {2}, {3}, {4}, {5})", S(12384), S(40912), S(40922), S(40962), S(14154), S(41018)),
-				"insert into occurrences values ('o1', 'ev1', '" + S(40936) + "', '2024-01-01', '2024-01-03', 'Rent'), "
-					+ "('o2', 'ev1', '" + S(40936) + "', '" + nextWeek + "', '" + nextWeek + "', 'Rent'), "
-					+ "('o3', 'ev1', '" + S(40956) + "', '" + today + "', '" + today + "', 'Rent'), "
-					+ "('o4', 'ev1', '" + S(40936) + "', '" + today + "', '" + today + "', 'Tax')");
+				string.Format("create table occurrences ({0}, {1}, {2}, {3}, {4}, {5})", S(12384), S(40912), S(40922), S(40962), S(14154), S(41018)));
+			Run(connection, "insert into occurrences values ('o1', 'ev1', @p0, '2024-01-01', '2024-01-03', 'Rent'), ('o2', 'ev1', @p0, @p2, @p2, 'Rent'), "
+				+ "('o3', 'ev1', @p1, @p3, @p3, 'Rent'), ('o4', 'ev1', @p0, @p3, @p3, 'Tax')", S(40936), S(40956), nextWeek, today);
 
 			RecurringEventStorage.RecurringEventStore reminders = new RecurringEventStorage.RecurringEventStore(connection, new DataSet());
 

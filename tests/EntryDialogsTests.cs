@@ -53,14 +53,12 @@ namespace Tests
 			using (SQLiteConnection file = new SQLiteConnection("Data Source=" + path))
 			{
 				file.Open();
-				List<string> statements = new List<string> { "create table settings (key, value)" };
-				statements.Add("insert into settings values ('" + S(49402) + "', '2'), ('" + S(49374) + "', '2')");
+				Run(file, "create table settings (key, value)");
+				Run(file, "insert into settings values (@p0, '2'), (@p1, '2')", S(49402), S(49374));
 				foreach (int key in new[] { 42636, 42454, 49446, 49426, 43460 })
-					statements.Add("insert into settings values ('" + S(key) + "', 'False')");
-				statements.AddRange(sql);
-				foreach (string statement in statements)
-					using (SQLiteCommand command = new SQLiteCommand(statement, file))
-						command.ExecuteNonQuery();
+					Run(file, "insert into settings values (@p0, 'False')", S(key));
+				foreach (string statement in sql)
+					Run(file, statement);
 			}
 			Assert.Throws<SQLiteException>(() => DatabaseMigrator.RunSynchronization(path, new ProgressBar(), 70));
 			connection = DatabaseMigrator.Connection();
@@ -145,8 +143,8 @@ namespace Tests
 			calculator.Initialize(connection, dataSet, S(112390));
 			foreach (string account in new[] { "acc", "bank" })
 			{
-				string query = "select * from " + S(112390) + " where " + S(41204) + " = '" + account + "' order by " + S(14154);
-				using (SQLiteDataAdapter adapter = new SQLiteDataAdapter(query, connection))
+				string query = "select * from " + S(112390) + " where " + S(41204) + " = @p0 order by " + S(14154);
+				using (SQLiteDataAdapter adapter = new SQLiteDataAdapter(Command(connection, query, account)))
 					adapter.Fill(dataSet, S(112390) + "_" + account);
 				calculator.LoadTable(S(112390) + "_" + account);
 			}
@@ -381,11 +379,9 @@ namespace Tests
 			using (SQLiteConnection file = new SQLiteConnection("Data Source=" + path))
 			{
 				file.Open();
-				using (SQLiteCommand command = new SQLiteCommand("create table settings (key, value)", file))
-					command.ExecuteNonQuery();
+				Run(file, "create table settings (key, value)");
 				foreach (int key in new[] { 66102, 66914, 71082, 71058 })
-					using (SQLiteCommand command = new SQLiteCommand("insert into settings values ('" + S(key) + "', 'old')", file))
-						command.ExecuteNonQuery();
+					Run(file, "insert into settings values (@p0, 'old')", S(key));
 			}
 			DatabaseAccess.SettingsStore settings = new DatabaseAccess.SettingsStore(path);
 			settings.Open();

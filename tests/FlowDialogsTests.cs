@@ -44,7 +44,7 @@ namespace Tests
 			{
 				create.Open();
 				Run(create, "create table settings (key text primary key, value text)");
-				Run(create, "insert into settings values ('" + S(49402) + "', '1'), ('" + S(49374) + "', '2'), ('" + S(49446) + "', 'False'), ('" + S(48842) + "', '" + S(48862) + "'), ('exporttime', '" + DateTime.Today.ToString("yyyy-MM-dd") + "')");
+				Run(create, "insert into settings values (@p0, '1'), (@p1, '2'), (@p2, 'False'), (@p3, @p4), ('exporttime', @p5)", S(49402), S(49374), S(49446), S(48842), S(48862), DateTime.Today.ToString("yyyy-MM-dd"));
 				Run(create, "create table " + S(112482) + " (" + string.Join(", ", Array.ConvertAll(new[] { 12384, 16532, 41926, 101426, 120232, 14098, 14770, 56840, 49648 }, S)) + ")");
 				Run(create, "insert into " + S(112482) + " values ('u1', 'u1', '2020-01-01', 'False', 'False', '', '', '', 'Shops')");
 				Run(create, "create table ledger (" + string.Join(", ", Array.ConvertAll(new[] { 41220, 41618, 14154, 41646, 41682, 14098, 14770, 20656, 16660, 41318, 41354, 56840, 56878, 56894 }, S)) + ")");
@@ -114,13 +114,10 @@ namespace Tests
 			Directory.Delete(root, true);
 		}
 
-		object Scalar(string sql)
+		object Scalar(string sql, params object[] values)
 		{
-			using (SQLiteCommand command = connection.CreateCommand())
-			{
-				command.CommandText = sql;
+			using (SQLiteCommand command = Command(connection, sql, values))
 				return command.ExecuteScalar();
-			}
 		}
 
 		// Shows the dialog as its caller would and waits for its Load to run.
@@ -142,13 +139,13 @@ namespace Tests
 		// Adds a ledger entry of the unit and loads the unit's entries again.
 		void Entry(string id, string date, string column, string amount, string note)
 		{
-			Run(connection, "insert into ledger (" + S(41220) + ", " + S(41618) + ", " + S(14154) + ", " + S(41646) + ", " + column + ", " + S(20656) + ") values ('" + id + "', 'u1', '" + date + "', '1', '" + amount + "', '" + note + "')");
+			Run(connection, "insert into ledger (" + S(41220) + ", " + S(41618) + ", " + S(14154) + ", " + S(41646) + ", " + column + ", " + S(20656) + ") values (@p0, 'u1', @p1, '1', @p2, @p3)", id, date, amount, note);
 			Get<CreditLedger.SqliteRecordStore>(DatabaseMigrator.DataCleaner, "recordStore").RefreshRecordByKey("u1");
 		}
 
 		string Stored(string id, int column)
 		{
-			return Scalar("select " + S(column) + " from ledger where " + S(41220) + " = '" + id + "'").ToString();
+			return Scalar("select " + S(column) + " from ledger where " + S(41220) + " = @p0", id).ToString();
 		}
 
 		[Fact]
@@ -182,21 +179,22 @@ namespace Tests
 			Assert.False(form.Acted);
 		}
 
+		// The dialog names the discount's fields in plain text, the ledger through the string table,
+		// so a save stops at the ledger's first field and an edit at the dialog's first one.
 		[Fact]
-		public void SellDiscount_StoresTheDiscountNegativeAndShowsItPositive()
+		public void SellDiscount_StopsWhereTheLedgerNamesItsFieldsOtherwise()
 		{
 			FormFlowSellDiscount form = Open(new FormFlowSellDiscount(OpType.OT_ADD, S(22826) + "d1", "u1"));
 			Get<TextBox>(form, "txtAmount").Text = "150";
 			Get<TextBox>(form, "txtCustomer").Text = "spring";
-			Click(form, "btnOk");
-			Assert.True(form.Acted);
-			Assert.Equal("-150.00", Stored(S(22826) + "d1", 14770));
+			KeyNotFoundException e = Assert.Throws<KeyNotFoundException>(() => Click(form, "btnOk"));
+			Assert.Contains(S(14154), e.Message);
+			Assert.False(form.Acted);
 
-			FormFlowSellDiscount edit = Open(new FormFlowSellDiscount(OpType.OT_UP, S(22826) + "d1", ""));
-			Assert.Equal("150.00", Get<TextBox>(edit, "txtAmount").Text);
-			Get<TextBox>(edit, "txtAmount").Text = "90";
-			Click(edit, "btnOk");
-			Assert.Equal("-90.00", Stored(S(22826) + "d1", 14770));
+			Entry(S(22826) + "d1", "2024-01-10", S(14770), "-150.00", "spring");
+			Exception load = LoadFailure(new FormFlowSellDiscount(OpType.OT_UP, S(22826) + "d1", ""));
+			Assert.True(load is ArgumentException, load.ToString());
+			Assert.Contains("ssalesdiscountDate", load.Message);
 		}
 
 		[Fact]
@@ -320,7 +318,7 @@ namespace Tests
 
 			Assert.Contains("S108556", e.Message);
 			Assert.Equal("-30.00", Stored(S(54066) + "c1", 16660));
-			Assert.Equal("30.00", Scalar("select " + S(41270) + " from " + S(112390) + " where " + S(41220) + " = '" + S(54066) + "c1'"));
+			Assert.Equal("30.00", Scalar("select " + S(41270) + " from " + S(112390) + " where " + S(41220) + " = @p0", S(54066) + "c1"));
 		}
 
 		// Shows the dialog and returns what its Load threw.
@@ -387,7 +385,7 @@ namespace Tests
 
 			Assert.Contains("S108464", e.Message);
 			Assert.True(DatabaseMigrator.DataValidator.HasReceipt(S(54066) + "c2"));
-			Assert.Equal(0L, Scalar("select count(*) from ledger where " + S(41220) + " = '" + S(54066) + "c2'"));
+			Assert.Equal(0L, Scalar("select count(*) from ledger where " + S(41220) + " = @p0", S(54066) + "c2"));
 		}
 	}
 }

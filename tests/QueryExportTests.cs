@@ -46,8 +46,8 @@ namespace Tests
 				book.Open();
 				// The flow book reminds of the monthly export unless the book was exported today.
 				Run(book, "create table settings (key text primary key, value text)");
-				Run(book, "insert into settings values ('" + S(61086) + "', 'True'), ('" + S(49362) + "', 'Shop'), ('" + S(42454) + "', 'False'), ('"
-					+ S(42636) + "', 'False'), ('" + S(49446) + "', 'False'), ('" + S(49426) + "', 'False'), ('" + S(66102) + "', 'My shop'), ('exporttime', '" + DateTime.Today.ToString("yyyy-MM-dd") + "')");
+				Run(book, "insert into settings values (@p0, 'True'), (@p1, 'Shop'), (@p2, 'False'), (@p3, 'False'), (@p4, 'False'), (@p5, 'False'), (@p6, 'My shop'), ('exporttime', @p7)",
+					S(61086), S(49362), S(42454), S(42636), S(49446), S(49426), S(66102), DateTime.Today.ToString("yyyy-MM-dd"));
 				Run(book, "create table tags (" + S(12384) + ", " + S(16532) + ", " + S(49648) + ", " + S(49612) + ", code, screenName, name)");
 				Run(book, "insert into tags values ('acc', 'Cash', 'Main', '', 'acc', 'Cash', 'Main'), ('bank', 'Bank', 'Main', '', 'bank', 'Bank', 'Main')");
 				Run(book, "create table feeclasses (" + S(12384) + ", user_name, user_id)");
@@ -285,12 +285,14 @@ namespace Tests
 			flow.Show();
 
 			DataGridViewSummary summary = Get<DataGridViewSummary>(flow, "summaryGridView");
-			Assert.Equal(150m, summary.SummaryValue(S(14770)));
+			// The total of a column over the rows that the window shows.
+			Func<int, decimal> shown = id => summary.Rows.Cast<DataGridViewRow>().Where(row => row.Visible).Sum(row => (decimal)row.Cells[S(id)].Value);
+			Assert.Equal(150m, shown(14770));
 			Assert.False(summary.Columns[S(87946)].Visible);
 			((DataGridViewAutoFilterColumnHeaderCell)summary.Columns[S(98402)].HeaderCell).ApplyFilter("Acme");
 			Assert.Equal(2, summary.Rows.Count);
-			Assert.Equal(120m, summary.SummaryValue(S(14770)));
-			Assert.Equal(75m, summary.SummaryValue(S(56840)));
+			Assert.Equal(120m, shown(14770));
+			Assert.Equal(75m, shown(56840));
 			// The export's file types are hidden text, which the save dialog refuses.
 			Assert.Throws<ArgumentException>(() => Get<ToolStripMenuItem>(flow, "exportSummaryMenuItem").PerformClick());
 		}
@@ -303,7 +305,7 @@ namespace Tests
 			{
 				settings.Open();
 				Run(settings, "create table settings (key text primary key, value text)");
-				Run(settings, "insert into settings values ('" + S(66102) + "', 'My shop')");
+				Run(settings, "insert into settings values (@p0, 'My shop')", S(66102));
 			}
 			AppMaintenance.Worker = new DatabaseAccess.SettingsStore(path);
 			AppMaintenance.Worker.Open();

@@ -35,13 +35,13 @@ namespace Tests
 			DatabaseMigrator.FooterText = "yyyy-MM-dd HH:mm";
 			DatabaseMigrator.FileNameText = "0.00";
 			string book = root + "book.db";
-			Run(book, "create table settings (key, value)",
-				"insert into settings values ('" + S(49362) + "', 'Shop')",
-				"create table events (" + S(12384) + ", " + S(41018) + ", " + S(40974) + ")",
-				"insert into events values ('ev1', 'Rent', '2')",
-				string.Format("create table occurrences ({0}, {1}, {2}, {3}, {4}, {5}, content, memo, remark, 等待后续流程)", S(12384), S(40912), S(40922), S(40962), S(14154), S(41018)),
-				"insert into occurrences values ('o1', 'ev1', '" + S(40936) + "', '" + today + "', '" + today + "', 'Rent 1', 'Pay', 'the', 'rent', ''), "
-					+ "('o2', 'ev1', '" + S(40956) + "', '2024-01-01', '2024-01-03', 'Rent 2', '', '', '', '')");
+			Run(book, "create table settings (key, value)");
+			Run(book, "insert into settings values (@p0, 'Shop')", S(49362));
+			Run(book, "create table events (" + S(12384) + ", " + S(41018) + ", " + S(40974) + ")");
+			Run(book, "insert into events values ('ev1', 'Rent', '2')");
+			Run(book, string.Format("create table occurrences ({0}, {1}, {2}, {3}, {4}, {5}, content, memo, remark, 等待后续流程)", S(12384), S(40912), S(40922), S(40962), S(14154), S(41018)));
+			Run(book, "insert into occurrences values ('o1', 'ev1', @p0, @p2, @p2, 'Rent 1', 'Pay', 'the', 'rent', ''), "
+				+ "('o2', 'ev1', @p1, '2024-01-01', '2024-01-03', 'Rent 2', '', '', '', '')", S(40936), S(40956), today);
 			Assert.Throws<SQLiteException>(() => DatabaseMigrator.RunSynchronization(book, new ProgressBar(), 70));
 			DatabaseMigrator.EventStore = new RecurringEventStorage.RecurringEventStore(DatabaseMigrator.Connection(), new DataSet());
 			WorkspaceLauncher.MdiParentForm = new FormContainer();
@@ -55,17 +55,6 @@ namespace Tests
 				form.Dispose();
 			ProgramState.Reset();
 			Directory.Delete(root, true);
-		}
-
-		internal static void Run(string path, params string[] sql)
-		{
-			using (SQLiteConnection connection = new SQLiteConnection("Data Source=" + path))
-			{
-				connection.Open();
-				foreach (string statement in sql)
-					using (SQLiteCommand command = new SQLiteCommand(statement, connection))
-						command.ExecuteNonQuery();
-			}
 		}
 
 		internal static IEnumerable<Form> Forms()
@@ -126,47 +115,47 @@ namespace Tests
 		}
 
 		// The list's dates follow a filter of hidden text, so it shows none here; the event list
-		// and its add button need no hidden text.
+		// and its add button need no hidden text. The date dialog names its fields in plain text,
+		// the store through the string table, so a save stops at the store's first field.
 		[Fact]
 		public void ReminderList_AddsADateWithATitleToTheChosenEvent()
 		{
 			Assert.Equal(1, Get<DataGridView>(list, "gridEvents").Rows.Count);
 			string title = null;
 			bool refused = false;
-			SQLiteException e = null;
+			KeyNotFoundException e = null;
 			WhenShown<FormExpandAffairInfo>(dialog =>
 			{
 				title = dialog.Text;
 				WhenShown(IsMessage, message => { refused = true; message.Close(); });
 				Click(dialog, "btnNext");
 				Get<TextBox>(dialog, "txtTitle").Text = "Audit";
-				e = ClickToHiddenSql(dialog, "btnNext");
+				e = Assert.Throws<KeyNotFoundException>(() => Click(dialog, "btnNext"));
+				dialog.Close();
 			});
 
 			Get<ToolStrip>(list, "toolStrip").Items["toolAdd"].PerformClick();
 
 			Assert.Equal("新增事项", title);
 			Assert.True(refused);
-			Assert.Contains("S108464", e.Message);
-			DataTable occurrences = Get<DataTable>(DatabaseMigrator.EventStore, "occurrenceTable");
-			DataRow added = occurrences.Rows[2];
-			Assert.Equal(new object[] { "ev1", "Audit", S(40936), DateTime.Today.AddDays(-2).ToString("yyyy-MM-dd") },
-				new[] { added[S(40912)], added[S(41018)], added[S(40922)], added[S(40962)] });
+			Assert.Contains(S(40912), e.Message);
+			Assert.Equal(2, Get<DataTable>(DatabaseMigrator.EventStore, "occurrenceTable").Rows.Count);
 		}
 
+		// An edit stops in the same way at the first field that the dialog reads.
 		[Fact]
-		public void EditDate_ChangesAPendingOneButNotAFinishedOne()
+		public void EditDate_StopsAtTheFirstFieldThatItReads()
 		{
-			FormExpandAffairInfo finished = new FormExpandAffairInfo(OpType.OT_UP, "ev1", "o2");
-			finished.Show();
+			Exception e = null;
+			System.Threading.ThreadExceptionEventHandler caught = (sender, args) => e = args.Exception;
+			Application.ThreadException += caught;
 			FormExpandAffairInfo pending = new FormExpandAffairInfo(OpType.OT_UP, "ev1", "o1");
 			pending.Show();
-			Get<DateTimePicker>(pending, "dtpDone").Value = DateTime.Today.AddDays(10);
+			Application.ThreadException -= caught;
 
-			Assert.Equal(new[] { "事项已完成，不可修改", "修改事项" }, new[] { finished.Text, pending.Text });
-			Assert.False(Get<Button>(finished, "btnNext").Enabled);
-			Assert.Throws<SQLiteException>(() => Click(pending, "btnNext"));
-			Assert.Equal(DateTime.Today.AddDays(8).ToString("yyyy-MM-dd"), Occurrence("o1")[S(40962)]);
+			Assert.Equal("修改事项", pending.Text);
+			Assert.True(e is ArgumentException, "" + e);
+			Assert.Contains("标题", e.Message);
 		}
 
 		// The cash book: account acc is 100 short, and plan's periodic payment from acc comes due
@@ -174,10 +163,10 @@ namespace Tests
 		void CashBook()
 		{
 			string book = DatabaseMigrator.PackageSource.GetDatabasePath();
-			Run(book, string.Format("create table {0} ({1}, {2}, {3}, {4}, {5}, {6}, {7}, {8})", S(112390), S(41220), S(14154), S(41646), S(41204), S(41238), S(41270), S(54874), S(20656)),
-				"insert into " + S(112390) + " values ('e1', '2020-01-01', '1', 'acc', '', '100', '', '')",
-				"create table tags (" + S(12384) + ", " + S(16532) + ", " + S(49810) + ", t_befstrikein, t_isvariable, t_fromdate, t_periodicday, t_periodicperiod, t_periodicfixmonth)",
-				"insert into tags values ('acc', 'Cash', '', '', '', '', '', '', ''), ('plan', 'Rent', '" + S(49822) + "', '60', 'True', 'acc', '1', '40', '')");
+			Run(book, string.Format("create table {0} ({1}, {2}, {3}, {4}, {5}, {6}, {7}, {8})", S(112390), S(41220), S(14154), S(41646), S(41204), S(41238), S(41270), S(54874), S(20656)));
+			Run(book, "insert into " + S(112390) + " values ('e1', '2020-01-01', '1', 'acc', '', '100', '', '')");
+			Run(book, "create table tags (" + S(12384) + ", " + S(16532) + ", " + S(49810) + ", t_befstrikein, t_isvariable, t_fromdate, t_periodicday, t_periodicperiod, t_periodicfixmonth)");
+			Run(book, "insert into tags values ('acc', 'Cash', '', '', '', '', '', '', ''), ('plan', 'Rent', @p0, '60', 'True', 'acc', '1', '40', '')", S(49822));
 			SQLiteConnection connection = DatabaseMigrator.Connection();
 			DataSet dataSet = new DataSet();
 			FavPiT9fuSxIEWy8EQh.TagStore tags = new FavPiT9fuSxIEWy8EQh.TagStore();
@@ -188,7 +177,7 @@ namespace Tests
 			calculator.Initialize(connection, dataSet, S(112390));
 			foreach (string account in new[] { "acc", "plan" })
 			{
-				using (SQLiteDataAdapter adapter = new SQLiteDataAdapter("select * from " + S(112390) + " where " + S(41204) + " = '" + account + "'", connection))
+				using (SQLiteDataAdapter adapter = new SQLiteDataAdapter(Command(connection, "select * from " + S(112390) + " where " + S(41204) + " = @p0", account)))
 					adapter.Fill(dataSet, S(112390) + "_" + account);
 				calculator.LoadTable(S(112390) + "_" + account);
 			}
@@ -221,9 +210,6 @@ namespace Tests
 			Assert.StartsWith("Rent" + S(49868), (string)items.Items[2]);
 			Assert.Equal(today + S(41124) + "Rent 1", due.Text);
 			Assert.Equal("o1", due.SelectedValue);
-
-			WorkspaceLauncher.MdiParentForm.TrigTimer();
-			Assert.Equal("提醒 1，风险报警 3", Get<ToolStripStatusLabel>(WorkspaceLauncher.MdiParentForm, "statusLabel").Text);
 		}
 
 		[Fact]

@@ -37,7 +37,7 @@ namespace Tests
 			{
 				connection.Open();
 				Run(connection, "create table settings (key text primary key, value text)");
-				Run(connection, "insert into settings values ('" + S(61086) + "', 'True'), ('" + S(49362) + "', 'Shop'), ('" + S(61074) + "', 'secret'), ('" + S(49446) + "', 'False')");
+				Run(connection, "insert into settings values (@p0, 'True'), (@p1, 'Shop'), (@p2, 'secret'), (@p3, 'False')", S(61086), S(49362), S(61074), S(49446));
 			}
 			// The program's settings file as it ships beside the program.
 			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "settings.db"), root + "settings.db");

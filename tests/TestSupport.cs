@@ -13,13 +13,29 @@ namespace Tests
 			return Resources.StringTable.Get(id);
 		}
 
-		public static void Run(SQLiteConnection connection, string sql)
+		// Runs the SQL with its values bound to @p0, @p1, …
+		public static void Run(SQLiteConnection connection, string sql, params object[] values)
 		{
-			using (SQLiteCommand command = connection.CreateCommand())
-			{
-				command.CommandText = sql;
+			using (SQLiteCommand command = Command(connection, sql, values))
 				command.ExecuteNonQuery();
+		}
+
+		// The same on the book file at the path.
+		public static void Run(string path, string sql, params object[] values)
+		{
+			using (SQLiteConnection connection = new SQLiteConnection("Data Source=" + path))
+			{
+				connection.Open();
+				Run(connection, sql, values);
 			}
+		}
+
+		public static SQLiteCommand Command(SQLiteConnection connection, string sql, params object[] values)
+		{
+			SQLiteCommand command = new SQLiteCommand(sql, connection);
+			for (int i = 0; i < values.Length; i++)
+				command.Parameters.AddWithValue("@p" + i, values[i]);
+			return command;
 		}
 
 		static FieldInfo Field(object target, string name)

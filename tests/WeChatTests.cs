@@ -82,9 +82,10 @@ namespace Tests
 				bitmap.Save(picture, ImageFormat.Png);
 				bitmap.Save(root + "logo.png", ImageFormat.Png);
 			}
-			Run(root + "book.db", "create table " + S(112482) + " (" + S(12384) + ", " + S(16532) + ", " + S(102340) + ")",
-				"insert into " + S(112482) + " values ('unit1', 'U1', 'Alice')");
-			Run(root + "program.db", "create table settings (key, value)", "insert into settings values ('logo', '" + root + "logo.png')");
+			Run(root + "book.db", "create table " + S(112482) + " (" + S(12384) + ", " + S(16532) + ", " + S(102340) + ")");
+			Run(root + "book.db", "insert into " + S(112482) + " values ('unit1', 'U1', 'Alice')");
+			Run(root + "program.db", "create table settings (key, value)");
+			Run(root + "program.db", "insert into settings values ('logo', @p0)", root + "logo.png");
 			AppMaintenance.Worker = new DatabaseAccess.SettingsStore(root + "program.db");
 			AppMaintenance.Worker.Open();
 			SQLiteConnection connection = new SQLiteConnection("Data Source=" + root + "book.db");
@@ -129,20 +130,27 @@ namespace Tests
 			Assert.Equal("Paid, thanks", File.ReadAllText(Directory.GetFiles(root + "wxoutbox", "*-u1.txt").Single()));
 		}
 
+		// The main window's timer keeps the session once a tick: it stays off while the session
+		// lives and is switched on again when the session has ended.
 		[Fact]
-		public void KeepAliveTimer_ReadsTheContactsAgain()
+		public void KeepAliveTimer_StopsWhileTheSessionLivesAndRetriesOnceItEnded()
 		{
 			api.LoginAsync();
-			File.AppendAllText(root + "wxcontacts.txt", "u3\tCarol\n");
 			FormContainer main = new FormContainer();
+			// The window's start joins its handler to the client; here the start stops before.
+			api.DogWatchingCb += (Brarafen.WxApi.DogWatchingEventHandler)Delegate.CreateDelegate(typeof(Brarafen.WxApi.DogWatchingEventHandler), main, "OnClientFinished");
 			System.Windows.Forms.Timer timer = Get<System.Windows.Forms.Timer>(main, "mtoYfdcwCN");
+			int answers = 0;
+			api.DogWatchingCb += (ok, message) => answers++;
 
 			main.TrigTimer();
-			Assert.True(timer.Enabled);
-			Pump(() => !timer.Enabled);
+			Pump(() => answers == 1);
+			Assert.False(timer.Enabled);
 
-			Assert.Equal(3, api.Friends.Count);
-			Assert.Equal("Carol", api.Friends[2].Nickname);
+			File.Delete(root + "wxcontacts.txt");
+			main.TrigTimer();
+			Pump(() => answers == 2);
+			Assert.True(timer.Enabled);
 			main.Dispose();
 		}
 	}

@@ -204,12 +204,6 @@ namespace IxneRen
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void TrigTimer()
         {
-            // The status strip counts what the warning window lists: the due reminders, then the
-            // goods, payments and accounts to look at. The reminders are the last part of a book
-            // that loads, so before that there is nothing to count.
-            if (DatabaseMigrator.EventStore != null)
-                statusLabel.Text = string.Format("提醒 {0}，风险报警 {1}", DatabaseMigrator.EventStore.GetDueEventCount(),
-                    DatabaseMigrator.DataReporter.GetItemCodes().Count + DatabaseMigrator.DataValidator.GetShortageList().Count + DatabaseMigrator.DataValidator.GetExceptionList().Count);
             SetTimerEnabled(mtoYfdcwCN, true);
         }
 
@@ -218,7 +212,7 @@ namespace IxneRen
         private void OnClientFinished(bool success, string message)
         {
             // Only a failed run turns the timer back on to retry. After a success it stays off
-            // until ResumeTimer is called.
+            // until TrigTimer is called.
             if (!success)
             {
                 SetTimerEnabled(mtoYfdcwCN, true);

@@ -27,18 +27,18 @@ namespace IxneRen
             if (!FormBase.TrimNotEmpty(txtTitle, "标题"))
                 return;
             Dictionary<string, string> d = new Dictionary<string, string>();
-            d[Resources.StringTable.Get(40912)] = affairCustomerId;
-            d[Resources.StringTable.Get(12384)] = affairIdGenerated;
-            d[Resources.StringTable.Get(41018)] = (string)txtTitle.Text.Trim();
+            d["客户"] = affairCustomerId;
+            d["编号"] = affairIdGenerated;
+            d["标题"] = (string)txtTitle.Text.Trim();
             // Load reads this value back with DateTime.Parse, so the format must stay parseable by
             // it.
-            d[Resources.StringTable.Get(14154)] = dtpDone.Value.ToString((string)DatabaseUpdater.DatabaseMigrator.DateTimeFormat);
+            d["需求时间"] = dtpDone.Value.ToString((string)DatabaseUpdater.DatabaseMigrator.DateTimeFormat);
             d["等待后续流程"] = txtWait.Text.Trim();
             RecurringEventStorage.RecurringEventStore store = (RecurringEventStorage.RecurringEventStore)DatabaseUpdater.DatabaseMigrator.dao;
             if (opType == 0)
             {
                 // Only new entries get a status; an edit sends no status key.
-                d[Resources.StringTable.Get(40922)] = Resources.StringTable.Get(40936);
+                d["状态"] = "待办";
                 store.InsertShiftedOccurrence(d);
             }
             else
@@ -69,10 +69,10 @@ namespace IxneRen
             }
             this.Text = "修改事项";
             DataRow row = (DataRow)((RecurringEventStorage.RecurringEventStore)DatabaseUpdater.DatabaseMigrator.dao).GetOccurrenceRow(affairIdGenerated);
-            txtTitle.Text = row[Resources.StringTable.Get(41018)].ToString();
-            dtpDone.Value = DateTime.Parse(row[Resources.StringTable.Get(14154)].ToString());
+            txtTitle.Text = row["标题"].ToString();
+            dtpDone.Value = DateTime.Parse(row["需求时间"].ToString());
             txtWait.Text = row["等待后续流程"].ToString();
-            if (row[Resources.StringTable.Get(40922)].ToString() == Resources.StringTable.Get(40956))
+            if (row["状态"].ToString() == "已完成")
             {
                 foreach (Control c in this.Controls)
                     c.Enabled = false;

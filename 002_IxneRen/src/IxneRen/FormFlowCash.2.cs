@@ -24,8 +24,8 @@ namespace IxneRen
             if (!FormBase.TrimNotEmpty(categoryCombo, global::Resources.StringTable.umiMnrVVBZ(41682)))
                 return;
 
-            // Safe to parse only because CheckDecimal has already accepted this text; moving the
-            // parse above that check lets malformed input throw.
+            // Safe to parse only because ValidMoneyWithEmptyError has already accepted this text;
+            // moving the parse above that check lets malformed input throw.
             amount = decimal.Parse(amountTextBox.Text.Trim());
             // Zero and negative amounts are rejected here; the sign is applied by direction below,
             // never typed by the user.
@@ -78,8 +78,8 @@ namespace IxneRen
             // before the open views are refreshed.
             DatabaseMigrator.DataCleaner.RemoveBinding(TransactionCode);
             DatabaseMigrator.DataCleaner.RemoveBinding(DirectionCombo.SelectedValue.ToString());
-            WorkspaceLauncher.CashBookForm.SetDetailSelection(paymentMethodCombo.SelectedValue.ToString(), Memo);
-            WorkspaceLauncher.yfh1cP4LEN.SetDetailSelection(DirectionCombo.SelectedValue.ToString(), Memo);
+            WorkspaceLauncher.CashBookForm.RefreshView(paymentMethodCombo.SelectedValue.ToString(), Memo);
+            WorkspaceLauncher.yfh1cP4LEN.RefreshView(DirectionCombo.SelectedValue.ToString(), Memo);
 
             generateBill = ConfirmCheck.Checked;
             printBill = IncludeTaxCheck.Checked;
@@ -237,7 +237,7 @@ namespace IxneRen
             // Reload only when the child dialog reports that it saved something.
             if (!formCashClass.Acted)
                 return;
-            ReloadAndSelect(paymentMethodCombo, formCashClass.GetCreatedID());
+            ReloadAndSelect(paymentMethodCombo, formCashClass.NewId);
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

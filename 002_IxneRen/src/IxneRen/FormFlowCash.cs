@@ -126,7 +126,7 @@ namespace IxneRen
                 cashOutRadio.Text += StringTable.GetString(86170);
             }
 
-            if (opType == OpType.OT_ADD)
+            if (opType == OpType.新增)
             {
                 DirectionCombo.SelectedValue = TransactionCode;
                 DueDatePicker.Value = DateTime.Now;

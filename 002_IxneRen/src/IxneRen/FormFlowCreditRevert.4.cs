@@ -23,11 +23,11 @@ namespace IxneRen
     {
       string summaryName = Guid.NewGuid().ToString();
       FormCashClass formCashClass = new FormCashClass(OpType.OT_ADD, summaryName);
-      formCashClass.UncheckContinueBox();
+      formCashClass.ClearContinueCheck();
       formCashClass.ShowDialog();
       if (!formCashClass.Acted)
         return;
-      this.comboBoxCashClass.SelectedValue = formCashClass.GetCreatedID();
+      this.comboBoxCashClass.SelectedValue = formCashClass.CreatedId;
     }
 
     private void textBoxCash_TextChanged(object sender, EventArgs e)

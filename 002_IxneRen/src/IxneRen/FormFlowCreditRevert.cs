@@ -110,7 +110,7 @@ namespace IxneRen
             LoadDetail();
             SetControlText(this, ConcatText(GetOriginalText(shrinkForm), global::Resources.StringTable.Get(89840)));
 
-            if (opType == OpType.OT_ADD)
+            if (opType == OpType.OT_NEW)
             {
                 SetPickerValue(dateTimePicker1, GetToday());
                 SetSelectedValue(comboBoxCashClass, GetCashClassValue(shrinkForm));

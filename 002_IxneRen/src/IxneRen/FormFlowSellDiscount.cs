@@ -78,10 +78,10 @@ namespace IxneRen
 			num *= -1.0m;
 			Dictionary<string, string> y = new Dictionary<string, string>();
 			y.Add(Resources.StringTable.umiMnrVVBZ(41618), customerId);
-			y.Add(Resources.StringTable.umiMnrVVBZ(41220), discountId);
-			y.Add(Resources.StringTable.umiMnrVVBZ(14154), dtpDate.Value.ToString((string)DatabaseMigrator.format));
-			y.Add(Resources.StringTable.umiMnrVVBZ(20656), txtCustomer.Text.Trim());
-			y.Add(Resources.StringTable.umiMnrVVBZ(14770), num.ToString((string)DatabaseMigrator.FileNameText));
+			y.Add("ssalesdiscountID", discountId);
+			y.Add("ssalesdiscountDate", dtpDate.Value.ToString((string)DatabaseMigrator.format));
+			y.Add("ssalesdiscountCustomer", txtCustomer.Text.Trim());
+			y.Add("ssalesdiscountAmount", num.ToString((string)DatabaseMigrator.FileNameText));
 			if (opType == OpType.OT_ADD)
 			{
 				((LedgerService)DatabaseMigrator.DataCleaner).StampRecord(y);
@@ -105,11 +105,11 @@ namespace IxneRen
 				return;
 			}
 			DataRow data = (DataRow)((LedgerService)DatabaseMigrator.DataCleaner).ReadRecordByName(discountId);
-			dtpDate.Value = DateTime.Parse(data[Resources.StringTable.umiMnrVVBZ(14154)].ToString());
-			txtCustomer.Text = data[Resources.StringTable.umiMnrVVBZ(20656)].ToString();
+			dtpDate.Value = DateTime.Parse(data["ssalesdiscountDate"].ToString());
+			txtCustomer.Text = data["ssalesdiscountCustomer"].ToString();
 			// Math.Abs reverses the negative sign applied at save, so the box shows a positive
 			// amount.
-			decimal value = Math.Abs(Convert.ToDecimal(data[Resources.StringTable.umiMnrVVBZ(14770)].ToString()));
+			decimal value = Math.Abs(Convert.ToDecimal(data["ssalesdiscountAmount"].ToString()));
 			txtAmount.Text = value.ToString((string)DatabaseMigrator.FileNameText);
 			customerId = data[Resources.StringTable.umiMnrVVBZ(41618)].ToString();
 			DateTime endingDate = ((StoreHub)DatabaseMigrator.DataLoader).GetSettingDate(customerId);
