@@ -17,7 +17,6 @@ namespace DataHelper.DataGridViewSummary
 
 		public DataGridViewSummary()
 		{
-			summaryRow.Dock = DockStyle.Bottom;
 			summaryRow.BackColor = SystemColors.Info;
 			summaryRow.Height = RowTemplate.Height;
 			summaryRow.Paint += PaintSummaryRow;
@@ -28,6 +27,15 @@ namespace DataHelper.DataGridViewSummary
 			CellValueChanged += delegate { RefreshSummary(); };
 			Scroll += delegate { summaryRow.Invalidate(); };
 			ColumnWidthChanged += delegate { summaryRow.Invalidate(); };
+			// Placed by hand: Mono lays out no docked control inside a grid.
+			Layout += delegate { PlaceSummaryRow(); };
+			Resize += delegate { PlaceSummaryRow(); };
+		}
+
+		// At the grid's foot, under the rows, across its width.
+		void PlaceSummaryRow()
+		{
+			summaryRow.SetBounds(0, ClientSize.Height - summaryRow.Height, ClientSize.Width, summaryRow.Height);
 		}
 
 		public string[] SummaryColumns
@@ -49,7 +57,7 @@ namespace DataHelper.DataGridViewSummary
 		public int SummaryRowSpace
 		{
 			get { return summaryRowSpace; }
-			set { summaryRowSpace = value; summaryRow.Height = RowTemplate.Height + value; }
+			set { summaryRowSpace = value; summaryRow.Height = RowTemplate.Height + value; PlaceSummaryRow(); }
 		}
 
 		public bool SummaryRowVisible

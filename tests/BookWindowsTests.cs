@@ -63,7 +63,7 @@ namespace Tests
 				"insert into " + S(112390) + " values ('IO_1', '2024-01-01', '1', 'acc', '100', '', '', '', 'IO_1', '2024-01-01', '', '', '', '100', '', '', ''), ('IO_2', '2024-01-05', '1', 'acc', '', '30', '', '', 'IO_2', '2024-01-05', '', '', '', '', '30', '', '')",
 				"insert into " + fee + " values ('" + S(54114) + "e1', '2024-01-02', '1', 'f1', '12.50', '', '', '', ''), ('" + S(54114) + "e2', '2024-01-03', '1', 'f1', '7.50', '', '', '', ''), ('" + S(54114) + "e3', '2024-01-04', '1', 'f2', '8.00', '', '', '', '')");
 			Make(root + "settings.db", new Dictionary<string, string> {
-				{ "cashsplitter", "200" }, { "feesplitter", "200" }, { S(63604), "200" }, { "unitsplitter", "200" }, { "unitflowheight", "100" }, { "preview", "False" }, { S(66102), "My shop" } });
+				{ "cashsplitter", "200" }, { "feesplitter", "200" }, { "unitsplitter", "200" }, { "unitflowheight", "100" }, { "preview", "False" }, { S(66102), "My shop" } });
 			AppMaintenance.WxClient = new Integration.WxApi();
 
 			// The main window opens the book as it shows; its load stops at the first hidden query,
@@ -109,7 +109,8 @@ namespace Tests
 			flows.ImportTableColumn(connection, dataSet);
 			var cash = new fa5Qk6evcSpY168Dn7.BalanceCalculator();
 			cash.Initialize(connection, dataSet, S(112390));
-			foreach (string id in new[] { "acc", "bank" })
+			// The draft account's entries are loaded too, for the book's draft setting.
+			foreach (string id in new[] { "acc", "bank", FavPiT9fuSxIEWy8EQh.TagStore.DefaultTag })
 			{
 				using (var adapter = new SQLiteDataAdapter("select * from " + S(112390) + " where " + S(41204) + " = '" + id + "' order by " + S(14154), connection))
 					adapter.Fill(dataSet, S(112390) + "_" + id);
@@ -234,6 +235,32 @@ namespace Tests
 		}
 	
 		[Fact]
+		public void StockBook_PricesAGoodsItemFromItsPurchases()
+		{
+			var service = (Calculation.AppDataService)DatabaseMigrator.DataReporter;
+			service.LoadCountsFrom(new Dictionary<string, string> {
+				{ S(41220), S(41774) + "s4" }, { S(14154), "2024-01-08" }, { S(41646), "1" }, { S(15508), "g2" }, { S(41806), "2" }, { S(16660), "11" } });
+			var prices = new Ledger.BalanceBook();
+			Set(service, "ledger", prices);
+
+			prices.LoadBalances();
+
+			Assert.Equal("4.00", hub.GetPageRow("g2")[S(48862)]);
+		}
+
+		[Fact]
+		public void StockBook_OpensWithoutItsSplitterInTheSettingsAndKeepsItOnceMoved()
+		{
+			OpenFromMainWindow("toolStockBook");
+			SplitContainer split = Get<SplitContainer>(WorkspaceLauncher.StockBookForm, "splitContainer1");
+
+			split.SplitterDistance = 150;
+
+			Assert.True(WorkspaceLauncher.StockBookForm.Visible);
+			Assert.Equal("150", AppMaintenance.Worker.GetValues()[S(63604)]);
+		}
+	
+		[Fact]
 		public void UnitBook_OpensFromTheMainWindowAndShowsTheFlowsOfTheSelectedUnit()
 		{
 			OpenFromMainWindow("toolFlowBook");
@@ -264,6 +291,21 @@ namespace Tests
 
 			FormChild.DoFundaSelectWithID(accounts, "bank");
 			Assert.Equal(0, flows.Rows.Count);
+		}
+
+		[Fact]
+		public void CashBook_OpensWithTheDraftSettingOnAndShowsTheDraftAccountsFlows()
+		{
+			// The draft account that the setting adds (the store's insert is a hidden query).
+			string draft = FavPiT9fuSxIEWy8EQh.TagStore.DefaultTag;
+			hub.GetTagTable().Rows.Add(draft, draft, draft, "0.00", draft, draft, "0", draft);
+
+			OpenFromMainWindow("toolCashBook");
+			DataGridView accounts = Get<DataGridView>(WorkspaceLauncher.CashBookForm, "dataGridViewSummary"), flows = Get<DataGridView>(WorkspaceLauncher.CashBookForm, "dataGridView1");
+			FormChild.DoFundaSelectWithID(accounts, FavPiT9fuSxIEWy8EQh.TagStore.DefaultTag);
+
+			Assert.Equal(0, flows.Rows.Count);
+			Assert.True(flows.Columns["AmountIn"].Visible);
 		}
 	
 		[Fact]
@@ -340,6 +382,19 @@ namespace Tests
 			Assert.False(cash.Acted);
 			fees.Dispose();
 			cash.Dispose();
+		}
+
+		[Fact]
+		public void CategoryRename_ActsOnlyWhenTheStoreRenamedTheCategory()
+		{
+			// A category that its last entry has left meanwhile.
+			var fees = new FormCatRename(hub.GetNewsCategories(), "Rent");
+			Get<TextBox>(fees, "textBoxName").Text = "Office";
+
+			typeof(FormCatRename).GetMethod("buttonOk_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(fees, new object[] { null, null });
+
+			Assert.False(fees.Acted);
+			Assert.Equal(new List<string> { "Food", "Travel" }, hub.GetNewsCategories().GetSortedCats());
 		}
 
 		[Fact]

@@ -303,10 +303,8 @@ namespace Tests
 			Assert.False(add.Acted);
 		}
 
-		// A fee payment as FormFeeRunning hands it to the fee store (its cash account box binds the
-		// accounts by hidden member names, so the dialog's own save stops short of the store here).
-		[Fact]
-		public void FeePayment_IsBookedInItsClassAndPaidOutOfItsCashAccount()
+		// The fee store of one class, Taxi (f1), beside the cash book.
+		DataAccess.DataImporter FeeStore()
 		{
 			CashBook("create table feeclasses (" + S(12384) + ", " + S(16532) + ", displayname, amount)",
 				"insert into feeclasses values ('f1', 'Taxi', 'Travel', '')",
@@ -322,9 +320,23 @@ namespace Tests
 				adapter.Fill(dataSet, S(114876) + "_f1");
 			fees.LoadTable(S(114876) + "_f1");
 			DatabaseMigrator.DataImporter = fees;
-			Dictionary<string, string> payment = new Dictionary<string, string> {
+			return fees;
+		}
+
+		// A fee payment as FormFeeRunning hands it to the fee store (its cash account box binds the
+		// accounts by hidden member names, so the dialog's own save stops short of the store here).
+		static Dictionary<string, string> Payment()
+		{
+			return new Dictionary<string, string> {
 				{ S(41220), "FE_1" }, { S(14154), "2024-01-02" }, { S(41302), "f1" }, { S(41290), "Taxi" }, { S(16660), "12.50" },
 				{ S(41204), "acc" }, { S(41370), "Cash" }, { S(20656), "" }, { S(41340), "" }, { S(41330), "" }, { S(41646), "1" } };
+		}
+
+		[Fact]
+		public void FeePayment_IsBookedInItsClassAndPaidOutOfItsCashAccount()
+		{
+			DataAccess.DataImporter fees = FeeStore();
+			Dictionary<string, string> payment = Payment();
 
 			fees.Insert(new Dictionary<string, string>(payment));
 
@@ -339,6 +351,20 @@ namespace Tests
 			Assert.Equal("-20.00", Balance("acc"));
 			using (SQLiteCommand command = new SQLiteCommand("select " + S(16660) + " from " + S(114876), connection))
 				Assert.Equal("20.00", command.ExecuteScalar());
+		}
+
+		[Fact]
+		public void FeePayment_DeletedTakesItsPaymentOutOfItsCashAccountWithIt()
+		{
+			DataAccess.DataImporter fees = FeeStore();
+			fees.Insert(Payment());
+
+			Assert.True(fees.DeleteRecord("FE_1"));
+
+			Assert.Equal("0.00", DatabaseMigrator.DataLoader.GetItemRow("f1")["amount"]);
+			Assert.Equal("0.00", Balance("acc"));
+			using (SQLiteCommand command = new SQLiteCommand("select count(*) from " + S(112390), connection))
+				Assert.Equal(0L, command.ExecuteScalar());
 		}
 
 		[Fact]

@@ -94,6 +94,15 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AFirstRunDateAfterTodayCountsAsAnExpiredTrial()
+		{
+			FirstRunDaysAgo(-1);
+
+			Assert.True((bool)Call("IsTrialExpired"));
+			Assert.Equal(311, Bootstrapper.GetCountLimit());
+		}
+
+		[Fact]
 		public void AnActivationCodeWhoseSignatureDoesNotVerifyIsRefusedAndNotStored()
 		{
 			StartupHelpers.StartupTasks.Run();

@@ -153,6 +153,56 @@ namespace Tests
 			Assert.Equal(new Dictionary<string, string> { { "f1", "Travel" }, { "f2", "Food" } }, input.GetSelectedItems());
 		}
 
+		// The cash query's result window on the period table and the entry list that its hidden
+		// query would give: accounts acc and bank in January, then the total over the range.
+		FormQueryResultCash CashResult()
+		{
+			Start();
+			DatabaseMigrator.DataValidator = new fa5Qk6evcSpY168Dn7.BalanceCalculator();
+			Reporting2.ReportBuilder report = new Reporting2.ReportBuilder(connection);
+			Set(DatabaseMigrator.DataValidator, "report", report);
+			DataTable periods = new DataTable(), list = new DataTable();
+			foreach (string column in new[] { S(49648), S(41204), S(16532), "2024-01 in", "2024-01 out", "2024-01 net", "in", "out", "net" })
+				periods.Columns.Add(column);
+			periods.Rows.Add("Main", "acc", "Cash", "100", "30", "0", "100", "30", "0");
+			periods.Rows.Add("Main", "bank", "Bank", "5", "0", "0", "5", "0", "0");
+			Set(report, "MonthTable", periods);
+			foreach (int id in new[] { 49648, 14154, 16532, 41318, 41246, 41238, 41270, 20656, 41370 })
+				list.Columns.Add(S(id));
+			list.Rows.Add("Main", "2024-01-02", "Cash", "", "", "100", "", "", "acc");
+			list.Rows.Add("Main", "2024-01-05", "Cash", "", "", "", "30", "", "acc");
+			list.Rows.Add("Main", "2024-01-09", "Bank", "", "", "5", "", "", "bank");
+			Set(report, "BindingSource", new BindingSource(list, null));
+			FormQueryResultCash result = (FormQueryResultCash)WorkspaceLauncher.CashResultForm;
+			result.SetOptionRange(new DateTime(2024, 1, 1), new DateTime(2024, 1, 31), new Dictionary<string, string> { { "acc", "Cash" }, { "bank", "Bank" } });
+			result.Show();
+			return result;
+		}
+
+		[Fact]
+		public void QueryCashWindow_FiltersItsListByTheAccountOfAPeriodCellUpToTheFiltersHiddenBrackets()
+		{
+			FormQueryResultCash result = CashResult();
+			Get<RadioButton>(result, "radioButtonMonthly").Checked = true;
+			RowMergeView periods = Get<RowMergeView>(result, "rowMergeViewStat");
+
+			// The filter, the bank's entries (S41370 = 'bank'), is bracketed by hidden text.
+			Exception e = Record.Exception(() => periods.CurrentCell = periods.Rows[1].Cells[6]);
+
+			Assert.IsType<SyntaxErrorException>(e);
+			Assert.Contains("'" + S(22332) + "'", e.Message);
+		}
+
+		[Fact]
+		public void QueryCashWindow_ShowsItsTotalsRowUnderTheListAcrossItsWidth()
+		{
+			DataGridViewSummary list = Get<DataGridViewSummary>(CashResult(), "dataGridViewSummaryDetail");
+			Panel totals = list.Controls.OfType<Panel>().Single();
+
+			Assert.Equal(105m, list.SummaryValue(S(41238)));
+			Assert.Equal(new System.Drawing.Rectangle(0, list.ClientSize.Height - totals.Height, list.ClientSize.Width, totals.Height), totals.Bounds);
+		}
+
 		// The goods index that the book's hidden goods query would build: Bolt, page 3, place A2 is g1.
 		void LoadGoodsIndex()
 		{
@@ -329,9 +379,9 @@ namespace Tests
 		}
 
 		[Fact]
-		public void ExportCash_WritesTheEntriesOfTheRangeAsTabSeparatedText()
+		public void ExportCash_WritesTheCashBooksEntriesOfTheRangeAsTabSeparatedText()
 		{
-			DataGridView grid = Grid("流水编号,制单人,小票号,会员,会员折扣,员工价格,单价",
+			DataGridView grid = Grid("TheDate,Concerned,OpName,Comment,AmountIn,AmountOut,Fee",
 				"2024-01-05,Ann,T1,M1,0.9,8,10", "2024-02-10,Bob,T2,M2,1,9,12", "2024-03-01,Cid,T3,M3,1,9,5");
 			string file = root + "cash.csv";
 
@@ -339,7 +389,7 @@ namespace Tests
 
 			Assert.IsType<Win32Exception>(Assert.Single(thrown));
 			Assert.Equal("(流水表)Main_20240101_20240229.csv", suggested);
-			Assert.Equal(new[] { "Main　　　　20240101-20240229", "流水编号\t制单人\t小票号\t会员\t会员折扣\t员工价格\t单价",
+			Assert.Equal(new[] { "Main　　　　20240101-20240229", "TheDate\tConcerned\tOpName\tComment\tAmountIn\tAmountOut\tFee",
 				"2024-01-05\tAnn\tT1\tM1\t0.9\t8\t10", "2024-02-10\tBob\tT2\tM2\t1\t9\t12", "" }, File.ReadAllLines(file));
 		}
 
@@ -413,8 +463,8 @@ namespace Tests
 		public void ExportCash_AsAPageTitlesItWithTheShopAndKeepsAPictureOfTheScreen()
 		{
 			OpenSettings();
-			DataGridView grid = Grid("流水编号,制单人,小票号,会员,会员折扣,员工价格,单价", "2024-01-05,Ann,T1,M1,0.9,8,10");
-			grid.Columns["单价"].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
+			DataGridView grid = Grid("TheDate,Concerned,OpName,Comment,AmountIn,AmountOut,Fee", "2024-01-05,Ann,T1,M1,0.9,8,10");
+			grid.Columns["Fee"].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
 			string file = root + "cash.xls";
 
 			Export(new FormExportCash(grid, "Main"), f => { Html(f); Range(new DateTime(2024, 1, 1), new DateTime(2024, 1, 31))(f); }, null, SaveAs(file));

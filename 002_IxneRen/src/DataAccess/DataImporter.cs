@@ -68,11 +68,17 @@ namespace DataAccess
         }
 
         /// <summary>
-        /// Deletes an entry with its row, and brings its class's total up to date.
+        /// Deletes an entry with its row and its payment out of its cash account, and brings both
+        /// totals up to date.
         /// </summary>
         public new bool DeleteRecord(string id)
         {
-            ((Data2.StoreHub)DatabaseUpdater.DatabaseMigrator.DataLoader).SetItemNames(new System.Collections.Generic.List<string>(LoadCounts(id).Keys));
+            using (SQLiteTransaction transaction = DatabaseMigrator.BeginNestedTransaction())
+            {
+                ((Data2.StoreHub)DatabaseUpdater.DatabaseMigrator.DataLoader).SetItemNames(new System.Collections.Generic.List<string>(LoadCounts(id).Keys));
+                DatabaseMigrator.DataValidator.DeleteFlow(id);
+                DatabaseMigrator.CommitNestedTransaction(transaction);
+            }
             return true;
         }
 

@@ -38,13 +38,13 @@ namespace DatabaseAccess
 
         /// <summary>
         /// The splitter positions of the book windows. The goods book writes its own under a key
-        /// of the string table, which GetRetryDelay reads.
+        /// of the string table, which GetRetryDelay reads, or gives the one it has until it is moved.
         /// </summary>
         public int GetMaxItems() { return int.Parse(GetSettings()[CashSplitterKey]); }
         public void SetMaxItems(int value) { SetValue(CashSplitterKey, value.ToString()); }
         public int GetCacheLimit() { return int.Parse(GetSettings()[FeeSplitterKey]); }
         public void SetCacheLimit(int value) { SetValue(FeeSplitterKey, value.ToString()); }
-        public int GetRetryDelay() { return int.Parse(GetSettings()[Resources.StringTable.Get(63604)]); }
+        public int GetRetryDelay(int defaultValue) { string value; return GetSettings().TryGetValue(Resources.StringTable.Get(63604), out value) ? int.Parse(value) : defaultValue; }
         public int GetWaitInterval() { return int.Parse(GetSettings()[UnitSplitterKey]); }
         public void SetWaitInterval(int value) { SetValue(UnitSplitterKey, value.ToString()); }
 

@@ -24,7 +24,8 @@ namespace DayCounting
 				File.WriteAllText(path, today.ToString(DateFormat, CultureInfo.InvariantCulture));
 			}
 			DateTime firstRun = DateTime.ParseExact(File.ReadAllText(path).Trim(), DateFormat, CultureInfo.InvariantCulture);
-			return (today - firstRun).Days;
+			// A first-run date after today counts as a trial that has run out.
+			return firstRun > today ? int.MaxValue : (today - firstRun).Days;
 		}
 	}
 }

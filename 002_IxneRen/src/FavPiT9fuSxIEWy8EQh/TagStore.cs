@@ -21,9 +21,9 @@ namespace FavPiT9fuSxIEWy8EQh
         public static string DefaultTag = "draft";
 
         /// <summary>
-        /// The cash book lists the draft account as the row that gathers the open drafts.
+        /// The key of the cash book's total row, which no account has.
         /// </summary>
-        public static string TotalRowKey { get { return DefaultTag; } }
+        public static string TotalRowKey { get { return "total"; } }
 
         public void LoadFromDatabase(SQLiteConnection connection, DataSet dataSet)
         {

@@ -370,7 +370,7 @@ namespace IxneRen
             this.Text = DatabaseUpdater.DatabaseMigrator.GetSourcePath() + StringTable.Get(63562);
             this.splitContainer1.Width = this.ClientRectangle.Width;
             this.splitContainer1.Height = this.ClientRectangle.Height;
-            this.splitContainer1.SplitterDistance = ((DatabaseAccess.SettingsStore)StartupMaintenance.AppMaintenance.Worker).GetRetryDelay();
+            this.splitContainer1.SplitterDistance = ((DatabaseAccess.SettingsStore)StartupMaintenance.AppMaintenance.Worker).GetRetryDelay(this.splitContainer1.SplitterDistance);
             this.Controls.Add(this.splitContainer1);
             FormBase.SetFullDataGridView(dataGridViewCat);
             dataGridViewCat.DataSource = ((Data2.StoreHub)DatabaseUpdater.DatabaseMigrator.DataLoader).GetPageSummaryBindings();

@@ -56,11 +56,7 @@ namespace IxneRen
                     MessageBox.Show("分类“" + newName + "”已存在或不能改名", "提示");
                     return;
                 }
-                if (goods)
-                    DatabaseMigrator.DataLoader.RenamePage(oldName, newName);
-                else
-                    cats.Rename(oldName, newName);
-                acted = true;
+                acted = goods ? DatabaseMigrator.DataLoader.RenamePage(oldName, newName) : cats.Rename(oldName, newName);
             }
             customerTriggered = true;
             Close();

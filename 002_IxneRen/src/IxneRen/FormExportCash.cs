@@ -64,7 +64,7 @@ namespace IxneRen
             return i;
         }
         /// <summary>
-        /// A row is exported only if it is visible and its "流水编号" value, parsed as a DateTime, lies
+        /// A row is exported only if it is visible and its "TheDate" value, parsed as a DateTime, lies
         /// within the pickers' range, with both ends inclusive. A null or unparsable value throws
         /// instead of skipping the row.
         /// </summary>
@@ -72,7 +72,7 @@ namespace IxneRen
         {
             if(!dgvbase.Rows[j].Visible)
                 return false;
-            DateTime d = DateTime.Parse(dgvbase.Rows[j].Cells["流水编号"].Value.ToString());
+            DateTime d = DateTime.Parse(dgvbase.Rows[j].Cells["TheDate"].Value.ToString());
             if(d<dateTimePickerStart.Value)
                return false;
             if(d>dateTimePickerEnd.Value)
@@ -122,13 +122,13 @@ namespace IxneRen
             int i;
             strs="";
             List<string> list=new List<string>();
-            list.Add("流水编号");
-            list.Add("制单人");
-            list.Add("小票号");
-            list.Add("会员");
-            list.Add("会员折扣");
-            list.Add("员工价格");
-            list.Add("单价");
+            list.Add("TheDate");
+            list.Add("Concerned");
+            list.Add("OpName");
+            list.Add("Comment");
+            list.Add("AmountIn");
+            list.Add("AmountOut");
+            list.Add("Fee");
             // The first write holds two lines: the field name and date range, then CRLF, then the
             // tab-joined column names.
             strs= fieldNames+"　　";
@@ -179,13 +179,13 @@ namespace IxneRen
             List<string> list=new List<string>();
             string str,strs,strs1;
             int i;
-            list.Add("流水编号");
-            list.Add("制单人");
-            list.Add("小票号");
-            list.Add("会员");
-            list.Add("会员折扣");
-            list.Add("员工价格");
-            list.Add("单价");
+            list.Add("TheDate");
+            list.Add("Concerned");
+            list.Add("OpName");
+            list.Add("Comment");
+            list.Add("AmountIn");
+            list.Add("AmountOut");
+            list.Add("Fee");
             strs1="";
             strs1 =strs1 +"\n<tr>";
             foreach(string s in list)

@@ -23,6 +23,7 @@ namespace IxneRen
         protected int idcols;
         protected int colsPerRange;
         protected int splitDistance;
+        protected string statKeyColumn;
         object formattedDetailSource;
 
         protected Panel panelQuery;
@@ -100,7 +101,8 @@ namespace IxneRen
 
         /// <summary>
         /// The detail filter for the selected period cells: each selected row's key (its cell in
-        /// keyColumn) with the periods selected in it. Null when no period cell is selected.
+        /// the period table's statKeyColumn) in the detail list's keyColumn, with the periods
+        /// selected in it. Null when no period cell is selected.
         /// </summary>
         protected string GenFilter(string keyColumn)
         {
@@ -111,7 +113,7 @@ namespace IxneRen
                 {
                     continue;
                 }
-                string key = rowMergeViewStat.Rows[cell.RowIndex].Cells[keyColumn].Value.ToString();
+                string key = rowMergeViewStat.Rows[cell.RowIndex].Cells[statKeyColumn].Value.ToString();
                 if (!selection.ContainsKey(key))
                 {
                     selection[key] = new List<int>();
@@ -126,14 +128,14 @@ namespace IxneRen
             {
                 return null;
             }
-            return BuildSelectionFilter(selection);
+            return BuildSelectionFilter(selection, keyColumn);
         }
 
         /// <summary>
         /// The last column group is the total over all periods. The totals row's key selects by
         /// period alone, and its total cell selects everything.
         /// </summary>
-        string BuildSelectionFilter(Dictionary<string, List<int>> selection)
+        string BuildSelectionFilter(Dictionary<string, List<int>> selection, string keyColumn)
         {
             List<string> parts = new List<string>();
             int totalPeriod = (rowMergeViewStat.Columns.Count - 1 - idcols) / colsPerRange;
@@ -154,12 +156,12 @@ namespace IxneRen
             {
                 if (entry.Value.Contains(totalPeriod))
                 {
-                    parts.Add(StringTable.umiMnrVVBZ(98500) + entry.Key + StringTable.umiMnrVVBZ(98466));
+                    parts.Add(keyColumn + " = '" + entry.Key + "'");
                     continue;
                 }
                 foreach (int period in entry.Value)
                 {
-                    parts.Add(StringTable.umiMnrVVBZ(98500) + entry.Key + StringTable.umiMnrVVBZ(98518) + GetPeriodFilter(period) + StringTable.umiMnrVVBZ(98534));
+                    parts.Add("(" + keyColumn + " = '" + entry.Key + "' and " + GetPeriodFilter(period) + ")");
                 }
             }
             return StringTable.umiMnrVVBZ(22326) + string.Join(StringTable.umiMnrVVBZ(98488), parts.ToArray()) + StringTable.umiMnrVVBZ(22332);

@@ -31,6 +31,7 @@ namespace IxneRen
 		{
 			idcols = 3;
 			colsPerRange = 3;
+			statKeyColumn = Resources.StringTable.GetString(41204);
 			InitializeComponent();
 		}
 

@@ -19,6 +19,7 @@ namespace IxneRen {
         {
             idcols = 3;
             colsPerRange = 1;
+            statKeyColumn = Resources.StringTable.GetString(41302);
             InitializeComponent();
         }
 

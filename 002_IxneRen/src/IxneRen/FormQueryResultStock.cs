@@ -21,6 +21,7 @@ namespace IxneRen
         {
             idcols = 3;
             colsPerRange = 1;
+            statKeyColumn = StringTable.GetString(15508);
             InitializeComponent();
         }
 

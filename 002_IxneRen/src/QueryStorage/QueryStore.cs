@@ -83,7 +83,7 @@ namespace QueryStorage
         /// Adds up the quantities and amounts in and out of one goods item; false when it has no
         /// entries.
         /// </summary>
-        public bool TryGetAmounts(string goods, ref decimal quantityIn, ref decimal quantityOut, ref decimal amountIn, ref decimal amountOut)
+        public bool TryGetAmounts(string goods, ref decimal amountIn, ref decimal quantityIn, ref decimal amountOut, ref decimal quantityOut)
         {
             DataTable table = GetTable(goods);
             foreach (DataRow row in table.Rows)
