@@ -119,7 +119,7 @@ namespace BookStock.Sync
 
                 // 3. 경고 상태 확인
                 bool isWarning = false;
-                if (bool.Parse(drToUpdate["UseMaxStock"].ToString()))
+                if (drToUpdate["UseMaxStock"].ToString().Length > 0 && bool.Parse(drToUpdate["UseMaxStock"].ToString()))
                 {
                     decimal maxStock = decimal.Parse(drToUpdate["MaxStock"].ToString());
                     if (prodStock > maxStock)
@@ -130,7 +130,7 @@ namespace BookStock.Sync
                 }
                 // This check runs after the maximum check, so when both apply, the minimum text is
                 // the one kept.
-                if (bool.Parse(drToUpdate["UseMinStock"].ToString()))
+                if (drToUpdate["UseMinStock"].ToString().Length > 0 && bool.Parse(drToUpdate["UseMinStock"].ToString()))
                 {
                     decimal minStock = decimal.Parse(drToUpdate["MinStock"].ToString());
                     if (prodStock < minStock)
