@@ -100,7 +100,10 @@ namespace Brarafen
 				memoryStream = new MemoryStream(data);
 				try
 				{
-					this.pictureWxQrcode.Image = Image.FromStream(memoryStream);
+					using (Image loaded = Image.FromStream(memoryStream))
+					{
+						this.pictureWxQrcode.Image = new Bitmap(loaded);
+					}
 				}
 				finally
 				{
