@@ -738,17 +738,18 @@ namespace CreditLedger
                             decimal deci_out = decimal.Parse(dr[StringTable.umiMnrVVBZ(41874)].ToString());
                             decimal deci_in_org = decimal.Parse(dr[StringTable.umiMnrVVBZ(41862), DataRowVersion.Original].ToString());
                             decimal deci_out_org = decimal.Parse(dr[StringTable.umiMnrVVBZ(41874), DataRowVersion.Original].ToString());
+                            string str_guid_org = dr[StringTable.umiMnrVVBZ(15508), DataRowVersion.Original].ToString();
                             // A modified row is reversed with its original amounts and then
                             // applied with its new ones. Doing both keeps the target right even
                             // when the row's target identifier itself changed.
                             if (transType == CreditType.CREDIT_IN)
                             {
-                                appData.CancelDebit(str_guid, deci_in_org, deci_out_org);
+                                appData.CancelDebit(str_guid_org, deci_in_org, deci_out_org);
                                 appData.ApplyDebit(str_guid, deci_in, deci_out);
                             }
                             else
                             {
-                                appData.CancelCredit(str_guid, deci_in_org, deci_out_org);
+                                appData.CancelCredit(str_guid_org, deci_in_org, deci_out_org);
                                 appData.ApplyCredit(str_guid, deci_in, deci_out);
                             }
                         }
@@ -1122,6 +1123,7 @@ namespace CreditLedger
                             decimal deci_out = decimal.Parse(dr[StringTable.umiMnrVVBZ(16652)].ToString());
                             decimal deci_in_org = decimal.Parse(dr[StringTable.umiMnrVVBZ(16660), DataRowVersion.Original].ToString());
                             decimal deci_out_org = decimal.Parse(dr[StringTable.umiMnrVVBZ(16652), DataRowVersion.Original].ToString());
+                            string str_guid_org = dr[StringTable.umiMnrVVBZ(15508), DataRowVersion.Original].ToString();
 
                             // A modified row is undone with its original amounts in the old
                             // direction, and redone with its new amounts in the new one. When the
@@ -1130,23 +1132,23 @@ namespace CreditLedger
                             {
                                 if (creditType == CreditType.CREDIT_IN)
                                 {
-                                    appData.PostCredit(str_guid, deci_in_org, deci_out_org);
+                                    appData.PostCredit(str_guid_org, deci_in_org, deci_out_org);
                                     appData.CancelDebit(str_guid, deci_in, deci_out);
                                 }
                                 else
                                 {
-                                    appData.PostDebit(str_guid, deci_in_org, deci_out_org);
+                                    appData.PostDebit(str_guid_org, deci_in_org, deci_out_org);
                                     appData.CancelCredit(str_guid, deci_in, deci_out);
                                 }
                             }
                             else if (creditType == CreditType.CREDIT_IN)
                             {
-                                appData.PostCredit(str_guid, deci_in_org, deci_out_org);
+                                appData.PostCredit(str_guid_org, deci_in_org, deci_out_org);
                                 appData.CancelCredit(str_guid, deci_in, deci_out);
                             }
                             else
                             {
-                                appData.PostDebit(str_guid, deci_in_org, deci_out_org);
+                                appData.PostDebit(str_guid_org, deci_in_org, deci_out_org);
                                 appData.CancelDebit(str_guid, deci_in, deci_out);
                             }
                         }
