@@ -74,8 +74,8 @@ namespace Data.Sync
             }
 
 
-            SQL = Resources.StringTable.umiMnrVVBZ(108556) + tablePrefix + Resources.StringTable.umiMnrVVBZ(112404) + newValue + Resources.StringTable.umiMnrVVBZ(110648);
-            SQL = SQL + Resources.StringTable.umiMnrVVBZ(112430) + oldValue + Resources.StringTable.umiMnrVVBZ(110656);
+            SQL = Resources.StringTable.umiMnrVVBZ(108556) + tablePrefix + Resources.StringTable.umiMnrVVBZ(112404) + newValue.Replace("'", "''") + Resources.StringTable.umiMnrVVBZ(110648);
+            SQL = SQL + Resources.StringTable.umiMnrVVBZ(112430) + oldValue.Replace("'", "''") + Resources.StringTable.umiMnrVVBZ(110656);
 
             using (SQLiteCommand sq = ((SQLiteConnection)sqliteConnection).CreateCommand())
             {
