@@ -182,6 +182,12 @@ namespace Tests
 			DatabaseMigrator.CommitNestedTransaction(again);
 			Assert.NotNull(again);
 			Assert.Equal(1, Count(connection, "t"));
+
+			// A failed update script gives its transaction back, so the next one is real again.
+			Assert.Throws<SQLiteException>(() => DatabaseMigrator.ExecuteUpdateScripts());
+			SQLiteTransaction afterScript = DatabaseMigrator.BeginNestedTransaction();
+			DatabaseMigrator.CommitNestedTransaction(afterScript);
+			Assert.NotNull(afterScript);
 		}
 
 		SQLiteConnection FeeBook(DataSet dataSet)

@@ -151,15 +151,20 @@ namespace DatabaseUpdater
       // At depth 0 this is a real transaction; nested inside another it is null, and a using block
       // tolerates null.
       using( SQLiteTransaction transaction = BeginNestedTransaction() ) {
-        using( SQLiteCommand command = connection.CreateCommand() ) {
-          command.CommandText = Resources.StringTable.GetString( 105744 );
-          command.CommandText = command.CommandText + Resources.StringTable.GetString( 105788 );
-          command.CommandText = command.CommandText + Resources.StringTable.GetString( 105830 );
-          command.CommandText = command.CommandText + Resources.StringTable.GetString( 105872 );
-          command.CommandText = command.CommandText + Resources.StringTable.GetString( 105914 );
-          command.CommandText = command.CommandText + Resources.StringTable.GetString( 105956 );
-          command.CommandText = command.CommandText + Resources.StringTable.GetString( 105994 );
-          command.ExecuteNonQuery();
+        try {
+          using( SQLiteCommand command = connection.CreateCommand() ) {
+            command.CommandText = Resources.StringTable.GetString( 105744 );
+            command.CommandText = command.CommandText + Resources.StringTable.GetString( 105788 );
+            command.CommandText = command.CommandText + Resources.StringTable.GetString( 105830 );
+            command.CommandText = command.CommandText + Resources.StringTable.GetString( 105872 );
+            command.CommandText = command.CommandText + Resources.StringTable.GetString( 105914 );
+            command.CommandText = command.CommandText + Resources.StringTable.GetString( 105956 );
+            command.CommandText = command.CommandText + Resources.StringTable.GetString( 105994 );
+            command.ExecuteNonQuery();
+          }
+        } catch {
+          RollbackNestedTransaction( transaction );
+          throw;
         }
         CommitNestedTransaction( transaction );
       }
