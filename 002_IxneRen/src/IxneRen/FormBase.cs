@@ -35,13 +35,13 @@ namespace IxneRen
             rk = Registry.ClassesRoot.OpenSubKey(@"Outlook.Application");
             if (rk != null)
             {
-                subkey = rk.GetValue("").ToString();
+                subkey = Convert.ToString(rk.GetValue(""));
                 rk.Close();
                 // Everything from "Outlook.exe" onward is cut off, leaving only the folder part of
                 // the registered value.
                 int pos = subkey.IndexOf("Outlook.exe");
-                string dir = Path.GetDirectoryName(subkey.Substring(0, pos).Replace(I18N.I18NFormBaseTitle, ""));
-                if (File.Exists(dir + @"\"))
+                string dir = pos < 0 ? "" : Path.GetDirectoryName(subkey.Substring(0, pos).Replace(I18N.I18NFormBaseTitle, ""));
+                if (pos >= 0 && Directory.Exists(dir + @"\"))
                 {
                     fullfile = dir + @"\";
                     found = true;
@@ -53,7 +53,7 @@ namespace IxneRen
             rk = Registry.LocalMachine.OpenSubKey(@"Software\Classes\CLSID\");
             if (rk != null)
             {
-                clsid = rk.GetValue("").ToString();
+                clsid = Convert.ToString(rk.GetValue(""));
                 if (File.Exists(clsid))
                 {
                     found = true;
