@@ -272,6 +272,11 @@ namespace IxneRen
 
             int rowCount = detailGrid2.RowCount;
 
+            if (rowCount == 0)
+            {
+                return;
+            }
+
             if (GetBoolState(DatabaseMigrator.PackageSource))
             {
                 // Suspend binding while changing row visibility. The currency manager can refuse
@@ -285,17 +290,14 @@ namespace IxneRen
 
                 detailGrid2.BindingContext[detailGrid2.DataSource].ResumeBinding();
 
-                // Put the current cell back on the first row once all rows are visible. This needs
-                // at least one row.
+                // Put the current cell back on the first row once all rows are visible.
                 detailGrid2.CurrentCell = detailGrid2.Rows[0].Cells[0];
             }
             else
             {
                 detailGrid2.BindingContext[detailGrid2.DataSource].SuspendBinding();
 
-                // Hide every row but the last, so only the latest detail row stays visible. This
-                // assumes the grid has at least one row, because rowCount - 1 is indexed right
-                // after the loop.
+                // Hide every row but the last, so only the latest detail row stays visible.
                 for (int i = 0; i < rowCount - 1; i++)
                 {
                     detailGrid2.Rows[i].Visible = false;
