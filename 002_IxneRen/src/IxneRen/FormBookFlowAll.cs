@@ -12,8 +12,8 @@ namespace IxneRen {
     void OnDataBindingComplete(object e, DataGridViewBindingCompleteEventArgs m) {
       isInitializing = false;
       // The unit key is read before any rebinding or reselection, so the detail selection can be
-      // restored at the end. This needs a selected detail row, otherwise it throws.
-      string funda = DetailGrid.SelectedRows[0].Cells[Resources.StringTable.umiMnrVVBZ(12384)].Value.ToString();
+      // restored at the end. When no detail row is selected, the key is null and no reselection is made.
+      string funda = DetailGrid.SelectedRows.Count > 0 ? DetailGrid.SelectedRows[0].Cells[Resources.StringTable.umiMnrVVBZ(12384)].Value.ToString() : null;
       DataGridViewColumnCollection columns = SummaryGrid.Columns;
       if (radioAll.Checked) {
         SummaryGrid.ContextMenuStrip = gridContextMenu;
@@ -45,12 +45,15 @@ namespace IxneRen {
             RefreshDetailGrid(null, null);
             return;
           }
-          DoSelectionForMonthlyDetail(funda);
+          if (funda != null) {
+            DoSelectionForMonthlyDetail(funda);
+          }
           return;
         }
         // An empty summary clears the details and hides the select menu.
         detailGrid.DataSource = null;
         selectMenuItem.Visible = false;
+        return;
       } else {
         return;
       }
@@ -109,7 +112,9 @@ namespace IxneRen {
         }
         cm.ResumeBinding();
       }
-      DoDetailSelectWithGivenFunda(funda);
+      if (funda != null) {
+        DoDetailSelectWithGivenFunda(funda);
+      }
     }
     
     void OnCashInClick(object e, EventArgs m) {
