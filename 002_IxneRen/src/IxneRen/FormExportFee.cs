@@ -86,7 +86,7 @@ namespace IxneRen
             }
             else
             {
-                saveFileDialog.Filter = "excel文件(*.xlsx)|*.xlsx";
+                saveFileDialog.Filter = "excel文件(*.xls)|*.xls";
                 saveFileDialog.FileName = ("温雷销售数量统计" + period + "从" + dateTimePickerStart.Value.ToString("yyyyMMdd") + "到" + dateTimePickerEnd.Value.ToString("yyyyMMdd"));
             }
             saveFileDialog.InitialDirectory = Environment.CurrentDirectory;
@@ -103,9 +103,9 @@ namespace IxneRen
                 }
                 else
                 {
-                    if (!filepath.EndsWith(".xlsx"))
+                    if (!filepath.EndsWith(".xls"))
                     {
-                        filepath += ".xlsx";
+                        filepath += ".xls";
                     }
                 }
                 return true;
