@@ -208,6 +208,7 @@ namespace IxneRen
                     foreach(string s in list)
                     {
                         str= dgvbase.Rows[i].Cells[s].FormattedValue.ToString();
+                        str= System.Net.WebUtility.HtmlEncode(str);
                         // An empty cell gets a non-breaking space so the cell is never written
                         // with no content.
                         if(str.Length==0)

@@ -158,6 +158,7 @@ namespace IxneRen
                 foreach (string item in list)
                 {
                     string value = dataGridViewData.Rows[i].Cells[item].FormattedValue.ToString();
+                    value = System.Net.WebUtility.HtmlEncode(value);
                     // An empty cell is replaced with filler text, so no table cell is left without
                     // content.
                     if (value.Length == 0)

@@ -126,6 +126,7 @@ namespace IxneRen
 
                         // FormattedValue gives the text the grid displays, not the raw cell value.
                         string value = row.Cells[columnName].FormattedValue.ToString();
+                        value = System.Net.WebUtility.HtmlEncode(value);
                         // Right-aligned grid columns stay right-aligned in the table.
                         if (this.dataGridViewDetail.Columns[columnName].DefaultCellStyle.Alignment == DataGridViewContentAlignment.MiddleRight)
                         {
@@ -162,6 +163,7 @@ namespace IxneRen
                     }
 
                     string value = lastRow.Cells[columnName].FormattedValue.ToString();
+                    value = System.Net.WebUtility.HtmlEncode(value);
                     if (this.dataGridViewDetail.Columns[columnName].DefaultCellStyle.Alignment == DataGridViewContentAlignment.MiddleRight)
                     {
                         builder.Append(Resources.StringTable.umiMnrVVBZ(74694) + value + Resources.StringTable.umiMnrVVBZ(74440));

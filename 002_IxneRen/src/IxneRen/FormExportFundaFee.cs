@@ -149,6 +149,7 @@ namespace IxneRen
             }
 
             string value = row.Cells[column].FormattedValue.ToString();
+            value = System.Net.WebUtility.HtmlEncode(value);
             // Cells in grid columns that are right-aligned in the form keep that alignment in the
             // table.
             if (dgvFee.Columns[column].DefaultCellStyle.Alignment == DataGridViewContentAlignment.MiddleRight)

@@ -93,6 +93,7 @@ namespace IxneRen
                             continue;
                         }
                         string value = row.Cells[column].FormattedValue.ToString();
+                        value = System.Net.WebUtility.HtmlEncode(value);
                         // Cells of right-aligned grid columns stay right-aligned in the table.
                         if (dgvTarget.Columns[column].DefaultCellStyle.Alignment == DataGridViewContentAlignment.MiddleRight)
                         {
@@ -124,6 +125,7 @@ namespace IxneRen
                         continue;
                     }
                     string value = lastRow.Cells[column].FormattedValue.ToString();
+                    value = System.Net.WebUtility.HtmlEncode(value);
                     if (dgvTarget.Columns[column].DefaultCellStyle.Alignment == DataGridViewContentAlignment.MiddleRight)
                     {
                         builder.Append("<td align='right'>" + value + "</td>");

@@ -212,6 +212,7 @@ namespace IxneRen
                 foreach (string column in columns)
                 {
                     string value = grid.Rows[row].Cells[column].FormattedValue.ToString();
+                    value = System.Net.WebUtility.HtmlEncode(value);
                     // An empty value is replaced by a fixed string so the cell is never written
                     // empty.
                     if (value.Length == 0)
