@@ -450,6 +450,8 @@ namespace IxneRen
                 return;
             if (priceChanging)
                 return;
+            if (sender == textBoxNote)
+                return;
 
             // While this is set, the price change made by UpdatePriceFromAmount returns early in
             // PriceTextBox_TextChanged, so the amount the user typed is not recalculated. For
