@@ -60,6 +60,10 @@ namespace IxneRen
 			for (int i = 0; i < detailTable.Rows.Count; ++i)
 			{
 				DataRow row = detailTable.Rows[i];
+				if (row.RowState == DataRowState.Deleted)
+				{
+					continue;
+				}
 				string  key;
 
 				key                   = row[Resources.StringTable.umiMnrVVBZ(15508)].ToString();
