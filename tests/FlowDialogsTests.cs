@@ -280,8 +280,17 @@ namespace Tests
 			foreach (string column in new[] { "日期", "客户", "产品", "单价", "数量", "总价", "LeftKey", "Quantity", "Quan", "Total", "QuanLeft" })
 				lines.Columns.Add(column);
 			lines.Rows.Add("2024-01-10", "Unit one", "Bolt", "2.50", "10", "25.00");
+			lines.Rows.Add("2024-01-11", "Unit one", "Bolt", "3.00", "10", "30.00");
 			DataRow picked = lines.NewRow();
-			FormFlowCreditRevertDetail form = Open(new FormFlowCreditRevertDetail(new Dictionary<string, DataRow> { { "k1", lines.Rows[0] } }, picked));
+			FormFlowCreditRevertDetail form = Open(new FormFlowCreditRevertDetail(new Dictionary<string, DataRow> { { "k1", lines.Rows[0] }, { "k2", lines.Rows[1] } }, picked));
+			ListView list = Get<ListView>(form, "listViewDetail");
+			Get<TextBox>(form, "textBoxQuany").Text = "4";
+			list.Items[0].Selected = false;
+			list.Items[1].Selected = true;
+			Assert.Equal("12.00", Get<TextBox>(form, "textBoxRevertTotal").Text);
+			list.Items[1].Selected = false;
+			list.Items[0].Selected = true;
+
 			Get<TextBox>(form, "textBoxQuany").Text = "11";
 			Click(form, "buttonYes");
 			Assert.Equal(new List<string> { "数量最大不得超过原数量。" }, messages);

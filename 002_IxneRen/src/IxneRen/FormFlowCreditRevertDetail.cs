@@ -222,6 +222,7 @@ namespace IxneRen
             this.textBoxQuanx.Text = li.SubItems[4].Text;
             this.textBoxTotal.Text = li.SubItems[5].Text;
             this.groupBoxDetail.Tag = li.Tag;
+            UpdateTotals();
         }
 
         private void textBoxQuanx_TextChanged(object sender, EventArgs e)
