@@ -127,10 +127,12 @@ namespace IxneRen
 			if (!this.rootNode.Checked)
 			{
 				MessageBox.Show(Resources.StringTable.Get(99522), caption);
+				return;
 			}
 			else if (this.rootNode.Nodes.Count == 0)
 			{
 				MessageBox.Show(Resources.StringTable.Get(99482), caption);
+				return;
 			}
 			else
 			{
