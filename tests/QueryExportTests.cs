@@ -244,6 +244,7 @@ namespace Tests
 		{
 			Start();
 			FormQueryInputCash input = null;
+			bool keptOpen = false;
 			dialogs.Add(f =>
 			{
 				input = (FormQueryInputCash)f;
@@ -254,11 +255,14 @@ namespace Tests
 				Get<DateTimePicker>(f, "dateTimePickerStart").Value = DateTime.Today;
 				Get<TriStateTreeView>(f, "triStateTreeViewUnit").Nodes[0].Checked = false;
 				Click(f, "buttonSelect");
+				keptOpen = f.Visible;
+				Click(f, "buttonConfirm");
 			}, Ok);
 
 			Menu("menuQueryCash");
 
 			Assert.Equal(new[] { input.Text, "STR_WARNING", input.Text, "STR_WARNING" }, dialogs.Captions);
+			Assert.True(keptOpen);
 			Assert.False(input.Acted);
 			Assert.Empty(input.GetSelectedItems());
 			Assert.False(((Form)WorkspaceLauncher.CashResultForm).Visible);

@@ -117,16 +117,18 @@ namespace IxneRen
             if (!rootNode.Checked)
             {
                 MessageBox.Show(Resources.STR_WARNING_19, Resources.STR_WARNING);
+                return;
             }
             else if (rootNode.Nodes.Count == 0)
             {
                 MessageBox.Show(Resources.STR_WARNING_20, Resources.STR_WARNING);
+                return;
             }
             else
             {
                 DoSelect();
-                // Only this path sets acted. After any other warning, the dialog still closes
-                // below without setting it.
+                // Only this path sets acted. The other warnings return above and keep the
+                // dialog open.
                 acted = true;
             }
             customerTriggered = true;
