@@ -51,7 +51,7 @@ namespace Tests
 				Run(book, "create table tags (" + S(12384) + ", " + S(16532) + ", " + S(49648) + ", " + S(49612) + ", code, screenName, name)");
 				Run(book, "insert into tags values ('acc', 'Cash', 'Main', '', 'acc', 'Cash', 'Main'), ('bank', 'Bank', 'Main', '', 'bank', 'Bank', 'Main')");
 				Run(book, "create table feeclasses (" + S(12384) + ", user_name, user_id)");
-				Run(book, "insert into feeclasses values ('f1', 'f1', 'Travel'), ('f2', 'f2', 'Food')");
+				Run(book, "insert into feeclasses values ('f1', 'Travel', 'f1'), ('f2', 'Food', 'f2')");
 				Run(book, "create table chaxun (操作日期, 料号, 库存b)");
 				Run(book, "insert into chaxun values ('2024-01-05', 'g1', '12'), ('2023-12-31', 'g1', '9'), ('2024-01-07', 'g2', '4')");
 				Run(book, "create table units (" + S(12384) + ", " + S(16532) + ", " + S(49648) + ")");

@@ -27,7 +27,7 @@ namespace IxneRen
 				{
 					string text3 = dataRow["user_name"].ToString();
 					string text4 = dataRow["user_id"].ToString();
-					result.Nodes.Add(text3, text4);
+					result.Nodes.Add(text4, text3);
 				}
 			}
 			else
@@ -43,7 +43,7 @@ namespace IxneRen
 						// exactly; rows matching no category are not shown.
 						if (dataRow2["ï؜̓"].ToString() == text6)
 						{
-							treeNode2.Nodes.Add(text7, text8);
+							treeNode2.Nodes.Add(text8, text7);
 						}
 					}
 					treeNode2.Expand();
