@@ -206,7 +206,8 @@ namespace Tests
 		void LoadGoodsIndex()
 		{
 			App.TableCache.TableCache2 goods = new App.TableCache.TableCache2();
-			Set(goods, "childrenByParent", new Dictionary<string, List<string>> { { "Bolt", new List<string> { "3" } } });
+			// Nut has no models yet, so its node has no children.
+			Set(goods, "childrenByParent", new Dictionary<string, List<string>> { { "Bolt", new List<string> { "3" } }, { "Nut", new List<string>() } });
 			Set(goods, "keysByParentChild", new Dictionary<KeyValuePair<string, string>, Dictionary<string, string>>
 				{ { new KeyValuePair<string, string>("Bolt", "3"), new Dictionary<string, string> { { "A2", "g1" } } } });
 			Set(DatabaseMigrator.DataLoader, "pageStore", goods);
@@ -219,17 +220,19 @@ namespace Tests
 		{
 			Start();
 			LoadGoodsIndex();
+			List<Exception> thrown = new List<Exception>();
 			dialogs.Add(f =>
 			{
 				Get<DateTimePicker>(f, "dateTimePickerStart").Value = new DateTime(2024, 1, 1);
 				Get<DateTimePicker>(f, "dateTimePickerEnd").Value = new DateTime(2024, 1, 31);
-				Click(f, "buttonSelect");
+				ClickCatching("buttonSelect", thrown)(f);
 			});
 
 			// The result window's detail columns are hidden names that the goods query does not give,
 			// so the window fails as it loads and is closed.
 			Assert.Throws<ObjectDisposedException>(() => Menu("menuQueryStock"));
 
+			Assert.Empty(thrown);
 			FormQueryResultStock result = (FormQueryResultStock)WorkspaceLauncher.StockResultForm;
 			Assert.True(result.IsDisposed);
 			Assert.StartsWith("查询条件：2024年1月1日 至 2024年1月31日", Get<Label>(result, "labelQuery").Text);

@@ -102,7 +102,7 @@ namespace IxneRen
                 {
                     if (itemNode.Nodes.Count > 0)
                         SetChildNodeCheckedState(itemNode);
-                    else
+                    else if (!string.IsNullOrEmpty(itemNode.Name))
                     {
                         string cate = itemNode.Name;
                         // The value joins the grandparent, parent and leaf texts, e.g. "A", "B"
