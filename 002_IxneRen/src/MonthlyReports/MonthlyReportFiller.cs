@@ -77,7 +77,7 @@ namespace MonthlyReports
             for (int i = rowCount - 1; i >= 0; i--)
             {
                 DateTime dtm = DateTime.Parse(dataTable.Rows[i][StringTable.Get(57400)].ToString());
-                if (dtm.Year != dtmSearch.Year || dtm.Month != dtmSearch.Month)
+                if (dtm.Year * 12 + dtm.Month < dtmSearch.Year * 12 + dtmSearch.Month)
                 {
                     DateTime dtmMissing = dtmSearch;
                     // Inserts at i + 1 so the placeholders land after row i, newest first;
