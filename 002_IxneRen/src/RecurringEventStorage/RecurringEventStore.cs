@@ -210,6 +210,7 @@ namespace RecurringEventStorage
                 occurrenceIdsByEvent[eventId] = new List<string>();
 
                 DateTime date = DateTime.Parse(eventValues[StringTable.umiMnrVVBZ(40998)]);
+                DateTime startDate = date;
                 int reminderOffset = -1 * int.Parse(eventValues[StringTable.umiMnrVVBZ(40974)]);
 
                 string frequency = eventValues[StringTable.umiMnrVVBZ(41010)];
@@ -248,15 +249,15 @@ namespace RecurringEventStorage
                     else if (frequency == StringTable.umiMnrVVBZ(41056))
                         date = date.AddDays(14);
                     else if (frequency == StringTable.umiMnrVVBZ(41066))
-                        date = date.AddMonths(1);
+                        date = startDate.AddMonths(1 * count);
                     else if (frequency == StringTable.umiMnrVVBZ(41074))
-                        date = date.AddMonths(2);
+                        date = startDate.AddMonths(2 * count);
                     else if (frequency == StringTable.umiMnrVVBZ(41084))
-                        date = date.AddMonths(3);
+                        date = startDate.AddMonths(3 * count);
                     else if (frequency == StringTable.umiMnrVVBZ(41094))
-                        date = date.AddMonths(6);
+                        date = startDate.AddMonths(6 * count);
                     else if (frequency == StringTable.umiMnrVVBZ(41104))
-                        date = date.AddMonths(12);
+                        date = startDate.AddMonths(12 * count);
                 }
 
                 // Overwrites the end-date field with the first date past the range (or, for the
