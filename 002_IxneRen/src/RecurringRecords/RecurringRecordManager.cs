@@ -246,26 +246,26 @@ namespace RecurringRecords
 					}
 					else if (frequency == "Monthly")
 					{
-						// AddMonths clamps to the month's last day and the loop builds on the
-						// clamped date, so a day-31 start falls to 30 or 28 and keeps that day
-						// afterwards.
-						date = date.AddMonths(1);
+						// AddMonths clamps to the month's last day, but each occurrence is counted
+						// from StartDate, so a day-31 start falls to 30 or 28 only in shorter
+						// months.
+						date = DateTime.Parse(record["StartDate"]).AddMonths(counter);
 					}
 					else if (frequency == "Bi-Monthly")
 					{
-						date = date.AddMonths(2);
+						date = DateTime.Parse(record["StartDate"]).AddMonths(2 * counter);
 					}
 					else if (frequency == "Quarterly")
 					{
-						date = date.AddMonths(3);
+						date = DateTime.Parse(record["StartDate"]).AddMonths(3 * counter);
 					}
 					else if (frequency == "Half Yearly")
 					{
-						date = date.AddMonths(6);
+						date = DateTime.Parse(record["StartDate"]).AddMonths(6 * counter);
 					}
 					else if (frequency == "Yearly")
 					{
-						date = date.AddMonths(12);
+						date = DateTime.Parse(record["StartDate"]).AddMonths(12 * counter);
 					}
 				}
 				// The stored EndDate becomes the first date past the last occurrence, not the
