@@ -42,10 +42,10 @@ namespace ReportExport
                 {
                     file = files[index];
 
-                    // The first file in directory listing order whose name contains the suffix is
-                    // taken. This is a substring test, so suffix "1" also matches a name
-                    // containing "11".
-                    if (file.Name.Contains(GetNameSuffix(recordName)))
+                    // The first file in directory listing order whose name ends with a separator,
+                    // the suffix and the report extension is taken, as the report builders name
+                    // them.
+                    if (file.Name.EndsWith(StringTable.umiMnrVVBZ(8944) + GetNameSuffix(recordName) + StringTable.umiMnrVVBZ(14162), StringComparison.Ordinal) || file.Name.EndsWith(StringTable.umiMnrVVBZ(20624) + GetNameSuffix(recordName) + StringTable.umiMnrVVBZ(14162), StringComparison.Ordinal))
                     {
                         filePath = file.FullName;
                         return true;
