@@ -159,14 +159,14 @@ namespace Tests
 		}
 
 		// The cash book: account acc is 100 short, and plan's periodic payment from acc comes due
-		// within its 60 days' warning.
+		// within its 60 days' warning; later's payment, listed first, is not yet in its warning.
 		void CashBook()
 		{
 			string book = DatabaseMigrator.PackageSource.GetDatabasePath();
 			Run(book, string.Format("create table {0} ({1}, {2}, {3}, {4}, {5}, {6}, {7}, {8})", S(112390), S(41220), S(14154), S(41646), S(41204), S(41238), S(41270), S(54874), S(20656)));
 			Run(book, "insert into " + S(112390) + " values ('e1', '2020-01-01', '1', 'acc', '', '100', '', '')");
 			Run(book, "create table tags (" + S(12384) + ", " + S(16532) + ", " + S(49810) + ", t_befstrikein, t_isvariable, t_fromdate, t_periodicday, t_periodicperiod, t_periodicfixmonth)");
-			Run(book, "insert into tags values ('acc', 'Cash', '', '', '', '', '', '', ''), ('plan', 'Rent', @p0, '60', 'True', 'acc', '1', '40', '')", S(49822));
+			Run(book, "insert into tags values ('acc', 'Cash', '', '', '', '', '', '', ''), ('later', 'Lease', @p0, '0', 'True', 'acc', '1', '40', ''), ('plan', 'Rent', @p0, '60', 'True', 'acc', '1', '40', '')", S(49822));
 			SQLiteConnection connection = DatabaseMigrator.Connection();
 			DataSet dataSet = new DataSet();
 			FavPiT9fuSxIEWy8EQh.TagStore tags = new FavPiT9fuSxIEWy8EQh.TagStore();
@@ -175,13 +175,13 @@ namespace Tests
 			typeof(gkWKfulfA9OrwsVfVfl.StoreHub).GetField("tagStore", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(DatabaseMigrator.DataLoader, tags);
 			fa5Qk6evcSpY168Dn7.BalanceCalculator calculator = new fa5Qk6evcSpY168Dn7.BalanceCalculator();
 			calculator.Initialize(connection, dataSet, S(112390));
-			foreach (string account in new[] { "acc", "plan" })
+			foreach (string account in new[] { "acc", "later", "plan" })
 			{
 				using (SQLiteDataAdapter adapter = new SQLiteDataAdapter(Command(connection, "select * from " + S(112390) + " where " + S(41204) + " = @p0", account)))
 					adapter.Fill(dataSet, S(112390) + "_" + account);
 				calculator.LoadTable(S(112390) + "_" + account);
 			}
-			calculator.CommitTables(new Dictionary<string, int> { { "acc", 0 }, { "plan", 0 } });
+			calculator.CommitTables(new Dictionary<string, int> { { "acc", 0 }, { "later", 0 }, { "plan", 0 } });
 			DatabaseMigrator.DataValidator = calculator;
 		}
 

@@ -46,7 +46,7 @@ namespace ReportGeneration
 					warnDate = periodEnd.AddDays(-strikeInDays);
 					if (IsBefore(GetToday(), warnDate))
 					{
-						return;
+						continue;
 					}
 					bool isVariable = ParseBool(GetColumnValue(row, "t_isvariable").ToString());
 					balanceDate = periodStart;
@@ -61,7 +61,7 @@ namespace ReportGeneration
 					// opening balance produces no line.
 					if (IsAtLeast(balance, new decimal(0, 0, 0, false, 1)))
 					{
-						return;
+						continue;
 					}
 					// The sign is dropped so the debt can be compared directly with the period's
 					// movement.
@@ -70,7 +70,7 @@ namespace ReportGeneration
 					// The line is only built while the movement is still below the debt.
 					if (IsAtLeast(delta, balance))
 					{
-						return;
+						continue;
 					}
 					line = (string)ConcatObjects(new object[]
 					{
@@ -120,13 +120,12 @@ namespace ReportGeneration
 			DateTime now = GetNow();
 			// If the periodic day has not yet passed this month, the current period began in the
 			// previous month. For example, day 15 on the 10th gives a start on the 15th of last
-			// month. The DateTime constructor throws if that month has fewer days than the
-			// periodic day.
+			// month. If that month has fewer days than the periodic day, its last day is used.
 			if (day >= now.Day)
 			{
 				DateTime today = GetToday();
 				DateTime previousMonth = today.AddMonths(-1);
-				periodStart = new DateTime(previousMonth.Year, previousMonth.Month, day);
+				periodStart = new DateTime(previousMonth.Year, previousMonth.Month, Math.Min(day, DateTime.DaysInMonth(previousMonth.Year, previousMonth.Month)));
 			}
 			else
 			{
@@ -155,9 +154,9 @@ namespace ReportGeneration
 				}
 				else
 				{
-					// Otherwise the end falls in the month after today, not after the start month.
-					DateTime nextMonth = GetToday().AddMonths(1);
-					periodEnd = new DateTime(nextMonth.Year, nextMonth.Month, fixDay);
+					// Otherwise the end falls in the month after the start month.
+					DateTime nextMonth = periodStart.AddMonths(1);
+					periodEnd = new DateTime(nextMonth.Year, nextMonth.Month, Math.Min(fixDay, DateTime.DaysInMonth(nextMonth.Year, nextMonth.Month)));
 				}
 			}
 			return true;
