@@ -33,7 +33,7 @@ namespace RowReport
 
                     if (IsBefore(GetToday(), drDateCheck))
                     {
-                        return;
+                        continue;
                     }
 
                     DateTime drDateCounter = drDateStart;
@@ -50,7 +50,7 @@ namespace RowReport
 
                     if (IsAtLeast(drValCounter, 0))
                     {
-                        return;
+                        continue;
                     }
 
                     // Only a negative amount reaches this line. Dropping the sign lets the
@@ -63,7 +63,7 @@ namespace RowReport
 
                     if (IsAtLeast(drValAvailable, drValCounter))
                     {
-                        return;
+                        continue;
                     }
 
                     String outMessage;
@@ -110,8 +110,8 @@ namespace RowReport
 
             // A start day before today's day puts the period start in this month; an equal or
             // later day puts it in the previous month. For example, on the 20th a start day of 5
-            // gives the 5th of this month, and a start day of 25 gives the 25th of last month. new
-            // DateTime throws if that month has no such day.
+            // gives the 5th of this month, and a start day of 25 gives the 25th of last month. If
+            // that month has fewer days, its last day is used.
             if (startDateValue < GetNow().Day)
             {
                 dateStart = new DateTime(GetNow().Year, GetNow().Month, startDateValue);
@@ -119,7 +119,7 @@ namespace RowReport
             else
             {
                 DateTime endDateDateL = GetToday().AddMonths(-1);
-                dateStart = new DateTime(endDateDateL.Year, endDateDateL.Month, startDateValue);
+                dateStart = new DateTime(endDateDateL.Year, endDateDateL.Month, Math.Min(startDateValue, DateTime.DaysInMonth(endDateDateL.Year, endDateDateL.Month)));
             }
 
             // A non-empty length column means the end is the start plus that many days, for
@@ -142,10 +142,10 @@ namespace RowReport
                 }
                 else
                 {
-                    // This end date is based on the month after today, not the month after the
-                    // start, and throws if that month lacks the day.
-                    DateTime endDateDateH = GetToday().AddMonths(1);
-                    dateEnd = new DateTime(endDateDateH.Year, endDateDateH.Month, endDateValue);
+                    // This end date is based on the month after the start; if that month lacks
+                    // the day, its last day is used.
+                    DateTime endDateDateH = dateStart.AddMonths(1);
+                    dateEnd = new DateTime(endDateDateH.Year, endDateDateH.Month, Math.Min(endDateValue, DateTime.DaysInMonth(endDateDateH.Year, endDateDateH.Month)));
                 }
             }
 
