@@ -44,7 +44,7 @@ namespace SqliteCache
             foreach (KeyValuePair<string, string> pair in values)
             {
                 columns = columns + pair.Key + Localization.Messages.zYGrmrbLRK(18);
-                valueList = valueList + Localization.Messages.zYGrmrbLRK(962) + pair.Value + Localization.Messages.zYGrmrbLRK(100476);
+                valueList = valueList + Localization.Messages.zYGrmrbLRK(962) + EscapeLiteral(pair.Value) + Localization.Messages.zYGrmrbLRK(100476);
                 row[pair.Key] = pair.Value;
             }
             ((DataTable)Table).Rows.Add(row);
@@ -77,10 +77,10 @@ namespace SqliteCache
             string sql = Localization.Messages.zYGrmrbLRK(98782) + ((DataTable)Table).TableName + Localization.Messages.zYGrmrbLRK(100438);
             foreach (KeyValuePair<string, string> pair in values)
             {
-                sql += pair.Key + Localization.Messages.zYGrmrbLRK(100468) + pair.Value + Localization.Messages.zYGrmrbLRK(100476);
+                sql += pair.Key + Localization.Messages.zYGrmrbLRK(100468) + EscapeLiteral(pair.Value) + Localization.Messages.zYGrmrbLRK(100476);
             }
             sql = sql.Trim(new char[] { ',' });
-            sql += Localization.Messages.zYGrmrbLRK(100564) + key + Localization.Messages.zYGrmrbLRK(29810);
+            sql += Localization.Messages.zYGrmrbLRK(100564) + EscapeLiteral(key) + Localization.Messages.zYGrmrbLRK(29810);
             using (System.Data.SQLite.SQLiteCommand command = ((SQLiteConnection)Connection).CreateCommand())
             {
                 ((System.Data.Common.DbCommand)command).CommandText = sql;
@@ -100,7 +100,7 @@ namespace SqliteCache
                 }
             }
             ((DataTable)Table).AcceptChanges();
-            string sql = Localization.Messages.zYGrmrbLRK(98782) + ((DataTable)Table).TableName + Localization.Messages.zYGrmrbLRK(100590) + newValue + Localization.Messages.zYGrmrbLRK(100616) + oldValue + Localization.Messages.zYGrmrbLRK(29810);
+            string sql = Localization.Messages.zYGrmrbLRK(98782) + ((DataTable)Table).TableName + Localization.Messages.zYGrmrbLRK(100590) + EscapeLiteral(newValue) + Localization.Messages.zYGrmrbLRK(100616) + EscapeLiteral(oldValue) + Localization.Messages.zYGrmrbLRK(29810);
             using (System.Data.SQLite.SQLiteCommand command = (SQLiteCommand)((SQLiteConnection)Connection).CreateCommand())
             {
                 ((System.Data.Common.DbCommand)command).CommandText = sql;
@@ -116,7 +116,7 @@ namespace SqliteCache
             ((DataTable)Table).AcceptChanges();
             using (System.Data.SQLite.SQLiteCommand command = (SQLiteCommand)((SQLiteConnection)Connection).CreateCommand())
             {
-                ((System.Data.Common.DbCommand)command).CommandText = Localization.Messages.zYGrmrbLRK(100382) + ((DataTable)Table).TableName + Localization.Messages.zYGrmrbLRK(100564) + key + Localization.Messages.zYGrmrbLRK(29810);
+                ((System.Data.Common.DbCommand)command).CommandText = Localization.Messages.zYGrmrbLRK(100382) + ((DataTable)Table).TableName + Localization.Messages.zYGrmrbLRK(100564) + EscapeLiteral(key) + Localization.Messages.zYGrmrbLRK(29810);
                 ((System.Data.Common.DbCommand)command).ExecuteNonQuery();
             }
             RowIndex.Remove(key);
@@ -155,6 +155,11 @@ namespace SqliteCache
         public int RowCount()
         {
             return ((DataTable)Table).Rows.Count;
+        }
+
+        private static string EscapeLiteral(string value)
+        {
+            return value == null ? null : value.Replace("'", "''");
         }
     }
 }
