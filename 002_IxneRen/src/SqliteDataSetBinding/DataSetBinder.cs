@@ -72,6 +72,7 @@ namespace SqliteDataSetBinding
             }
             // The list gains the entry only after the command has run without throwing.
             items.Add(item);
+            bindingSource.ResetBindings(false);
             return true;
         }
 
@@ -108,6 +109,7 @@ namespace SqliteDataSetBinding
                 }
             }
             items.Remove(item);
+            bindingSource.ResetBindings(false);
             return true;
         }
 
