@@ -129,7 +129,7 @@ namespace SqliteRowCache
             }
             else
             {
-                sql = StringTable.umiMnrVVBZ(113754) + Table.TableName + StringTable.umiMnrVVBZ(110666) + cod + StringTable.umiMnrVVBZ(43434);
+                sql = StringTable.umiMnrVVBZ(113754) + Table.TableName + StringTable.umiMnrVVBZ(110666) + cod.Replace("'", "''") + StringTable.umiMnrVVBZ(43434);
 
                 using (SQLiteCommand cm = (SQLiteCommand)Connection.CreateCommand())
                 {
@@ -296,7 +296,7 @@ namespace SqliteRowCache
 
             foreach (var d in data)
             {
-                sql += d.Key + StringTable.umiMnrVVBZ(110570) + d.Value + StringTable.umiMnrVVBZ(110578);
+                sql += d.Key + StringTable.umiMnrVVBZ(110570) + d.Value.Replace("'", "''") + StringTable.umiMnrVVBZ(110578);
             }
 
             sql = sql.Trim(',');
@@ -368,7 +368,7 @@ namespace SqliteRowCache
             foreach (var d in data)
             {
                 cols += d.Key + StringTable.umiMnrVVBZ(42);
-                values += StringTable.umiMnrVVBZ(986) + d.Value + StringTable.umiMnrVVBZ(110578);
+                values += StringTable.umiMnrVVBZ(986) + d.Value.Replace("'", "''") + StringTable.umiMnrVVBZ(110578);
             }
 
             cols = cols.Trim(',');
