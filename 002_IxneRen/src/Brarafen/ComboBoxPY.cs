@@ -93,6 +93,7 @@ namespace Brarafen
                 this.Items.AddRange(allItems.ToArray());
                 this.Text = "";
             }
+            base.OnKeyDown(e);
         }
     }
 }

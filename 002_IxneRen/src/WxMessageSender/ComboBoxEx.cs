@@ -250,6 +250,7 @@ public partial class ComboBoxEx : ComboBox
             DroppedDown = false;
             Text = "";
         }
+        base.OnKeyDown(e);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
