@@ -229,7 +229,10 @@ namespace gkWKfulfA9OrwsVfVfl
                     // Short-circuit: the reassignment runs only if the row update reported
                     // success.
                     res = res && ((BalanceCalculator)DatabaseMigrator.DataValidator).ReassignCategory(oldlcat, newlcat);
-                    DatabaseMigrator.CommitNestedTransaction(tan);
+                    if (res)
+                        DatabaseMigrator.CommitNestedTransaction(tan);
+                    else
+                        DatabaseMigrator.RollbackNestedTransaction(tan);
                 }
             }
             else
