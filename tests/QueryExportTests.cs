@@ -51,7 +51,7 @@ namespace Tests
 				Run(book, "create table tags (" + S(12384) + ", " + S(16532) + ", " + S(49648) + ", " + S(49612) + ", code, screenName, name)");
 				Run(book, "insert into tags values ('acc', 'Cash', 'Main', '', 'acc', 'Cash', 'Main'), ('bank', 'Bank', 'Main', '', 'bank', 'Bank', 'Main')");
 				Run(book, "create table feeclasses (" + S(12384) + ", user_name, user_id)");
-				Run(book, "insert into feeclasses values ('f1', 'f1', 'Travel'), ('f2', 'f2', 'Food')");
+				Run(book, "insert into feeclasses values ('f1', 'Travel', 'f1'), ('f2', 'Food', 'f2')");
 				Run(book, "create table chaxun (操作日期, 料号, 库存b)");
 				Run(book, "insert into chaxun values ('2024-01-05', 'g1', '12'), ('2023-12-31', 'g1', '9'), ('2024-01-07', 'g2', '4')");
 				Run(book, "create table units (" + S(12384) + ", " + S(16532) + ", " + S(49648) + ")");
@@ -206,7 +206,8 @@ namespace Tests
 		void LoadGoodsIndex()
 		{
 			App.TableCache.TableCache2 goods = new App.TableCache.TableCache2();
-			Set(goods, "childrenByParent", new Dictionary<string, List<string>> { { "Bolt", new List<string> { "3" } } });
+			// Nut has no models yet, so its node has no children.
+			Set(goods, "childrenByParent", new Dictionary<string, List<string>> { { "Bolt", new List<string> { "3" } }, { "Nut", new List<string>() } });
 			Set(goods, "keysByParentChild", new Dictionary<KeyValuePair<string, string>, Dictionary<string, string>>
 				{ { new KeyValuePair<string, string>("Bolt", "3"), new Dictionary<string, string> { { "A2", "g1" } } } });
 			Set(DatabaseMigrator.DataLoader, "pageStore", goods);
@@ -219,17 +220,19 @@ namespace Tests
 		{
 			Start();
 			LoadGoodsIndex();
+			List<Exception> thrown = new List<Exception>();
 			dialogs.Add(f =>
 			{
 				Get<DateTimePicker>(f, "dateTimePickerStart").Value = new DateTime(2024, 1, 1);
 				Get<DateTimePicker>(f, "dateTimePickerEnd").Value = new DateTime(2024, 1, 31);
-				Click(f, "buttonSelect");
+				ClickCatching("buttonSelect", thrown)(f);
 			});
 
 			// The result window's detail columns are hidden names that the goods query does not give,
 			// so the window fails as it loads and is closed.
 			Assert.Throws<ObjectDisposedException>(() => Menu("menuQueryStock"));
 
+			Assert.Empty(thrown);
 			FormQueryResultStock result = (FormQueryResultStock)WorkspaceLauncher.StockResultForm;
 			Assert.True(result.IsDisposed);
 			Assert.StartsWith("查询条件：2024年1月1日 至 2024年1月31日", Get<Label>(result, "labelQuery").Text);
@@ -244,6 +247,7 @@ namespace Tests
 		{
 			Start();
 			FormQueryInputCash input = null;
+			bool keptOpen = false;
 			dialogs.Add(f =>
 			{
 				input = (FormQueryInputCash)f;
@@ -254,11 +258,14 @@ namespace Tests
 				Get<DateTimePicker>(f, "dateTimePickerStart").Value = DateTime.Today;
 				Get<TriStateTreeView>(f, "triStateTreeViewUnit").Nodes[0].Checked = false;
 				Click(f, "buttonSelect");
+				keptOpen = f.Visible;
+				Click(f, "buttonConfirm");
 			}, Ok);
 
 			Menu("menuQueryCash");
 
 			Assert.Equal(new[] { input.Text, "STR_WARNING", input.Text, "STR_WARNING" }, dialogs.Captions);
+			Assert.True(keptOpen);
 			Assert.False(input.Acted);
 			Assert.Empty(input.GetSelectedItems());
 			Assert.False(((Form)WorkspaceLauncher.CashResultForm).Visible);
