@@ -4,16 +4,10 @@ using System.Windows.Forms;
 
 /// <summary>
 /// The period report base (Reporting.Periods.PeriodBuilder) under the member names that the fee
-/// report uses: the range, the detail list's binding source and the period labels.
+/// report uses: the range's end, the detail list's binding source and the period labels.
 /// </summary>
 class ReportBase : Reporting.Periods.PeriodBuilder
 {
-    protected DateTime f53KVTY19h
-    {
-        get { return StartDate; }
-        set { StartDate = value; }
-    }
-
     protected DateTime tddKeiOSWE
     {
         get { return EndDate; }

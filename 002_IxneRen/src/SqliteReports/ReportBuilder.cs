@@ -64,7 +64,7 @@ namespace SqliteReports
             yearlyTable = null;
             // The AddMonthlyValue, AddQuarterlyValue and AddYearlyValue methods measure their
             // column offsets from the start date stored here.
-            f53KVTY19h = start;
+            StartDate = start;
             tddKeiOSWE = end;
             productTypes = types;
 
@@ -127,11 +127,11 @@ namespace SqliteReports
             // DateTime.Parse reads the date with the current culture.
             DateTime day = DateTime.Parse(date);
             int quarter = (day.Month - 1) / 3 + 1;
-            int startQuarter = (f53KVTY19h.Month - 1) / 3 + 1;
+            int startQuarter = (StartDate.Month - 1) / 3 + 1;
             // Counts whole quarters from the start date's quarter. For a start in November 2023
             // (Q4) and a row dated February 2024 (Q1): 2024*4+1 - 2023*4 - 4 = 1, so the value
             // lands one period group after fixedColumnCount.
-            int column = (day.Year * 4 + quarter - f53KVTY19h.Year * 4 - startQuarter) * columnsPerPeriod + fixedColumnCount;
+            int column = (day.Year * 4 + quarter - StartDate.Year * 4 - startQuarter) * columnsPerPeriod + fixedColumnCount;
             AddToCell(row, column, amount);
             // PrepareLayout adds the totals row last, so the final row always collects every
             // product's sum.
@@ -198,7 +198,7 @@ namespace SqliteReports
             // Counts whole months from the start month. For a start in November 2023 and a row
             // dated February 2024: 2024*12+2 - 2023*12 - 11 = 3, so the value goes in the fourth
             // period group.
-            int column = (day.Year * 12 + day.Month - f53KVTY19h.Year * 12 - f53KVTY19h.Month) * columnsPerPeriod + fixedColumnCount;
+            int column = (day.Year * 12 + day.Month - StartDate.Year * 12 - StartDate.Month) * columnsPerPeriod + fixedColumnCount;
             AddToCell(row, column, amount);
             AddToCell(monthlyTable.Rows[monthlyTable.Rows.Count - 1], column, amount);
 
@@ -245,7 +245,7 @@ namespace SqliteReports
         {
             DateTime day = DateTime.Parse(date);
             // Counts whole years from the start year, so 2024 against a 2023 start gives group 1.
-            int column = (day.Year - f53KVTY19h.Year) * columnsPerPeriod + fixedColumnCount;
+            int column = (day.Year - StartDate.Year) * columnsPerPeriod + fixedColumnCount;
             AddToCell(row, column, amount);
             AddToCell(yearlyTable.Rows[yearlyTable.Rows.Count - 1], column, amount);
 
