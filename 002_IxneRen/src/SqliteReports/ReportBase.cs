@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 /// <summary>
 /// The period report base (Reporting.Periods.PeriodBuilder) under the member names that the fee
-/// report uses: the range's end, the detail list's binding source and the period labels.
+/// report uses: the range's end and the period labels.
 /// </summary>
 class ReportBase : Reporting.Periods.PeriodBuilder
 {
@@ -12,12 +12,6 @@ class ReportBase : Reporting.Periods.PeriodBuilder
     {
         get { return EndDate; }
         set { EndDate = value; }
-    }
-
-    protected BindingSource wOoKloJnGw
-    {
-        get { return BindingSource; }
-        set { BindingSource = value; }
     }
 
     protected List<string> Q7RKKvxPis()

@@ -68,8 +68,8 @@ namespace SqliteReports
             tddKeiOSWE = end;
             productTypes = types;
 
-            wOoKloJnGw = new BindingSource();
-            wOoKloJnGw.DataSource = rawData;
+            BindingSource = new BindingSource();
+            BindingSource.DataSource = rawData;
         }
 
         private static string EscapeLiteral(string value)
@@ -292,7 +292,7 @@ namespace SqliteReports
             quarterlyTable = null;
             monthlyTable = null;
             yearlyTable = null;
-            wOoKloJnGw = null;
+            BindingSource = null;
         }
     }
 }
