@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 /// <summary>
-/// The period report base (Reporting.Periods.PeriodBuilder) under the member names that the fee
-/// report uses: the range's end and the period labels.
+/// The period report base (Reporting.Periods.PeriodBuilder) under the member name that the fee
+/// report uses for the range's end.
 /// </summary>
 class ReportBase : Reporting.Periods.PeriodBuilder
 {
@@ -12,20 +12,5 @@ class ReportBase : Reporting.Periods.PeriodBuilder
     {
         get { return EndDate; }
         set { EndDate = value; }
-    }
-
-    protected List<string> Q7RKKvxPis()
-    {
-        return GetMonthlyPeriods();
-    }
-
-    protected List<string> f2tK9DY2WE()
-    {
-        return GetQuarterlyPeriods();
-    }
-
-    protected List<string> wSKKvLh6w5()
-    {
-        return GetYearlyPeriods();
     }
 }

@@ -153,7 +153,7 @@ namespace SqliteReports
             }
             progress.Value = 5;
             progress.Visible = true;
-            List<string> periods = f2tK9DY2WE();
+            List<string> periods = GetQuarterlyPeriods();
 
             //排版
             quarterlyTable = new DataTable();
@@ -215,7 +215,7 @@ namespace SqliteReports
             }
             progress.Value = 5;
             progress.Visible = true;
-            List<string> periods = Q7RKKvxPis();
+            List<string> periods = GetMonthlyPeriods();
 
             //排版
             monthlyTable = new DataTable();
@@ -262,7 +262,7 @@ namespace SqliteReports
             }
             progress.Value = 5;
             progress.Visible = true;
-            List<string> periods = wSKKvLh6w5();
+            List<string> periods = GetYearlyPeriods();
 
             //排版
             yearlyTable = new DataTable();
