@@ -62,8 +62,8 @@ namespace BudgetReports
             yearlyTable = null;
             // The start date is the origin for every period column offset in AddToMonth,
             // AddToQuarter and AddToYear.
-            qDnAgbOOnx = startDate;
-            Q7cAPa4VuU = endDate;
+            StartDate = startDate;
+            EndDate = endDate;
             selectedBranches = branches;
             // The binding source shows the rows after negation.
             EGlA8mLegr = new BindingSource();
@@ -117,12 +117,12 @@ namespace BudgetReports
         {
             DateTime date = ParseDate(dateText);
             int quarter = (date.Month - 1) / 3 + 1;
-            int startQuarter = (qDnAgbOOnx.Month - 1) / 3 + 1;
+            int startQuarter = (StartDate.Month - 1) / 3 + 1;
             // The offset counts whole quarters from the start date's quarter. Each quarter takes
             // three columns after the leading columns. With a start in November (quarter 4) and a
             // date in February of the next year (quarter 1), the offset is 4 + 1 - 4 = 1, so the
             // column is 5 + 1*3 = 8.
-            int column = (date.Year * 4 + quarter - qDnAgbOOnx.Year * 4 - startQuarter) * columnsPerPeriod + leadingColumnCount;
+            int column = (date.Year * 4 + quarter - StartDate.Year * 4 - startQuarter) * columnsPerPeriod + leadingColumnCount;
             AccumulateCells(row, column, amount, foreignAmount, difference);
             // Each record is added four times: into its period cells on its own row and on the
             // totals row, then into the last three columns of both rows, which hold the grand
@@ -210,7 +210,7 @@ namespace BudgetReports
             // of the following year, the offset is 12 + 2 - 11 = 3, so the column is 5 + 3*3 = 14.
             // A record before the start month gives a negative offset, so every record must fall
             // on or after the start and inside the periods list.
-            int column = (date.Year * 12 + date.Month - qDnAgbOOnx.Year * 12 - qDnAgbOOnx.Month) * columnsPerPeriod + leadingColumnCount;
+            int column = (date.Year * 12 + date.Month - StartDate.Year * 12 - StartDate.Month) * columnsPerPeriod + leadingColumnCount;
             AccumulateCells(row, column, amount, foreignAmount, difference);
             AccumulateCells((DataRow)GetRow(GetRows(monthlyTable), GetCount(GetRows(monthlyTable)) - 1), column, amount, foreignAmount, difference);
             column = GetCount(GetColumns(monthlyTable)) - columnsPerPeriod;
@@ -266,7 +266,7 @@ namespace BudgetReports
         {
             DateTime date = ParseDate(dateText);
             // With the record two years after the start year, the column is 5 + 2*3 = 11.
-            int column = (date.Year - qDnAgbOOnx.Year) * columnsPerPeriod + leadingColumnCount;
+            int column = (date.Year - StartDate.Year) * columnsPerPeriod + leadingColumnCount;
             AccumulateCells(row, column, amount, foreignAmount, difference);
             AccumulateCells((DataRow)GetRow(GetRows(yearlyTable), GetCount(GetRows(yearlyTable)) - 1), column, amount, foreignAmount, difference);
             column = GetCount(GetColumns(yearlyTable)) - columnsPerPeriod;
