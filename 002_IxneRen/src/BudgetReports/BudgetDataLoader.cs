@@ -66,8 +66,8 @@ namespace BudgetReports
             EndDate = endDate;
             selectedBranches = branches;
             // The binding source shows the rows after negation.
-            EGlA8mLegr = new BindingSource();
-            ((BindingSource)EGlA8mLegr).DataSource = sourceTable;
+            BindingSource = new BindingSource();
+            ((BindingSource)BindingSource).DataSource = sourceTable;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -325,7 +325,7 @@ namespace BudgetReports
             yearlyTable = null;
             quarterlyTable = null;
             monthlyTable = null;
-            EGlA8mLegr = null;
+            BindingSource = null;
             sourceTable = null;
             connection = null;
         }
