@@ -150,7 +150,7 @@ namespace BudgetReports
             {
                 SetProgress(progressBar, 5);
                 SetVisible(progressBar, true);
-                periods = rtOA1hk7ho();
+                periods = GetQuarterlyPeriods();
                 // The field is assigned before it is filled. ProcessEvents lets UI handlers run
                 // during the loop, so a handler that calls this method then gets the partly filled
                 // table back.
@@ -232,7 +232,7 @@ namespace BudgetReports
             {
                 SetProgress(progressBar, 5);
                 SetVisible(progressBar, true);
-                periods = Ft5A7YCZ6H();
+                periods = GetMonthlyPeriods();
                 monthlyTable = new DataTable();
                 rowsByBranch = new Dictionary<string, DataRow>();
                 BuildLayout((DataTable)monthlyTable, rowsByBranch, periods);
@@ -288,7 +288,7 @@ namespace BudgetReports
             {
                 SetProgress(progressBar, 5);
                 SetVisible(progressBar, true);
-                periods = xDIAdByARG();
+                periods = GetYearlyPeriods();
                 yearlyTable = new DataTable();
                 rowsByBranch = new Dictionary<string, DataRow>();
                 BuildLayout((DataTable)yearlyTable, rowsByBranch, periods);
