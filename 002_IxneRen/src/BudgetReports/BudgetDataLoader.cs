@@ -97,7 +97,7 @@ namespace BudgetReports
             // dictionary keeps only the later one, so the earlier row never changes from its seed.
             for (int i = 0; i < selectedBranches.Count; i++)
             {
-                DataRow category = ((Storage.CategoryStore)DateFormats.NumericFormats.CategoryTable).MCCIBw5Z9Q(selectedBranches[i]);
+                DataRow category = ((Storage.CategoryStore)DateFormats.NumericFormats.CategoryTable).GetItemRow(selectedBranches[i]);
                 values[0] = category[StringPool.StringLookup.DYoi8VSuZg(35560)].ToString();
                 values[1] = selectedBranches[i];
                 values[2] = category[StringPool.StringLookup.DYoi8VSuZg(4364)].ToString();
