@@ -202,7 +202,7 @@ namespace SqliteReports
             values[index + 3] = StringPool.StringLookup.DYoi8VSuZg(101792);
             for (int i = 0; i < categoryCodes.Count; i++)
             {
-                DataRow category = ((Storage.CategoryStore)DateFormats.NumericFormats.CategoryTable).kiwC4ybB7R(categoryCodes[i]);
+                DataRow category = ((Storage.CategoryStore)DateFormats.NumericFormats.CategoryTable).GetSettingRow(categoryCodes[i]);
                 values[0] = category[StringPool.StringLookup.DYoi8VSuZg(35560)].ToString();
                 values[1] = category[StringPool.StringLookup.DYoi8VSuZg(4364)].ToString();
                 // Rows.Add copies the array into a new row, so the same values array serves every
