@@ -603,7 +603,7 @@ namespace SqliteReports
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static decimal ComputeValue(object categories, object code, decimal debit, decimal credit)
         {
-            return ((Storage.CategoryStore)categories).arUIb74AHg((string)code, debit, credit);
+            return ((Storage.CategoryStore)categories).ComputePageAmount((string)code, debit, credit);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
