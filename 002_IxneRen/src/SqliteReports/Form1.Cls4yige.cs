@@ -547,7 +547,7 @@ namespace SqliteReports
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object LookupSetting(object settings, object key)
         {
-            return ((SettingsProvider.SettingLookup)settings).GBM2eeA6wL((string)key);
+            return ((SettingsProvider.SettingLookup)settings).ReadRecordByName((string)key);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
