@@ -18,7 +18,7 @@ namespace RowReport
 
             // Only rows whose status column equals one fixed text are checked; all other rows are
             // passed over.
-            foreach (DataRow drItem in (DataRowCollection)GetRows(ResolveTableSource(AppConfig.ConfigKeys.GjPNU54QwN)))
+            foreach (DataRow drItem in (DataRowCollection)GetRows(ResolveTableSource(AppConfig.ConfigKeys.DataLoader)))
             {
                 if (AreEqual(GetColumnValue(drItem, Localization.Messages.zYGrmrbLRK(41952)).ToString(), Localization.Messages.zYGrmrbLRK(41964)))
                 {
@@ -46,7 +46,7 @@ namespace RowReport
                         drDateCounter = drDateCounter.AddDays(-1);
                     }
 
-                    drValCounter = CalculateAmount(AppConfig.ConfigKeys.PFRNoG1h1L, GetColumnValue(drItem, Localization.Messages.zYGrmrbLRK(27274)).ToString(), drDateCounter);
+                    drValCounter = CalculateAmount(AppConfig.ConfigKeys.DataValidator, GetColumnValue(drItem, Localization.Messages.zYGrmrbLRK(27274)).ToString(), drDateCounter);
 
                     if (IsAtLeast(drValCounter, 0))
                     {
@@ -59,7 +59,7 @@ namespace RowReport
 
                     // The balance is read for the same key and date as the amount, so the two
                     // figures match.
-                    decimal drValAvailable = CalculateBalance(AppConfig.ConfigKeys.PFRNoG1h1L, GetColumnValue(drItem, Localization.Messages.zYGrmrbLRK(27274)).ToString(), drDateCounter);
+                    decimal drValAvailable = CalculateBalance(AppConfig.ConfigKeys.DataValidator, GetColumnValue(drItem, Localization.Messages.zYGrmrbLRK(27274)).ToString(), drDateCounter);
 
                     if (IsAtLeast(drValAvailable, drValCounter))
                     {
