@@ -192,13 +192,13 @@ namespace RowReport
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool ParseBool(Object value) { return bool.Parse(((string)value)); }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static decimal CalculateAmount(Object calculator, Object key, DateTime date) { return ((Xx9FwCBEa8cpsLeuwa.AmountCalculator)calculator).GetBalanceAsOf((string)key, date); }
+        internal static decimal CalculateAmount(Object calculator, Object key, DateTime date) { return ((Accounting.AmountCalculator)calculator).GetBalanceAsOf((string)key, date); }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool IsAtLeast(decimal left, decimal right) { return left >= right; }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static decimal GetAbsolute(decimal value) { return System.Math.Abs(value); }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static decimal CalculateBalance(Object calculator, Object key, DateTime date) { return ((Xx9FwCBEa8cpsLeuwa.AmountCalculator)calculator).SumAmountsSince((string)key, date); }
+        internal static decimal CalculateBalance(Object calculator, Object key, DateTime date) { return ((Accounting.AmountCalculator)calculator).SumAmountsSince((string)key, date); }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static Object ConcatObjects(Object values) { return string.Concat((Object[])values); }
         [MethodImpl(MethodImplOptions.NoInlining)]
