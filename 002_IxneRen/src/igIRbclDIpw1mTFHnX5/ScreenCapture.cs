@@ -8,7 +8,7 @@ namespace igIRbclDIpw1mTFHnX5
     /// </summary>
     static class ScreenCapture
     {
-        public static object jHd1B5OSNU()
+        public static object CapturePrimaryScreen()
         {
             Rectangle bounds = Screen.PrimaryScreen.Bounds;
             Bitmap picture = new Bitmap(bounds.Width, bounds.Height);
