@@ -944,7 +944,7 @@ namespace ReportExport
             // reuse the first saved image.
             if (!File.Exists((string)AppMaintenance.StartupPath + StringTable.umiMnrVVBZ(23836)))
             {
-                ((Image)igIRbclDIpw1mTFHnX5.ScreenCapture.CapturePrimaryScreen()).Save((string)AppMaintenance.StartupPath + StringTable.umiMnrVVBZ(23836));
+                ((Image)ScreenCapturing.ScreenCapture.CapturePrimaryScreen()).Save((string)AppMaintenance.StartupPath + StringTable.umiMnrVVBZ(23836));
             }
 
             if (!File.Exists((string)AppMaintenance.StartupPath + StringTable.umiMnrVVBZ(23874)))

@@ -1,7 +1,7 @@
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace igIRbclDIpw1mTFHnX5
+namespace ScreenCapturing
 {
     /// <summary>
     /// The picture of the screen that the reports keep beside their files.
