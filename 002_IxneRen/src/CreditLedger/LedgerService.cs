@@ -41,7 +41,7 @@ namespace CreditLedger
         public LedgerService()
         {
             InitializeStatics();
-            nk2Qbe31DtaCO91pi0O(this);
+            InitializeInstance(this);
         }
 
         private static void InitializeStatics()

@@ -221,7 +221,7 @@ namespace Ledger
         public BalanceBook()
         {
             InitializeDefaults();
-            oD45E0eivPosvnQv5pBE(this);
+            InitializeInstance(this);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

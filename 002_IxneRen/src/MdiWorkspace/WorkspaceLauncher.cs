@@ -101,7 +101,7 @@ namespace MdiWorkspace {
 			public WorkspaceLauncher()
 			{
 				InitializeDependencies();
-				MSWI5Xev4lCBNifoYP83(this);
+				InitializeInstance(this);
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]

@@ -18,7 +18,7 @@ namespace RateStore
 		public SqliteRateCache()
 		{
 			App.Startup.Initializer.Initialize();
-			Yci27een0GAgJKye9SQS(this);
+			InitializeInstance(this);
 		}
 
 		public void LoadRates(System.Data.SQLite.SQLiteConnection sqliteConnection)

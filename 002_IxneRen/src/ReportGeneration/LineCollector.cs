@@ -185,7 +185,7 @@ namespace ReportGeneration
 		{
 			RunStartup();
 			lines = new List<string>();
-			aiTQk9UnLBY1gXdeStd(this);
+			InitializeInstance(this);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

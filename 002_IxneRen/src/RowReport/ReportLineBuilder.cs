@@ -167,7 +167,7 @@ namespace RowReport
             // this same list, so later builds change what callers hold.
             lines = new List<string>();
 
-            FEhPWBTX0Bo6LSEOovf(this);
+            InitializeInstance(this);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ClearList(Object list) { ((List<string>)list).Clear(); }

@@ -128,7 +128,7 @@ namespace SqliteDataSetBinding
         public DataSetBinder()
         {
             App.Startup.Initializer.Initialize();
-            TCpOTMes6neVcKfb61Q4(this);
+            InitializeInstance(this);
         }
 
         protected DataTable CurrentTable;

@@ -72,7 +72,7 @@ Resources.StringTable.umiMnrVVBZ(70882)
         public PeriodBuilder()
         {
             PrepareDependencies();
-            spmfQLeln16wVgl4p5gK(this);
+            InitializeInstance(this);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -180,7 +180,7 @@ namespace Sqlite.TableStore
         public SqliteTableStore()
         {
             InitializeDependencies();
-            xmPeuJel6qZTLx17nVOO(this);
+            InitializeInstance(this);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
