@@ -15,7 +15,7 @@ namespace Brarafen
             // InitializeLibrary runs again in the constructor as well as in the static
             // constructor, so it must tolerate repeated calls.
             InitializeLibrary();
-            ConstructInstance(this);
+            InitializeInstance(this);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

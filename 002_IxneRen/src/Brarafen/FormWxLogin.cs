@@ -24,7 +24,7 @@ namespace Brarafen
 		/// </summary>
 		public FormWxLogin(WxApi wx)
 		{
-			PrepareForm(this);
+			InitializeInstance(this);
 			InitializeComponent();
 			api = wx;
 			api.QueryUUIDCb += new WxApi.QueryUUIDEventHandler(this.wechat_QueryUUIDCb);

@@ -463,7 +463,7 @@ namespace Calculation
         public AppDataService()
         {
             InitializeStartup();
-            RegisterInstance(this);
+            InitializeInstance(this);
         }
         private static void InitializeStartup()
         { App.Startup.Initializer.Initialize(); }
