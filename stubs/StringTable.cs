@@ -23,11 +23,6 @@ namespace ResourceStrings
 	public class StringTable : Resources.StringTable { }
 }
 
-namespace IjthYiEkjDRBbKsUjSW
-{
-	public class StringTable : Resources.StringTable { }
-}
-
 namespace Localization
 {
 	public class Messages : Resources.StringTable

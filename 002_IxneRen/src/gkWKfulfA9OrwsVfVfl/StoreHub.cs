@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SQLite;
 using System.Windows.Forms;
-using IjthYiEkjDRBbKsUjSW;
+using Resources;
 using IxneRen;
 using Sqlite.TableStore;
 using DatabaseUpdater;
