@@ -7,7 +7,7 @@ namespace IxneRen
 {
     public partial class FormContainer
     {
-        private System.ComponentModel.IContainer FH249elxT0;
+        private System.ComponentModel.IContainer components;
         private Timer mtoYfdcwCN;
         private MenuStrip menuStrip;
         private ToolStrip toolStrip;
@@ -27,8 +27,8 @@ namespace IxneRen
 
         private void InitializeComponent()
         {
-            FH249elxT0 = new System.ComponentModel.Container();
-            mtoYfdcwCN = new Timer(FH249elxT0);
+            components = new System.ComponentModel.Container();
+            mtoYfdcwCN = new Timer(components);
             menuStrip = new MenuStrip();
             toolStrip = new ToolStrip();
             statusStrip = new StatusStrip();

@@ -225,9 +225,9 @@ namespace IxneRen
         {
             // disposing is false on the finalizer path, and the container is released only on the
             // explicit path.
-            if (disposing && FH249elxT0 != null)
+            if (disposing && components != null)
             {
-                DisposeContainer(FH249elxT0);
+                DisposeContainer(components);
             }
             base.Dispose(disposing);
         }
