@@ -139,7 +139,7 @@ namespace Tests
 			FormContainer main = new FormContainer();
 			// The window's start joins its handler to the client; here the start stops before.
 			api.DogWatchingCb += (Brarafen.WxApi.DogWatchingEventHandler)Delegate.CreateDelegate(typeof(Brarafen.WxApi.DogWatchingEventHandler), main, "OnClientFinished");
-			System.Windows.Forms.Timer timer = Get<System.Windows.Forms.Timer>(main, "mtoYfdcwCN");
+			System.Windows.Forms.Timer timer = Get<System.Windows.Forms.Timer>(main, "timer");
 			int answers = 0;
 			api.DogWatchingCb += (ok, message) => answers++;
 

@@ -8,7 +8,7 @@ namespace IxneRen
     public partial class FormContainer
     {
         private System.ComponentModel.IContainer components;
-        private Timer mtoYfdcwCN;
+        private Timer timer;
         private MenuStrip menuStrip;
         private ToolStrip toolStrip;
         private StatusStrip statusStrip;
@@ -28,7 +28,7 @@ namespace IxneRen
         private void InitializeComponent()
         {
             components = new System.ComponentModel.Container();
-            mtoYfdcwCN = new Timer(components);
+            timer = new Timer(components);
             menuStrip = new MenuStrip();
             toolStrip = new ToolStrip();
             statusStrip = new StatusStrip();
@@ -76,8 +76,8 @@ namespace IxneRen
             AddToolStripItems(statusStrip.Items, new ToolStripItem[] { statusLabel, progressBar });
             SetControlName13(statusStrip, "statusStrip");
 
-            mtoYfdcwCN.Interval = 1000;
-            AddTimerTickHandler(mtoYfdcwCN, new EventHandler(Timer_Tick));
+            timer.Interval = 1000;
+            AddTimerTickHandler(timer, new EventHandler(Timer_Tick));
 
             SetAutoScaleMode18(this, AutoScaleMode.Font);
             SetFormClientSize(this, new Size(1024, 700));

@@ -196,7 +196,7 @@ namespace IxneRen
         {
             // The timer is switched off before the client starts, so later ticks cannot start it
             // again while it is still running.
-            SetTimerEnabled(mtoYfdcwCN, false);
+            SetTimerEnabled(timer, false);
             StartWatching(AppMaintenance.WxClient);
         }
 
@@ -204,7 +204,7 @@ namespace IxneRen
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void TrigTimer()
         {
-            SetTimerEnabled(mtoYfdcwCN, true);
+            SetTimerEnabled(timer, true);
         }
 
 
@@ -215,7 +215,7 @@ namespace IxneRen
             // until TrigTimer is called.
             if (!success)
             {
-                SetTimerEnabled(mtoYfdcwCN, true);
+                SetTimerEnabled(timer, true);
             }
         }
 
