@@ -79,7 +79,7 @@ namespace IxneRen
             DatabaseMigrator.DataCleaner.RemoveBinding(TransactionCode);
             DatabaseMigrator.DataCleaner.RemoveBinding(DirectionCombo.SelectedValue.ToString());
             WorkspaceLauncher.CashBookForm.RefreshView(paymentMethodCombo.SelectedValue.ToString(), Memo);
-            WorkspaceLauncher.yfh1cP4LEN.RefreshView(DirectionCombo.SelectedValue.ToString(), Memo);
+            WorkspaceLauncher.FlowBookForm.RefreshView(DirectionCombo.SelectedValue.ToString(), Memo);
 
             generateBill = ConfirmCheck.Checked;
             printBill = IncludeTaxCheck.Checked;
@@ -169,7 +169,7 @@ namespace IxneRen
                 DatabaseMigrator.CommitNestedTransaction(transaction);
             }
             DatabaseMigrator.DataCleaner.RemoveBinding(DirectionCombo.SelectedValue.ToString());
-            WorkspaceLauncher.yfh1cP4LEN.SetDetailSelection(DirectionCombo.SelectedValue.ToString(), Memo);
+            WorkspaceLauncher.FlowBookForm.SetDetailSelection(DirectionCombo.SelectedValue.ToString(), Memo);
             acted = true;
             customerTriggered = true;
             Close();

@@ -106,7 +106,7 @@ namespace IxneRen
 			{
 				reference = primaryReference;
 			}
-			ApplyDetailSelection(WorkspaceLauncher.yfh1cP4LEN, GetUnitId(shrinkForm), reference);
+			ApplyDetailSelection(WorkspaceLauncher.FlowBookForm, GetUnitId(shrinkForm), reference);
 			// Each stock item in the detail table gets its stock view refreshed. Rows marked
 			// deleted are skipped, since reading their fields would throw.
 			IEnumerator enumerator = (IEnumerator)GetDataCollectionEnumerator(GetTableRows(detailTable));

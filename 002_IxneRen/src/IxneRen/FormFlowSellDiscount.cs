@@ -91,7 +91,7 @@ namespace IxneRen
 				((LedgerService)DatabaseMigrator.DataCleaner).ComputeTotals(y);
 			}
 			((LedgerService)DatabaseMigrator.DataCleaner).RemoveBinding(customerId);
-			((FormChild)WorkspaceLauncher.yfh1cP4LEN).SetDetailSelection(customerId, discountId);
+			((FormChild)WorkspaceLauncher.FlowBookForm).SetDetailSelection(customerId, discountId);
 			acted = true;
 			customerTriggered = true;
 			Close();

@@ -25,7 +25,6 @@ namespace MdiWorkspace {
 
 			// Other names that callers use for the flow book.
 			public static FormBookFlowAll MainForm { get { return FlowBookForm; } }
-			public static FormBookFlowAll yfh1cP4LEN { get { return FlowBookForm; } }
 			public static FormBookFlowAll UnitBookForm { get { return FlowBookForm; } }
 			public static FormBookFlowAll DetailForm { get { return FlowBookForm; } }
 			public static FormBookFlowAll CurrentChild { get { return FlowBookForm; } }
