@@ -7,8 +7,8 @@ namespace IxneRen
 {
     public partial class FormContainer
     {
-        private System.ComponentModel.IContainer FH249elxT0;
-        private Timer mtoYfdcwCN;
+        private System.ComponentModel.IContainer components;
+        private Timer timer;
         private MenuStrip menuStrip;
         private ToolStrip toolStrip;
         private StatusStrip statusStrip;
@@ -27,8 +27,8 @@ namespace IxneRen
 
         private void InitializeComponent()
         {
-            FH249elxT0 = new System.ComponentModel.Container();
-            mtoYfdcwCN = new Timer(FH249elxT0);
+            components = new System.ComponentModel.Container();
+            timer = new Timer(components);
             menuStrip = new MenuStrip();
             toolStrip = new ToolStrip();
             statusStrip = new StatusStrip();
@@ -76,8 +76,8 @@ namespace IxneRen
             AddToolStripItems(statusStrip.Items, new ToolStripItem[] { statusLabel, progressBar });
             SetControlName13(statusStrip, "statusStrip");
 
-            mtoYfdcwCN.Interval = 1000;
-            AddTimerTickHandler(mtoYfdcwCN, new EventHandler(Timer_Tick));
+            timer.Interval = 1000;
+            AddTimerTickHandler(timer, new EventHandler(Timer_Tick));
 
             SetAutoScaleMode18(this, AutoScaleMode.Font);
             SetFormClientSize(this, new Size(1024, 700));

@@ -196,7 +196,7 @@ namespace IxneRen
         {
             // The timer is switched off before the client starts, so later ticks cannot start it
             // again while it is still running.
-            SetTimerEnabled(mtoYfdcwCN, false);
+            SetTimerEnabled(timer, false);
             StartWatching(AppMaintenance.WxClient);
         }
 
@@ -204,7 +204,7 @@ namespace IxneRen
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void TrigTimer()
         {
-            SetTimerEnabled(mtoYfdcwCN, true);
+            SetTimerEnabled(timer, true);
         }
 
 
@@ -215,7 +215,7 @@ namespace IxneRen
             // until TrigTimer is called.
             if (!success)
             {
-                SetTimerEnabled(mtoYfdcwCN, true);
+                SetTimerEnabled(timer, true);
             }
         }
 
@@ -225,9 +225,9 @@ namespace IxneRen
         {
             // disposing is false on the finalizer path, and the container is released only on the
             // explicit path.
-            if (disposing && FH249elxT0 != null)
+            if (disposing && components != null)
             {
-                DisposeContainer(FH249elxT0);
+                DisposeContainer(components);
             }
             base.Dispose(disposing);
         }

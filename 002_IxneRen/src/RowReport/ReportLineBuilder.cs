@@ -18,7 +18,7 @@ namespace RowReport
 
             // Only rows whose status column equals one fixed text are checked; all other rows are
             // passed over.
-            foreach (DataRow drItem in (DataRowCollection)GetRows(ResolveTableSource(AppConfig.ConfigKeys.GjPNU54QwN)))
+            foreach (DataRow drItem in (DataRowCollection)GetRows(ResolveTableSource(AppConfig.ConfigKeys.DataLoader)))
             {
                 if (AreEqual(GetColumnValue(drItem, Localization.Messages.zYGrmrbLRK(41952)).ToString(), Localization.Messages.zYGrmrbLRK(41964)))
                 {
@@ -46,7 +46,7 @@ namespace RowReport
                         drDateCounter = drDateCounter.AddDays(-1);
                     }
 
-                    drValCounter = CalculateAmount(AppConfig.ConfigKeys.PFRNoG1h1L, GetColumnValue(drItem, Localization.Messages.zYGrmrbLRK(27274)).ToString(), drDateCounter);
+                    drValCounter = CalculateAmount(AppConfig.ConfigKeys.DataValidator, GetColumnValue(drItem, Localization.Messages.zYGrmrbLRK(27274)).ToString(), drDateCounter);
 
                     if (IsAtLeast(drValCounter, 0))
                     {
@@ -59,7 +59,7 @@ namespace RowReport
 
                     // The balance is read for the same key and date as the amount, so the two
                     // figures match.
-                    decimal drValAvailable = CalculateBalance(AppConfig.ConfigKeys.PFRNoG1h1L, GetColumnValue(drItem, Localization.Messages.zYGrmrbLRK(27274)).ToString(), drDateCounter);
+                    decimal drValAvailable = CalculateBalance(AppConfig.ConfigKeys.DataValidator, GetColumnValue(drItem, Localization.Messages.zYGrmrbLRK(27274)).ToString(), drDateCounter);
 
                     if (IsAtLeast(drValAvailable, drValCounter))
                     {
@@ -167,7 +167,7 @@ namespace RowReport
             // this same list, so later builds change what callers hold.
             lines = new List<string>();
 
-            FEhPWBTX0Bo6LSEOovf(this);
+            InitializeInstance(this);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ClearList(Object list) { ((List<string>)list).Clear(); }
@@ -192,13 +192,13 @@ namespace RowReport
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool ParseBool(Object value) { return bool.Parse(((string)value)); }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static decimal CalculateAmount(Object calculator, Object key, DateTime date) { return ((Xx9FwCBEa8cpsLeuwa.AmountCalculator)calculator).MY4MADp6ey((string)key, date); }
+        internal static decimal CalculateAmount(Object calculator, Object key, DateTime date) { return ((Accounting.AmountCalculator)calculator).GetBalanceAsOf((string)key, date); }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool IsAtLeast(decimal left, decimal right) { return left >= right; }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static decimal GetAbsolute(decimal value) { return System.Math.Abs(value); }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static decimal CalculateBalance(Object calculator, Object key, DateTime date) { return ((Xx9FwCBEa8cpsLeuwa.AmountCalculator)calculator).EgPMkS6gny((string)key, date); }
+        internal static decimal CalculateBalance(Object calculator, Object key, DateTime date) { return ((Accounting.AmountCalculator)calculator).SumAmountsSince((string)key, date); }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static Object ConcatObjects(Object values) { return string.Concat((Object[])values); }
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -91,7 +91,7 @@ namespace SqliteReports
                 // divided.
                 SetProgress(progressBar, (int)(10d + 90d / count * i));
                 string code = GetCell(GetRow(GetRows(entryTable), i), StringPool.StringLookup.DYoi8VSuZg(27520)).ToString();
-                DataRow setting = (DataRow)LookupSetting(DateFormats.NumericFormats.j2dITJPIx2, code);
+                DataRow setting = (DataRow)LookupSetting(DateFormats.NumericFormats.DataCleaner, code);
                 // Only the first matching prefix is used, so the order of these checks matters if
                 // one prefix begins another. IndexOf(string) compares by the current culture.
                 if (IndexOfText(code, StringPool.StringLookup.DYoi8VSuZg(46246)) == 0)
@@ -202,7 +202,7 @@ namespace SqliteReports
             values[index + 3] = StringPool.StringLookup.DYoi8VSuZg(101792);
             for (int i = 0; i < categoryCodes.Count; i++)
             {
-                DataRow category = ((Storage.CategoryStore)DateFormats.NumericFormats.CategoryTable).kiwC4ybB7R(categoryCodes[i]);
+                DataRow category = ((Storage.CategoryStore)DateFormats.NumericFormats.CategoryTable).GetSettingRow(categoryCodes[i]);
                 values[0] = category[StringPool.StringLookup.DYoi8VSuZg(35560)].ToString();
                 values[1] = category[StringPool.StringLookup.DYoi8VSuZg(4364)].ToString();
                 // Rows.Add copies the array into a new row, so the same values array serves every
@@ -547,7 +547,7 @@ namespace SqliteReports
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object LookupSetting(object settings, object key)
         {
-            return ((SettingsProvider.SettingLookup)settings).GBM2eeA6wL((string)key);
+            return ((SettingsProvider.SettingLookup)settings).ReadRecordByName((string)key);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -603,7 +603,7 @@ namespace SqliteReports
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static decimal ComputeValue(object categories, object code, decimal debit, decimal credit)
         {
-            return ((Storage.CategoryStore)categories).arUIb74AHg((string)code, debit, credit);
+            return ((Storage.CategoryStore)categories).ComputePageAmount((string)code, debit, credit);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

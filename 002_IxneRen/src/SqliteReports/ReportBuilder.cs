@@ -64,12 +64,12 @@ namespace SqliteReports
             yearlyTable = null;
             // The AddMonthlyValue, AddQuarterlyValue and AddYearlyValue methods measure their
             // column offsets from the start date stored here.
-            f53KVTY19h = start;
+            StartDate = start;
             tddKeiOSWE = end;
             productTypes = types;
 
-            wOoKloJnGw = new BindingSource();
-            wOoKloJnGw.DataSource = rawData;
+            BindingSource = new BindingSource();
+            BindingSource.DataSource = rawData;
         }
 
         private static string EscapeLiteral(string value)
@@ -127,11 +127,11 @@ namespace SqliteReports
             // DateTime.Parse reads the date with the current culture.
             DateTime day = DateTime.Parse(date);
             int quarter = (day.Month - 1) / 3 + 1;
-            int startQuarter = (f53KVTY19h.Month - 1) / 3 + 1;
+            int startQuarter = (StartDate.Month - 1) / 3 + 1;
             // Counts whole quarters from the start date's quarter. For a start in November 2023
             // (Q4) and a row dated February 2024 (Q1): 2024*4+1 - 2023*4 - 4 = 1, so the value
             // lands one period group after fixedColumnCount.
-            int column = (day.Year * 4 + quarter - f53KVTY19h.Year * 4 - startQuarter) * columnsPerPeriod + fixedColumnCount;
+            int column = (day.Year * 4 + quarter - StartDate.Year * 4 - startQuarter) * columnsPerPeriod + fixedColumnCount;
             AddToCell(row, column, amount);
             // PrepareLayout adds the totals row last, so the final row always collects every
             // product's sum.
@@ -153,7 +153,7 @@ namespace SqliteReports
             }
             progress.Value = 5;
             progress.Visible = true;
-            List<string> periods = f2tK9DY2WE();
+            List<string> periods = GetQuarterlyPeriods();
 
             //排版
             quarterlyTable = new DataTable();
@@ -198,7 +198,7 @@ namespace SqliteReports
             // Counts whole months from the start month. For a start in November 2023 and a row
             // dated February 2024: 2024*12+2 - 2023*12 - 11 = 3, so the value goes in the fourth
             // period group.
-            int column = (day.Year * 12 + day.Month - f53KVTY19h.Year * 12 - f53KVTY19h.Month) * columnsPerPeriod + fixedColumnCount;
+            int column = (day.Year * 12 + day.Month - StartDate.Year * 12 - StartDate.Month) * columnsPerPeriod + fixedColumnCount;
             AddToCell(row, column, amount);
             AddToCell(monthlyTable.Rows[monthlyTable.Rows.Count - 1], column, amount);
 
@@ -215,7 +215,7 @@ namespace SqliteReports
             }
             progress.Value = 5;
             progress.Visible = true;
-            List<string> periods = Q7RKKvxPis();
+            List<string> periods = GetMonthlyPeriods();
 
             //排版
             monthlyTable = new DataTable();
@@ -245,7 +245,7 @@ namespace SqliteReports
         {
             DateTime day = DateTime.Parse(date);
             // Counts whole years from the start year, so 2024 against a 2023 start gives group 1.
-            int column = (day.Year - f53KVTY19h.Year) * columnsPerPeriod + fixedColumnCount;
+            int column = (day.Year - StartDate.Year) * columnsPerPeriod + fixedColumnCount;
             AddToCell(row, column, amount);
             AddToCell(yearlyTable.Rows[yearlyTable.Rows.Count - 1], column, amount);
 
@@ -262,7 +262,7 @@ namespace SqliteReports
             }
             progress.Value = 5;
             progress.Visible = true;
-            List<string> periods = wSKKvLh6w5();
+            List<string> periods = GetYearlyPeriods();
 
             //排版
             yearlyTable = new DataTable();
@@ -292,7 +292,7 @@ namespace SqliteReports
             quarterlyTable = null;
             monthlyTable = null;
             yearlyTable = null;
-            wOoKloJnGw = null;
+            BindingSource = null;
         }
     }
 }

@@ -1,14 +1,14 @@
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace igIRbclDIpw1mTFHnX5
+namespace ScreenCapturing
 {
     /// <summary>
     /// The picture of the screen that the reports keep beside their files.
     /// </summary>
     static class ScreenCapture
     {
-        public static object jHd1B5OSNU()
+        public static object CapturePrimaryScreen()
         {
             Rectangle bounds = Screen.PrimaryScreen.Bounds;
             Bitmap picture = new Bitmap(bounds.Width, bounds.Height);
