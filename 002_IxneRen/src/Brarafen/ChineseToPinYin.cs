@@ -15,7 +15,7 @@ namespace Brarafen
             // InitializeLibrary runs again in the constructor as well as in the static
             // constructor, so it must tolerate repeated calls.
             InitializeLibrary();
-            InitializeInstance(this);
+            ConstructInstance(this);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -24,7 +24,7 @@ namespace Brarafen
 		/// </summary>
 		public FormWxLogin(WxApi wx)
 		{
-			InitializeInstance(this);
+			PrepareForm(this);
 			InitializeComponent();
 			api = wx;
 			api.QueryUUIDCb += new WxApi.QueryUUIDEventHandler(this.wechat_QueryUUIDCb);

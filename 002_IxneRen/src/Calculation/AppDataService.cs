@@ -463,7 +463,7 @@ namespace Calculation
         public AppDataService()
         {
             InitializeStartup();
-            InitializeInstance(this);
+            RegisterInstance(this);
         }
         private static void InitializeStartup()
         { App.Startup.Initializer.Initialize(); }

@@ -18,7 +18,7 @@ namespace Reporting {
 		public ReportLoader(SQLiteConnection sqlConnection) {
 			// The static initializer runs before any field is set.
 			ReleaseResources();
-			InitializeInstance(this);
+			InitializeBase(this);
 			connection = sqlConnection;
 		}
 

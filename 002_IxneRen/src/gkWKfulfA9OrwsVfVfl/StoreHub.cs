@@ -702,9 +702,9 @@ namespace gkWKfulfA9OrwsVfVfl
         public StoreHub()
         {
             // Application initialization runs before this instance is attached, so anything
-            // reached through InitializeInstance finds the application already set up.
+            // reached through AttachInstance finds the application already set up.
             InitializeApp();
-            InitializeInstance(this);
+            AttachInstance(this);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
