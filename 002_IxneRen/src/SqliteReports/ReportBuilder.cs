@@ -65,7 +65,7 @@ namespace SqliteReports
             // The AddMonthlyValue, AddQuarterlyValue and AddYearlyValue methods measure their
             // column offsets from the start date stored here.
             StartDate = start;
-            tddKeiOSWE = end;
+            EndDate = end;
             productTypes = types;
 
             BindingSource = new BindingSource();
