@@ -205,7 +205,7 @@ namespace CreditLedger
                     record[StringTable.umiMnrVVBZ(41220)] = rowGuid;
                     // The carried row is dated at the close date itself, so it sorts as the last
                     // entry of the closed period.
-                    record[StringTable.umiMnrVVBZ(14154)] = date.ToString((string)DatabaseMigrator.yBORihe6n2);
+                    record[StringTable.umiMnrVVBZ(14154)] = date.ToString((string)DatabaseMigrator.DateFormat);
                     record[StringTable.umiMnrVVBZ(20656)] = StringTable.umiMnrVVBZ(41634);
                     record[StringTable.umiMnrVVBZ(14770)] = balance.ToString((string)DatabaseMigrator.FileNameText);
                     record[StringTable.umiMnrVVBZ(41646)] = StringTable.umiMnrVVBZ(41658);
@@ -282,7 +282,7 @@ namespace CreditLedger
                     Dictionary<string, string> record = new Dictionary<string, string>();
                     record[StringTable.umiMnrVVBZ(41220)] = StringTable.umiMnrVVBZ(41774) + Guid.NewGuid().ToString();
                     record[StringTable.umiMnrVVBZ(15508)] = pageKey;
-                    record[StringTable.umiMnrVVBZ(14154)] = date.ToString((string)DatabaseMigrator.yBORihe6n2);
+                    record[StringTable.umiMnrVVBZ(14154)] = date.ToString((string)DatabaseMigrator.DateFormat);
                     record[StringTable.umiMnrVVBZ(20656)] = StringTable.umiMnrVVBZ(41634);
                     record[StringTable.umiMnrVVBZ(41794)] = StringTable.umiMnrVVBZ(9218);
                     // The sign decides which column holds the magnitude. Positive goes to one
@@ -303,7 +303,7 @@ namespace CreditLedger
                     store.InsertRecord(record);
                 }
 
-                ((ConfigDictionaryProvider)DatabaseMigrator.PackageSource).SetValue(StringTable.umiMnrVVBZ(41830), date.ToString((string)DatabaseMigrator.yBORihe6n2));
+                ((ConfigDictionaryProvider)DatabaseMigrator.PackageSource).SetValue(StringTable.umiMnrVVBZ(41830), date.ToString((string)DatabaseMigrator.DateFormat));
                 DatabaseMigrator.CommitNestedTransaction(transaction);
             }
             return true;
@@ -1365,7 +1365,7 @@ namespace CreditLedger
             setting[StringTable.umiMnrVVBZ(12384)] = key;
             setting[StringTable.umiMnrVVBZ(16532)] = settingRow[StringTable.umiMnrVVBZ(16532)].ToString();
             // The setting's date field takes the given date, in the shared date format.
-            setting[StringTable.umiMnrVVBZ(41926)] = date.ToString((string)DatabaseMigrator.yBORihe6n2);
+            setting[StringTable.umiMnrVVBZ(41926)] = date.ToString((string)DatabaseMigrator.DateFormat);
             using (SQLiteTransaction transaction = DatabaseMigrator.BeginNestedTransaction())
             {
                 storeHub.UpdateSiteCategory(setting);
@@ -1397,7 +1397,7 @@ namespace CreditLedger
                 List<string> names = new List<string>();
                 names.Add(key);
                 storeHub.SetSettingsNames(names);
-                setting[StringTable.umiMnrVVBZ(41926)] = lastDate.ToString((string)DatabaseMigrator.yBORihe6n2);
+                setting[StringTable.umiMnrVVBZ(41926)] = lastDate.ToString((string)DatabaseMigrator.DateFormat);
                 storeHub.UpdateSiteCategory(setting);
                 DatabaseMigrator.CommitNestedTransaction(transaction);
             }

@@ -202,7 +202,7 @@ namespace CreditLedger
             Dictionary<string, string> values = new Dictionary<string, string>();
             values[IdColumn] = source;
             values[UnitColumn] = unit;
-            values[DateColumn] = date.ToString(DatabaseMigrator.yBORihe6n2);
+            values[DateColumn] = date.ToString(DatabaseMigrator.DateFormat);
             values[StampColumn] = DateTime.Now.ToString(DatabaseMigrator.FooterText);
             values[NoteColumn] = note;
             return InsertEntry(values)[unit];

@@ -31,7 +31,6 @@ namespace DatabaseUpdater
     public static RecurringEventStorage.RecurringEventStore dao { get { return EventStore; } }
     public static RecurringEventStorage.RecurringEventStore RecurringEvents { get { return EventStore; } }
     public static RecurringEventStorage.RecurringEventStore ReminderStore { get { return EventStore; } }
-    public static string yBORihe6n2 { get { return TitleText; } }
     public static string DateFormat { get { return TitleText; } }
     public static string DateFormatText { get { return TitleText; } }
     public static string format { get { return TitleText; } }

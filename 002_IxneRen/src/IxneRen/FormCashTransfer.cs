@@ -168,7 +168,7 @@ namespace IxneRen
             Dictionary<string, string> values = new Dictionary<string, string>();
             values[StringTable.umiMnrVVBZ(41220)] = srcCust;
             values[StringTable.umiMnrVVBZ(41204)] = srcCat;
-            values[StringTable.umiMnrVVBZ(14154)] = dtValueDate.Value.ToString(DatabaseMigrator.yBORihe6n2);
+            values[StringTable.umiMnrVVBZ(14154)] = dtValueDate.Value.ToString(DatabaseMigrator.DateFormat);
             values[StringTable.umiMnrVVBZ(20656)] = txtRemark.Text.Trim();
             values[StringTable.umiMnrVVBZ(16660)] = txtAmt.Text;
             values[StringTable.umiMnrVVBZ(41170)] = tarCat;

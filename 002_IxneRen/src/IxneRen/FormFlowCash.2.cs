@@ -49,7 +49,7 @@ namespace IxneRen
 
             dictionary = new Dictionary<string, string>();
             dictionary[global::Resources.StringTable.umiMnrVVBZ(41220)] = Memo;
-            dictionary[global::Resources.StringTable.umiMnrVVBZ(14154)] = DueDatePicker.Value.ToString(DatabaseMigrator.yBORihe6n2);
+            dictionary[global::Resources.StringTable.umiMnrVVBZ(14154)] = DueDatePicker.Value.ToString(DatabaseMigrator.DateFormat);
             dictionary[global::Resources.StringTable.umiMnrVVBZ(41318)] = DirectionCombo.Text;
             dictionary[global::Resources.StringTable.umiMnrVVBZ(41354)] = DirectionCombo.SelectedValue.ToString();
             dictionary[global::Resources.StringTable.umiMnrVVBZ(41682)] = categoryCombo.Text.Trim();
@@ -128,7 +128,7 @@ namespace IxneRen
 
             Dictionary<string, string> entry = new Dictionary<string, string>();
             entry[global::Resources.StringTable.umiMnrVVBZ(41220)] = Memo;
-            entry[global::Resources.StringTable.umiMnrVVBZ(14154)] = DueDatePicker.Value.ToString(DatabaseMigrator.yBORihe6n2);
+            entry[global::Resources.StringTable.umiMnrVVBZ(14154)] = DueDatePicker.Value.ToString(DatabaseMigrator.DateFormat);
             entry[global::Resources.StringTable.umiMnrVVBZ(41618)] = DirectionCombo.SelectedValue.ToString();
             entry[global::Resources.StringTable.umiMnrVVBZ(41318)] = DirectionCombo.Text;
             entry[global::Resources.StringTable.umiMnrVVBZ(41354)] = DirectionCombo.SelectedValue.ToString();
@@ -154,7 +154,7 @@ namespace IxneRen
                     receipt[global::Resources.StringTable.umiMnrVVBZ(54794)] = NameTextBox.Text.Trim();
                     receipt[global::Resources.StringTable.umiMnrVVBZ(54806)] = ReferenceTextBox.Text.Trim();
                     receipt[global::Resources.StringTable.umiMnrVVBZ(54866)] = ContactTextBox.Text.Trim();
-                    receipt[global::Resources.StringTable.umiMnrVVBZ(54784)] = StartDatePicker.Value.ToString(DatabaseMigrator.yBORihe6n2);
+                    receipt[global::Resources.StringTable.umiMnrVVBZ(54784)] = StartDatePicker.Value.ToString(DatabaseMigrator.DateFormat);
                     string id = receipt[global::Resources.StringTable.umiMnrVVBZ(12384)];
                     receipts.SaveReceipt(receipt, ReceiptText == null);
                     if (IsRecurring)

@@ -41,7 +41,7 @@ namespace IxneRen
 			if (IsEarlierDate(GetPickerValue(dateTimePicker1), GetDateValue(shrinkForm)))
 			{
 				DateTime issueDate = GetDateValue(shrinkForm);
-				ShowMessage(ConcatThreeTexts(StringTable.umiMnrVVBZ(90064), issueDate.ToString((string)DatabaseMigrator.yBORihe6n2), StringTable.umiMnrVVBZ(90092)), StringTable.umiMnrVVBZ(52160));
+				ShowMessage(ConcatThreeTexts(StringTable.umiMnrVVBZ(90064), issueDate.ToString((string)DatabaseMigrator.DateFormat), StringTable.umiMnrVVBZ(90092)), StringTable.umiMnrVVBZ(52160));
 				return;
 			}
 			decimal originPrice = ParseDecimal(GetControlText(textBoxCredit));
@@ -59,7 +59,7 @@ namespace IxneRen
 			}
 			Dictionary<string, string> values = new Dictionary<string, string>();
 			values[StringTable.umiMnrVVBZ(41220)] = secondaryReference;
-			values[StringTable.umiMnrVVBZ(14154)] = GetPickerValue(dateTimePicker1).ToString((string)DatabaseMigrator.yBORihe6n2);
+			values[StringTable.umiMnrVVBZ(14154)] = GetPickerValue(dateTimePicker1).ToString((string)DatabaseMigrator.DateFormat);
 			values[StringTable.umiMnrVVBZ(41318)] = (string)GetUnitName2(shrinkForm);
 			values[StringTable.umiMnrVVBZ(41354)] = (string)GetUnitId(shrinkForm);
 			values[StringTable.umiMnrVVBZ(41618)] = (string)GetUnitId(shrinkForm);

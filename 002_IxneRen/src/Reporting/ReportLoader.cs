@@ -31,7 +31,7 @@ namespace Reporting {
 			// names[0] is read outright, so the list must hold at least one name. An empty list
 			// throws ArgumentOutOfRangeException. Both dates are written with the same shared
 			// format string.
-			sql = string.Concat(new string[]{sql, Resources.StringTable.umiMnrVVBZ(111792), start.ToString((string)DatabaseUpdater.DatabaseMigrator.yBORihe6n2), Resources.StringTable.umiMnrVVBZ(111820), end.ToString((string)DatabaseUpdater.DatabaseMigrator.yBORihe6n2), Resources.StringTable.umiMnrVVBZ(116372), EscapeSqlText(names[0]), Resources.StringTable.umiMnrVVBZ(110648)});
+			sql = string.Concat(new string[]{sql, Resources.StringTable.umiMnrVVBZ(111792), start.ToString((string)DatabaseUpdater.DatabaseMigrator.DateFormat), Resources.StringTable.umiMnrVVBZ(111820), end.ToString((string)DatabaseUpdater.DatabaseMigrator.DateFormat), Resources.StringTable.umiMnrVVBZ(116372), EscapeSqlText(names[0]), Resources.StringTable.umiMnrVVBZ(110648)});
 
 			// Each further name is appended with the connector from the table. The first name was
 			// already added without it above.

@@ -93,7 +93,7 @@ namespace SqliteRowCache
                             StringTable.umiMnrVVBZ(113718),
                             decimal.Parse(row[StringTable.umiMnrVVBZ(54806)].ToString()).ToString(DatabaseMigrator.FileNameText),
                             StringTable.umiMnrVVBZ(113734),
-                            rowDate.ToString(DatabaseMigrator.yBORihe6n2),
+                            rowDate.ToString(DatabaseMigrator.DateFormat),
                             StringTable.umiMnrVVBZ(113744)
                         });
                     }
