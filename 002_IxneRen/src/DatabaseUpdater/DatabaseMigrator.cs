@@ -35,7 +35,6 @@ namespace DatabaseUpdater
     public static string DateFormatText { get { return TitleText; } }
     public static string format { get { return TitleText; } }
     public static string OrigDateFormat { get { return TitleText; } }
-    public static string NNIRBnpURP { get { return FooterText; } }
     public static string DateTimeFormat { get { return FooterText; } }
 
     public static void RunSynchronization( object e, object m, int o ) {

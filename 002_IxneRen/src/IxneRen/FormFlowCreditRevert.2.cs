@@ -83,7 +83,7 @@ namespace IxneRen
 			}
 			else
 			{
-				values[StringTable.umiMnrVVBZ(41646)] = GetNow().ToString((string)DatabaseMigrator.NNIRBnpURP);
+				values[StringTable.umiMnrVVBZ(41646)] = GetNow().ToString((string)DatabaseMigrator.DateTimeFormat);
 				ApplyBinding(GetUnitName2(shrinkForm), secondaryReference);
 				((LedgerService)DatabaseMigrator.DataCleaner).PostInvoiceRows(values, detailTable, primaryReference);
 			}
