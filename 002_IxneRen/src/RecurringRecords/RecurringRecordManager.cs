@@ -118,7 +118,7 @@ namespace RecurringRecords
 			values["ID"] = id;
 			// This is counted from today, not from StartDate. With 0 the entry is due at the next
 			// refresh, and a negative value puts it in the past.
-			values["PostDate"] = GetToday().AddDays(days).ToString((string)AppConfig.ConfigKeys.sWsNBEPvsX);
+			values["PostDate"] = GetToday().AddDays(days).ToString((string)AppConfig.ConfigKeys.DateFormat);
 			((SqliteCache.SqliteTableCache)(secondaryStore)).Update(values);
 			RefreshLookupCache();
 		}
@@ -178,7 +178,7 @@ namespace RecurringRecords
 			var id = record["ID"];
 			var postpone = int.Parse(((SqliteCache.SqliteTableCache)(primaryStore)).GetRow(parentId)["PostPone"].ToString());
 			var postDate = DateTime.Parse(record["StartDate"]).AddDays(-1 * postpone);
-			record["PostDate"] = postDate.ToString((string)AppConfig.ConfigKeys.sWsNBEPvsX);
+			record["PostDate"] = postDate.ToString((string)AppConfig.ConfigKeys.DateFormat);
 			((SqliteCache.SqliteTableCache)(secondaryStore)).Insert(record);
 			// parentId must already be a loaded group, or this throws after the row has been
 			// inserted.
@@ -193,7 +193,7 @@ namespace RecurringRecords
 			((SqliteCache.SqliteTableCache)(secondaryStore)).GetRow(id);
 			var postpone = int.Parse(((SqliteCache.SqliteTableCache)(primaryStore)).GetRow(parentId)["PostPone"].ToString());
 			var postDate = DateTime.Parse(record["StartDate"]).AddDays(-1 * postpone);
-			record["PostDate"] = postDate.ToString((string)AppConfig.ConfigKeys.sWsNBEPvsX);
+			record["PostDate"] = postDate.ToString((string)AppConfig.ConfigKeys.DateFormat);
 			((SqliteCache.SqliteTableCache)(secondaryStore)).Update(record);
 			RefreshLookupCache();
 		}
@@ -221,10 +221,10 @@ namespace RecurringRecords
 					// The counter is 1-based, so the third occurrence of "Backup" is named
 					// "Backup#3/".
 					entry["TaskName"] = string.Concat(record["TaskName"], "#", counter.ToString(), "/");
-					entry["StartDate"] = date.ToString((string)AppConfig.ConfigKeys.sWsNBEPvsX);
+					entry["StartDate"] = date.ToString((string)AppConfig.ConfigKeys.DateFormat);
 					// PostDate is the lead date. With PostPone 2, an occurrence starting on day 10
 					// posts on day 8.
-					entry["PostDate"] = date.AddDays(offset).ToString((string)AppConfig.ConfigKeys.sWsNBEPvsX);
+					entry["PostDate"] = date.AddDays(offset).ToString((string)AppConfig.ConfigKeys.DateFormat);
 					((SqliteCache.SqliteTableCache)(secondaryStore)).Insert(entry);
 					// With "None" exactly one entry is written, provided StartDate is not after
 					// EndDate. If it is, the loop writes nothing.
@@ -271,7 +271,7 @@ namespace RecurringRecords
 				// The stored EndDate becomes the first date past the last occurrence, not the
 				// requested end. Weekly over 20 days gives entries at days 0, 7 and 14 and stores
 				// day 21; with "None" it stores StartDate.
-				record["EndDate"] = date.ToString((string)AppConfig.ConfigKeys.sWsNBEPvsX);
+				record["EndDate"] = date.ToString((string)AppConfig.ConfigKeys.DateFormat);
 				((SqliteCache.SqliteTableCache)(primaryStore)).Insert(record);
 				AppConfig.ConfigKeys.H1FafEvSXj(transaction);
 			}
@@ -292,7 +292,7 @@ namespace RecurringRecords
 					var postDate = startDate.AddDays(-1 * days);
 					values = new Dictionary<string, string>();
 					values["ID"] = memberId;
-					values["PostDate"] = postDate.ToString((string)AppConfig.ConfigKeys.sWsNBEPvsX);
+					values["PostDate"] = postDate.ToString((string)AppConfig.ConfigKeys.DateFormat);
 					((SqliteCache.SqliteTableCache)(secondaryStore)).Update(values);
 				}
 				var groupValues = new Dictionary<string, string>();
