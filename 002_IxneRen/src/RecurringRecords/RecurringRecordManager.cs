@@ -128,7 +128,7 @@ namespace RecurringRecords
 			// ParentID is read before the update so that the owning group can be checked
 			// afterwards.
 			string parentId = ((DataRow)(((SqliteCache.SqliteTableCache)(secondaryStore)).GetRow(id)))["ParentID"].ToString();
-			SQLiteTransaction transaction = AppConfig.ConfigKeys.XepaGJVYvx();
+			SQLiteTransaction transaction = AppConfig.ConfigKeys.BeginNestedTransaction();
 			try
 			{
 				var values = new Dictionary<string, string>();
@@ -138,7 +138,7 @@ namespace RecurringRecords
 				CloseGroupIfFinished(parentId);
 				// This is inside try, so it is skipped when an earlier step throws. Dispose still
 				// runs either way.
-				AppConfig.ConfigKeys.H1FafEvSXj(transaction);
+				AppConfig.ConfigKeys.CommitNestedTransaction(transaction);
 			}
 			finally
 			{
@@ -152,7 +152,7 @@ namespace RecurringRecords
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void RemoveGroupMember(string groupId, string memberId)
 		{
-			SQLiteTransaction transaction = AppConfig.ConfigKeys.XepaGJVYvx();
+			SQLiteTransaction transaction = AppConfig.ConfigKeys.BeginNestedTransaction();
 			try
 			{
 				((SqliteCache.SqliteTableCache)(secondaryStore)).Delete(memberId);
@@ -160,7 +160,7 @@ namespace RecurringRecords
 				// the group itself.
 				groupMembers[groupId].Remove(memberId);
 				CloseGroupIfFinished(groupId);
-				AppConfig.ConfigKeys.H1FafEvSXj(transaction);
+				AppConfig.ConfigKeys.CommitNestedTransaction(transaction);
 			}
 			finally
 			{
@@ -200,7 +200,7 @@ namespace RecurringRecords
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void GenerateRecurringRecords(Dictionary<string, string> record)
 		{
-			using (var transaction = AppConfig.ConfigKeys.XepaGJVYvx())
+			using (var transaction = AppConfig.ConfigKeys.BeginNestedTransaction())
 			{
 				var entry = new Dictionary<string, string>();
 				var groupId = record["ID"];
@@ -273,14 +273,14 @@ namespace RecurringRecords
 				// day 21; with "None" it stores StartDate.
 				record["EndDate"] = date.ToString((string)AppConfig.ConfigKeys.DateFormat);
 				((SqliteCache.SqliteTableCache)(primaryStore)).Insert(record);
-				AppConfig.ConfigKeys.H1FafEvSXj(transaction);
+				AppConfig.ConfigKeys.CommitNestedTransaction(transaction);
 			}
 			RefreshLookupCache();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void ArchiveGroup(string groupId, int days)
 		{
-			SQLiteTransaction transaction = AppConfig.ConfigKeys.XepaGJVYvx();
+			SQLiteTransaction transaction = AppConfig.ConfigKeys.BeginNestedTransaction();
 			try
 			{
 				foreach (var memberId in groupMembers[groupId])
@@ -301,7 +301,7 @@ namespace RecurringRecords
 				// calls use the same PostPone.
 				groupValues["PostPone"] = days.ToString();
 				((SqliteCache.SqliteTableCache)(primaryStore)).Update(groupValues);
-				AppConfig.ConfigKeys.H1FafEvSXj(transaction);
+				AppConfig.ConfigKeys.CommitNestedTransaction(transaction);
 			}
 			finally
 			{
@@ -315,7 +315,7 @@ namespace RecurringRecords
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void DeleteGroup(string groupId)
 		{
-			SQLiteTransaction transaction = AppConfig.ConfigKeys.XepaGJVYvx();
+			SQLiteTransaction transaction = AppConfig.ConfigKeys.BeginNestedTransaction();
 			try
 			{
 				foreach (var memberId in groupMembers[groupId])
@@ -324,7 +324,7 @@ namespace RecurringRecords
 				}
 				((SqliteCache.SqliteTableCache)(primaryStore)).Delete(groupId);
 				groupMembers.Remove(groupId);
-				AppConfig.ConfigKeys.H1FafEvSXj(transaction);
+				AppConfig.ConfigKeys.CommitNestedTransaction(transaction);
 			}
 			finally
 			{
