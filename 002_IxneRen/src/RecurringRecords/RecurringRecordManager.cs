@@ -379,12 +379,12 @@ namespace RecurringRecords
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public BindingSource GetPrimaryBindingSource()
 		{
-			return (BindingSource)(((SqliteCache.SqliteTableCache)(primaryStore)).AkOdle2moO());
+			return (BindingSource)(((SqliteCache.SqliteTableCache)(primaryStore)).GetBindingSource());
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public BindingSource SetBindingFilter(string parentId)
 		{
-			object source = ((SqliteCache.SqliteTableCache)(secondaryStore)).AkOdle2moO();
+			object source = ((SqliteCache.SqliteTableCache)(secondaryStore)).GetBindingSource();
 			((BindingSource)(source)).Filter = "TableName='DataDictionary' and ParentID='" + parentId + "'";
 			return (BindingSource)(source);
 		}
@@ -405,10 +405,10 @@ namespace RecurringRecords
 			groupMembers.Clear();
 			dueEntries.Clear();
 			primaryTable = null;
-			((PrimaryRecordStore)(primaryStore)).Bl1dkXZw3t();
+			((PrimaryRecordStore)(primaryStore)).ResetStore();
 			primaryStore = null;
 			secondaryTable = null;
-			((SecondaryRecordStore)(secondaryStore)).dDQdAe640U();
+			((SecondaryRecordStore)(secondaryStore)).ResetStore();
 			secondaryStore = null;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
