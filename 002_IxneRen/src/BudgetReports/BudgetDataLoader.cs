@@ -26,7 +26,7 @@ namespace BudgetReports
             // branches must hold at least one entry. The first is appended here, and each later
             // one follows a joining fragment in the loop. Each single quote is doubled, which is
             // the SQL form of a quote inside a quoted literal. A null entry becomes empty text.
-            sql = sql + StringPool.StringLookup.DYoi8VSuZg(101260) + startDate.ToString((string)DateFormats.NumericFormats.hFUIqqYQZP) + StringPool.StringLookup.DYoi8VSuZg(101288) + endDate.ToString((string)DateFormats.NumericFormats.hFUIqqYQZP) + StringPool.StringLookup.DYoi8VSuZg(108146) + (branches[0] ?? string.Empty).Replace("'", "''") + StringPool.StringLookup.DYoi8VSuZg(100116);
+            sql = sql + StringPool.StringLookup.DYoi8VSuZg(101260) + startDate.ToString((string)DateFormats.NumericFormats.DateFormat) + StringPool.StringLookup.DYoi8VSuZg(101288) + endDate.ToString((string)DateFormats.NumericFormats.DateFormat) + StringPool.StringLookup.DYoi8VSuZg(108146) + (branches[0] ?? string.Empty).Replace("'", "''") + StringPool.StringLookup.DYoi8VSuZg(100116);
             for (int i = 1; i < branches.Count; i++)
             {
                 sql = sql + StringPool.StringLookup.DYoi8VSuZg(108180) + (branches[i] ?? string.Empty).Replace("'", "''") + StringPool.StringLookup.DYoi8VSuZg(100116);

@@ -36,7 +36,7 @@ namespace SqliteReports
             // codes[0] is read without a check, so an empty list throws
             // ArgumentOutOfRangeException. Every later code is appended in the loop with a
             // different joining piece.
-            sql += StringPool.StringLookup.DYoi8VSuZg(101260) + fromDate.ToString((string)DateFormats.NumericFormats.hFUIqqYQZP) + StringPool.StringLookup.DYoi8VSuZg(101288) + toDate.ToString((string)DateFormats.NumericFormats.hFUIqqYQZP) +
+            sql += StringPool.StringLookup.DYoi8VSuZg(101260) + fromDate.ToString((string)DateFormats.NumericFormats.DateFormat) + StringPool.StringLookup.DYoi8VSuZg(101288) + toDate.ToString((string)DateFormats.NumericFormats.DateFormat) +
                 StringPool.StringLookup.DYoi8VSuZg(105860) + EscapeText(codes[0]) + StringPool.StringLookup.DYoi8VSuZg(100116);
             for (int i = 1; i < codes.Count; i++)
             {
