@@ -6,11 +6,6 @@ namespace SharedState
     /// </summary>
     static class Formats
     {
-        public static object wxnIR3TbTE
-        {
-            get { return DatabaseUpdater.DatabaseMigrator.DateFormat; }
-        }
-
         public static object QqdIQTnT0V
         {
             get { return DatabaseUpdater.DatabaseMigrator.DataLoader; }
