@@ -120,7 +120,6 @@ namespace Categories
         public string QuanCheckFmt() { return GetFormat(); }
         public string PriceFmt() { return GetPriceFormat(); }
         public string PriceCheckFmt() { return GetPriceFormat(); }
-        public string e8jHMkUKAr() { return GetPriceFormat(); }
 
         static string DecimalsFormat(string decimals)
         {

@@ -395,7 +395,7 @@ namespace IxneRen
             {
                 decimal quantity = decimal.Parse(textBoxQuantity.Text.Trim());
                 decimal price = decimal.Parse(textBoxAmount.Text.Trim()) / quantity;
-                textBoxPrice.Text = price.ToString((string)((CategoryItem)DatabaseMigrator.PackageSource).e8jHMkUKAr());
+                textBoxPrice.Text = price.ToString((string)((CategoryItem)DatabaseMigrator.PackageSource).GetPriceFormat());
             }
             catch { }
         }
@@ -568,7 +568,7 @@ namespace IxneRen
             // row's price is used. The price is set last so that the amount is recomputed from it.
             decimal price = 0.0m;
             if (((CreditLedger.LedgerService)DatabaseMigrator.DataCleaner).TryGetCachedValue(goodsKey, unitIDRoot, ref price))
-                textBoxPrice.Text = price.ToString((string)settings.e8jHMkUKAr());
+                textBoxPrice.Text = price.ToString((string)settings.GetPriceFormat());
             else
                 textBoxPrice.Text = goodsRow[Resources.StringTable.umiMnrVVBZ(41886)].ToString();
         }
