@@ -143,7 +143,6 @@ namespace YArhMslnBbad11LbURA
         public bool j73HFxOZP3() { return IsOn(42454); }
         public bool SFZHto4wee() { return IsOn(49446); }
         public bool CanEdit() { return IsOn(49426); }
-        public bool Rt5HixTff5() { return IsStockWarningEnabled(); }
 
         bool IsOn(int setting)
         {

@@ -41,7 +41,7 @@ namespace IxneRen
 		     comboBoxLift.DataSource = ((StoreHub)DatabaseMigrator.DataLoader).GetPageSlugs();
 			 // When this is false, the whole threshold group is disabled, and the handler later
 			 // saves no threshold fields.
-			 if(!((CategoryItem)DatabaseMigrator.PackageSource).Rt5HixTff5())
+			 if(!((CategoryItem)DatabaseMigrator.PackageSource).IsStockWarningEnabled())
 			 {
 			    groupBox2.Enabled=false;
 			    groupBox2.Text=groupBox2.Text+Resources.StringTable.umiMnrVVBZ(96664);
@@ -67,7 +67,7 @@ namespace IxneRen
 			    this.Text=Resources.StringTable.umiMnrVVBZ(63754);
 			    comboBoxLift.Text="";
 			    checkBoxGoonAppend.Visible=true;
-			    if(((CategoryItem)DatabaseMigrator.PackageSource).Rt5HixTff5())
+			    if(((CategoryItem)DatabaseMigrator.PackageSource).IsStockWarningEnabled())
 			    {
 			        // For a new item, each threshold box stays disabled until its checkbox is
 			        // ticked.
@@ -192,7 +192,7 @@ namespace IxneRen
 				       }
 			      }
 			 }
-			 if(((CategoryItem)DatabaseMigrator.PackageSource).Rt5HixTff5())
+			 if(((CategoryItem)DatabaseMigrator.PackageSource).IsStockWarningEnabled())
 			 {
 			      if(checkBoxAlarm2.Checked && !FormBase.ValidNonNegReal(textBoxAlarmStart,Resources.StringTable.umiMnrVVBZ(96774))) return;
 			      if(checkBoxAlarm.Checked && !FormBase.ValidNonNegReal(textBoxSafe,Resources.StringTable.umiMnrVVBZ(96790))) return;
@@ -219,7 +219,7 @@ namespace IxneRen
 			      d[Resources.StringTable.umiMnrVVBZ(49648)]=comboBoxMoneyType.Text.Trim();
 			 else
 			      d[Resources.StringTable.umiMnrVVBZ(49648)]=Resources.StringTable.umiMnrVVBZ(64556);
-			 if(((CategoryItem)DatabaseMigrator.PackageSource).Rt5HixTff5())
+			 if(((CategoryItem)DatabaseMigrator.PackageSource).IsStockWarningEnabled())
 			 {
 			      // These flags are stored as "True" or "False", which bool.Parse in the Load
 			      // handler reads back.
