@@ -103,7 +103,6 @@ namespace Categories
         // reads the cash setting), the fee book's, the stock book's and the flow book's.
         public bool IsEnabled() { return Flag(42454); }
         public bool IsReady() { return Flag(42454); }
-        public bool j73HFxOZP3() { return Flag(42454); }
         public bool IsSourceReady() { return Flag(42636); }
         public bool HasPendingData() { return Flag(49446); }
         public bool IsChecked() { return Flag(49426); }
@@ -140,7 +139,6 @@ namespace YArhMslnBbad11LbURA
         // The book's category settings of the fee classes, the cash accounts, the goods and the
         // trading units, and the stock warning setting, under the names that the entry dialogs use.
         public bool HGdH9KWPxf() { return IsOn(42636); }
-        public bool j73HFxOZP3() { return IsOn(42454); }
         public bool SFZHto4wee() { return IsOn(49446); }
         public bool CanEdit() { return IsOn(49426); }
 

@@ -60,7 +60,7 @@ namespace IxneRen
 
         private static bool CategoriesEnabled()
         {
-            return DatabaseMigrator.PackageSource.j73HFxOZP3();
+            return DatabaseMigrator.PackageSource.IsEnabled();
         }
 
         void FormCashClass_Load(object sender, EventArgs e)
