@@ -106,7 +106,6 @@ namespace Categories
         public bool IsSourceReady() { return Flag(42636); }
         public bool HasPendingData() { return Flag(49446); }
         public bool IsChecked() { return Flag(49426); }
-        public bool jOrHNvp08l() { return Flag(49426); }
 
         bool Flag(int id)
         {
