@@ -51,7 +51,7 @@ namespace Categories
         /// <summary>
         /// Whether the book files goods under categories (the goods category setting).
         /// </summary>
-        public bool SFZHto4wee()
+        public bool GoodsCategoryEnabled()
         {
             return bool.Parse(GetSettings()[StringTable.Get(49446)]);
         }

@@ -137,7 +137,6 @@ namespace YArhMslnBbad11LbURA
 
         // The book's category settings of the fee classes, the cash accounts, the goods and the
         // trading units, and the stock warning setting, under the names that the entry dialogs use.
-        public bool SFZHto4wee() { return IsOn(49446); }
         public bool CanEdit() { return IsOn(49426); }
 
         bool IsOn(int setting)

@@ -135,7 +135,7 @@ namespace IxneRen
                 textBoxAmount.Size = new Size(textBoxPrice.Width, textBoxAmount.Height);
             }
 
-            if (settings.SFZHto4wee())
+            if (settings.GoodsCategoryEnabled())
             {
                 labelCategoryHint.Visible = false;
                 comboBoxCategory.Visible = true;
@@ -202,7 +202,7 @@ namespace IxneRen
             else
                 textBoxDetail1.Text = Resources.StringTable.umiMnrVVBZ(88642);
 
-            if (settings.SFZHto4wee())
+            if (settings.GoodsCategoryEnabled())
                 comboBoxCategory.Text = goodsRow[Resources.StringTable.umiMnrVVBZ(49648)].ToString();
 
             alteringUnitSelect = true;

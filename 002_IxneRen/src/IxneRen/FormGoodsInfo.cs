@@ -46,7 +46,7 @@ namespace IxneRen
 			    groupBox2.Enabled=false;
 			    groupBox2.Text=groupBox2.Text+Resources.StringTable.umiMnrVVBZ(96664);
 			 }
-			 if(((CategoryItem)DatabaseMigrator.PackageSource).SFZHto4wee())
+			 if(((CategoryItem)DatabaseMigrator.PackageSource).GoodsCategoryEnabled())
 			 {
 			    labelDay.Text=labelDay.Text+Resources.StringTable.umiMnrVVBZ(49660);
 			    label8.Visible=false;
@@ -83,7 +83,7 @@ namespace IxneRen
 			    comboBoxClass2.Text=r[Resources.StringTable.umiMnrVVBZ(16600)].ToString();
 			    textBoxUnit.Text=r[Resources.StringTable.umiMnrVVBZ(41886)].ToString();
 			    textBoxBarcode.Text=r[Resources.StringTable.umiMnrVVBZ(54866)].ToString();
-			    if(((CategoryItem)DatabaseMigrator.PackageSource).SFZHto4wee())
+			    if(((CategoryItem)DatabaseMigrator.PackageSource).GoodsCategoryEnabled())
 			        comboBoxMoneyType.Text=r[Resources.StringTable.umiMnrVVBZ(49648)].ToString();
 			    this.Text=Resources.StringTable.umiMnrVVBZ(63766);
 				_imageAscii=(byte[])((StoreHub)DatabaseMigrator.DataLoader).LoadPageBody(_barcode);
@@ -176,7 +176,7 @@ namespace IxneRen
 			 string[] s=new string[]{Resources.StringTable.umiMnrVVBZ(88662),Resources.StringTable.umiMnrVVBZ(88674),Resources.StringTable.umiMnrVVBZ(96758)};
 		     if(!FormBase.TrimNotEmpty(c,s)) return;
 		     if(!FormBase.ValidPrice(textBoxUnit,Resources.StringTable.umiMnrVVBZ(41886))) return;
-			 if(((CategoryItem)DatabaseMigrator.PackageSource).SFZHto4wee())
+			 if(((CategoryItem)DatabaseMigrator.PackageSource).GoodsCategoryEnabled())
 			 {
 			      if(!FormBase.TrimNotEmpty(comboBoxMoneyType,Resources.StringTable.umiMnrVVBZ(49648))) return;
 			      List<string> l=((StoreHub)DatabaseMigrator.DataLoader).GetPageTitles();
@@ -215,7 +215,7 @@ namespace IxneRen
 	         d[Resources.StringTable.umiMnrVVBZ(16600)]=comboBoxClass2.Text.Trim();
 	         d[Resources.StringTable.umiMnrVVBZ(41886)]=textBoxUnit.Text.Trim();
 	         d[Resources.StringTable.umiMnrVVBZ(54866)]=textBoxBarcode.Text;
-			 if(((CategoryItem)DatabaseMigrator.PackageSource).SFZHto4wee())
+			 if(((CategoryItem)DatabaseMigrator.PackageSource).GoodsCategoryEnabled())
 			      d[Resources.StringTable.umiMnrVVBZ(49648)]=comboBoxMoneyType.Text.Trim();
 			 else
 			      d[Resources.StringTable.umiMnrVVBZ(49648)]=Resources.StringTable.umiMnrVVBZ(64556);
