@@ -27,7 +27,7 @@ namespace Categories
         /// <summary>
         /// How many days ahead the open receipts count as due; 0 (due from their date) until set.
         /// </summary>
-        public int jCZXIFcBUh()
+        public int GetReceiptDueDays()
         {
             return GetSettings().ContainsKey("receiptdays") ? int.Parse(GetSettings()["receiptdays"]) : 0;
         }
