@@ -68,7 +68,7 @@ namespace Categories
         /// <summary>
         /// Whether the goods column that prices the stock is the second one.
         /// </summary>
-        public bool NhsXD18Aki()
+        public bool UsesSecondPriceColumn()
         {
             return GetColumnName() == StringTable.Get(61412);
         }

@@ -192,7 +192,7 @@ namespace IxneRen
 
             // When the setting is off, a fixed placeholder text is shown instead of the goods
             // field.
-            if (settings.NhsXD18Aki())
+            if (settings.UsesSecondPriceColumn())
                 textBoxDetail2.Text = goodsRow[Resources.StringTable.umiMnrVVBZ(61412)].ToString();
             else
                 textBoxDetail2.Text = Resources.StringTable.umiMnrVVBZ(88642);
@@ -554,7 +554,7 @@ namespace IxneRen
             else
                 textBoxDetail1.Text = Resources.StringTable.umiMnrVVBZ(88642);
 
-            if (settings.NhsXD18Aki())
+            if (settings.UsesSecondPriceColumn())
                 textBoxDetail2.Text = goodsRow[Resources.StringTable.umiMnrVVBZ(61412)].ToString();
             else
                 textBoxDetail2.Text = Resources.StringTable.umiMnrVVBZ(88642);
