@@ -67,7 +67,7 @@ namespace Tests
 		SQLiteConnection OpenBook(Dictionary<string, string> settings, params string[] sql)
 		{
 			string path = MakeBook(root + "book.db", settings, sql);
-			DatabaseMigrator.PackageSource = new YArhMslnBbad11LbURA.CategoryItem(path);
+			DatabaseMigrator.PackageSource = new Categories.CategoryItem(path);
 			DatabaseMigrator.PackageSource.Open();
 			return DatabaseMigrator.PackageSource.GetConnection();
 		}

@@ -49,7 +49,7 @@ namespace Tests
 				Run(create, "insert into " + S(112482) + " values ('u1', 'u1', '2020-01-01', 'False', 'False', '', '', '', 'Shops', '', '', '', '', '')");
 				Run(create, "create table ledger (" + string.Join(", ", Array.ConvertAll(new[] { 41220, 41618, 14154, 41646, 41682, 14098, 14770, 20656, 16660, 41318, 41354, 56840, 56878, 56894, 17846, 17834 }, S)) + ")");
 			}
-			DatabaseMigrator.PackageSource = new YArhMslnBbad11LbURA.CategoryItem(path);
+			DatabaseMigrator.PackageSource = new Categories.CategoryItem(path);
 			DatabaseMigrator.PackageSource.Open();
 			connection = DatabaseMigrator.PackageSource.GetConnection();
 			typeof(DatabaseMigrator).GetField("connection", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, connection);

@@ -461,7 +461,7 @@ namespace Tests
 
 		void OpenBook()
 		{
-			DatabaseMigrator.PackageSource = new YArhMslnBbad11LbURA.CategoryItem(root + S(61046) + "/" + S(108342));
+			DatabaseMigrator.PackageSource = new Categories.CategoryItem(root + S(61046) + "/" + S(108342));
 			DatabaseMigrator.PackageSource.Open();
 		}
 

@@ -206,7 +206,7 @@ namespace Tests
 				Run(connection, "insert into events values ('ev1', ''), ('ev2', '')");
 				Run(connection, string.Format("create table occurrences ({0}, {1}, {2}, {3}, {4}, {5})", S(12384), S(40912), S(40922), S(40962), S(14154), S(41018)));
 			}
-			DatabaseMigrator.PackageSource = new YArhMslnBbad11LbURA.CategoryItem(path);
+			DatabaseMigrator.PackageSource = new Categories.CategoryItem(path);
 			DatabaseMigrator.PackageSource.Open();
 			DatabaseMigrator.EventStore = new RecurringEventStorage.RecurringEventStore(DatabaseMigrator.PackageSource.GetConnection(), new DataSet());
 
@@ -225,7 +225,7 @@ namespace Tests
 		[Fact]
 		public void Validators_RejectAmountsAndCorrectPricesToTheBooksDecimals()
 		{
-			DatabaseMigrator.PackageSource = new YArhMslnBbad11LbURA.CategoryItem(book);
+			DatabaseMigrator.PackageSource = new Categories.CategoryItem(book);
 			DatabaseMigrator.PackageSource.Open();
 			DatabaseMigrator.PackageSource.GetSettings()[S(49374)] = "2";
 			TextBox box = new TextBox();

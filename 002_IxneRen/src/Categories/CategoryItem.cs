@@ -4,9 +4,8 @@ using Resources;
 namespace Categories
 {
     /// <summary>
-    /// The book file: one SQLite file with the book's settings. DatabaseMigrator opens it as
-    /// YArhMslnBbad11LbURA.CategoryItem and reads it under this name and as
-    /// Configuration.ConfigDictionaryProvider; all three are this one object.
+    /// The book file: one SQLite file with the book's settings. DatabaseMigrator opens it and reads
+    /// it under this name and as Configuration.ConfigDictionaryProvider; both are this one object.
     /// </summary>
     partial class CategoryItem : Configuration.ConfigDictionaryProvider
     {
@@ -106,6 +105,7 @@ namespace Categories
         public bool IsSourceReady() { return Flag(42636); }
         public bool HasPendingData() { return Flag(49446); }
         public bool IsChecked() { return Flag(49426); }
+        public bool CanEdit() { return Flag(49426); }
 
         bool Flag(int id)
         {
@@ -123,25 +123,6 @@ namespace Categories
         {
             int count = int.Parse(decimals);
             return count == 0 ? "0" : "0." + new string('0', count);
-        }
-    }
-}
-
-namespace YArhMslnBbad11LbURA
-{
-    class CategoryItem : Categories.CategoryItem
-    {
-        public CategoryItem(string path) : base(path)
-        {
-        }
-
-        // The book's category settings of the fee classes, the cash accounts, the goods and the
-        // trading units, and the stock warning setting, under the names that the entry dialogs use.
-        public bool CanEdit() { return IsOn(49426); }
-
-        bool IsOn(int setting)
-        {
-            return bool.Parse(GetSettings()[StringTable.Get(setting)]);
         }
     }
 }

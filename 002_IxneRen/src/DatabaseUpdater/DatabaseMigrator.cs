@@ -13,7 +13,7 @@ namespace DatabaseUpdater
     static int transactionDepth;
     static DataSet dataSet;
     static SQLiteConnection connection;
-    public static YArhMslnBbad11LbURA.CategoryItem PackageSource;
+    public static Categories.CategoryItem PackageSource;
     public static Data2.StoreHub DataLoader;
     public static DataAccess.DataImporter DataImporter;
     public static fa5Qk6evcSpY168Dn7.BalanceCalculator DataValidator;
@@ -43,10 +43,10 @@ namespace DatabaseUpdater
       // 14, so the bar ends at 98 more than it started.
       int step = o / 7;
       dataSet = new DataSet();
-      PackageSource = new YArhMslnBbad11LbURA.CategoryItem( ( string )e );
-      ( ( YArhMslnBbad11LbURA.CategoryItem )PackageSource ).Open();
+      PackageSource = new Categories.CategoryItem( ( string )e );
+      ( ( Categories.CategoryItem )PackageSource ).Open();
       progressBar.Value = progressBar.Value + step;
-      connection = ( SQLiteConnection )( ( YArhMslnBbad11LbURA.CategoryItem )PackageSource ).GetConnection();
+      connection = ( SQLiteConnection )( ( Categories.CategoryItem )PackageSource ).GetConnection();
       DataLoader = new Data2.StoreHub();
       ( ( Data2.StoreHub )DataLoader ).LoadAll( connection, dataSet );
       progressBar.Value = progressBar.Value + step;
@@ -109,7 +109,7 @@ namespace DatabaseUpdater
       if( PackageSource != null ) {
         // The path and name are read before Close, and the copy is made only after Close has
         // released the connection.
-        object databasePath = ( ( YArhMslnBbad11LbURA.CategoryItem )PackageSource ).GetDatabasePath();
+        object databasePath = ( ( Categories.CategoryItem )PackageSource ).GetDatabasePath();
         string name = ( ( Configuration.ConfigDictionaryProvider )PackageSource ).GetSettings()[Resources.StringTable.GetString( 49362 )];
         ( ( Configuration.ConfigDictionaryProvider )PackageSource ).Close();
         PackageSource = null;

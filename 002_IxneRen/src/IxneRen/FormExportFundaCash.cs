@@ -6,7 +6,7 @@ namespace IxneRen
     using System.Drawing;
     using System.Text;
     using System.Windows.Forms;
-    using CategoryItem = YArhMslnBbad11LbURA.CategoryItem;
+    using CategoryItem = Categories.CategoryItem;
 
     public class FormExportFundaCash : FormExportFunda
     {

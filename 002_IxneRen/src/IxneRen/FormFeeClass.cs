@@ -52,7 +52,7 @@ namespace IxneRen
 
         private static bool CategoriesEnabled()
         {
-            return ((YArhMslnBbad11LbURA.CategoryItem)DatabaseMigrator.PackageSource).IsSourceReady();
+            return ((Categories.CategoryItem)DatabaseMigrator.PackageSource).IsSourceReady();
         }
 
         void FormFeeClass_Load(object sender, EventArgs e)

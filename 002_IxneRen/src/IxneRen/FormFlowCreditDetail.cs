@@ -5,7 +5,7 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using DatabaseUpdater;
-using YArhMslnBbad11LbURA;
+using Categories;
 
 namespace IxneRen
 {

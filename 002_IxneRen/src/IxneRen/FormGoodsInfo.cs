@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using YArhMslnBbad11LbURA;
+using Categories;
 using Data2;
 using DatabaseUpdater;
 using Calculation;

@@ -7,7 +7,7 @@ using Accounting;
 using Catalog;
 using Data2;
 using DatabaseUpdater;
-using CategoryItem = YArhMslnBbad11LbURA.CategoryItem;
+using CategoryItem = Categories.CategoryItem;
 
 namespace IxneRen
 {

@@ -10,7 +10,7 @@ using System.Windows.Forms;
 using DataGridViewAutoFilter;
 using DatabaseUpdater;
 using fa5Qk6evcSpY168Dn7;
-using YArhMslnBbad11LbURA;
+using Categories;
 
 namespace IxneRen
 {

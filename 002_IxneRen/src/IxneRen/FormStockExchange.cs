@@ -8,7 +8,7 @@ using DatabaseMigrator = DatabaseUpdater.DatabaseMigrator;
 using StoreHub = Data2.StoreHub;
 using AppDataService = Calculation.AppDataService;
 using WorkspaceLauncher = MdiWorkspace.WorkspaceLauncher;
-using CategoryItem = YArhMslnBbad11LbURA.CategoryItem;
+using CategoryItem = Categories.CategoryItem;
 
 namespace IxneRen
 {

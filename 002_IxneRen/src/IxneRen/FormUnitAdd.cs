@@ -8,7 +8,7 @@ using CreditLedger;
 using Data2;
 using DatabaseUpdater;
 using Resources;
-using YArhMslnBbad11LbURA;
+using Categories;
 
 namespace IxneRen
 {

@@ -168,7 +168,7 @@ namespace Ledger
 
             // The cell shows amount per unit, formatted with the format string from PackageSource;
             // for example an amount of 150 over a quantity of 4 shows 37.5.
-            return (amount / quantity).ToString(((YArhMslnBbad11LbURA.CategoryItem)DatabaseUpdater.DatabaseMigrator.PackageSource).GetPriceFormat());
+            return (amount / quantity).ToString(((Categories.CategoryItem)DatabaseUpdater.DatabaseMigrator.PackageSource).GetPriceFormat());
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -21,7 +21,7 @@ namespace SettingsLoader
             FileInfo[] files = (FileInfo[])ListFiles(folder, Resources.StringTable.umiMnrVVBZ(108342));
             foreach (FileInfo file in files)
             {
-                YArhMslnBbad11LbURA.CategoryItem item = new YArhMslnBbad11LbURA.CategoryItem((string)GetFullName(file));
+                Categories.CategoryItem item = new Categories.CategoryItem((string)GetFullName(file));
                 try
                 {
                     ReadItem(item);
@@ -122,7 +122,7 @@ namespace SettingsLoader
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void ReadItem(object item)
         {
-            ((YArhMslnBbad11LbURA.CategoryItem)item).Open();
+            ((Categories.CategoryItem)item).Open();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
