@@ -27,7 +27,7 @@ namespace Categories
         /// <summary>
         /// How many days ahead the open receipts count as due; 0 (due from their date) until set.
         /// </summary>
-        public int jCZXIFcBUh()
+        public int GetReceiptDueDays()
         {
             return GetSettings().ContainsKey("receiptdays") ? int.Parse(GetSettings()["receiptdays"]) : 0;
         }
@@ -51,7 +51,7 @@ namespace Categories
         /// <summary>
         /// Whether the book files goods under categories (the goods category setting).
         /// </summary>
-        public bool SFZHto4wee()
+        public bool GoodsCategoryEnabled()
         {
             return bool.Parse(GetSettings()[StringTable.Get(49446)]);
         }
@@ -68,7 +68,7 @@ namespace Categories
         /// <summary>
         /// Whether the goods column that prices the stock is the second one.
         /// </summary>
-        public bool NhsXD18Aki()
+        public bool UsesSecondPriceColumn()
         {
             return GetColumnName() == StringTable.Get(61412);
         }

@@ -5,7 +5,7 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using DatabaseUpdater;
-using YArhMslnBbad11LbURA;
+using Categories;
 
 namespace IxneRen
 {
@@ -135,7 +135,7 @@ namespace IxneRen
                 textBoxAmount.Size = new Size(textBoxPrice.Width, textBoxAmount.Height);
             }
 
-            if (settings.SFZHto4wee())
+            if (settings.GoodsCategoryEnabled())
             {
                 labelCategoryHint.Visible = false;
                 comboBoxCategory.Visible = true;
@@ -192,7 +192,7 @@ namespace IxneRen
 
             // When the setting is off, a fixed placeholder text is shown instead of the goods
             // field.
-            if (settings.NhsXD18Aki())
+            if (settings.UsesSecondPriceColumn())
                 textBoxDetail2.Text = goodsRow[Resources.StringTable.umiMnrVVBZ(61412)].ToString();
             else
                 textBoxDetail2.Text = Resources.StringTable.umiMnrVVBZ(88642);
@@ -202,7 +202,7 @@ namespace IxneRen
             else
                 textBoxDetail1.Text = Resources.StringTable.umiMnrVVBZ(88642);
 
-            if (settings.SFZHto4wee())
+            if (settings.GoodsCategoryEnabled())
                 comboBoxCategory.Text = goodsRow[Resources.StringTable.umiMnrVVBZ(49648)].ToString();
 
             alteringUnitSelect = true;
@@ -395,7 +395,7 @@ namespace IxneRen
             {
                 decimal quantity = decimal.Parse(textBoxQuantity.Text.Trim());
                 decimal price = decimal.Parse(textBoxAmount.Text.Trim()) / quantity;
-                textBoxPrice.Text = price.ToString((string)((CategoryItem)DatabaseMigrator.PackageSource).e8jHMkUKAr());
+                textBoxPrice.Text = price.ToString((string)((CategoryItem)DatabaseMigrator.PackageSource).GetPriceFormat());
             }
             catch { }
         }
@@ -554,7 +554,7 @@ namespace IxneRen
             else
                 textBoxDetail1.Text = Resources.StringTable.umiMnrVVBZ(88642);
 
-            if (settings.NhsXD18Aki())
+            if (settings.UsesSecondPriceColumn())
                 textBoxDetail2.Text = goodsRow[Resources.StringTable.umiMnrVVBZ(61412)].ToString();
             else
                 textBoxDetail2.Text = Resources.StringTable.umiMnrVVBZ(88642);
@@ -568,7 +568,7 @@ namespace IxneRen
             // row's price is used. The price is set last so that the amount is recomputed from it.
             decimal price = 0.0m;
             if (((CreditLedger.LedgerService)DatabaseMigrator.DataCleaner).TryGetCachedValue(goodsKey, unitIDRoot, ref price))
-                textBoxPrice.Text = price.ToString((string)settings.e8jHMkUKAr());
+                textBoxPrice.Text = price.ToString((string)settings.GetPriceFormat());
             else
                 textBoxPrice.Text = goodsRow[Resources.StringTable.umiMnrVVBZ(41886)].ToString();
         }

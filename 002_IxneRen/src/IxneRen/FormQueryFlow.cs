@@ -374,7 +374,7 @@ namespace IxneRen
                     column.Visible = false;
                 }
 
-                if (DatabaseMigrator.PackageSource.jOrHNvp08l())
+                if (DatabaseMigrator.PackageSource.SiteCategoryEnabled)
                 {
                     summaryGridView.Columns[StringTable.umiMnrVVBZ(49648)].Visible = true;
                 }
@@ -439,7 +439,7 @@ namespace IxneRen
             rowMergeView1.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
 
             // The first merged column is shown and row-merged only when this condition holds.
-            if (DatabaseMigrator.PackageSource.jOrHNvp08l())
+            if (DatabaseMigrator.PackageSource.SiteCategoryEnabled)
             {
                 rowMergeView1.Columns[StringTable.umiMnrVVBZ(49648)].Visible = true;
                 rowMergeView1.MergeColumnNames.Add(StringTable.umiMnrVVBZ(49648));
@@ -542,8 +542,8 @@ namespace IxneRen
                 to = from.AddMonths(12);
             }
 
-            return StringTable.umiMnrVVBZ(98414) + from.ToString((string)DatabaseMigrator.yBORihe6n2)
-                + StringTable.umiMnrVVBZ(98438) + to.ToString((string)DatabaseMigrator.yBORihe6n2)
+            return StringTable.umiMnrVVBZ(98414) + from.ToString((string)DatabaseMigrator.DateFormat)
+                + StringTable.umiMnrVVBZ(98438) + to.ToString((string)DatabaseMigrator.DateFormat)
                 + StringTable.umiMnrVVBZ(98466);
         }
 

@@ -118,7 +118,7 @@ namespace RecurringRecords
 			values["ID"] = id;
 			// This is counted from today, not from StartDate. With 0 the entry is due at the next
 			// refresh, and a negative value puts it in the past.
-			values["PostDate"] = GetToday().AddDays(days).ToString((string)AppConfig.ConfigKeys.sWsNBEPvsX);
+			values["PostDate"] = GetToday().AddDays(days).ToString((string)AppConfig.ConfigKeys.DateFormat);
 			((SqliteCache.SqliteTableCache)(secondaryStore)).Update(values);
 			RefreshLookupCache();
 		}
@@ -128,7 +128,7 @@ namespace RecurringRecords
 			// ParentID is read before the update so that the owning group can be checked
 			// afterwards.
 			string parentId = ((DataRow)(((SqliteCache.SqliteTableCache)(secondaryStore)).GetRow(id)))["ParentID"].ToString();
-			SQLiteTransaction transaction = AppConfig.ConfigKeys.XepaGJVYvx();
+			SQLiteTransaction transaction = AppConfig.ConfigKeys.BeginNestedTransaction();
 			try
 			{
 				var values = new Dictionary<string, string>();
@@ -138,7 +138,7 @@ namespace RecurringRecords
 				CloseGroupIfFinished(parentId);
 				// This is inside try, so it is skipped when an earlier step throws. Dispose still
 				// runs either way.
-				AppConfig.ConfigKeys.H1FafEvSXj(transaction);
+				AppConfig.ConfigKeys.CommitNestedTransaction(transaction);
 			}
 			finally
 			{
@@ -152,7 +152,7 @@ namespace RecurringRecords
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void RemoveGroupMember(string groupId, string memberId)
 		{
-			SQLiteTransaction transaction = AppConfig.ConfigKeys.XepaGJVYvx();
+			SQLiteTransaction transaction = AppConfig.ConfigKeys.BeginNestedTransaction();
 			try
 			{
 				((SqliteCache.SqliteTableCache)(secondaryStore)).Delete(memberId);
@@ -160,7 +160,7 @@ namespace RecurringRecords
 				// the group itself.
 				groupMembers[groupId].Remove(memberId);
 				CloseGroupIfFinished(groupId);
-				AppConfig.ConfigKeys.H1FafEvSXj(transaction);
+				AppConfig.ConfigKeys.CommitNestedTransaction(transaction);
 			}
 			finally
 			{
@@ -178,7 +178,7 @@ namespace RecurringRecords
 			var id = record["ID"];
 			var postpone = int.Parse(((SqliteCache.SqliteTableCache)(primaryStore)).GetRow(parentId)["PostPone"].ToString());
 			var postDate = DateTime.Parse(record["StartDate"]).AddDays(-1 * postpone);
-			record["PostDate"] = postDate.ToString((string)AppConfig.ConfigKeys.sWsNBEPvsX);
+			record["PostDate"] = postDate.ToString((string)AppConfig.ConfigKeys.DateFormat);
 			((SqliteCache.SqliteTableCache)(secondaryStore)).Insert(record);
 			// parentId must already be a loaded group, or this throws after the row has been
 			// inserted.
@@ -193,14 +193,14 @@ namespace RecurringRecords
 			((SqliteCache.SqliteTableCache)(secondaryStore)).GetRow(id);
 			var postpone = int.Parse(((SqliteCache.SqliteTableCache)(primaryStore)).GetRow(parentId)["PostPone"].ToString());
 			var postDate = DateTime.Parse(record["StartDate"]).AddDays(-1 * postpone);
-			record["PostDate"] = postDate.ToString((string)AppConfig.ConfigKeys.sWsNBEPvsX);
+			record["PostDate"] = postDate.ToString((string)AppConfig.ConfigKeys.DateFormat);
 			((SqliteCache.SqliteTableCache)(secondaryStore)).Update(record);
 			RefreshLookupCache();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void GenerateRecurringRecords(Dictionary<string, string> record)
 		{
-			using (var transaction = AppConfig.ConfigKeys.XepaGJVYvx())
+			using (var transaction = AppConfig.ConfigKeys.BeginNestedTransaction())
 			{
 				var entry = new Dictionary<string, string>();
 				var groupId = record["ID"];
@@ -221,10 +221,10 @@ namespace RecurringRecords
 					// The counter is 1-based, so the third occurrence of "Backup" is named
 					// "Backup#3/".
 					entry["TaskName"] = string.Concat(record["TaskName"], "#", counter.ToString(), "/");
-					entry["StartDate"] = date.ToString((string)AppConfig.ConfigKeys.sWsNBEPvsX);
+					entry["StartDate"] = date.ToString((string)AppConfig.ConfigKeys.DateFormat);
 					// PostDate is the lead date. With PostPone 2, an occurrence starting on day 10
 					// posts on day 8.
-					entry["PostDate"] = date.AddDays(offset).ToString((string)AppConfig.ConfigKeys.sWsNBEPvsX);
+					entry["PostDate"] = date.AddDays(offset).ToString((string)AppConfig.ConfigKeys.DateFormat);
 					((SqliteCache.SqliteTableCache)(secondaryStore)).Insert(entry);
 					// With "None" exactly one entry is written, provided StartDate is not after
 					// EndDate. If it is, the loop writes nothing.
@@ -271,16 +271,16 @@ namespace RecurringRecords
 				// The stored EndDate becomes the first date past the last occurrence, not the
 				// requested end. Weekly over 20 days gives entries at days 0, 7 and 14 and stores
 				// day 21; with "None" it stores StartDate.
-				record["EndDate"] = date.ToString((string)AppConfig.ConfigKeys.sWsNBEPvsX);
+				record["EndDate"] = date.ToString((string)AppConfig.ConfigKeys.DateFormat);
 				((SqliteCache.SqliteTableCache)(primaryStore)).Insert(record);
-				AppConfig.ConfigKeys.H1FafEvSXj(transaction);
+				AppConfig.ConfigKeys.CommitNestedTransaction(transaction);
 			}
 			RefreshLookupCache();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void ArchiveGroup(string groupId, int days)
 		{
-			SQLiteTransaction transaction = AppConfig.ConfigKeys.XepaGJVYvx();
+			SQLiteTransaction transaction = AppConfig.ConfigKeys.BeginNestedTransaction();
 			try
 			{
 				foreach (var memberId in groupMembers[groupId])
@@ -292,7 +292,7 @@ namespace RecurringRecords
 					var postDate = startDate.AddDays(-1 * days);
 					values = new Dictionary<string, string>();
 					values["ID"] = memberId;
-					values["PostDate"] = postDate.ToString((string)AppConfig.ConfigKeys.sWsNBEPvsX);
+					values["PostDate"] = postDate.ToString((string)AppConfig.ConfigKeys.DateFormat);
 					((SqliteCache.SqliteTableCache)(secondaryStore)).Update(values);
 				}
 				var groupValues = new Dictionary<string, string>();
@@ -301,7 +301,7 @@ namespace RecurringRecords
 				// calls use the same PostPone.
 				groupValues["PostPone"] = days.ToString();
 				((SqliteCache.SqliteTableCache)(primaryStore)).Update(groupValues);
-				AppConfig.ConfigKeys.H1FafEvSXj(transaction);
+				AppConfig.ConfigKeys.CommitNestedTransaction(transaction);
 			}
 			finally
 			{
@@ -315,7 +315,7 @@ namespace RecurringRecords
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void DeleteGroup(string groupId)
 		{
-			SQLiteTransaction transaction = AppConfig.ConfigKeys.XepaGJVYvx();
+			SQLiteTransaction transaction = AppConfig.ConfigKeys.BeginNestedTransaction();
 			try
 			{
 				foreach (var memberId in groupMembers[groupId])
@@ -324,7 +324,7 @@ namespace RecurringRecords
 				}
 				((SqliteCache.SqliteTableCache)(primaryStore)).Delete(groupId);
 				groupMembers.Remove(groupId);
-				AppConfig.ConfigKeys.H1FafEvSXj(transaction);
+				AppConfig.ConfigKeys.CommitNestedTransaction(transaction);
 			}
 			finally
 			{
@@ -379,12 +379,12 @@ namespace RecurringRecords
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public BindingSource GetPrimaryBindingSource()
 		{
-			return (BindingSource)(((SqliteCache.SqliteTableCache)(primaryStore)).AkOdle2moO());
+			return (BindingSource)(((SqliteCache.SqliteTableCache)(primaryStore)).GetBindingSource());
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public BindingSource SetBindingFilter(string parentId)
 		{
-			object source = ((SqliteCache.SqliteTableCache)(secondaryStore)).AkOdle2moO();
+			object source = ((SqliteCache.SqliteTableCache)(secondaryStore)).GetBindingSource();
 			((BindingSource)(source)).Filter = "TableName='DataDictionary' and ParentID='" + parentId + "'";
 			return (BindingSource)(source);
 		}
@@ -405,10 +405,10 @@ namespace RecurringRecords
 			groupMembers.Clear();
 			dueEntries.Clear();
 			primaryTable = null;
-			((PrimaryRecordStore)(primaryStore)).Bl1dkXZw3t();
+			((PrimaryRecordStore)(primaryStore)).ResetStore();
 			primaryStore = null;
 			secondaryTable = null;
-			((SecondaryRecordStore)(secondaryStore)).dDQdAe640U();
+			((SecondaryRecordStore)(secondaryStore)).ResetStore();
 			secondaryStore = null;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
