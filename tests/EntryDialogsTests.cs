@@ -170,7 +170,7 @@ namespace Tests
 			});
 
 			Assert.True(add.Acted);
-			Assert.Equal("100", calculator.Eg06dcG6dy("IO_1")[S(41238)]);
+			Assert.Equal("100", calculator.GetRow("IO_1")[S(41238)]);
 			Assert.Equal("100.00", Balance("acc"));
 
 			FormCashIO edit = new FormCashIO(OpType.OT_UP, "IO_1", "acc");
@@ -183,7 +183,7 @@ namespace Tests
 			});
 
 			Assert.True(edit.Acted);
-			Assert.Equal("", calculator.Eg06dcG6dy("IO_1")[S(41238)].ToString());
+			Assert.Equal("", calculator.GetRow("IO_1")[S(41238)].ToString());
 			Assert.Equal("-40.00", Balance("acc"));
 			using (SQLiteCommand command = new SQLiteCommand("select " + S(41270) + " from " + S(112390), connection))
 				Assert.Equal("40", command.ExecuteScalar());
@@ -216,8 +216,8 @@ namespace Tests
 
 			Assert.True(add.Acted);
 			Assert.Equal(new[] { "-30.00", "30.00" }, new[] { Balance("acc"), Balance("bank") });
-			string other = calculator.Eg06dcG6dy(id)[S(41190)].ToString();
-			Assert.Equal("bank", calculator.Eg06dcG6dy(other)[S(41204)]);
+			string other = calculator.GetRow(id)[S(41190)].ToString();
+			Assert.Equal("bank", calculator.GetRow(other)[S(41204)]);
 
 			FormCashTransfer edit = new FormCashTransfer(OpType.OT_UP, other, "bank");
 			Show(edit, () =>

@@ -208,14 +208,6 @@ namespace fa5Qk6evcSpY168Dn7
     class BalanceCalculator : Accounting.BalanceCalculator
     {
         /// <summary>
-        /// The cash entry with this id.
-        /// </summary>
-        public DataRow Eg06dcG6dy(string id)
-        {
-            return GetRow(id);
-        }
-
-        /// <summary>
         /// Books a cash entry, and brings the balances up to date. The entry of a transfer names
         /// the other account's entry (id, account) and holds the amount and its direction: it is
         /// booked on both accounts, into the one that the direction names and out of the other.

@@ -27,7 +27,7 @@ namespace IxneRen
         {
             if (opType == OpType.OT_UP)
             {
-                DataRow dr = DatabaseUpdater.DatabaseMigrator.DataValidator.Eg06dcG6dy(docID);
+                DataRow dr = DatabaseUpdater.DatabaseMigrator.DataValidator.GetRow(docID);
                 // A non-empty IOMODE marks an income entry whose amount is stored in IOMODE;
                 // otherwise the amount is read from AMOUNT.
                 if (dr[DocHead.IOMODE].ToString().Length > 0)
