@@ -212,15 +212,15 @@ namespace fa5Qk6evcSpY168Dn7
         /// the other account's entry (id, account) and holds the amount and its direction: it is
         /// booked on both accounts, into the one that the direction names and out of the other.
         /// </summary>
-        public void ukf68bWE3G(Dictionary<string, string> values)
+        public void InsertEntry(Dictionary<string, string> values)
         {
             Save(values, true);
         }
 
         /// <summary>
-        /// Updates a cash entry, or both entries of a transfer, as ukf68bWE3G books them.
+        /// Updates a cash entry, or both entries of a transfer, as InsertEntry books them.
         /// </summary>
-        public void gnv64q5NSJ(Dictionary<string, string> values)
+        public void UpdateEntry(Dictionary<string, string> values)
         {
             Save(values, false);
         }

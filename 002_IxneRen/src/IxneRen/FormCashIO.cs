@@ -72,13 +72,13 @@ namespace IxneRen
                 // Switching an entry between income and expense must blank the other amount
                 // column, or the row would keep both and reload as income.
                 if (rbIn.Checked) dic[DocHead.AMOUNT] = null; else dic[DocHead.IOMODE] = null;
-                records.gnv64q5NSJ(dic);
+                records.UpdateEntry(dic);
             }
             else
             {
                 // REMARKDATE is stamped only when inserting.
                 dic[DocHead.REMARKDATE] = DateTime.Now.ToString((string)DatabaseUpdater.DatabaseMigrator.FooterText);
-                records.ukf68bWE3G(dic);
+                records.InsertEntry(dic);
             }
             ((FormChild)MdiWorkspace.WorkspaceLauncher.CashBookForm).SetDetailSelection(docNO, docID);
             acted = true;

@@ -188,11 +188,11 @@ namespace IxneRen
             if (opType == OpType.OT_ADD)
             {
                 values[StringTable.umiMnrVVBZ(41646)] = DateTime.Now.ToString(DatabaseMigrator.FooterText);
-                DatabaseMigrator.DataValidator.ukf68bWE3G(values);
+                DatabaseMigrator.DataValidator.InsertEntry(values);
             }
             else
             {
-                DatabaseMigrator.DataValidator.gnv64q5NSJ(values);
+                DatabaseMigrator.DataValidator.UpdateEntry(values);
             }
             // Both accounts are selected in the cash book, so each side of the transfer shows up.
             WorkspaceLauncher.CashBookForm.SetDetailSelection(srcCat, srcCust);
