@@ -111,7 +111,7 @@ namespace Tests
 			Set(ledger, "recordStore", flows);
 			Set(ledger, "reportFiller", new MonthlyReports.MonthlyReportFiller(dataSet, connection));
 			flows.ImportTableColumn(connection, dataSet);
-			var cash = new fa5Qk6evcSpY168Dn7.BalanceCalculator();
+			var cash = new Accounting.BalanceCalculator();
 			cash.Initialize(connection, dataSet, S(112390));
 			// The draft account's entries are loaded too, for the book's draft setting.
 			foreach (string id in new[] { "acc", "bank", FavPiT9fuSxIEWy8EQh.TagStore.DefaultTag })

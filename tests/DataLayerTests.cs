@@ -250,9 +250,9 @@ namespace Tests
 			Assert.False(categories.Rename("Food", "Meals"));
 		}
 
-		fa5Qk6evcSpY168Dn7.BalanceCalculator CashBook(SQLiteConnection connection, DataSet dataSet)
+		Accounting.BalanceCalculator CashBook(SQLiteConnection connection, DataSet dataSet)
 		{
-			fa5Qk6evcSpY168Dn7.BalanceCalculator calculator = new fa5Qk6evcSpY168Dn7.BalanceCalculator();
+			Accounting.BalanceCalculator calculator = new Accounting.BalanceCalculator();
 			calculator.Initialize(connection, dataSet, S(112390));
 			Fill(connection, dataSet, S(112390), S(41204), "acc", S(112390) + "_acc");
 			calculator.LoadTable(S(112390) + "_acc");
@@ -278,7 +278,7 @@ namespace Tests
 			SQLiteConnection connection = OpenBook(new Dictionary<string, string>(),
 				string.Format(CashTables, S(112390), S(41220), S(14154), S(41646), S(41204), S(41238), S(41270), S(54874), S(20656)),
 				"insert into " + S(112390) + " values ('e1', '2024-01-01', '1', 'acc', '100', '', '', ''), ('e2', '2024-01-05', '1', 'acc', '', '30', '', '')");
-			fa5Qk6evcSpY168Dn7.BalanceCalculator calculator = CashBook(connection, dataSet);
+			Accounting.BalanceCalculator calculator = CashBook(connection, dataSet);
 			DataTable table = calculator.GetTable("acc");
 			Assert.Equal(new[] { "100.00", "70.00" }, Balances(table));
 

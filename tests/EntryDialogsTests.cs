@@ -127,7 +127,7 @@ namespace Tests
 
 		// Two cash accounts, Cash (acc) and Bank (bank), and their entries, loaded as the balance
 		// calculator loads them.
-		fa5Qk6evcSpY168Dn7.BalanceCalculator CashBook(params string[] sql)
+		Accounting.BalanceCalculator CashBook(params string[] sql)
 		{
 			List<string> statements = new List<string> {
 				string.Format("create table tags ({0}, {1}, {2}, {3})", S(12384), S(16532), S(49648), S(49612)),
@@ -139,7 +139,7 @@ namespace Tests
 			tags.LoadFromDatabase(connection, dataSet);
 			Set(DatabaseMigrator.DataLoader, "tagStore", tags);
 			Set(DatabaseMigrator.DataLoader, "blogCategories", new CashCategories(connection));
-			fa5Qk6evcSpY168Dn7.BalanceCalculator calculator = new fa5Qk6evcSpY168Dn7.BalanceCalculator();
+			Accounting.BalanceCalculator calculator = new Accounting.BalanceCalculator();
 			calculator.Initialize(connection, dataSet, S(112390));
 			foreach (string account in new[] { "acc", "bank" })
 			{
@@ -160,7 +160,7 @@ namespace Tests
 		[Fact]
 		public void CashEntry_IsBookedAndEditedFromTheCashBook()
 		{
-			fa5Qk6evcSpY168Dn7.BalanceCalculator calculator = CashBook();
+			Accounting.BalanceCalculator calculator = CashBook();
 			FormCashIO add = new FormCashIO(OpType.OT_ADD, "IO_1", "acc");
 			Show(add, () =>
 			{
@@ -192,7 +192,7 @@ namespace Tests
 		[Fact]
 		public void CashEntry_WithoutAnAmountIsRefused()
 		{
-			fa5Qk6evcSpY168Dn7.BalanceCalculator calculator = CashBook();
+			Accounting.BalanceCalculator calculator = CashBook();
 			FormCashIO add = new FormCashIO(OpType.OT_ADD, "IO_1", "acc");
 
 			List<string> messages = Show(add, () => Click(add, "BOK"));
@@ -204,7 +204,7 @@ namespace Tests
 		[Fact]
 		public void Transfer_BooksBothAccountsAndIsEditedFromEitherSide()
 		{
-			fa5Qk6evcSpY168Dn7.BalanceCalculator calculator = CashBook();
+			Accounting.BalanceCalculator calculator = CashBook();
 			string id = "TR_" + Guid.NewGuid();
 			FormCashTransfer add = new FormCashTransfer(OpType.OT_ADD, id, "acc");
 			Show(add, () =>
@@ -234,7 +234,7 @@ namespace Tests
 		[Fact]
 		public void Transfer_WithinOneAccountIsRefused()
 		{
-			fa5Qk6evcSpY168Dn7.BalanceCalculator calculator = CashBook();
+			Accounting.BalanceCalculator calculator = CashBook();
 			FormCashTransfer add = new FormCashTransfer(OpType.OT_ADD, "TR_" + Guid.NewGuid(), "acc");
 
 			List<string> messages = Show(add, () =>

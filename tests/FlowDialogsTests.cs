@@ -315,7 +315,7 @@ namespace Tests
 			tags.LoadFromDatabase(connection, dataSet);
 			Set(DatabaseMigrator.DataLoader, "tagStore", tags);
 			Set(DatabaseMigrator.DataLoader, "blogCategories", new Units(connection));
-			fa5Qk6evcSpY168Dn7.BalanceCalculator calculator = new fa5Qk6evcSpY168Dn7.BalanceCalculator();
+			Accounting.BalanceCalculator calculator = new Accounting.BalanceCalculator();
 			calculator.Initialize(connection, dataSet, S(112390));
 			using (SQLiteDataAdapter adapter = new SQLiteDataAdapter("select * from " + S(112390), connection))
 				adapter.Fill(dataSet, S(112390) + "_acc");

@@ -113,7 +113,7 @@ namespace Tests
 		public void QueryCash_FromTheMenuTicksOneAccountAndStopsAtItsHiddenQuery()
 		{
 			Start();
-			DatabaseMigrator.DataValidator = new fa5Qk6evcSpY168Dn7.BalanceCalculator();
+			DatabaseMigrator.DataValidator = new Accounting.BalanceCalculator();
 			Set(DatabaseMigrator.DataValidator, "report", new Reporting2.ReportBuilder(connection));
 			List<Exception> thrown = new List<Exception>();
 			FormQueryInputCash input = null;
@@ -158,7 +158,7 @@ namespace Tests
 		FormQueryResultCash CashResult()
 		{
 			Start();
-			DatabaseMigrator.DataValidator = new fa5Qk6evcSpY168Dn7.BalanceCalculator();
+			DatabaseMigrator.DataValidator = new Accounting.BalanceCalculator();
 			Reporting2.ReportBuilder report = new Reporting2.ReportBuilder(connection);
 			Set(DatabaseMigrator.DataValidator, "report", report);
 			DataTable periods = new DataTable(), list = new DataTable();

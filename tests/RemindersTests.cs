@@ -173,7 +173,7 @@ namespace Tests
 			tags.LoadFromDatabase(connection, dataSet);
 			DatabaseMigrator.DataLoader = new Data2.StoreHub();
 			typeof(gkWKfulfA9OrwsVfVfl.StoreHub).GetField("tagStore", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(DatabaseMigrator.DataLoader, tags);
-			fa5Qk6evcSpY168Dn7.BalanceCalculator calculator = new fa5Qk6evcSpY168Dn7.BalanceCalculator();
+			Accounting.BalanceCalculator calculator = new Accounting.BalanceCalculator();
 			calculator.Initialize(connection, dataSet, S(112390));
 			foreach (string account in new[] { "acc", "later", "plan" })
 			{

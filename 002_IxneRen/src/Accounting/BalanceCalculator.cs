@@ -10,8 +10,7 @@ namespace Accounting
 {
     /// <summary>
     /// The entries of the cash accounts with their running balances, one table per account:
-    /// Data.Sync.SqliteSyncService under the name that DatabaseMigrator and the ledger use. It is
-    /// created as fa5Qk6evcSpY168Dn7.BalanceCalculator, the same class.
+    /// Data.Sync.SqliteSyncService under the name that DatabaseMigrator and the ledger use.
     /// </summary>
     partial class BalanceCalculator : Data.Sync.SqliteSyncService
     {
@@ -203,9 +202,9 @@ namespace Accounting
     }
 }
 
-namespace fa5Qk6evcSpY168Dn7
+namespace Accounting
 {
-    class BalanceCalculator : Accounting.BalanceCalculator
+    partial class BalanceCalculator
     {
         /// <summary>
         /// Books a cash entry, and brings the balances up to date. The entry of a transfer names

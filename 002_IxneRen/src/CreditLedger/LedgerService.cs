@@ -16,7 +16,7 @@ using MdiWorkspace;
 using App.Startup;
 using Categories;
 using QueryStorage;
-using fa5Qk6evcSpY168Dn7;
+using Accounting;
 
 namespace CreditLedger
 {

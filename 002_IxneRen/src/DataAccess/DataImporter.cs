@@ -132,7 +132,7 @@ namespace DataAccess
                     payment[StringTable.umiMnrVVBZ(key)] = values[StringTable.umiMnrVVBZ(key)];
             }
             payment[StringTable.umiMnrVVBZ(41270)] = values[StringTable.umiMnrVVBZ(16660)];
-            fa5Qk6evcSpY168Dn7.BalanceCalculator cash = DatabaseMigrator.DataValidator;
+            Accounting.BalanceCalculator cash = DatabaseMigrator.DataValidator;
             using (SQLiteTransaction transaction = DatabaseMigrator.BeginNestedTransaction())
             {
                 DatabaseMigrator.DataLoader.SetItemNames(CommitTables(insert ? ExtractCountsFromParams(values) : BuildCountMap(values)));

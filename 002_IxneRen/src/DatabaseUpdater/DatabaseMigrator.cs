@@ -16,7 +16,7 @@ namespace DatabaseUpdater
     public static YArhMslnBbad11LbURA.CategoryItem PackageSource;
     public static Data2.StoreHub DataLoader;
     public static DataAccess.DataImporter DataImporter;
-    public static fa5Qk6evcSpY168Dn7.BalanceCalculator DataValidator;
+    public static Accounting.BalanceCalculator DataValidator;
     public static Calculation.AppDataService DataReporter;
     public static CreditLedger.LedgerService DataCleaner;
     public static RecurringEventStorage.RecurringEventStore EventStore;
@@ -55,8 +55,8 @@ namespace DatabaseUpdater
       DataImporter = new DataAccess.DataImporter();
       ( ( DataAccess.DataImporter )DataImporter ).Import( connection, dataSet );
       progressBar.Value = progressBar.Value + step;
-      DataValidator = new fa5Qk6evcSpY168Dn7.BalanceCalculator();
-      ( ( fa5Qk6evcSpY168Dn7.BalanceCalculator )DataValidator ).Calculate( connection, dataSet );
+      DataValidator = new Accounting.BalanceCalculator();
+      ( ( Accounting.BalanceCalculator )DataValidator ).Calculate( connection, dataSet );
       progressBar.Value = progressBar.Value + step;
       DataReporter = new Calculation.AppDataService();
       ( ( Calculation.AppDataService )DataReporter ).InitializeData( connection, dataSet );
@@ -96,7 +96,7 @@ namespace DatabaseUpdater
         DataReporter = null;
       }
       if( DataValidator != null ) {
-        ( ( fa5Qk6evcSpY168Dn7.BalanceCalculator )DataValidator ).ReleaseResources();
+        ( ( Accounting.BalanceCalculator )DataValidator ).ReleaseResources();
         DataValidator = null;
       }
       if( DataImporter != null ) {

@@ -66,7 +66,7 @@ namespace IxneRen
                 dic[DocHead.TYPE] = rbOut.Text;
                 dic[DocHead.AMOUNT] = tbMoney.Text.Trim();
             }
-            fa5Qk6evcSpY168Dn7.BalanceCalculator records = DatabaseUpdater.DatabaseMigrator.DataValidator;
+            Accounting.BalanceCalculator records = DatabaseUpdater.DatabaseMigrator.DataValidator;
             if (opType == OpType.OT_UP)
             {
                 // Switching an entry between income and expense must blank the other amount

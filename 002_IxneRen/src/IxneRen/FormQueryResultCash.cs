@@ -9,7 +9,7 @@ using System.Text;
 using System.Windows.Forms;
 using DataGridViewAutoFilter;
 using DatabaseUpdater;
-using fa5Qk6evcSpY168Dn7;
+using Accounting;
 using YArhMslnBbad11LbURA;
 
 namespace IxneRen

@@ -5,7 +5,7 @@ using System.Data;
 using System.Runtime.CompilerServices;
 using App.Startup;
 using DatabaseUpdater;
-using fa5Qk6evcSpY168Dn7;
+using Accounting;
 using gkWKfulfA9OrwsVfVfl;
 using Resources;
 

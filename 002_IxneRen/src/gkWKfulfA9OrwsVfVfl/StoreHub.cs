@@ -11,7 +11,7 @@ using SqliteDataSetBinding;
 using Records;
 using FavPiT9fuSxIEWy8EQh;
 using DataTableCache;
-using fa5Qk6evcSpY168Dn7;
+using Accounting;
 using App.Startup;
 using App.TableCache;
 
