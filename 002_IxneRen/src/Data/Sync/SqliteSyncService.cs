@@ -384,18 +384,18 @@ namespace Data.Sync
 
 
 
-        public Dictionary<string, int> ReadEntriesRemoveTag(Dictionary<string, string> QuIJbpDkjB)
+        public Dictionary<string, int> ReadEntriesRemoveTag(Dictionary<string, string> values)
         {
             string SQLTableName;
             Dictionary<string, int> DictIDList;
 
-            SQLTableName = QuIJbpDkjB[Resources.StringTable.umiMnrVVBZ(41204)];
+            SQLTableName = values[Resources.StringTable.umiMnrVVBZ(41204)];
 
-            DictIDList = InsertRow(SQLTableName, QuIJbpDkjB);
+            DictIDList = InsertRow(SQLTableName, values);
 
-            QuIJbpDkjB.Remove(Resources.StringTable.umiMnrVVBZ(41318));
+            values.Remove(Resources.StringTable.umiMnrVVBZ(41318));
 
-            InsertRecord(QuIJbpDkjB);
+            InsertRecord(values);
 
 
             return DictIDList;
@@ -454,30 +454,30 @@ namespace Data.Sync
             return DictIDList;
         }
 
-        public Dictionary<string, int> ReadEntriesDropKey(Dictionary<string, string> RSM6xL9UYt3nOLZIK4M)
+        public Dictionary<string, int> ReadEntriesDropKey(Dictionary<string, string> values)
         {
             string SQLTableName;
             Dictionary<string, int> DictIDList;
 
-            SQLTableName = RSM6xL9UYt3nOLZIK4M[Resources.StringTable.umiMnrVVBZ(41204)];
+            SQLTableName = values[Resources.StringTable.umiMnrVVBZ(41204)];
 
-            DictIDList = InsertRow(SQLTableName, RSM6xL9UYt3nOLZIK4M);
+            DictIDList = InsertRow(SQLTableName, values);
 
-            RSM6xL9UYt3nOLZIK4M.Remove(Resources.StringTable.umiMnrVVBZ(41318));
-            InsertRecord(RSM6xL9UYt3nOLZIK4M);
+            values.Remove(Resources.StringTable.umiMnrVVBZ(41318));
+            InsertRecord(values);
 
 
             return DictIDList;
         }
 
-        public Dictionary<string, int> ReadEntriesStripKey(Dictionary<string, string> oTXP5v9MZGEuHLPoSHv)
+        public Dictionary<string, int> ReadEntriesStripKey(Dictionary<string, string> values)
         {
             Dictionary<string, int> DictIDList;
 
-            DictIDList = UpdateRow(oTXP5v9MZGEuHLPoSHv, Resources.StringTable.umiMnrVVBZ(41204));
+            DictIDList = UpdateRow(values, Resources.StringTable.umiMnrVVBZ(41204));
 
-            oTXP5v9MZGEuHLPoSHv.Remove(Resources.StringTable.umiMnrVVBZ(41318));
-            UpdateRecord(oTXP5v9MZGEuHLPoSHv);
+            values.Remove(Resources.StringTable.umiMnrVVBZ(41318));
+            UpdateRecord(values);
 
             return DictIDList;
         }
