@@ -531,7 +531,7 @@ namespace Data.Sync
             ReloadTable(ID, dr);
         }
 
-        public decimal SumAmountsSince(string SQLTableName, DateTime S2T9gNUyvz)
+        public decimal SumAmountsSince(string SQLTableName, DateTime date)
         {
             decimal total;
             string table;
@@ -541,7 +541,7 @@ namespace Data.Sync
             table = QualifyTableName(SQLTableName);
             foreach (DataRow dr in dataSet.Tables[table].Rows)
             {
-                if (DateTime.Parse(dr[Resources.StringTable.umiMnrVVBZ(14154)].ToString()) <= S2T9gNUyvz)
+                if (DateTime.Parse(dr[Resources.StringTable.umiMnrVVBZ(14154)].ToString()) <= date)
                 {
                     continue;
                 }
@@ -556,7 +556,7 @@ namespace Data.Sync
             return total;
         }
 
-        public decimal GetBalanceAsOf(string SQLTableName, DateTime S2T9gNUyvz)
+        public decimal GetBalanceAsOf(string SQLTableName, DateTime date)
         {
             decimal balance;
             string table;
@@ -571,7 +571,7 @@ namespace Data.Sync
 
             for (i = dt.Rows.Count - 1; i >= 0; i--)
             {
-                if (DateTime.Parse(dt.Rows[i][Resources.StringTable.umiMnrVVBZ(14154)].ToString()) > S2T9gNUyvz)
+                if (DateTime.Parse(dt.Rows[i][Resources.StringTable.umiMnrVVBZ(14154)].ToString()) > date)
                 {
                     continue;
                 }
