@@ -58,11 +58,6 @@ namespace Data2
             return GetSettingRow(id);
         }
 
-        public DataRow l72jxfwGFZ(string id)
-        {
-            return GetItemRow(id);
-        }
-
         public void SetReceipt(string id, bool value)
         {
             SetSettingEnabled(id, value);
