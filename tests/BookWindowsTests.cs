@@ -114,14 +114,14 @@ namespace Tests
 			var cash = new Accounting.BalanceCalculator();
 			cash.Initialize(connection, dataSet, S(112390));
 			// The draft account's entries are loaded too, for the book's draft setting.
-			foreach (string id in new[] { "acc", "bank", FavPiT9fuSxIEWy8EQh.TagStore.DefaultTag })
+			foreach (string id in new[] { "acc", "bank", Tags.TagStore.DefaultTag })
 			{
 				using (var adapter = new SQLiteDataAdapter(Command(connection, "select * from " + S(112390) + " where " + S(41204) + " = @p0 order by " + S(14154), id)))
 					adapter.Fill(dataSet, S(112390) + "_" + id);
 				cash.LoadTable(S(112390) + "_" + id);
 			}
 			DatabaseMigrator.DataValidator = cash;
-			var tags = new FavPiT9fuSxIEWy8EQh.TagStore();
+			var tags = new Tags.TagStore();
 			tags.LoadFromDatabase(connection, dataSet);
 			Set(hub, "tagStore", tags);
 			Set(hub, "blogCategories", Categories(typeof(BookCashCategories.CategoryTable), "tags", S(16532), S(49612), "Balance"));
@@ -301,12 +301,12 @@ namespace Tests
 		public void CashBook_OpensWithTheDraftSettingOnAndShowsTheDraftAccountsFlows()
 		{
 			// The draft account that the setting adds (the store's insert is a hidden query).
-			string draft = FavPiT9fuSxIEWy8EQh.TagStore.DefaultTag;
+			string draft = Tags.TagStore.DefaultTag;
 			hub.GetTagTable().Rows.Add(draft, draft, draft, "0.00", draft, draft, "0", draft);
 
 			OpenFromMainWindow("toolCashBook");
 			DataGridView accounts = Get<DataGridView>(WorkspaceLauncher.CashBookForm, "dataGridViewSummary"), flows = Get<DataGridView>(WorkspaceLauncher.CashBookForm, "dataGridView1");
-			FormChild.DoFundaSelectWithID(accounts, FavPiT9fuSxIEWy8EQh.TagStore.DefaultTag);
+			FormChild.DoFundaSelectWithID(accounts, Tags.TagStore.DefaultTag);
 
 			Assert.Equal(0, flows.Rows.Count);
 			Assert.True(flows.Columns["AmountIn"].Visible);
@@ -476,7 +476,7 @@ namespace Tests
 			var cash = new FormCatRename(hub.GetBlogCategories(), "Main");
 			cash.SetCashClassInUsing();
 			cash.Show();
-			Get<TextBox>(cash, "textBoxName").Text = FavPiT9fuSxIEWy8EQh.TagStore.DefaultTag;
+			Get<TextBox>(cash, "textBoxName").Text = Tags.TagStore.DefaultTag;
 			Assert.Single(Answer(Get<Button>(cash, "buttonOk").PerformClick));
 			Assert.False(cash.Acted);
 			fees.Dispose();

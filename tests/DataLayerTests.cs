@@ -305,7 +305,7 @@ namespace Tests
 				"create table tags (" + S(12384) + ", " + S(16532) + ", " + S(49648) + ", " + S(49612) + ")",
 				"insert into tags values ('acc', 'Cash', 'Main', ''), ('bank', 'Bank', 'Main', '')");
 			CashBook(connection, dataSet);
-			FavPiT9fuSxIEWy8EQh.TagStore tags = new FavPiT9fuSxIEWy8EQh.TagStore();
+			Tags.TagStore tags = new Tags.TagStore();
 			tags.LoadFromDatabase(connection, dataSet);
 			Set(Hub(), "tagStore", tags);
 

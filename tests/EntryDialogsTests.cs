@@ -135,7 +135,7 @@ namespace Tests
 				"create table " + S(112390) + " " + string.Format(CashColumns, S(41220), S(14154), S(41646), S(41204), S(41238), S(41270), S(54874), S(20656), S(41158), S(41170), S(41190)) };
 			statements.AddRange(sql);
 			OpenBook(statements.ToArray());
-			FavPiT9fuSxIEWy8EQh.TagStore tags = new FavPiT9fuSxIEWy8EQh.TagStore();
+			Tags.TagStore tags = new Tags.TagStore();
 			tags.LoadFromDatabase(connection, dataSet);
 			Set(DatabaseMigrator.DataLoader, "tagStore", tags);
 			Set(DatabaseMigrator.DataLoader, "blogCategories", new CashCategories(connection));

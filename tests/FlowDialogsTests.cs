@@ -311,7 +311,7 @@ namespace Tests
 			Run(connection, "create table tags (" + S(12384) + ", " + S(16532) + ", " + S(49648) + ", " + S(49612) + ")");
 			Run(connection, "insert into tags values ('acc', 'Cash', 'Main', '')");
 			Run(connection, "create table " + S(112390) + " (" + string.Join(", ", Array.ConvertAll(new[] { 41220, 14154, 41646, 41204, 41238, 41270, 54874, 20656, 41246, 41318, 41354, 41618 }, S)) + ")");
-			FavPiT9fuSxIEWy8EQh.TagStore tags = new FavPiT9fuSxIEWy8EQh.TagStore();
+			Tags.TagStore tags = new Tags.TagStore();
 			tags.LoadFromDatabase(connection, dataSet);
 			Set(DatabaseMigrator.DataLoader, "tagStore", tags);
 			Set(DatabaseMigrator.DataLoader, "blogCategories", new Units(connection));

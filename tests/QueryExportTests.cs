@@ -94,7 +94,7 @@ namespace Tests
 			WorkspaceLauncher.MdiParentForm = container;
 			Assert.Throws<SQLiteException>(() => container.Show());
 			connection = DatabaseMigrator.PackageSource.GetConnection();
-			FavPiT9fuSxIEWy8EQh.TagStore tags = new FavPiT9fuSxIEWy8EQh.TagStore();
+			Tags.TagStore tags = new Tags.TagStore();
 			tags.LoadFromDatabase(connection, dataSet);
 			Set(DatabaseMigrator.DataLoader, "tagStore", tags);
 			DataTableCache.SqliteTableEditor items = new DataTableCache.SqliteTableEditor();

@@ -169,7 +169,7 @@ namespace Tests
 			Run(book, "insert into tags values ('acc', 'Cash', '', '', '', '', '', '', ''), ('later', 'Lease', @p0, '0', 'True', 'acc', '1', '40', ''), ('plan', 'Rent', @p0, '60', 'True', 'acc', '1', '40', '')", S(49822));
 			SQLiteConnection connection = DatabaseMigrator.Connection();
 			DataSet dataSet = new DataSet();
-			FavPiT9fuSxIEWy8EQh.TagStore tags = new FavPiT9fuSxIEWy8EQh.TagStore();
+			Tags.TagStore tags = new Tags.TagStore();
 			tags.LoadFromDatabase(connection, dataSet);
 			DatabaseMigrator.DataLoader = new Data2.StoreHub();
 			typeof(gkWKfulfA9OrwsVfVfl.StoreHub).GetField("tagStore", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(DatabaseMigrator.DataLoader, tags);

@@ -103,7 +103,7 @@ namespace Accounting
         /// </summary>
         public bool IsDraftEntry(string id)
         {
-            return rowCache.ContainsKey(id) && rowCache[id][StringTable.umiMnrVVBZ(41204)].ToString() == FavPiT9fuSxIEWy8EQh.TagStore.DefaultTag;
+            return rowCache.ContainsKey(id) && rowCache[id][StringTable.umiMnrVVBZ(41204)].ToString() == Tags.TagStore.DefaultTag;
         }
 
         /// <summary>
@@ -127,7 +127,7 @@ namespace Accounting
 
         public BindingSource GetTotalFlows()
         {
-            return GetFlows(FavPiT9fuSxIEWy8EQh.TagStore.DefaultTag);
+            return GetFlows(Tags.TagStore.DefaultTag);
         }
 
         public bool DeleteFlow(string id)
@@ -166,7 +166,7 @@ namespace Accounting
         public void Reload()
         {
             flaggedIds.Clear();
-            DataTable drafts = GetTable(FavPiT9fuSxIEWy8EQh.TagStore.DefaultTag);
+            DataTable drafts = GetTable(Tags.TagStore.DefaultTag);
             if (drafts == null)
                 return;
             int days = int.Parse(DatabaseMigrator.PackageSource.GetSettings()[StringTable.Get(44886)]);
@@ -187,7 +187,7 @@ namespace Accounting
         /// </summary>
         public bool IsReady()
         {
-            DataTable drafts = GetTable(FavPiT9fuSxIEWy8EQh.TagStore.DefaultTag);
+            DataTable drafts = GetTable(Tags.TagStore.DefaultTag);
             return drafts == null || drafts.Rows.Count == 0;
         }
 

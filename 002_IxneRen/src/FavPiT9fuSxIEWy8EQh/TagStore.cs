@@ -5,7 +5,7 @@ using System.Data.SQLite;
 using DatabaseUpdater;
 using Resources;
 
-namespace FavPiT9fuSxIEWy8EQh
+namespace Tags
 {
     /// <summary>
     /// The cash accounts of the book: one row per account (key, name, category, balance). Each
@@ -101,12 +101,5 @@ namespace FavPiT9fuSxIEWy8EQh
         {
             Reset();
         }
-    }
-}
-
-namespace Tags
-{
-    class TagStore : FavPiT9fuSxIEWy8EQh.TagStore
-    {
     }
 }

@@ -12,7 +12,7 @@ using MdiWorkspace;
 using StartupMaintenance;
 using BalanceCalculator = Accounting.BalanceCalculator;
 using CategoryItem = Categories.CategoryItem;
-using TagStore = FavPiT9fuSxIEWy8EQh.TagStore;
+using TagStore = Tags.TagStore;
 
 namespace IxneRen
 {

@@ -41,7 +41,7 @@ namespace IxneRen
         /// </summary>
         public void SetCashClassInUsing()
         {
-            fixedName = FavPiT9fuSxIEWy8EQh.TagStore.DefaultTag;
+            fixedName = Tags.TagStore.DefaultTag;
         }
 
         void buttonOk_Click(object sender, EventArgs e)

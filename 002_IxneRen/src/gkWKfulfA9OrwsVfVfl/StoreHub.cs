@@ -9,7 +9,7 @@ using Sqlite.TableStore;
 using DatabaseUpdater;
 using SqliteDataSetBinding;
 using Records;
-using FavPiT9fuSxIEWy8EQh;
+using Tags;
 using DataTableCache;
 using Accounting;
 using App.Startup;
@@ -41,7 +41,7 @@ namespace gkWKfulfA9OrwsVfVfl
                 InitPageStore(pageStore, connection, dataSet);
                 settingsStore = new Records.RecordStore();
                 InitSettingsStore(settingsStore, connection, dataSet);
-                tagStore = new FavPiT9fuSxIEWy8EQh.TagStore();
+                tagStore = new Tags.TagStore();
                 InitTagStore(tagStore, connection, dataSet);
                 itemStore = new DataTableCache.SqliteTableEditor();
                 InitItemStore(itemStore, connection, dataSet);
@@ -133,7 +133,7 @@ namespace gkWKfulfA9OrwsVfVfl
             // List.Remove drops only the first match and does nothing when the name is absent, so
             // a missing default entry is not an error.
             list.Remove(StringTable.GetString(49822));
-            list.Remove((string)FavPiT9fuSxIEWy8EQh.TagStore.DefaultTag);
+            list.Remove((string)Tags.TagStore.DefaultTag);
             return list;
         }
         
@@ -142,7 +142,7 @@ namespace gkWKfulfA9OrwsVfVfl
         {
             List<string> list = ((CatInfo)blogCategories).GetSortedCats();
             // Only the default tag is removed here, and only its first occurrence.
-            list.Remove((string)FavPiT9fuSxIEWy8EQh.TagStore.DefaultTag);
+            list.Remove((string)Tags.TagStore.DefaultTag);
             return list;
         }
         
@@ -297,7 +297,7 @@ namespace gkWKfulfA9OrwsVfVfl
             // After the store is reset, the default tag is counted once in the blog categories so
             // the counts match the reset store.
             ResetTagStore(tagStore);
-            AddToCategory(blogCategories, FavPiT9fuSxIEWy8EQh.TagStore.DefaultTag);
+            AddToCategory(blogCategories, Tags.TagStore.DefaultTag);
         }
         
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -306,7 +306,7 @@ namespace gkWKfulfA9OrwsVfVfl
             // The opposite of ResetTagsToDefault: one count of the default tag is taken away after
             // the selection is cleared.
             ClearTags(tagStore);
-            RemoveFromCategory(blogCategories, FavPiT9fuSxIEWy8EQh.TagStore.DefaultTag);
+            RemoveFromCategory(blogCategories, Tags.TagStore.DefaultTag);
         }
         
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
