@@ -102,14 +102,6 @@ namespace DataAccess
         }
 
         /// <summary>
-        /// The entries table of a fee class that has just been added.
-        /// </summary>
-        public void cW261q16GF(string id)
-        {
-            RefreshRecord(id);
-        }
-
-        /// <summary>
         /// Books a fee payment: the entry in its fee class, and the same amount paid out of its
         /// cash account under the same id, both with their totals brought up to date.
         /// </summary>

@@ -152,7 +152,7 @@ namespace IxneRen
                     // kept.
                     if (!((StoreHub)DatabaseMigrator.DataLoader).AddNewsItem(fieldValues))
                         return;
-                    ((DataAccess.DataImporter)DatabaseMigrator.DataImporter).cW261q16GF(rowID);
+                    ((DataAccess.DataImporter)DatabaseMigrator.DataImporter).RefreshRecord(rowID);
                     createdID = rowID;
                     break;
                 default:
