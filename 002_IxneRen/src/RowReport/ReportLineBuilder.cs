@@ -172,7 +172,7 @@ namespace RowReport
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ClearList(Object list) { ((List<string>)list).Clear(); }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static Object ResolveTableSource(Object database) { return ((DataAccess.IRowDatabase)database).MMiW5Ep2Q9(); }
+        internal static Object ResolveTableSource(Object database) { return ((DataAccess.IRowDatabase)database).GetTagTable(); }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static Object GetRows(Object table) { return ((DataTable)table).Rows; }
         [MethodImpl(MethodImplOptions.NoInlining)]
