@@ -109,7 +109,7 @@ class CategoryTable : CatInfo
         {
             DataRow dr = dt.Rows[rowi];
             string catstr = dr[StringPool.StringLookup.DYoi8VSuZg(4364)].ToString();
-            dr[StringPool.StringLookup.DYoi8VSuZg(35524)] = catTotal[catstr].ToString((string)DateFormats.NumericFormats.UmwIzg98Ia);
+            dr[StringPool.StringLookup.DYoi8VSuZg(35524)] = catTotal[catstr].ToString((string)DateFormats.NumericFormats.MoneyFormat);
         }
 
         dt.AcceptChanges();

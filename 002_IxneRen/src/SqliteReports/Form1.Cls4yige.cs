@@ -101,7 +101,7 @@ namespace SqliteReports
                     // negative setting leaves the cell as loaded.
                     if (IsGreaterThan(ParseDecimal(GetCell(setting, StringPool.StringLookup.DYoi8VSuZg(2602)).ToString()), decimal.Zero))
                     {
-                        SetCell(GetRow(GetRows(entryTable), i), StringPool.StringLookup.DYoi8VSuZg(80156), SumAmounts(code).ToString((string)DateFormats.NumericFormats.UmwIzg98Ia));
+                        SetCell(GetRow(GetRows(entryTable), i), StringPool.StringLookup.DYoi8VSuZg(80156), SumAmounts(code).ToString((string)DateFormats.NumericFormats.MoneyFormat));
                     }
                 }
                 else if (IndexOfText(code, StringPool.StringLookup.DYoi8VSuZg(8856)) == 0)
@@ -110,13 +110,13 @@ namespace SqliteReports
                     // leaves the cell as loaded.
                     if (IsLessThan(ParseDecimal(GetCell(setting, StringPool.StringLookup.DYoi8VSuZg(2602)).ToString()), decimal.Zero))
                     {
-                        SetCell(GetRow(GetRows(entryTable), i), StringPool.StringLookup.DYoi8VSuZg(80156), SubtractAmounts(code).ToString((string)DateFormats.NumericFormats.UmwIzg98Ia));
+                        SetCell(GetRow(GetRows(entryTable), i), StringPool.StringLookup.DYoi8VSuZg(80156), SubtractAmounts(code).ToString((string)DateFormats.NumericFormats.MoneyFormat));
                     }
                 }
                 else if (IndexOfText(code, StringPool.StringLookup.DYoi8VSuZg(106038)) == 0)
                 {
                     decimal value = ParseDecimal(GetCell(setting, StringPool.StringLookup.DYoi8VSuZg(2602)).ToString());
-                    SetCell(GetRow(GetRows(entryTable), i), StringPool.StringLookup.DYoi8VSuZg(80156), value.ToString((string)DateFormats.NumericFormats.UmwIzg98Ia));
+                    SetCell(GetRow(GetRows(entryTable), i), StringPool.StringLookup.DYoi8VSuZg(80156), value.ToString((string)DateFormats.NumericFormats.MoneyFormat));
                 }
             }
             SetProgress(progressBar, 100);
