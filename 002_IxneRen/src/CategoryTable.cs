@@ -15,7 +15,7 @@ class CategoryTable : CatInfo
     protected override void InitTable()
     {
         if (DateFormats.NumericFormats.BmoI6FyDYG.rIHxPQQCV6())
-            cats[(string)mic0NQ3eLg0RU1n57Bm.cgSoHC3pf20QCnZIPOI.svXACkIgyn] = 1;
+            cats[(string)Tags.TagStore.DefaultTag] = 1;
 
         dt = new DataTable();
 
