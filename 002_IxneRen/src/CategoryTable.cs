@@ -14,7 +14,7 @@ class CategoryTable : CatInfo
 {
     protected override void InitTable()
     {
-        if (DateFormats.NumericFormats.BmoI6FyDYG.rIHxPQQCV6())
+        if (DateFormats.NumericFormats.BookFile.IsActive())
             cats[(string)Tags.TagStore.DefaultTag] = 1;
 
         dt = new DataTable();
