@@ -54,7 +54,7 @@ class CategoryTable : CatInfo
 
         dt.AcceptChanges();
 
-        RefreshKind.t1R3aoUrAN.RefreshCatUI();
+        RefreshKind.CashBookForm.RefreshCatUI();
     }
 
     protected override void RmDR(string catName)
@@ -77,7 +77,7 @@ class CategoryTable : CatInfo
         }
         
         dt.AcceptChanges();
-        RefreshKind.t1R3aoUrAN.RefreshCatUI();
+        RefreshKind.CashBookForm.RefreshCatUI();
     }
 
 
