@@ -94,7 +94,7 @@ class CategoryTable : CatInfo
 
         catTotal[StringPool.StringLookup.DYoi8VSuZg(35548)] = decimal.Zero;
 
-        DataTable freqDT = DateFormats.NumericFormats.CategoryTable.Oa4CU7hnWy();
+        DataTable freqDT = DateFormats.NumericFormats.CategoryTable.GetTagTable();
 
         for (rowi = 0; rowi < freqDT.Rows.Count; rowi++)
         {
@@ -132,7 +132,7 @@ class CategoryTable : CatInfo
 
         dt.AcceptChanges();
 
-        DateFormats.NumericFormats.CategoryTable.pGnCRSy5HW(cc, rr);
+        DateFormats.NumericFormats.CategoryTable.RenameTag(cc, rr);
 
         return true;
     }                
