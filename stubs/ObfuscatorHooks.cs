@@ -4,7 +4,7 @@
 namespace DatabaseUpdater { partial class DatabaseMigrator { static void InitializeInstance(object instance) { } } }
 namespace SettingsLoader { partial class SettingsStore { static void InitializeInstance(object instance) { } } }
 namespace SqliteDataStore { partial class DataSetCache { static void InitializeInstance(object instance) { } } }
-namespace gkWKfulfA9OrwsVfVfl { partial class StoreHub { static void AttachInstance(object instance) { } } }
+namespace Data2 { partial class StoreHub { static void AttachInstance(object instance) { } } }
 namespace Calculation { partial class AppDataService { static void RegisterInstance(object instance) { } } }
 namespace CreditLedger { partial class LedgerService { static void nk2Qbe31DtaCO91pi0O(object instance) { } } }
 namespace Ledger { partial class BalanceBook { static void oD45E0eivPosvnQv5pBE(object instance) { } } }

@@ -172,7 +172,7 @@ namespace Tests
 			Tags.TagStore tags = new Tags.TagStore();
 			tags.LoadFromDatabase(connection, dataSet);
 			DatabaseMigrator.DataLoader = new Data2.StoreHub();
-			typeof(gkWKfulfA9OrwsVfVfl.StoreHub).GetField("tagStore", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(DatabaseMigrator.DataLoader, tags);
+			typeof(Data2.StoreHub).GetField("tagStore", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(DatabaseMigrator.DataLoader, tags);
 			Accounting.BalanceCalculator calculator = new Accounting.BalanceCalculator();
 			calculator.Initialize(connection, dataSet, S(112390));
 			foreach (string account in new[] { "acc", "later", "plan" })

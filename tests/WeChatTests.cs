@@ -93,7 +93,7 @@ namespace Tests
 			Records.RecordStore units = new Records.RecordStore();
 			units.LoadTable(connection, new DataSet(), S(112482), "select * from " + S(112482));
 			DatabaseMigrator.DataLoader = new Data2.StoreHub();
-			typeof(gkWKfulfA9OrwsVfVfl.StoreHub).GetField("settingsStore", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(DatabaseMigrator.DataLoader, units);
+			typeof(Data2.StoreHub).GetField("settingsStore", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(DatabaseMigrator.DataLoader, units);
 			api.LoginAsync();
 			FormWxSendMsg window = new FormWxSendMsg("unit1", picture);
 			window.Show();

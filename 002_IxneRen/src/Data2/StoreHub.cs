@@ -7,10 +7,10 @@ namespace Data2
 {
     /// <summary>
     /// The store hub under the name that DatabaseMigrator creates and the screens use; its body is
-    /// gkWKfulfA9OrwsVfVfl.StoreHub. The members below are names that callers use for members of
+    /// the class's other part. The members below are names that callers use for members of
     /// that body.
     /// </summary>
-    class StoreHub : gkWKfulfA9OrwsVfVfl.StoreHub
+    partial class StoreHub
     {
         public IxneRen.CatInfo CurrentCat
         {

@@ -6,7 +6,7 @@ using System.Runtime.CompilerServices;
 using App.Startup;
 using DatabaseUpdater;
 using Accounting;
-using gkWKfulfA9OrwsVfVfl;
+using Data2;
 using Resources;
 
 namespace ReportGeneration

@@ -15,7 +15,7 @@ using Accounting;
 using App.Startup;
 using App.TableCache;
 
-namespace gkWKfulfA9OrwsVfVfl
+namespace Data2
 {
     partial class StoreHub
     {
