@@ -127,7 +127,7 @@ namespace Tests
 
 		// Two cash accounts, Cash (acc) and Bank (bank), and their entries, loaded as the balance
 		// calculator loads them.
-		fa5Qk6evcSpY168Dn7.BalanceCalculator CashBook(params string[] sql)
+		Accounting.BalanceCalculator CashBook(params string[] sql)
 		{
 			List<string> statements = new List<string> {
 				string.Format("create table tags ({0}, {1}, {2}, {3})", S(12384), S(16532), S(49648), S(49612)),
@@ -135,11 +135,11 @@ namespace Tests
 				"create table " + S(112390) + " " + string.Format(CashColumns, S(41220), S(14154), S(41646), S(41204), S(41238), S(41270), S(54874), S(20656), S(41158), S(41170), S(41190)) };
 			statements.AddRange(sql);
 			OpenBook(statements.ToArray());
-			FavPiT9fuSxIEWy8EQh.TagStore tags = new FavPiT9fuSxIEWy8EQh.TagStore();
+			Tags.TagStore tags = new Tags.TagStore();
 			tags.LoadFromDatabase(connection, dataSet);
 			Set(DatabaseMigrator.DataLoader, "tagStore", tags);
 			Set(DatabaseMigrator.DataLoader, "blogCategories", new CashCategories(connection));
-			fa5Qk6evcSpY168Dn7.BalanceCalculator calculator = new fa5Qk6evcSpY168Dn7.BalanceCalculator();
+			Accounting.BalanceCalculator calculator = new Accounting.BalanceCalculator();
 			calculator.Initialize(connection, dataSet, S(112390));
 			foreach (string account in new[] { "acc", "bank" })
 			{
@@ -160,7 +160,7 @@ namespace Tests
 		[Fact]
 		public void CashEntry_IsBookedAndEditedFromTheCashBook()
 		{
-			fa5Qk6evcSpY168Dn7.BalanceCalculator calculator = CashBook();
+			Accounting.BalanceCalculator calculator = CashBook();
 			FormCashIO add = new FormCashIO(OpType.OT_ADD, "IO_1", "acc");
 			Show(add, () =>
 			{
@@ -170,7 +170,7 @@ namespace Tests
 			});
 
 			Assert.True(add.Acted);
-			Assert.Equal("100", calculator.Eg06dcG6dy("IO_1")[S(41238)]);
+			Assert.Equal("100", calculator.GetRow("IO_1")[S(41238)]);
 			Assert.Equal("100.00", Balance("acc"));
 
 			FormCashIO edit = new FormCashIO(OpType.OT_UP, "IO_1", "acc");
@@ -183,7 +183,7 @@ namespace Tests
 			});
 
 			Assert.True(edit.Acted);
-			Assert.Equal("", calculator.Eg06dcG6dy("IO_1")[S(41238)].ToString());
+			Assert.Equal("", calculator.GetRow("IO_1")[S(41238)].ToString());
 			Assert.Equal("-40.00", Balance("acc"));
 			using (SQLiteCommand command = new SQLiteCommand("select " + S(41270) + " from " + S(112390), connection))
 				Assert.Equal("40", command.ExecuteScalar());
@@ -192,7 +192,7 @@ namespace Tests
 		[Fact]
 		public void CashEntry_WithoutAnAmountIsRefused()
 		{
-			fa5Qk6evcSpY168Dn7.BalanceCalculator calculator = CashBook();
+			Accounting.BalanceCalculator calculator = CashBook();
 			FormCashIO add = new FormCashIO(OpType.OT_ADD, "IO_1", "acc");
 
 			List<string> messages = Show(add, () => Click(add, "BOK"));
@@ -204,7 +204,7 @@ namespace Tests
 		[Fact]
 		public void Transfer_BooksBothAccountsAndIsEditedFromEitherSide()
 		{
-			fa5Qk6evcSpY168Dn7.BalanceCalculator calculator = CashBook();
+			Accounting.BalanceCalculator calculator = CashBook();
 			string id = "TR_" + Guid.NewGuid();
 			FormCashTransfer add = new FormCashTransfer(OpType.OT_ADD, id, "acc");
 			Show(add, () =>
@@ -216,8 +216,8 @@ namespace Tests
 
 			Assert.True(add.Acted);
 			Assert.Equal(new[] { "-30.00", "30.00" }, new[] { Balance("acc"), Balance("bank") });
-			string other = calculator.Eg06dcG6dy(id)[S(41190)].ToString();
-			Assert.Equal("bank", calculator.Eg06dcG6dy(other)[S(41204)]);
+			string other = calculator.GetRow(id)[S(41190)].ToString();
+			Assert.Equal("bank", calculator.GetRow(other)[S(41204)]);
 
 			FormCashTransfer edit = new FormCashTransfer(OpType.OT_UP, other, "bank");
 			Show(edit, () =>
@@ -234,7 +234,7 @@ namespace Tests
 		[Fact]
 		public void Transfer_WithinOneAccountIsRefused()
 		{
-			fa5Qk6evcSpY168Dn7.BalanceCalculator calculator = CashBook();
+			Accounting.BalanceCalculator calculator = CashBook();
 			FormCashTransfer add = new FormCashTransfer(OpType.OT_ADD, "TR_" + Guid.NewGuid(), "acc");
 
 			List<string> messages = Show(add, () =>

@@ -14,8 +14,8 @@ class CategoryTable : CatInfo
 {
     protected override void InitTable()
     {
-        if (DateFormats.NumericFormats.BmoI6FyDYG.rIHxPQQCV6())
-            cats[(string)mic0NQ3eLg0RU1n57Bm.cgSoHC3pf20QCnZIPOI.svXACkIgyn] = 1;
+        if (DateFormats.NumericFormats.BookFile.IsActive())
+            cats[(string)Tags.TagStore.DefaultTag] = 1;
 
         dt = new DataTable();
 
@@ -54,7 +54,7 @@ class CategoryTable : CatInfo
 
         dt.AcceptChanges();
 
-        RefreshKind.t1R3aoUrAN.RefreshCatUI();
+        RefreshKind.CashBookForm.RefreshCatUI();
     }
 
     protected override void RmDR(string catName)
@@ -77,7 +77,7 @@ class CategoryTable : CatInfo
         }
         
         dt.AcceptChanges();
-        RefreshKind.t1R3aoUrAN.RefreshCatUI();
+        RefreshKind.CashBookForm.RefreshCatUI();
     }
 
 
@@ -94,7 +94,7 @@ class CategoryTable : CatInfo
 
         catTotal[StringPool.StringLookup.DYoi8VSuZg(35548)] = decimal.Zero;
 
-        DataTable freqDT = DateFormats.NumericFormats.CategoryTable.Oa4CU7hnWy();
+        DataTable freqDT = DateFormats.NumericFormats.CategoryTable.GetTagTable();
 
         for (rowi = 0; rowi < freqDT.Rows.Count; rowi++)
         {
@@ -109,7 +109,7 @@ class CategoryTable : CatInfo
         {
             DataRow dr = dt.Rows[rowi];
             string catstr = dr[StringPool.StringLookup.DYoi8VSuZg(4364)].ToString();
-            dr[StringPool.StringLookup.DYoi8VSuZg(35524)] = catTotal[catstr].ToString((string)DateFormats.NumericFormats.UmwIzg98Ia);
+            dr[StringPool.StringLookup.DYoi8VSuZg(35524)] = catTotal[catstr].ToString((string)DateFormats.NumericFormats.MoneyFormat);
         }
 
         dt.AcceptChanges();
@@ -132,7 +132,7 @@ class CategoryTable : CatInfo
 
         dt.AcceptChanges();
 
-        DateFormats.NumericFormats.CategoryTable.pGnCRSy5HW(cc, rr);
+        DateFormats.NumericFormats.CategoryTable.RenameTag(cc, rr);
 
         return true;
     }                

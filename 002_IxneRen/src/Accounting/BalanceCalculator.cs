@@ -10,8 +10,7 @@ namespace Accounting
 {
     /// <summary>
     /// The entries of the cash accounts with their running balances, one table per account:
-    /// Data.Sync.SqliteSyncService under the name that DatabaseMigrator and the ledger use. It is
-    /// created as fa5Qk6evcSpY168Dn7.BalanceCalculator, the same class.
+    /// Data.Sync.SqliteSyncService under the name that DatabaseMigrator and the ledger use.
     /// </summary>
     partial class BalanceCalculator : Data.Sync.SqliteSyncService
     {
@@ -104,7 +103,7 @@ namespace Accounting
         /// </summary>
         public bool IsDraftEntry(string id)
         {
-            return rowCache.ContainsKey(id) && rowCache[id][StringTable.umiMnrVVBZ(41204)].ToString() == FavPiT9fuSxIEWy8EQh.TagStore.DefaultTag;
+            return rowCache.ContainsKey(id) && rowCache[id][StringTable.umiMnrVVBZ(41204)].ToString() == Tags.TagStore.DefaultTag;
         }
 
         /// <summary>
@@ -128,7 +127,7 @@ namespace Accounting
 
         public BindingSource GetTotalFlows()
         {
-            return GetFlows(FavPiT9fuSxIEWy8EQh.TagStore.DefaultTag);
+            return GetFlows(Tags.TagStore.DefaultTag);
         }
 
         public bool DeleteFlow(string id)
@@ -167,7 +166,7 @@ namespace Accounting
         public void Reload()
         {
             flaggedIds.Clear();
-            DataTable drafts = GetTable(FavPiT9fuSxIEWy8EQh.TagStore.DefaultTag);
+            DataTable drafts = GetTable(Tags.TagStore.DefaultTag);
             if (drafts == null)
                 return;
             int days = int.Parse(DatabaseMigrator.PackageSource.GetSettings()[StringTable.Get(44886)]);
@@ -188,7 +187,7 @@ namespace Accounting
         /// </summary>
         public bool IsReady()
         {
-            DataTable drafts = GetTable(FavPiT9fuSxIEWy8EQh.TagStore.DefaultTag);
+            DataTable drafts = GetTable(Tags.TagStore.DefaultTag);
             return drafts == null || drafts.Rows.Count == 0;
         }
 
@@ -203,32 +202,24 @@ namespace Accounting
     }
 }
 
-namespace fa5Qk6evcSpY168Dn7
+namespace Accounting
 {
-    class BalanceCalculator : Accounting.BalanceCalculator
+    partial class BalanceCalculator
     {
-        /// <summary>
-        /// The cash entry with this id.
-        /// </summary>
-        public DataRow Eg06dcG6dy(string id)
-        {
-            return GetRow(id);
-        }
-
         /// <summary>
         /// Books a cash entry, and brings the balances up to date. The entry of a transfer names
         /// the other account's entry (id, account) and holds the amount and its direction: it is
         /// booked on both accounts, into the one that the direction names and out of the other.
         /// </summary>
-        public void ukf68bWE3G(Dictionary<string, string> values)
+        public void InsertEntry(Dictionary<string, string> values)
         {
             Save(values, true);
         }
 
         /// <summary>
-        /// Updates a cash entry, or both entries of a transfer, as ukf68bWE3G books them.
+        /// Updates a cash entry, or both entries of a transfer, as InsertEntry books them.
         /// </summary>
-        public void gnv64q5NSJ(Dictionary<string, string> values)
+        public void UpdateEntry(Dictionary<string, string> values)
         {
             Save(values, false);
         }

@@ -102,14 +102,6 @@ namespace DataAccess
         }
 
         /// <summary>
-        /// The entries table of a fee class that has just been added.
-        /// </summary>
-        public void cW261q16GF(string id)
-        {
-            RefreshRecord(id);
-        }
-
-        /// <summary>
         /// Books a fee payment: the entry in its fee class, and the same amount paid out of its
         /// cash account under the same id, both with their totals brought up to date.
         /// </summary>
@@ -132,7 +124,7 @@ namespace DataAccess
                     payment[StringTable.umiMnrVVBZ(key)] = values[StringTable.umiMnrVVBZ(key)];
             }
             payment[StringTable.umiMnrVVBZ(41270)] = values[StringTable.umiMnrVVBZ(16660)];
-            fa5Qk6evcSpY168Dn7.BalanceCalculator cash = DatabaseMigrator.DataValidator;
+            Accounting.BalanceCalculator cash = DatabaseMigrator.DataValidator;
             using (SQLiteTransaction transaction = DatabaseMigrator.BeginNestedTransaction())
             {
                 DatabaseMigrator.DataLoader.SetItemNames(CommitTables(insert ? ExtractCountsFromParams(values) : BuildCountMap(values)));

@@ -27,7 +27,7 @@ namespace IxneRen
         {
             if (opType == OpType.OT_UP)
             {
-                DataRow dr = DatabaseUpdater.DatabaseMigrator.DataValidator.Eg06dcG6dy(docID);
+                DataRow dr = DatabaseUpdater.DatabaseMigrator.DataValidator.GetRow(docID);
                 // A non-empty IOMODE marks an income entry whose amount is stored in IOMODE;
                 // otherwise the amount is read from AMOUNT.
                 if (dr[DocHead.IOMODE].ToString().Length > 0)
@@ -66,19 +66,19 @@ namespace IxneRen
                 dic[DocHead.TYPE] = rbOut.Text;
                 dic[DocHead.AMOUNT] = tbMoney.Text.Trim();
             }
-            fa5Qk6evcSpY168Dn7.BalanceCalculator records = DatabaseUpdater.DatabaseMigrator.DataValidator;
+            Accounting.BalanceCalculator records = DatabaseUpdater.DatabaseMigrator.DataValidator;
             if (opType == OpType.OT_UP)
             {
                 // Switching an entry between income and expense must blank the other amount
                 // column, or the row would keep both and reload as income.
                 if (rbIn.Checked) dic[DocHead.AMOUNT] = null; else dic[DocHead.IOMODE] = null;
-                records.gnv64q5NSJ(dic);
+                records.UpdateEntry(dic);
             }
             else
             {
                 // REMARKDATE is stamped only when inserting.
                 dic[DocHead.REMARKDATE] = DateTime.Now.ToString((string)DatabaseUpdater.DatabaseMigrator.FooterText);
-                records.ukf68bWE3G(dic);
+                records.InsertEntry(dic);
             }
             ((FormChild)MdiWorkspace.WorkspaceLauncher.CashBookForm).SetDetailSelection(docNO, docID);
             acted = true;

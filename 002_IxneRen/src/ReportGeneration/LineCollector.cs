@@ -5,8 +5,8 @@ using System.Data;
 using System.Runtime.CompilerServices;
 using App.Startup;
 using DatabaseUpdater;
-using fa5Qk6evcSpY168Dn7;
-using gkWKfulfA9OrwsVfVfl;
+using Accounting;
+using Data2;
 using Resources;
 
 namespace ReportGeneration

@@ -384,18 +384,18 @@ namespace Data.Sync
 
 
 
-        public Dictionary<string, int> ReadEntriesRemoveTag(Dictionary<string, string> QuIJbpDkjB)
+        public Dictionary<string, int> ReadEntriesRemoveTag(Dictionary<string, string> values)
         {
             string SQLTableName;
             Dictionary<string, int> DictIDList;
 
-            SQLTableName = QuIJbpDkjB[Resources.StringTable.umiMnrVVBZ(41204)];
+            SQLTableName = values[Resources.StringTable.umiMnrVVBZ(41204)];
 
-            DictIDList = InsertRow(SQLTableName, QuIJbpDkjB);
+            DictIDList = InsertRow(SQLTableName, values);
 
-            QuIJbpDkjB.Remove(Resources.StringTable.umiMnrVVBZ(41318));
+            values.Remove(Resources.StringTable.umiMnrVVBZ(41318));
 
-            InsertRecord(QuIJbpDkjB);
+            InsertRecord(values);
 
 
             return DictIDList;
@@ -454,30 +454,30 @@ namespace Data.Sync
             return DictIDList;
         }
 
-        public Dictionary<string, int> ReadEntriesDropKey(Dictionary<string, string> RSM6xL9UYt3nOLZIK4M)
+        public Dictionary<string, int> ReadEntriesDropKey(Dictionary<string, string> values)
         {
             string SQLTableName;
             Dictionary<string, int> DictIDList;
 
-            SQLTableName = RSM6xL9UYt3nOLZIK4M[Resources.StringTable.umiMnrVVBZ(41204)];
+            SQLTableName = values[Resources.StringTable.umiMnrVVBZ(41204)];
 
-            DictIDList = InsertRow(SQLTableName, RSM6xL9UYt3nOLZIK4M);
+            DictIDList = InsertRow(SQLTableName, values);
 
-            RSM6xL9UYt3nOLZIK4M.Remove(Resources.StringTable.umiMnrVVBZ(41318));
-            InsertRecord(RSM6xL9UYt3nOLZIK4M);
+            values.Remove(Resources.StringTable.umiMnrVVBZ(41318));
+            InsertRecord(values);
 
 
             return DictIDList;
         }
 
-        public Dictionary<string, int> ReadEntriesStripKey(Dictionary<string, string> oTXP5v9MZGEuHLPoSHv)
+        public Dictionary<string, int> ReadEntriesStripKey(Dictionary<string, string> values)
         {
             Dictionary<string, int> DictIDList;
 
-            DictIDList = UpdateRow(oTXP5v9MZGEuHLPoSHv, Resources.StringTable.umiMnrVVBZ(41204));
+            DictIDList = UpdateRow(values, Resources.StringTable.umiMnrVVBZ(41204));
 
-            oTXP5v9MZGEuHLPoSHv.Remove(Resources.StringTable.umiMnrVVBZ(41318));
-            UpdateRecord(oTXP5v9MZGEuHLPoSHv);
+            values.Remove(Resources.StringTable.umiMnrVVBZ(41318));
+            UpdateRecord(values);
 
             return DictIDList;
         }
@@ -531,7 +531,7 @@ namespace Data.Sync
             ReloadTable(ID, dr);
         }
 
-        public decimal SumAmountsSince(string SQLTableName, DateTime S2T9gNUyvz)
+        public decimal SumAmountsSince(string SQLTableName, DateTime date)
         {
             decimal total;
             string table;
@@ -541,7 +541,7 @@ namespace Data.Sync
             table = QualifyTableName(SQLTableName);
             foreach (DataRow dr in dataSet.Tables[table].Rows)
             {
-                if (DateTime.Parse(dr[Resources.StringTable.umiMnrVVBZ(14154)].ToString()) <= S2T9gNUyvz)
+                if (DateTime.Parse(dr[Resources.StringTable.umiMnrVVBZ(14154)].ToString()) <= date)
                 {
                     continue;
                 }
@@ -556,7 +556,7 @@ namespace Data.Sync
             return total;
         }
 
-        public decimal GetBalanceAsOf(string SQLTableName, DateTime S2T9gNUyvz)
+        public decimal GetBalanceAsOf(string SQLTableName, DateTime date)
         {
             decimal balance;
             string table;
@@ -571,7 +571,7 @@ namespace Data.Sync
 
             for (i = dt.Rows.Count - 1; i >= 0; i--)
             {
-                if (DateTime.Parse(dt.Rows[i][Resources.StringTable.umiMnrVVBZ(14154)].ToString()) > S2T9gNUyvz)
+                if (DateTime.Parse(dt.Rows[i][Resources.StringTable.umiMnrVVBZ(14154)].ToString()) > date)
                 {
                     continue;
                 }
