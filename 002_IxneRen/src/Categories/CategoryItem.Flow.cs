@@ -60,7 +60,7 @@ namespace Categories
         /// Whether the goods column that prices the stock is the first one (the page mode
         /// setting), so that a credit line shows it.
         /// </summary>
-        public bool jyhXrbsLFF()
+        public bool UsesFirstPriceColumn()
         {
             return GetColumnName() == StringTable.Get(48862);
         }

@@ -197,7 +197,7 @@ namespace IxneRen
             else
                 textBoxDetail2.Text = Resources.StringTable.umiMnrVVBZ(88642);
 
-            if (settings.jyhXrbsLFF())
+            if (settings.UsesFirstPriceColumn())
                 textBoxDetail1.Text = goodsRow[Resources.StringTable.umiMnrVVBZ(48862)].ToString();
             else
                 textBoxDetail1.Text = Resources.StringTable.umiMnrVVBZ(88642);
@@ -549,7 +549,7 @@ namespace IxneRen
             DataRow goodsRow = (DataRow)store.FindPageRow(goods, model, spec);
             textBoxDescription.Text = goodsRow[Resources.StringTable.umiMnrVVBZ(41762)].ToString() + store.ResolvePageName(goods, model, spec);
 
-            if (settings.jyhXrbsLFF())
+            if (settings.UsesFirstPriceColumn())
                 textBoxDetail1.Text = goodsRow[Resources.StringTable.umiMnrVVBZ(48862)].ToString();
             else
                 textBoxDetail1.Text = Resources.StringTable.umiMnrVVBZ(88642);
