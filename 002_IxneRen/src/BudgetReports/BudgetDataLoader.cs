@@ -333,7 +333,7 @@ namespace BudgetReports
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void InitializeDependencies()
         {
-            Startup.EQZxMv8zAd718();
+            Startup.Initializer.Initialize();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
