@@ -14,7 +14,6 @@ namespace Bootstrap
 {
 	public class Bootstrapper : App.Startup.Initializer
 	{
-		public static void m7CncA4zbGNr8() { Initialize(); }
 	}
 }
 

@@ -222,6 +222,6 @@ namespace RowReport
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static int GetCount(Object list) { return ((List<string>)list).Count; }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void InvokeSharedReset() { Bootstrap.Bootstrapper.m7CncA4zbGNr8(); }
+        internal static void InvokeSharedReset() { Bootstrap.Bootstrapper.Initialize(); }
     }
 }
