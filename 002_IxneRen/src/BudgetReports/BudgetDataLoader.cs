@@ -333,7 +333,7 @@ namespace BudgetReports
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void InitializeDependencies()
         {
-            Startup.Initializer.Initialize();
+            App.Startup.Initializer.Initialize();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
