@@ -74,7 +74,7 @@ namespace Tests
 			// so the stores are loaded here, then the child windows are opened as the start does.
 			WorkspaceLauncher.MdiParentForm = new FormContainer();
 			Assert.Throws<SQLiteException>(() => WorkspaceLauncher.MdiParentForm.Show());
-			connection = DatabaseMigrator.PackageSource.GetConnection();
+			connection = DatabaseMigrator.BookFile.GetConnection();
 
 			DatabaseMigrator.DataLoader = hub;
 			var items = new DataTableCache.SqliteTableEditor();
@@ -459,7 +459,7 @@ namespace Tests
 			Action remind = () => tick.Invoke(WorkspaceLauncher.FlowBookForm, new object[] { null, null });
 
 			Assert.Empty(Answer(remind));
-			((Configuration.ConfigDictionaryProvider)DatabaseMigrator.PackageSource).SetValue(S(41830), DateTime.Today.AddDays(-40).ToString("yyyy-MM-dd"));
+			((Configuration.ConfigDictionaryProvider)DatabaseMigrator.BookFile).SetValue(S(41830), DateTime.Today.AddDays(-40).ToString("yyyy-MM-dd"));
 			Assert.NotEmpty(Answer(remind));
 		}
 
@@ -512,7 +512,7 @@ namespace Tests
 		[Fact]
 		public void BookSettings_AreCheckedSavedAndShownByTheBooks()
 		{
-			DatabaseMigrator.PackageSource.GetSettings()[S(42636)] = "False";
+			DatabaseMigrator.BookFile.GetSettings()[S(42636)] = "False";
 			OpenFromMainWindow("toolFeeBook");
 			var settings = new FormBookParams();
 			settings.Show();
@@ -521,11 +521,11 @@ namespace Tests
 			Button ok = Get<Button>(settings, "buttonOk");
 
 			Assert.Single(Answer(ok.PerformClick));
-			Assert.Equal("False", DatabaseMigrator.PackageSource.GetSettings()[S(42636)]);
+			Assert.Equal("False", DatabaseMigrator.BookFile.GetSettings()[S(42636)]);
 
 			Get<TextBox>(settings, "textBoxName").Text = "Shop";
 			ok.PerformClick();
-			Assert.Equal("True", DatabaseMigrator.PackageSource.GetSettings()[S(42636)]);
+			Assert.Equal("True", DatabaseMigrator.BookFile.GetSettings()[S(42636)]);
 			Assert.Equal(new[] { "Food", "Travel" }, Get<ToolStripMenuItem>(WorkspaceLauncher.FeeBookForm, "menuChangeCat").DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
 			Assert.False(settings.Visible);
 		}

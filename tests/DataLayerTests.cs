@@ -67,9 +67,9 @@ namespace Tests
 		SQLiteConnection OpenBook(Dictionary<string, string> settings, params string[] sql)
 		{
 			string path = MakeBook(root + "book.db", settings, sql);
-			DatabaseMigrator.PackageSource = new Categories.CategoryItem(path);
-			DatabaseMigrator.PackageSource.Open();
-			return DatabaseMigrator.PackageSource.GetConnection();
+			DatabaseMigrator.BookFile = new Categories.CategoryItem(path);
+			DatabaseMigrator.BookFile.Open();
+			return DatabaseMigrator.BookFile.GetConnection();
 		}
 
 		// Fills a per-key table of a DataSetCache store as its hidden load query would.
@@ -106,7 +106,7 @@ namespace Tests
 
 			DatabaseMigrator.ReleaseResources();
 
-			Assert.Null(DatabaseMigrator.PackageSource);
+			Assert.Null(DatabaseMigrator.BookFile);
 			Assert.True(Directory.Exists(root + S(66364)));
 			string backup = root + S(66364) + S(23830) + "Shop" + S(105714) + DateTime.Today.Day + S(105730);
 			Assert.Equal(File.ReadAllBytes(root + "book.db"), File.ReadAllBytes(backup));
@@ -342,7 +342,7 @@ namespace Tests
 			warnings.SetFilter("g1");
 			Assert.Equal(new List<string> { "g2" }, warnings.GetNames());
 
-			DatabaseMigrator.PackageSource.GetSettings()[S(43460)] = "False";
+			DatabaseMigrator.BookFile.GetSettings()[S(43460)] = "False";
 			warnings.Clear();
 			Assert.Empty(warnings.GetNames());
 		}

@@ -49,9 +49,9 @@ namespace Tests
 				Run(create, "insert into " + S(112482) + " values ('u1', 'u1', '2020-01-01', 'False', 'False', '', '', '', 'Shops', '', '', '', '', '')");
 				Run(create, "create table ledger (" + string.Join(", ", Array.ConvertAll(new[] { 41220, 41618, 14154, 41646, 41682, 14098, 14770, 20656, 16660, 41318, 41354, 56840, 56878, 56894, 17846, 17834 }, S)) + ")");
 			}
-			DatabaseMigrator.PackageSource = new Categories.CategoryItem(path);
-			DatabaseMigrator.PackageSource.Open();
-			connection = DatabaseMigrator.PackageSource.GetConnection();
+			DatabaseMigrator.BookFile = new Categories.CategoryItem(path);
+			DatabaseMigrator.BookFile.Open();
+			connection = DatabaseMigrator.BookFile.GetConnection();
 			typeof(DatabaseMigrator).GetField("connection", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, connection);
 			using (SQLiteConnection create = new SQLiteConnection("Data Source=" + root + "program.db"))
 			{
@@ -249,7 +249,7 @@ namespace Tests
 			SQLiteException e = Assert.Throws<SQLiteException>(() => Click(form, "buttonOK"));
 
 			Assert.Contains("S108556", e.Message);
-			Assert.True(DatabaseMigrator.PackageSource.IsSelected());
+			Assert.True(DatabaseMigrator.BookFile.IsSelected());
 		}
 
 		[Fact]
@@ -270,7 +270,7 @@ namespace Tests
 
 			Assert.Equal(S(101264), messages[1]);
 			Assert.Equal(S(101316), messages[2]);
-			Assert.False(DatabaseMigrator.PackageSource.IsSelected());
+			Assert.False(DatabaseMigrator.BookFile.IsSelected());
 		}
 
 		[Fact]

@@ -24,8 +24,8 @@ namespace Tests
 			WorkspaceLauncher.CashBookForm = null;
 			WorkspaceLauncher.StockBookForm = null;
 			WorkspaceLauncher.FlowBookForm = null;
-			DatabaseMigrator.PackageSource?.Close();
-			DatabaseMigrator.PackageSource = null;
+			DatabaseMigrator.BookFile?.Close();
+			DatabaseMigrator.BookFile = null;
 			DatabaseMigrator.DataLoader = null;
 			DatabaseMigrator.DataImporter = null;
 			DatabaseMigrator.DataValidator = null;

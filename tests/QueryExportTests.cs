@@ -93,7 +93,7 @@ namespace Tests
 			container = new FormContainer();
 			WorkspaceLauncher.MdiParentForm = container;
 			Assert.Throws<SQLiteException>(() => container.Show());
-			connection = DatabaseMigrator.PackageSource.GetConnection();
+			connection = DatabaseMigrator.BookFile.GetConnection();
 			Tags.TagStore tags = new Tags.TagStore();
 			tags.LoadFromDatabase(connection, dataSet);
 			Set(DatabaseMigrator.DataLoader, "tagStore", tags);
@@ -461,8 +461,8 @@ namespace Tests
 
 		void OpenBook()
 		{
-			DatabaseMigrator.PackageSource = new Categories.CategoryItem(root + S(61046) + "/" + S(108342));
-			DatabaseMigrator.PackageSource.Open();
+			DatabaseMigrator.BookFile = new Categories.CategoryItem(root + S(61046) + "/" + S(108342));
+			DatabaseMigrator.BookFile.Open();
 		}
 
 		static readonly Action<Form> Html = f => Get<RadioButton>(f, "radioButtonHTM").Checked = true;

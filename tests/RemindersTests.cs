@@ -162,7 +162,7 @@ namespace Tests
 		// within its 60 days' warning; later's payment, listed first, is not yet in its warning.
 		void CashBook()
 		{
-			string book = DatabaseMigrator.PackageSource.GetDatabasePath();
+			string book = DatabaseMigrator.BookFile.GetDatabasePath();
 			Run(book, string.Format("create table {0} ({1}, {2}, {3}, {4}, {5}, {6}, {7}, {8})", S(112390), S(41220), S(14154), S(41646), S(41204), S(41238), S(41270), S(54874), S(20656)));
 			Run(book, "insert into " + S(112390) + " values ('e1', '2020-01-01', '1', 'acc', '', '100', '', '')");
 			Run(book, "create table tags (" + S(12384) + ", " + S(16532) + ", " + S(49810) + ", t_befstrikein, t_isvariable, t_fromdate, t_periodicday, t_periodicperiod, t_periodicfixmonth)");

@@ -126,7 +126,7 @@ namespace Tests
 			DirectoryNotFoundException e = Assert.Throws<DirectoryNotFoundException>(() => container.Show());
 
 			Assert.Contains(S(61046), e.Message);
-			Assert.Null(DatabaseMigrator.PackageSource);
+			Assert.Null(DatabaseMigrator.BookFile);
 		}
 
 		[Fact]
@@ -142,7 +142,7 @@ namespace Tests
 
 			Assert.True(cash.IsDisposed);
 			Assert.Null(WorkspaceLauncher.OpenForms);
-			Assert.Null(DatabaseMigrator.PackageSource);
+			Assert.Null(DatabaseMigrator.BookFile);
 			Assert.Null(AppMaintenance.Worker.GetConnection());
 			string backup = root + S(66364) + S(23830) + "Shop" + S(105714) + DateTime.Today.Day + S(105730);
 			Assert.Equal(File.ReadAllBytes(book), File.ReadAllBytes(backup));
@@ -206,9 +206,9 @@ namespace Tests
 				Run(connection, "insert into events values ('ev1', ''), ('ev2', '')");
 				Run(connection, string.Format("create table occurrences ({0}, {1}, {2}, {3}, {4}, {5})", S(12384), S(40912), S(40922), S(40962), S(14154), S(41018)));
 			}
-			DatabaseMigrator.PackageSource = new Categories.CategoryItem(path);
-			DatabaseMigrator.PackageSource.Open();
-			DatabaseMigrator.EventStore = new RecurringEventStorage.RecurringEventStore(DatabaseMigrator.PackageSource.GetConnection(), new DataSet());
+			DatabaseMigrator.BookFile = new Categories.CategoryItem(path);
+			DatabaseMigrator.BookFile.Open();
+			DatabaseMigrator.EventStore = new RecurringEventStorage.RecurringEventStore(DatabaseMigrator.BookFile.GetConnection(), new DataSet());
 
 			using (FormBizReminder reminders = new FormBizReminder())
 			{
@@ -225,9 +225,9 @@ namespace Tests
 		[Fact]
 		public void Validators_RejectAmountsAndCorrectPricesToTheBooksDecimals()
 		{
-			DatabaseMigrator.PackageSource = new Categories.CategoryItem(book);
-			DatabaseMigrator.PackageSource.Open();
-			DatabaseMigrator.PackageSource.GetSettings()[S(49374)] = "2";
+			DatabaseMigrator.BookFile = new Categories.CategoryItem(book);
+			DatabaseMigrator.BookFile.Open();
+			DatabaseMigrator.BookFile.GetSettings()[S(49374)] = "2";
 			TextBox box = new TextBox();
 			dialogs.Add(Ok, Ok, Ok, Ok);
 

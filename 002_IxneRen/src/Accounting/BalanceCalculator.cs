@@ -169,7 +169,7 @@ namespace Accounting
             DataTable drafts = GetTable(Tags.TagStore.DefaultTag);
             if (drafts == null)
                 return;
-            int days = int.Parse(DatabaseMigrator.PackageSource.GetSettings()[StringTable.Get(44886)]);
+            int days = int.Parse(DatabaseMigrator.BookFile.GetSettings()[StringTable.Get(44886)]);
             foreach (DataRow row in drafts.Rows)
             {
                 if (DateTime.Parse(row[DateColumn].ToString()) < DateTime.Today.AddDays(-days))

@@ -20,7 +20,7 @@ namespace BookCashCategories
         /// </summary>
         protected override void InitTable()
         {
-            if (DatabaseMigrator.PackageSource.IsActive())
+            if (DatabaseMigrator.BookFile.IsActive())
             {
                 base.cats[TagStore.DefaultTag] = 1M;
             }

@@ -274,10 +274,10 @@ namespace Calculation
             forward["conml"] = values["cuscode"];
             forward["conml2"] = values["item"];
             forward["cscontrol"] = (quantity /
-            decimal.Parse(values["discountid"])).ToString(DatabaseUpdater.DatabaseMigrator.PackageSource.GetFormat());
+            decimal.Parse(values["discountid"])).ToString(DatabaseUpdater.DatabaseMigrator.BookFile.GetFormat());
             reverse["conml"] = values["item"];
             reverse["conml2"] = values["cuscode"];
-            reverse["cscontrol"] = (quantity / decimal.Parse(values["exper_sequence"])).ToString(DatabaseUpdater.DatabaseMigrator.PackageSource.GetFormat());
+            reverse["cscontrol"] = (quantity / decimal.Parse(values["exper_sequence"])).ToString(DatabaseUpdater.DatabaseMigrator.BookFile.GetFormat());
             // Only the exact string "1" selects this branch; any other value takes the else
             // branch. The contel codes and the factor slot always go opposite ways in the two
             // records.
@@ -337,10 +337,10 @@ namespace Calculation
             decimal quantity = decimal.Parse(values["quan"]);
             forward["conml"] = values["cuscode"];
             forward["conml2"] = values["item"];
-            forward["cscontrol"] = (quantity / decimal.Parse(values["discountid"])).ToString(DatabaseUpdater.DatabaseMigrator.PackageSource.GetFormat());
+            forward["cscontrol"] = (quantity / decimal.Parse(values["discountid"])).ToString(DatabaseUpdater.DatabaseMigrator.BookFile.GetFormat());
             reverse["conml"] = values["item"];
             reverse["conml2"] = values["cuscode"];
-            reverse["cscontrol"] = (quantity / decimal.Parse(values["exper_sequence"])).ToString(DatabaseUpdater.DatabaseMigrator.PackageSource.GetFormat());
+            reverse["cscontrol"] = (quantity / decimal.Parse(values["exper_sequence"])).ToString(DatabaseUpdater.DatabaseMigrator.BookFile.GetFormat());
             if (values["rowenoughavailable"] == "1")
             {
                 forward["contel"] = "01";

@@ -276,7 +276,7 @@ namespace CreditLedger
                     // Negative amounts are valued at zero. Example: amount 4 with a unit figure of
                     // 2.5 gives 10. Amount -4 gives 0, but -4 is still recorded.
                     decimal rate = amount > 0.0m ? amount : 0.0m;
-                    decimal pageValue = decimal.Parse(pageRow[((CategoryItem)DatabaseMigrator.PackageSource).GetColumnName()].ToString()) * rate;
+                    decimal pageValue = decimal.Parse(pageRow[((CategoryItem)DatabaseMigrator.BookFile).GetColumnName()].ToString()) * rate;
                     string valueText = pageValue.ToString((string)DatabaseMigrator.FileNameText);
 
                     Dictionary<string, string> record = new Dictionary<string, string>();
@@ -303,7 +303,7 @@ namespace CreditLedger
                     store.InsertRecord(record);
                 }
 
-                ((ConfigDictionaryProvider)DatabaseMigrator.PackageSource).SetValue(StringTable.umiMnrVVBZ(41830), date.ToString((string)DatabaseMigrator.DateFormat));
+                ((ConfigDictionaryProvider)DatabaseMigrator.BookFile).SetValue(StringTable.umiMnrVVBZ(41830), date.ToString((string)DatabaseMigrator.DateFormat));
                 DatabaseMigrator.CommitNestedTransaction(transaction);
             }
             return true;
@@ -603,7 +603,7 @@ namespace CreditLedger
                     decimal deci_out = decimal.Parse(dr[StringTable.umiMnrVVBZ(41874)].ToString());
                     // The stored ratio is the row's first amount over its second. Example: 150
                     // over 50 gives 3, formatted with the category's format.
-                    item[StringTable.umiMnrVVBZ(41886)] = (deci_in / deci_out).ToString(((CategoryItem)DatabaseMigrator.PackageSource).GetPriceFormat());
+                    item[StringTable.umiMnrVVBZ(41886)] = (deci_in / deci_out).ToString(((CategoryItem)DatabaseMigrator.BookFile).GetPriceFormat());
                     Dictionary<string, int> newDic = appData.QueryCounts(item);
                     appData.ProcessResults(newDic);
 
@@ -768,7 +768,7 @@ namespace CreditLedger
                             item[StringTable.umiMnrVVBZ(15508)] = dr[StringTable.umiMnrVVBZ(15508)].ToString();
                             decimal deci_in = decimal.Parse(dr[StringTable.umiMnrVVBZ(41862)].ToString());
                             decimal deci_out = decimal.Parse(dr[StringTable.umiMnrVVBZ(41874)].ToString());
-                            item[StringTable.umiMnrVVBZ(41886)] = (deci_in / deci_out).ToString(((CategoryItem)DatabaseMigrator.PackageSource).GetPriceFormat());
+                            item[StringTable.umiMnrVVBZ(41886)] = (deci_in / deci_out).ToString(((CategoryItem)DatabaseMigrator.BookFile).GetPriceFormat());
                             item[StringTable.umiMnrVVBZ(16660)] = dr[StringTable.umiMnrVVBZ(41862)].ToString();
                             if (dr.RowState == DataRowState.Added)
                             {

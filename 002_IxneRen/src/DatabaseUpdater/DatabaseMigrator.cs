@@ -13,7 +13,7 @@ namespace DatabaseUpdater
     static int transactionDepth;
     static DataSet dataSet;
     static SQLiteConnection connection;
-    public static Categories.CategoryItem PackageSource;
+    public static Categories.CategoryItem BookFile;
     public static Data2.StoreHub DataLoader;
     public static DataAccess.DataImporter DataImporter;
     public static Accounting.BalanceCalculator DataValidator;
@@ -43,10 +43,10 @@ namespace DatabaseUpdater
       // 14, so the bar ends at 98 more than it started.
       int step = o / 7;
       dataSet = new DataSet();
-      PackageSource = new Categories.CategoryItem( ( string )e );
-      ( ( Categories.CategoryItem )PackageSource ).Open();
+      BookFile = new Categories.CategoryItem( ( string )e );
+      ( ( Categories.CategoryItem )BookFile ).Open();
       progressBar.Value = progressBar.Value + step;
-      connection = ( SQLiteConnection )( ( Categories.CategoryItem )PackageSource ).GetConnection();
+      connection = ( SQLiteConnection )( ( Categories.CategoryItem )BookFile ).GetConnection();
       DataLoader = new Data2.StoreHub();
       ( ( Data2.StoreHub )DataLoader ).LoadAll( connection, dataSet );
       progressBar.Value = progressBar.Value + step;
@@ -106,13 +106,13 @@ namespace DatabaseUpdater
         DataLoader = null;
       }
       connection = null;
-      if( PackageSource != null ) {
+      if( BookFile != null ) {
         // The path and name are read before Close, and the copy is made only after Close has
         // released the connection.
-        object databasePath = ( ( Categories.CategoryItem )PackageSource ).GetDatabasePath();
-        string name = ( ( Configuration.ConfigDictionaryProvider )PackageSource ).GetSettings()[Resources.StringTable.GetString( 49362 )];
-        ( ( Configuration.ConfigDictionaryProvider )PackageSource ).Close();
-        PackageSource = null;
+        object databasePath = ( ( Categories.CategoryItem )BookFile ).GetDatabasePath();
+        string name = ( ( Configuration.ConfigDictionaryProvider )BookFile ).GetSettings()[Resources.StringTable.GetString( 49362 )];
+        ( ( Configuration.ConfigDictionaryProvider )BookFile ).Close();
+        BookFile = null;
         BackupDatabase( databasePath, name );
       }
       if( dataSet != null ) {
@@ -138,11 +138,11 @@ namespace DatabaseUpdater
     }
 
     /// <summary>
-    /// Valid only between RunSynchronization and ReleaseResources, while PackageSource is set.
+    /// Valid only between RunSynchronization and ReleaseResources, while BookFile is set.
     /// </summary>
     public static string GetSourcePath()
     {
-      return ( ( Configuration.ConfigDictionaryProvider )PackageSource ).GetSettings()[Resources.StringTable.GetString( 49362 )];
+      return ( ( Configuration.ConfigDictionaryProvider )BookFile ).GetSettings()[Resources.StringTable.GetString( 49362 )];
     }
 
     public static bool ExecuteUpdateScripts() {
@@ -214,7 +214,7 @@ namespace DatabaseUpdater
       transactionDepth = 0;
       dataSet = null;
       connection = null;
-      PackageSource = null;
+      BookFile = null;
       DataLoader = null;
       DataImporter = null;
       DataValidator = null;

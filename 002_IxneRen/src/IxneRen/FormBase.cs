@@ -98,13 +98,13 @@ namespace IxneRen
         public static void SetColumnQuanFmt(DataGridViewColumn col)
         {
             col.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
-            col.DefaultCellStyle.Format = DatabaseMigrator.PackageSource.QuanFmt();
+            col.DefaultCellStyle.Format = DatabaseMigrator.BookFile.QuanFmt();
         }
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static void SetColumnPriceFmt(DataGridViewColumn col)
         {
             col.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
-            col.DefaultCellStyle.Format = DatabaseMigrator.PackageSource.PriceFmt();
+            col.DefaultCellStyle.Format = DatabaseMigrator.BookFile.PriceFmt();
         }
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static void SetSumDataGridView(DataGridView grid)
@@ -240,7 +240,7 @@ namespace IxneRen
                 MessageBox.Show(I18N.I18NFormBaseValidPrice2, I18N.I18NFormBaseCaption);
                 return false;
             }
-            pricefmt = DatabaseMigrator.PackageSource.PriceCheckFmt();
+            pricefmt = DatabaseMigrator.BookFile.PriceCheckFmt();
             // The round trip finds digits beyond what PriceCheckFmt keeps. With a two-decimal
             // format, 3.456 would come back as 3.46 and fail.
             if (decimal.Parse(num.ToString(pricefmt)) != num)
@@ -315,7 +315,7 @@ namespace IxneRen
                 MessageBox.Show(I18N.I18NFormBaseRealTimeCheckQuan, I18N.I18NFormBaseCaption);
                 return false;
             }
-            quanfmt = DatabaseMigrator.PackageSource.QuanCheckFmt();
+            quanfmt = DatabaseMigrator.BookFile.QuanCheckFmt();
             if (decimal.Parse(num.ToString(quanfmt)) != num)
             {
                 ctl.SelectAll();
@@ -350,7 +350,7 @@ namespace IxneRen
                 MessageBox.Show(I18N.I18NFormBaseRealTimeCheckQuan, I18N.I18NFormBaseCaption);
                 return false;
             }
-            quanfmt = DatabaseMigrator.PackageSource.QuanCheckFmt();
+            quanfmt = DatabaseMigrator.BookFile.QuanCheckFmt();
             if (decimal.Parse(num.ToString(quanfmt)) != num)
             {
                 ctl.Focus();

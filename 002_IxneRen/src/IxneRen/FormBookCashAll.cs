@@ -479,7 +479,7 @@ namespace IxneRen
 			// Hiding a grid row that is the binding manager's current row throws, so binding is
 			// suspended while rows are hidden.
 			BindingManagerBase bindingManager = this.dataGridViewSum.BindingContext[this.dataGridViewSum.DataSource];
-			if (!((CategoryItem)DatabaseMigrator.PackageSource).IsEnabled())
+			if (!((CategoryItem)DatabaseMigrator.BookFile).IsEnabled())
 			{
 				bindingManager.SuspendBinding();
 				// Expects at least one row. With categories off, only the last row stays visible.
@@ -508,7 +508,7 @@ namespace IxneRen
 			if (!loaded)
 				return;
 			
-			if (!((CategoryItem)DatabaseMigrator.PackageSource).IsEnabled())
+			if (!((CategoryItem)DatabaseMigrator.BookFile).IsEnabled())
 			{
 				this.dataGridViewSummary.Columns["Category"].Visible = false;
 				this.BookCashMoveTo.Visible = false;

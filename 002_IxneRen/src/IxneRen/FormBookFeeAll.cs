@@ -490,7 +490,7 @@ namespace IxneRen
                 return;
             }
             int rowCount = GetRowCount(dgvSum);
-            if (HasCatPermission(DatabaseMigrator.PackageSource))
+            if (HasCatPermission(DatabaseMigrator.BookFile))
             {
                 // WinForms throws when the row at the binding manager's current position is
                 // hidden. Binding is therefore suspended while row visibility changes, and resumed
@@ -534,7 +534,7 @@ namespace IxneRen
             }
             // Without permission, the category column and both category menu items are hidden. The
             // drop-down is not rebuilt, so it keeps whatever items it had.
-            if (!HasCatPermission(DatabaseMigrator.PackageSource))
+            if (!HasCatPermission(DatabaseMigrator.BookFile))
             {
                 SetColumnVisible(GetColumnByName(GetColumns(dgvFunda), StringTable.GetString(49648)), false);
                 SetItemVisible(menuChangeCat, false);

@@ -117,7 +117,7 @@ namespace IxneRen
             // Store the show-bill choice as "True" or "False" and reload the flow so the change
             // takes effect.
             SetNamedValue(
-                DatabaseMigrator.PackageSource,
+                DatabaseMigrator.BookFile,
                 Resources.StringTable.GetString(42932),
                 showBillCheck.Checked.ToString());
 
@@ -277,7 +277,7 @@ namespace IxneRen
                 return;
             }
 
-            if (GetBoolState(DatabaseMigrator.PackageSource))
+            if (GetBoolState(DatabaseMigrator.BookFile))
             {
                 // Suspend binding while changing row visibility. The currency manager can refuse
                 // to hide the row that is current, and suspending it lets every row be toggled.

@@ -21,7 +21,7 @@ namespace IxneRen
                 return;
             }
 
-            if (!DatabaseMigrator.PackageSource.SiteCategoryEnabled)
+            if (!DatabaseMigrator.BookFile.SiteCategoryEnabled)
             {
                 // The column and both menus are always shown or hidden together.
                 DetailGrid.Columns[StringTable.umiMnrVVBZ(49648)].Visible = false;
@@ -100,7 +100,7 @@ namespace IxneRen
             // Time of day is stripped so this can equal ExportTime when the last export happened
             // earlier today; in that case no reminder is shown.
             DateTime today = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day);
-            DateTime time = DatabaseMigrator.PackageSource.ExportTime;
+            DateTime time = DatabaseMigrator.BookFile.ExportTime;
             if (today == time)
             {
                 return;
@@ -136,7 +136,7 @@ namespace IxneRen
             msg = msg + StringTable.umiMnrVVBZ(58150);
             MessageBox.Show(msg, StringTable.umiMnrVVBZ(58202));
             // Settings are saved only after a reminder has been shown.
-            DatabaseMigrator.PackageSource.Save();
+            DatabaseMigrator.BookFile.Save();
 
             if (AppMaintenance.Worker.Current == null)
             {
@@ -189,7 +189,7 @@ namespace IxneRen
 
             // The preference is stored before the empty-grid check, so it persists even when no
             // rows are listed.
-            DatabaseMigrator.PackageSource.ShowClosedFlows = optionCheck.Checked;
+            DatabaseMigrator.BookFile.ShowClosedFlows = optionCheck.Checked;
 
             if (DetailGrid.Rows.Count == 0)
             {

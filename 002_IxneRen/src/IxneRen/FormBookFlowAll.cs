@@ -17,7 +17,7 @@ namespace IxneRen {
       DataGridViewColumnCollection columns = SummaryGrid.Columns;
       if (radioAll.Checked) {
         SummaryGrid.ContextMenuStrip = gridContextMenu;
-        selectMenuItem.Visible = IsConnectionReady(DatabaseUpdater.DatabaseMigrator.PackageSource);
+        selectMenuItem.Visible = IsConnectionReady(DatabaseUpdater.DatabaseMigrator.BookFile);
       } else if (radioCashIn.Checked) {
         ApplyMoneyColumnFormat(columns[Resources.StringTable.umiMnrVVBZ(14770)]);
         ApplyMoneyColumnFormat(columns[Resources.StringTable.umiMnrVVBZ(14098)]);
@@ -77,7 +77,7 @@ namespace IxneRen {
       // Eight columns are made visible above. The optional ninth is counted only when the
       // connection is ready, so the widths match the visible columns.
       int columnCount = 8;
-      if (IsConnectionReady(DatabaseUpdater.DatabaseMigrator.PackageSource)) {
+      if (IsConnectionReady(DatabaseUpdater.DatabaseMigrator.BookFile)) {
         columns[Resources.StringTable.umiMnrVVBZ(17846)].Visible = true;
         ApplyMoneyColumnFormat(columns[Resources.StringTable.umiMnrVVBZ(17846)]);
         columnCount++;
@@ -179,7 +179,7 @@ namespace IxneRen {
       ApplyGridLayout(SummaryGrid);
       ApplyGridLayout(detailGrid);
       showDetailCheck.Checked = IsAccessAllowed(StartupMaintenance.AppMaintenance.Worker);
-      optionCheck.Checked = DatabaseUpdater.DatabaseMigrator.PackageSource.ShowClosedFlows;
+      optionCheck.Checked = DatabaseUpdater.DatabaseMigrator.BookFile.ShowClosedFlows;
       FillSearchCombo();
       loaded = true;
       RefreshCatUI();

@@ -19,7 +19,7 @@ namespace IxneRen
 
         private void FormBookMain_Load(object sender, EventArgs e)
         {
-            labelBook.Text = DatabaseMigrator.PackageSource.GetSettings()[Resources.StringTable.Get(49362)];
+            labelBook.Text = DatabaseMigrator.BookFile.GetSettings()[Resources.StringTable.Get(49362)];
         }
 
         private void InitializeComponent()

@@ -389,7 +389,7 @@ namespace IxneRen
             dataGridViewCat.Columns[StringTable.Get(41762)].Visible = true;
             // This quantity column is shown only when HasRight is true. The detail grid follows
             // the same rule.
-            if (((CategoryItem)DatabaseUpdater.DatabaseMigrator.PackageSource).HasRight())
+            if (((CategoryItem)DatabaseUpdater.DatabaseMigrator.BookFile).HasRight())
             {
                 dataGridViewCat.Columns[StringTable.Get(63580)].Visible = true;
                 FormBase.SetColumnQuanFmt(dataGridViewCat.Columns[StringTable.Get(63580)]);
@@ -431,7 +431,7 @@ namespace IxneRen
             }
 
             int rowCount = dataGridViewSum.RowCount;
-            if (((CategoryItem)DatabaseUpdater.DatabaseMigrator.PackageSource).CheckFlag())
+            if (((CategoryItem)DatabaseUpdater.DatabaseMigrator.BookFile).CheckFlag())
             {
                 // Binding is suspended while rows are hidden or shown, because a DataGridView
                 // refuses to make the row at the currency manager's position invisible.
@@ -559,7 +559,7 @@ namespace IxneRen
                 return;
             }
 
-            if (((CategoryItem)DatabaseUpdater.DatabaseMigrator.PackageSource).CheckFlag())
+            if (((CategoryItem)DatabaseUpdater.DatabaseMigrator.BookFile).CheckFlag())
             {
                 dataGridViewCat.Columns[StringTable.Get(49648)].Visible = true;
                 this.ToolStripMenuItemMoveToCat.Visible = true;
@@ -699,7 +699,7 @@ namespace IxneRen
             // SetDetailGridColumnWidth divides the panel width by it. It is 10, or 12 when
             // HasRight adds two more.
             int visibleColumns = 10;
-            if (((CategoryItem)DatabaseUpdater.DatabaseMigrator.PackageSource).HasRight())
+            if (((CategoryItem)DatabaseUpdater.DatabaseMigrator.BookFile).HasRight())
             {
                 dataGridViewDetail.Columns[StringTable.Get(41794)].Visible = true;
                 dataGridViewDetail.Columns[StringTable.Get(63580)].Visible = true;

@@ -42,7 +42,7 @@ namespace IxneRen
                 MessageBox.Show("请选择一个已有的文件夹。", I18N.I18NFormBaseCaption);
                 return;
             }
-            string book = DatabaseMigrator.PackageSource.GetDatabasePath();
+            string book = DatabaseMigrator.BookFile.GetDatabasePath();
             string target = Path.Combine(folder, Path.GetFileName(book));
             if (File.Exists(target))
             {

@@ -60,7 +60,7 @@ namespace IxneRen
 
         private static bool CategoriesEnabled()
         {
-            return DatabaseMigrator.PackageSource.IsEnabled();
+            return DatabaseMigrator.BookFile.IsEnabled();
         }
 
         void FormCashClass_Load(object sender, EventArgs e)

@@ -107,7 +107,7 @@ namespace IxneRen
             string file = "";
             if (generated || !ReportBuilder.FindReportFile(group, id, ref file))
                 file = build(group, id);
-            if (DatabaseMigrator.PackageSource.IsSelected())
+            if (DatabaseMigrator.BookFile.IsSelected())
                 file = HtmlToImg.GetHtmlToImg(file);
             if (print)
                 Process.Start(new ProcessStartInfo(file) { Verb = "print" });

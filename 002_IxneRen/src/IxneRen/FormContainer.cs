@@ -16,7 +16,7 @@ namespace IxneRen
         private void MenuBookTransfer_Click(object sender, EventArgs e)
         {
             ShowMessage(StringTable.Get(67196), StringTable.Get(41568));
-            FormVerifyPwd verifyForm = new FormVerifyPwd(((ConfigDictionaryProvider)DatabaseMigrator.PackageSource).GetValues()[StringTable.Get(61074)]);
+            FormVerifyPwd verifyForm = new FormVerifyPwd(((ConfigDictionaryProvider)DatabaseMigrator.BookFile).GetValues()[StringTable.Get(61074)]);
             ShowModal(verifyForm);
             if (IsDialogOk(verifyForm))
             {
@@ -29,7 +29,7 @@ namespace IxneRen
         private void MenuResetData_Click(object sender, EventArgs e)
         {
             ShowMessage(StringTable.Get(67314), StringTable.Get(41568));
-            FormVerifyPwd verifyForm = new FormVerifyPwd(((ConfigDictionaryProvider)DatabaseMigrator.PackageSource).GetValues()[StringTable.Get(61074)]);
+            FormVerifyPwd verifyForm = new FormVerifyPwd(((ConfigDictionaryProvider)DatabaseMigrator.BookFile).GetValues()[StringTable.Get(61074)]);
             ShowModal(verifyForm);
             // A refusal here or at either confirmation returns before anything touches the
             // database.
@@ -51,13 +51,13 @@ namespace IxneRen
             {
                 (string)AppMaintenance.StartupPath,
                 StringTable.Get(67698),
-                (string)GetSourceName(DatabaseMigrator.PackageSource),
+                (string)GetSourceName(DatabaseMigrator.BookFile),
                 StringTable.Get(67718),
                 GetNow().ToString(StringTable.Get(66332)),
                 StringTable.Get(61062)
             });
             // The backup comes before the reset. If the copy throws, the reset is never reached.
-            CopyFile(GetSourcePath(DatabaseMigrator.PackageSource), backupPath, true);
+            CopyFile(GetSourcePath(DatabaseMigrator.BookFile), backupPath, true);
             // The reset: DatabaseMigrator.ExecuteUpdateScripts, through IsAvailable.
             IsAvailable();
             ShowMessage(StringTable.Get(67740), StringTable.Get(41568));

@@ -79,7 +79,7 @@ namespace IxneRen
                 }
             }
 
-            if (DatabaseUpdater.DatabaseMigrator.PackageSource.IsEnabled())
+            if (DatabaseUpdater.DatabaseMigrator.BookFile.IsEnabled())
             {
                 // When 49648 is checked, the 16532 column is put first. If 16532 was also checked,
                 // it then appears twice.
@@ -182,7 +182,7 @@ namespace IxneRen
                 }
             }
 
-            if (DatabaseUpdater.DatabaseMigrator.PackageSource.IsEnabled())
+            if (DatabaseUpdater.DatabaseMigrator.BookFile.IsEnabled())
             {
                 if (checkedItems.Contains(ResourceStrings.StringTable.GetString(49648)))
                 {

@@ -64,7 +64,7 @@ namespace IxneRen
                     columns.Add(column);
                 }
             }
-            if (DatabaseMigrator.PackageSource.IsChecked())
+            if (DatabaseMigrator.BookFile.IsChecked())
             {
                 // A checked ReportFile puts ID at the front of the row.
                 if (checkedItems.Contains("ReportFile"))
@@ -155,7 +155,7 @@ namespace IxneRen
                     columns.Add(column);
                 }
             }
-            if (DatabaseMigrator.PackageSource.IsChecked())
+            if (DatabaseMigrator.BookFile.IsChecked())
             {
                 if (checkedItems.Contains("ReportFile"))
                     columns.Insert(0, "ID");

@@ -52,7 +52,7 @@ namespace IxneRen
 
         private static bool CategoriesEnabled()
         {
-            return ((Categories.CategoryItem)DatabaseMigrator.PackageSource).IsSourceReady();
+            return ((Categories.CategoryItem)DatabaseMigrator.BookFile).IsSourceReady();
         }
 
         void FormFeeClass_Load(object sender, EventArgs e)

@@ -82,7 +82,7 @@ namespace IxneRen {
 			// The radios are enabled only while generate is checked; otherwise the stored format
 			// choice is left unchanged.
 			if( radioButtonHtmlJpeg.Enabled){
-				DatabaseMigrator.PackageSource.SetSelected( radioButtonHtmlJpeg.Checked);
+				DatabaseMigrator.BookFile.SetSelected( radioButtonHtmlJpeg.Checked);
 			}
 
 			// Confirm sets both flags; btnPrintBill's handler sets only customerTriggered.
@@ -128,8 +128,8 @@ namespace IxneRen {
 		{
 			bool generateCheck, printCheck, emailCheck, reserved;
 
-			radioButtonHtmlJpeg.Checked = DatabaseMigrator.PackageSource.IsSelected();
-			radioButtonHtml.Checked = !DatabaseMigrator.PackageSource.IsSelected();
+			radioButtonHtmlJpeg.Checked = DatabaseMigrator.BookFile.IsSelected();
+			radioButtonHtml.Checked = !DatabaseMigrator.BookFile.IsSelected();
 			// Assigning a new value raises ValueChanged, which looks up flowRow for the month; if
 			// no event fires, flowRow stays null and confirming only shows the caption.
 			dtpBillDate.Value = DateTime.Today;

@@ -92,7 +92,7 @@ namespace IxneRen
             // The button is enabled only while ConfirmCheck is checked, so the JPEG choice is
             // stored only when a bill was requested.
             if (radioButtonHtmlJpeg.Enabled)
-                DatabaseMigrator.PackageSource.SetSelected(radioButtonHtmlJpeg.Checked);
+                DatabaseMigrator.BookFile.SetSelected(radioButtonHtmlJpeg.Checked);
 
             // These flags must be set before Close so the caller can read them once the dialog
             // returns.

@@ -106,8 +106,8 @@ namespace IxneRen
         private void RefreshCashForm(object e, System.EventArgs m)
         {
             // Exactly one export format is always checked.
-            radioButtonHtmlJpeg.Checked = DatabaseMigrator.PackageSource.IsSelected();
-            radioButtonHtml.Checked = !DatabaseMigrator.PackageSource.IsSelected();
+            radioButtonHtmlJpeg.Checked = DatabaseMigrator.BookFile.IsSelected();
+            radioButtonHtml.Checked = !DatabaseMigrator.BookFile.IsSelected();
 
             DataTable directions = (DataTable)DatabaseMigrator.DataLoader.GetDirections();
             DirectionCombo.DataSource = directions;
@@ -120,7 +120,7 @@ namespace IxneRen
 
             // Cash out stays visible but can't be chosen, and its caption gets an extra text
             // explaining why.
-            if (!DatabaseMigrator.PackageSource.AllowCashOut)
+            if (!DatabaseMigrator.BookFile.AllowCashOut)
             {
                 cashOutRadio.Enabled = false;
                 cashOutRadio.Text += StringTable.GetString(86170);

@@ -92,7 +92,7 @@ namespace IxneRen
             SetValueLocked(DatabaseMigrator.DataLoader, creditNumber, checkBoxCashAdjust.Checked);
             // The format choice is stored only while its option is enabled.
             if (radioButtonHtmlJpeg.Enabled)
-                SetStateFlag(DatabaseMigrator.PackageSource, radioButtonHtmlJpeg.Checked);
+                SetStateFlag(DatabaseMigrator.BookFile, radioButtonHtmlJpeg.Checked);
 
             acted = true;
             customerTriggered = true;

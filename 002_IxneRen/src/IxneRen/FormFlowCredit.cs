@@ -104,10 +104,10 @@ namespace IxneRen
             {
                 return;
             }
-            radioButtonHtmlJpeg.Checked = IsStateFlagSet(DatabaseMigrator.PackageSource);
+            radioButtonHtmlJpeg.Checked = IsStateFlagSet(DatabaseMigrator.BookFile);
             // Both radio buttons are driven by the same flag, so exactly one of them ends up
             // checked.
-            radioButtonHtml.Checked = !IsStateFlagSet(DatabaseMigrator.PackageSource);
+            radioButtonHtml.Checked = !IsStateFlagSet(DatabaseMigrator.BookFile);
             DataTable unitTable = (DataTable)GetCurrentValue(DatabaseMigrator.DataLoader);
             comboBoxUnit.DataSource = unitTable;
             comboBoxUnit.DisplayMember = StringTable.Translate(16532);
@@ -257,7 +257,7 @@ namespace IxneRen
         {
             // The computed column is shown only for CREDIT_IN records, and only when the secondary
             // flag is set.
-            if (creditType == CreditType.CREDIT_IN && IsSecondaryFlagSet(DatabaseMigrator.PackageSource))
+            if (creditType == CreditType.CREDIT_IN && IsSecondaryFlagSet(DatabaseMigrator.BookFile))
             {
                 dataGridViewDetail.Columns[StringTable.Translate(87946)].Visible = true;
             }

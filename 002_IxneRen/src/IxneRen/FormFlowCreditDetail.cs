@@ -120,7 +120,7 @@ namespace IxneRen
         private void FormFlowCreditDetail_Load(object e, System.EventArgs m)
         {
             Data2.StoreHub store = (Data2.StoreHub)DatabaseMigrator.DataLoader;
-            CategoryItem settings = (CategoryItem)DatabaseMigrator.PackageSource;
+            CategoryItem settings = (CategoryItem)DatabaseMigrator.BookFile;
 
             SetupGoodsComboBox(comboBoxGoods, store.GetPageSlugs());
 
@@ -265,7 +265,7 @@ namespace IxneRen
                 return;
             }
 
-            CategoryItem settings = (CategoryItem)DatabaseMigrator.PackageSource;
+            CategoryItem settings = (CategoryItem)DatabaseMigrator.BookFile;
 
             // The row passed in by the caller is written in place. The numbers are stored as text
             // in the configured formats.
@@ -395,7 +395,7 @@ namespace IxneRen
             {
                 decimal quantity = decimal.Parse(textBoxQuantity.Text.Trim());
                 decimal price = decimal.Parse(textBoxAmount.Text.Trim()) / quantity;
-                textBoxPrice.Text = price.ToString((string)((CategoryItem)DatabaseMigrator.PackageSource).GetPriceFormat());
+                textBoxPrice.Text = price.ToString((string)((CategoryItem)DatabaseMigrator.BookFile).GetPriceFormat());
             }
             catch { }
         }
@@ -544,7 +544,7 @@ namespace IxneRen
             textBoxDescription.Text = "";
 
             Data2.StoreHub store = (Data2.StoreHub)DatabaseMigrator.DataLoader;
-            CategoryItem settings = (CategoryItem)DatabaseMigrator.PackageSource;
+            CategoryItem settings = (CategoryItem)DatabaseMigrator.BookFile;
 
             DataRow goodsRow = (DataRow)store.FindPageRow(goods, model, spec);
             textBoxDescription.Text = goodsRow[Resources.StringTable.umiMnrVVBZ(41762)].ToString() + store.ResolvePageName(goods, model, spec);

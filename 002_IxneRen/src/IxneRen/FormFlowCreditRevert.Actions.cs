@@ -140,7 +140,7 @@ namespace IxneRen
 			// leaves the stored setting as it is.
 			if (IsControlEnabled(radioButtonHtmlJpeg))
 			{
-				SetActedFlag(DatabaseMigrator.PackageSource, IsRadioChecked(radioButtonHtmlJpeg));
+				SetActedFlag(DatabaseMigrator.BookFile, IsRadioChecked(radioButtonHtmlJpeg));
 			}
 			// Both flags are set before closing, so the caller can tell that the entry was posted.
 			acted = true;

@@ -74,9 +74,9 @@ namespace IxneRen
 				// keep their amounts and still count toward the total.
 				if (old_quantity != quantity)
 				{
-					row[Resources.StringTable.umiMnrVVBZ(41874)] = old_quantity.ToString((string)GetDialogValue(DatabaseUpdater.DatabaseMigrator.PackageSource));
+					row[Resources.StringTable.umiMnrVVBZ(41874)] = old_quantity.ToString((string)GetDialogValue(DatabaseUpdater.DatabaseMigrator.BookFile));
 					row[Resources.StringTable.umiMnrVVBZ(41862)] = detailRowsByKey[key][Resources.StringTable.umiMnrVVBZ(16660)].ToString();
-					row[Resources.StringTable.umiMnrVVBZ(90158)] = (0.0).ToString((string)GetDialogValue(DatabaseUpdater.DatabaseMigrator.PackageSource));
+					row[Resources.StringTable.umiMnrVVBZ(90158)] = (0.0).ToString((string)GetDialogValue(DatabaseUpdater.DatabaseMigrator.BookFile));
 					row[Resources.StringTable.umiMnrVVBZ(90170)] = (0.0).ToString((string)DatabaseUpdater.DatabaseMigrator.FileNameText);
 				}
 
@@ -97,7 +97,7 @@ namespace IxneRen
 				r[Resources.StringTable.umiMnrVVBZ(90146)] = p.Value[Resources.StringTable.umiMnrVVBZ(16652)];
 				r[Resources.StringTable.umiMnrVVBZ(41874)] = p.Value[Resources.StringTable.umiMnrVVBZ(16652)];
 				r[Resources.StringTable.umiMnrVVBZ(41862)] = p.Value[Resources.StringTable.umiMnrVVBZ(16660)].ToString();
-				r[Resources.StringTable.umiMnrVVBZ(90158)] = (0.0).ToString((string)GetDialogValue(DatabaseUpdater.DatabaseMigrator.PackageSource));
+				r[Resources.StringTable.umiMnrVVBZ(90158)] = (0.0).ToString((string)GetDialogValue(DatabaseUpdater.DatabaseMigrator.BookFile));
 				r[Resources.StringTable.umiMnrVVBZ(90170)] = (0.0).ToString((string)DatabaseUpdater.DatabaseMigrator.FileNameText);
 
 				total_expense += decimal.Parse(r[Resources.StringTable.umiMnrVVBZ(41862)].ToString());
@@ -167,8 +167,8 @@ namespace IxneRen
 				decimal old_quantity = decimal.Parse(detailRowsByKey[key][Resources.StringTable.umiMnrVVBZ(16652)].ToString());
 				decimal quantity     = decimal.Parse(row[Resources.StringTable.umiMnrVVBZ(41874)].ToString());
 
-				row[Resources.StringTable.umiMnrVVBZ(90146)] = old_quantity.ToString((string)GetDialogValue(DatabaseUpdater.DatabaseMigrator.PackageSource));
-				row[Resources.StringTable.umiMnrVVBZ(90158)] = (old_quantity - quantity).ToString((string)GetDialogValue(DatabaseUpdater.DatabaseMigrator.PackageSource));
+				row[Resources.StringTable.umiMnrVVBZ(90146)] = old_quantity.ToString((string)GetDialogValue(DatabaseUpdater.DatabaseMigrator.BookFile));
+				row[Resources.StringTable.umiMnrVVBZ(90158)] = (old_quantity - quantity).ToString((string)GetDialogValue(DatabaseUpdater.DatabaseMigrator.BookFile));
 
 				decimal base_value = decimal.Parse(detailRowsByKey[key][Resources.StringTable.umiMnrVVBZ(87946)].ToString());
 				// Scales the stored base value by the fraction of the original quantity not kept,

@@ -92,8 +92,8 @@ namespace IxneRen
 
             // The two radio buttons always get opposite values, so exactly one of them starts
             // checked.
-            SetRadioChecked(radioButtonHtmlJpeg, HasPendingFlag(DatabaseMigrator.PackageSource));
-            SetRadioChecked(radioButtonHtml, !HasPendingFlag(DatabaseMigrator.PackageSource));
+            SetRadioChecked(radioButtonHtmlJpeg, HasPendingFlag(DatabaseMigrator.BookFile));
+            SetRadioChecked(radioButtonHtml, !HasPendingFlag(DatabaseMigrator.BookFile));
 
 
             // The reversal posts the opposite direction. An inflow record gets an outflow, and

@@ -153,7 +153,7 @@ namespace IxneRen
                 decimal total = price * decimal.Parse(this.textBoxQuanx.Text);
 
                 this.textBoxTotal.Text = total.ToString(DatabaseMigrator.FileNameText);
-                this.textBoxPrice.Text = price.ToString(DatabaseMigrator.PackageSource.GetFormat());
+                this.textBoxPrice.Text = price.ToString(DatabaseMigrator.BookFile.GetFormat());
                 this.groupBoxDetail.Tag = this.dr["LeftKey"].ToString();
                 return;
             }
@@ -242,7 +242,7 @@ namespace IxneRen
                 decimal o = decimal.Parse(this.textBoxQuanx.Text);
                 decimal j = decimal.Parse(this.textBoxQuany.Text);
 
-                this.textBoxLeft.Text = (o - j).ToString(DatabaseMigrator.PackageSource.GetFormat());
+                this.textBoxLeft.Text = (o - j).ToString(DatabaseMigrator.BookFile.GetFormat());
             }
             catch
             {

@@ -40,8 +40,8 @@ namespace IxneRen
             // The default range runs from 1 January of the current year to today.
             dateTimePickerStart.Value = new DateTime(DateTime.Today.Year, 1, 1);
             this.radioButtonHTM.Checked = true;
-            radioButtonHtmlJpeg.Checked = DatabaseMigrator.PackageSource.IsSelected();
-            radioButtonHtml.Checked = !DatabaseMigrator.PackageSource.IsSelected();
+            radioButtonHtmlJpeg.Checked = DatabaseMigrator.BookFile.IsSelected();
+            radioButtonHtml.Checked = !DatabaseMigrator.BookFile.IsSelected();
             checkBoxAutoOpen.Checked = DatabaseMigrator.DataLoader.GetSettingFlag(this.operateID);
         }
 
@@ -91,7 +91,7 @@ namespace IxneRen
             }
             // Choices are saved before the report is built, and the checks below read the saved
             // values back instead of the controls.
-            DatabaseMigrator.PackageSource.SetSelected(this.radioButtonHtmlJpeg.Checked);
+            DatabaseMigrator.BookFile.SetSelected(this.radioButtonHtmlJpeg.Checked);
             DatabaseMigrator.DataLoader.SetSettingFlag(this.operateID, this.checkBoxAutoOpen.Checked);
             this.progressBar1.Value = 0;
             progressBar1.Visible = true;
@@ -104,7 +104,7 @@ namespace IxneRen
             base.BaseClose(strHtml);
             // An image is made when JPEG is chosen or the flag is set; with the flag it goes to
             // the message sender, without it the file is started directly.
-            if (DatabaseMigrator.PackageSource.IsSelected() || DatabaseMigrator.DataLoader.GetSettingFlag(this.operateID))
+            if (DatabaseMigrator.BookFile.IsSelected() || DatabaseMigrator.DataLoader.GetSettingFlag(this.operateID))
             {
                 strParament = HtmlToImg.GetHtmlToImg(strHtml);
                 if (DatabaseMigrator.DataLoader.GetSettingFlag(this.operateID))

@@ -41,12 +41,12 @@ namespace IxneRen
 		     comboBoxLift.DataSource = ((StoreHub)DatabaseMigrator.DataLoader).GetPageSlugs();
 			 // When this is false, the whole threshold group is disabled, and the handler later
 			 // saves no threshold fields.
-			 if(!((CategoryItem)DatabaseMigrator.PackageSource).IsStockWarningEnabled())
+			 if(!((CategoryItem)DatabaseMigrator.BookFile).IsStockWarningEnabled())
 			 {
 			    groupBox2.Enabled=false;
 			    groupBox2.Text=groupBox2.Text+Resources.StringTable.umiMnrVVBZ(96664);
 			 }
-			 if(((CategoryItem)DatabaseMigrator.PackageSource).GoodsCategoryEnabled())
+			 if(((CategoryItem)DatabaseMigrator.BookFile).GoodsCategoryEnabled())
 			 {
 			    labelDay.Text=labelDay.Text+Resources.StringTable.umiMnrVVBZ(49660);
 			    label8.Visible=false;
@@ -67,7 +67,7 @@ namespace IxneRen
 			    this.Text=Resources.StringTable.umiMnrVVBZ(63754);
 			    comboBoxLift.Text="";
 			    checkBoxGoonAppend.Visible=true;
-			    if(((CategoryItem)DatabaseMigrator.PackageSource).IsStockWarningEnabled())
+			    if(((CategoryItem)DatabaseMigrator.BookFile).IsStockWarningEnabled())
 			    {
 			        // For a new item, each threshold box stays disabled until its checkbox is
 			        // ticked.
@@ -83,7 +83,7 @@ namespace IxneRen
 			    comboBoxClass2.Text=r[Resources.StringTable.umiMnrVVBZ(16600)].ToString();
 			    textBoxUnit.Text=r[Resources.StringTable.umiMnrVVBZ(41886)].ToString();
 			    textBoxBarcode.Text=r[Resources.StringTable.umiMnrVVBZ(54866)].ToString();
-			    if(((CategoryItem)DatabaseMigrator.PackageSource).GoodsCategoryEnabled())
+			    if(((CategoryItem)DatabaseMigrator.BookFile).GoodsCategoryEnabled())
 			        comboBoxMoneyType.Text=r[Resources.StringTable.umiMnrVVBZ(49648)].ToString();
 			    this.Text=Resources.StringTable.umiMnrVVBZ(63766);
 				_imageAscii=(byte[])((StoreHub)DatabaseMigrator.DataLoader).LoadPageBody(_barcode);
@@ -176,7 +176,7 @@ namespace IxneRen
 			 string[] s=new string[]{Resources.StringTable.umiMnrVVBZ(88662),Resources.StringTable.umiMnrVVBZ(88674),Resources.StringTable.umiMnrVVBZ(96758)};
 		     if(!FormBase.TrimNotEmpty(c,s)) return;
 		     if(!FormBase.ValidPrice(textBoxUnit,Resources.StringTable.umiMnrVVBZ(41886))) return;
-			 if(((CategoryItem)DatabaseMigrator.PackageSource).GoodsCategoryEnabled())
+			 if(((CategoryItem)DatabaseMigrator.BookFile).GoodsCategoryEnabled())
 			 {
 			      if(!FormBase.TrimNotEmpty(comboBoxMoneyType,Resources.StringTable.umiMnrVVBZ(49648))) return;
 			      List<string> l=((StoreHub)DatabaseMigrator.DataLoader).GetPageTitles();
@@ -192,7 +192,7 @@ namespace IxneRen
 				       }
 			      }
 			 }
-			 if(((CategoryItem)DatabaseMigrator.PackageSource).IsStockWarningEnabled())
+			 if(((CategoryItem)DatabaseMigrator.BookFile).IsStockWarningEnabled())
 			 {
 			      if(checkBoxAlarm2.Checked && !FormBase.ValidNonNegReal(textBoxAlarmStart,Resources.StringTable.umiMnrVVBZ(96774))) return;
 			      if(checkBoxAlarm.Checked && !FormBase.ValidNonNegReal(textBoxSafe,Resources.StringTable.umiMnrVVBZ(96790))) return;
@@ -215,11 +215,11 @@ namespace IxneRen
 	         d[Resources.StringTable.umiMnrVVBZ(16600)]=comboBoxClass2.Text.Trim();
 	         d[Resources.StringTable.umiMnrVVBZ(41886)]=textBoxUnit.Text.Trim();
 	         d[Resources.StringTable.umiMnrVVBZ(54866)]=textBoxBarcode.Text;
-			 if(((CategoryItem)DatabaseMigrator.PackageSource).GoodsCategoryEnabled())
+			 if(((CategoryItem)DatabaseMigrator.BookFile).GoodsCategoryEnabled())
 			      d[Resources.StringTable.umiMnrVVBZ(49648)]=comboBoxMoneyType.Text.Trim();
 			 else
 			      d[Resources.StringTable.umiMnrVVBZ(49648)]=Resources.StringTable.umiMnrVVBZ(64556);
-			 if(((CategoryItem)DatabaseMigrator.PackageSource).IsStockWarningEnabled())
+			 if(((CategoryItem)DatabaseMigrator.BookFile).IsStockWarningEnabled())
 			 {
 			      // These flags are stored as "True" or "False", which bool.Parse in the Load
 			      // handler reads back.

@@ -374,7 +374,7 @@ namespace IxneRen
                     column.Visible = false;
                 }
 
-                if (DatabaseMigrator.PackageSource.SiteCategoryEnabled)
+                if (DatabaseMigrator.BookFile.SiteCategoryEnabled)
                 {
                     summaryGridView.Columns[StringTable.umiMnrVVBZ(49648)].Visible = true;
                 }
@@ -439,7 +439,7 @@ namespace IxneRen
             rowMergeView1.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
 
             // The first merged column is shown and row-merged only when this condition holds.
-            if (DatabaseMigrator.PackageSource.SiteCategoryEnabled)
+            if (DatabaseMigrator.BookFile.SiteCategoryEnabled)
             {
                 rowMergeView1.Columns[StringTable.umiMnrVVBZ(49648)].Visible = true;
                 rowMergeView1.MergeColumnNames.Add(StringTable.umiMnrVVBZ(49648));

@@ -106,7 +106,7 @@ namespace IxneRen
 
 		private static bool UsesCategories()
 		{
-			return ((CategoryItem)DatabaseUpdater.DatabaseMigrator.PackageSource).IsEnabled();
+			return ((CategoryItem)DatabaseUpdater.DatabaseMigrator.BookFile).IsEnabled();
 		}
 
 		private void CancelButton_Click(object sender, EventArgs e)

@@ -36,7 +36,7 @@ namespace IxneRen
             // Cleared so a repeated load doesn't duplicate the tree.
             triStateTreeViewUnit.Nodes.Clear();
             TreeNode rootNode = triStateTreeViewUnit.Nodes.Add("全部种类");
-            if (((CategoryItem)DatabaseMigrator.PackageSource).IsReady())
+            if (((CategoryItem)DatabaseMigrator.BookFile).IsReady())
             {
                 foreach (string name in ((StoreHub)DatabaseMigrator.DataLoader).GetBlogCategoryNames())
                 {

@@ -21,7 +21,7 @@ namespace IxneRen
 			System.Windows.Forms.TreeNode result = this.triStateTreeViewUnit.Nodes.Add("ÿûìñö");
 			// When the source is not ready, every item goes flat under the root; otherwise items
 			// are grouped under category nodes.
-			if (!((Categories.CategoryItem)DatabaseUpdater.DatabaseMigrator.PackageSource).IsSourceReady())
+			if (!((Categories.CategoryItem)DatabaseUpdater.DatabaseMigrator.BookFile).IsSourceReady())
 			{
 				foreach (System.Data.DataRow dataRow in ((Data2.StoreHub)DatabaseUpdater.DatabaseMigrator.DataLoader).GetItemTable().Rows)
 				{

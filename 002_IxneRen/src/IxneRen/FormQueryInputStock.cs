@@ -39,7 +39,7 @@ namespace IxneRen
 
             // With pending data, an extra page-name level sits above the categories. Otherwise
             // categories hang directly under the root.
-            if (DatabaseMigrator.PackageSource.HasPendingData())
+            if (DatabaseMigrator.BookFile.HasPendingData())
             {
                 foreach (string r0 in ((StoreHub)DatabaseMigrator.DataLoader).GetPageNames())
                 {

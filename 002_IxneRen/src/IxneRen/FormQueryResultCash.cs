@@ -107,7 +107,7 @@ namespace IxneRen
 		{
 			// This column is always hidden in the statistics grid.
 			SetColumnVisible(GetColumnByName(GetGridColumns(rowMergeViewStat), Resources.StringTable.GetString(41204)), false);
-			if (IsOptionEnabled(DatabaseMigrator.PackageSource))
+			if (IsOptionEnabled(DatabaseMigrator.BookFile))
 			{
 				// When enabled, the package-source column is shown and also merged across rows.
 				SetColumnVisible(GetColumnByName(GetGridColumns(rowMergeViewStat), Resources.StringTable.GetString(49648)), true);
@@ -143,7 +143,7 @@ namespace IxneRen
 			}
 			// The package-source column is shown only when that option is enabled, matching the
 			// statistics grid.
-			if (IsOptionEnabled(DatabaseMigrator.PackageSource))
+			if (IsOptionEnabled(DatabaseMigrator.BookFile))
 			{
 				SetColumnVisible(GetColumnByName(GetGridColumns(dataGridViewSummaryDetail), Resources.StringTable.GetString(49648)), true);
 			}

@@ -83,7 +83,7 @@ namespace IxneRen {
         public override void FormatStatGDV()
         {
             rowMergeViewStat.Columns[Resources.StringTable.GetString(41302)].Visible = false;
-            if (DatabaseMigrator.PackageSource.IsEnabled())
+            if (DatabaseMigrator.BookFile.IsEnabled())
             {
                 rowMergeViewStat.Columns[Resources.StringTable.GetString(49648)].Visible = true;
                 rowMergeViewStat.MergeColumnNames.Add(Resources.StringTable.GetString(49648)); // 合并行头部
@@ -107,7 +107,7 @@ namespace IxneRen {
                 column.Visible = false;
             }
 
-            if (DatabaseMigrator.PackageSource.IsEnabled())
+            if (DatabaseMigrator.BookFile.IsEnabled())
             {
                 dataGridViewSummaryDetail.Columns[Resources.StringTable.GetString(49648)].Visible = true;
             }

@@ -74,7 +74,7 @@ namespace IxneRen
         public override void FormatStatGDV()
         {
             rowMergeViewStat.Columns[StringTable.GetString(15508)].Visible = false;
-            if (DatabaseMigrator.PackageSource.IsEnabled())
+            if (DatabaseMigrator.BookFile.IsEnabled())
             {
                 rowMergeViewStat.Columns[Fields.Name.GdvSummary].Visible = true;
                 rowMergeViewStat.MergeColumnNames.Add(Fields.Name.GdvSummary);
@@ -102,7 +102,7 @@ namespace IxneRen
                 ((DataGridViewColumn)r).Visible = false;
             }
 
-            if (DatabaseMigrator.PackageSource.IsEnabled())
+            if (DatabaseMigrator.BookFile.IsEnabled())
                 dataGridViewSummaryDetail.Columns[Fields.Name.GdvSummary].Visible = true;
             dataGridViewSummaryDetail.Columns[StringTable.GetString(14154)].Visible = true;
             dataGridViewSummaryDetail.Columns[Fields.Name.BegDate].Visible = true;

@@ -381,14 +381,14 @@ namespace IxneRen
                 decimal quantity = service.CalculatePrice(sourceKey, sourceQuantityTextBox.Text, targetKey);
                 if (quantity < 0m)
                     return;
-                targetQuantityTextBox.Text = quantity.ToString((string)((CategoryItem)DatabaseMigrator.PackageSource).GetFormat());
+                targetQuantityTextBox.Text = quantity.ToString((string)((CategoryItem)DatabaseMigrator.BookFile).GetFormat());
             }
             else
             {
                 decimal quantity = service.CalculatePrice(targetKey, targetQuantityTextBox.Text, sourceKey);
                 if (quantity < 0m)
                     return;
-                sourceQuantityTextBox.Text = quantity.ToString((string)((CategoryItem)DatabaseMigrator.PackageSource).GetFormat());
+                sourceQuantityTextBox.Text = quantity.ToString((string)((CategoryItem)DatabaseMigrator.BookFile).GetFormat());
             }
         }
 

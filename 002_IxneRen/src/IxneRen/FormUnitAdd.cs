@@ -74,7 +74,7 @@ namespace IxneRen
 			}
 			// Only when categories are editable must the combo box hold a category; otherwise a
 			// fixed category is stored.
-			if (((CategoryItem)DatabaseMigrator.PackageSource).CanEdit())
+			if (((CategoryItem)DatabaseMigrator.BookFile).CanEdit())
 			{
 				if (!FormBase.TrimNotEmpty(this.comboBoxUnit, StringTable.GetString(49648)))
 				{
@@ -126,7 +126,7 @@ namespace IxneRen
 				dictionary_[StringTable.GetString(101426)] = StringTable.GetString(102328);
 				dictionary_[StringTable.GetString(102340)] = "";
 			}
-			if (((CategoryItem)DatabaseMigrator.PackageSource).CanEdit())
+			if (((CategoryItem)DatabaseMigrator.BookFile).CanEdit())
 			{
 				dictionary_[StringTable.GetString(49648)] = this.comboBoxUnit.Text.Trim();
 			}
@@ -201,7 +201,7 @@ namespace IxneRen
 		private void FormUnitAdd_Load(object e, EventArgs m)
 		{
 			this.dateTimePickerEnd.Value = DateTime.Today;
-			if (((CategoryItem)DatabaseMigrator.PackageSource).CanEdit())
+			if (((CategoryItem)DatabaseMigrator.BookFile).CanEdit())
 			{
 				this.labelUnit.Text = this.labelUnit.Text + StringTable.GetString(49660);
 				this.labelUnitTip.Visible = false;

@@ -166,9 +166,9 @@ namespace Ledger
                 return Resources.StringTable.umiMnrVVBZ(49624);
             }
 
-            // The cell shows amount per unit, formatted with the format string from PackageSource;
+            // The cell shows amount per unit, formatted with the format string from BookFile;
             // for example an amount of 150 over a quantity of 4 shows 37.5.
-            return (amount / quantity).ToString(((Categories.CategoryItem)DatabaseUpdater.DatabaseMigrator.PackageSource).GetPriceFormat());
+            return (amount / quantity).ToString(((Categories.CategoryItem)DatabaseUpdater.DatabaseMigrator.BookFile).GetPriceFormat());
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

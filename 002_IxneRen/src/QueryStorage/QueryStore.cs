@@ -131,7 +131,7 @@ namespace QueryStorage
                     count = count - ParseAmount(row[StringTable.umiMnrVVBZ(41818)]);
                     value = value - amount;
                 }
-                row[StringTable.umiMnrVVBZ(41762)] = count.ToString(DatabaseMigrator.PackageSource.GetFormat());
+                row[StringTable.umiMnrVVBZ(41762)] = count.ToString(DatabaseMigrator.BookFile.GetFormat());
                 row[StringTable.umiMnrVVBZ(63580)] = value.ToString(DatabaseMigrator.FileNameText);
             }
             return true;

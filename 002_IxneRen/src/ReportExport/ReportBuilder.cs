@@ -302,7 +302,7 @@ namespace ReportExport
 
                 line = line.Replace(StringTable.umiMnrVVBZ(16572), title);
                 line = line.Replace(StringTable.umiMnrVVBZ(16584), row[StringTable.umiMnrVVBZ(16600)].ToString());
-                line = line.Replace(StringTable.umiMnrVVBZ(16612), decimal.Parse(row[StringTable.umiMnrVVBZ(16624)].ToString()).ToString((string)((Categories.CategoryItem)DatabaseMigrator.PackageSource).GetPriceFormat()));
+                line = line.Replace(StringTable.umiMnrVVBZ(16612), decimal.Parse(row[StringTable.umiMnrVVBZ(16624)].ToString()).ToString((string)((Categories.CategoryItem)DatabaseMigrator.BookFile).GetPriceFormat()));
                 line = line.Replace(StringTable.umiMnrVVBZ(16636), row[StringTable.umiMnrVVBZ(16652)].ToString());
                 decimal amount = decimal.Parse(row[StringTable.umiMnrVVBZ(16660)].ToString());
                 decimal count = decimal.Parse(row[StringTable.umiMnrVVBZ(16652)].ToString());
@@ -520,7 +520,7 @@ namespace ReportExport
 
                 line = line.Replace(StringTable.umiMnrVVBZ(16572), title);
                 line = line.Replace(StringTable.umiMnrVVBZ(16584), row[StringTable.umiMnrVVBZ(16600)].ToString());
-                line = line.Replace(StringTable.umiMnrVVBZ(16612), decimal.Parse(row[StringTable.umiMnrVVBZ(16624)].ToString()).ToString((string)((Categories.CategoryItem)DatabaseMigrator.PackageSource).GetPriceFormat()));
+                line = line.Replace(StringTable.umiMnrVVBZ(16612), decimal.Parse(row[StringTable.umiMnrVVBZ(16624)].ToString()).ToString((string)((Categories.CategoryItem)DatabaseMigrator.BookFile).GetPriceFormat()));
                 line = line.Replace(StringTable.umiMnrVVBZ(16684), row[StringTable.umiMnrVVBZ(16652)].ToString());
                 line = line.Replace(StringTable.umiMnrVVBZ(14250), amount.ToString((string)DatabaseMigrator.FileNameText));
                 text = text + line;
@@ -838,7 +838,7 @@ namespace ReportExport
                                 line = nextTemplate.Replace(StringTable.umiMnrVVBZ(22358), description);
                             }
 
-                            line = line.Replace(StringTable.umiMnrVVBZ(16612), decimal.Parse(detail[StringTable.umiMnrVVBZ(16624)].ToString()).ToString(((Categories.CategoryItem)DatabaseMigrator.PackageSource).GetPriceFormat()));
+                            line = line.Replace(StringTable.umiMnrVVBZ(16612), decimal.Parse(detail[StringTable.umiMnrVVBZ(16624)].ToString()).ToString(((Categories.CategoryItem)DatabaseMigrator.BookFile).GetPriceFormat()));
                             line = line.Replace(StringTable.umiMnrVVBZ(16684), detail[StringTable.umiMnrVVBZ(16652)].ToString());
                             line = line.Replace(StringTable.umiMnrVVBZ(22370), detail[StringTable.umiMnrVVBZ(16660)].ToString());
                             text = text + line + StringTable.umiMnrVVBZ(16512);

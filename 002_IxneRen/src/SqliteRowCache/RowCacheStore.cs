@@ -71,7 +71,7 @@ namespace SqliteRowCache
             DateTime rowDate;
             pendingSummaries.Clear();
 
-            retentionDays = DatabaseMigrator.PackageSource.GetReceiptDueDays();
+            retentionDays = DatabaseMigrator.BookFile.GetReceiptDueDays();
 
             for (int i = 0; i < Table.Rows.Count; i++)
             {

@@ -130,7 +130,7 @@ namespace App.TableCache
             }
             // The unit value column is chosen by the package source. decimal.Parse throws on an
             // empty or non-numeric cell.
-            decimal unitValue = decimal.Parse(row[(string)((CategoryItem)DatabaseMigrator.PackageSource).GetColumnName()].ToString());
+            decimal unitValue = decimal.Parse(row[(string)((CategoryItem)DatabaseMigrator.BookFile).GetColumnName()].ToString());
             row[StringTable.Get(63592)] = (unitValue * count).ToString((string)DatabaseMigrator.FileNameText);
         }
         public void RecalculateAll()
@@ -161,8 +161,8 @@ namespace App.TableCache
                     count = decimal.Parse(source[StringTable.Get(41762)].ToString());
                     total = decimal.Parse(source[StringTable.Get(63580)].ToString());
                 }
-                row[StringTable.Get(41762)] = count.ToString(((CategoryItem)DatabaseMigrator.PackageSource).GetFormat());
-                row[StringTable.Get(63580)] = total.ToString(((CategoryItem)DatabaseMigrator.PackageSource).GetFormat());
+                row[StringTable.Get(41762)] = count.ToString(((CategoryItem)DatabaseMigrator.BookFile).GetFormat());
+                row[StringTable.Get(63580)] = total.ToString(((CategoryItem)DatabaseMigrator.BookFile).GetFormat());
                 ((AppDataService)DatabaseMigrator.DataReporter).SetItemFilter(key);
             }//foreach
             ((DataTable)Table).AcceptChanges();

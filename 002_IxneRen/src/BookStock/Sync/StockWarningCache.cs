@@ -22,7 +22,7 @@ namespace BookStock.Sync
                 warnings.Clear();
 
                 // 2. 상품 테이블 준비 여부 확인
-                if (!DatabaseUpdater.DatabaseMigrator.PackageSource.IsStockWarningEnabled())
+                if (!DatabaseUpdater.DatabaseMigrator.BookFile.IsStockWarningEnabled())
                 {
                     // The list was already cleared, so it stays empty when the table is not ready.
                     return;
@@ -100,7 +100,7 @@ namespace BookStock.Sync
             lock (syncRoot)
             {
                 // 1. 상품 테이블 준비 여부 확인
-                if (!DatabaseUpdater.DatabaseMigrator.PackageSource.IsStockWarningEnabled())
+                if (!DatabaseUpdater.DatabaseMigrator.BookFile.IsStockWarningEnabled())
                 {
                     return;
                 }
