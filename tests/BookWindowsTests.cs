@@ -76,7 +76,7 @@ namespace Tests
 			Assert.Throws<SQLiteException>(() => WorkspaceLauncher.MdiParentForm.Show());
 			connection = DatabaseMigrator.BookFile.GetConnection();
 
-			DatabaseMigrator.DataLoader = hub;
+			DatabaseMigrator.Stores = hub;
 			var items = new DataTableCache.SqliteTableEditor();
 			items.LoadEntries(connection, dataSet);
 			Set(hub, "itemStore", items);

@@ -81,8 +81,8 @@ namespace Tests
 
 		Data2.StoreHub Hub()
 		{
-			DatabaseMigrator.DataLoader = new Data2.StoreHub();
-			return DatabaseMigrator.DataLoader;
+			DatabaseMigrator.Stores = new Data2.StoreHub();
+			return DatabaseMigrator.Stores;
 		}
 
 		[Fact]
@@ -208,7 +208,7 @@ namespace Tests
 		{
 			DataSet dataSet = new DataSet();
 			SQLiteConnection connection = FeeBook(dataSet);
-			Set(DatabaseMigrator.DataLoader, "newsCategories", new Catalog.Accounting.CategoryStatsTable(connection));
+			Set(DatabaseMigrator.Stores, "newsCategories", new Catalog.Accounting.CategoryStatsTable(connection));
 			DataAccess.DataImporter importer = new DataAccess.DataImporter();
 			importer.Initialize(connection, dataSet, S(114876));
 			foreach (string id in new[] { "f1", "f2", "f3" })
@@ -218,12 +218,12 @@ namespace Tests
 			}
 			DatabaseMigrator.DataImporter = importer;
 
-			DatabaseMigrator.DataLoader.SetItemNames(new List<string> { "f1", "f2", "f3" });
+			DatabaseMigrator.Stores.SetItemNames(new List<string> { "f1", "f2", "f3" });
 
-			Assert.Equal("30.00", DatabaseMigrator.DataLoader.GetItemRow("f1")["amount"]);
-			Assert.Equal("0.00", DatabaseMigrator.DataLoader.GetItemRow("f2")["amount"]);
-			Assert.Equal(new List<string> { "Food", "Travel" }, DatabaseMigrator.DataLoader.GetNewsCategoryNames());
-			DataTable totals = (DataTable)DatabaseMigrator.DataLoader.GetNewsCategoryBindings().DataSource;
+			Assert.Equal("30.00", DatabaseMigrator.Stores.GetItemRow("f1")["amount"]);
+			Assert.Equal("0.00", DatabaseMigrator.Stores.GetItemRow("f2")["amount"]);
+			Assert.Equal(new List<string> { "Food", "Travel" }, DatabaseMigrator.Stores.GetNewsCategoryNames());
+			DataTable totals = (DataTable)DatabaseMigrator.Stores.GetNewsCategoryBindings().DataSource;
 			Assert.Equal(new[] { "Food", "8.00", "Travel", "30.00", "总金额", "38.00" },
 				new[] { totals.Rows[0][0], totals.Rows[0][1], totals.Rows[1][0], totals.Rows[1][1], totals.Rows[2][0], totals.Rows[2][1] });
 			Assert.True(importer.IsInUse("c1"));
@@ -311,10 +311,10 @@ namespace Tests
 
 			tags.RecalculateTotals(new List<string> { "acc" });
 
-			Assert.Equal("70.00", DatabaseMigrator.DataLoader.GetTagRow("acc")[S(49612)]);
-			Assert.Equal(new List<string> { "Cash", "Bank" }, DatabaseMigrator.DataLoader.GetTagNames());
-			Assert.Equal("bank", DatabaseMigrator.DataLoader.GetTagValue("Bank"));
-			Assert.Equal(2, DatabaseMigrator.DataLoader.GetPaymentMethods().Count);
+			Assert.Equal("70.00", DatabaseMigrator.Stores.GetTagRow("acc")[S(49612)]);
+			Assert.Equal(new List<string> { "Cash", "Bank" }, DatabaseMigrator.Stores.GetTagNames());
+			Assert.Equal("bank", DatabaseMigrator.Stores.GetTagValue("Bank"));
+			Assert.Equal(2, DatabaseMigrator.Stores.GetPaymentMethods().Count);
 		}
 
 		const string Goods = "create table {0} ({1}, ProdID, ProdName, ProdPageNo, ProdPosition, ProdStock, UseMaxStock, MaxStock, UseMinStock, MinStock, {2}, {3})";

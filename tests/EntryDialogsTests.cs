@@ -137,8 +137,8 @@ namespace Tests
 			OpenBook(statements.ToArray());
 			Tags.TagStore tags = new Tags.TagStore();
 			tags.LoadFromDatabase(connection, dataSet);
-			Set(DatabaseMigrator.DataLoader, "tagStore", tags);
-			Set(DatabaseMigrator.DataLoader, "blogCategories", new CashCategories(connection));
+			Set(DatabaseMigrator.Stores, "tagStore", tags);
+			Set(DatabaseMigrator.Stores, "blogCategories", new CashCategories(connection));
 			Accounting.BalanceCalculator calculator = new Accounting.BalanceCalculator();
 			calculator.Initialize(connection, dataSet, S(112390));
 			foreach (string account in new[] { "acc", "bank" })
@@ -154,7 +154,7 @@ namespace Tests
 
 		static string Balance(string account)
 		{
-			return DatabaseMigrator.DataLoader.GetTagRow(account)[S(49612)].ToString();
+			return DatabaseMigrator.Stores.GetTagRow(account)[S(49612)].ToString();
 		}
 
 		[Fact]
@@ -262,7 +262,7 @@ namespace Tests
 			}));
 
 			Assert.Contains("S108464", e.Message);
-			Assert.Contains("Wallet", DatabaseMigrator.DataLoader.GetTagNames());
+			Assert.Contains("Wallet", DatabaseMigrator.Stores.GetTagNames());
 			Assert.False(add.Acted);
 		}
 
@@ -284,10 +284,10 @@ namespace Tests
 			CashBook("create table feeclasses (" + S(12384) + ", " + S(16532) + ")", "insert into feeclasses values ('f1', 'Taxi')");
 			DataTableCache.SqliteTableEditor classes = new DataTableCache.SqliteTableEditor();
 			classes.LoadEntries(connection, dataSet);
-			Set(DatabaseMigrator.DataLoader, "itemStore", classes);
+			Set(DatabaseMigrator.Stores, "itemStore", classes);
 			SqliteDataSetBinding.DataSetBinder counterparties = new SqliteDataSetBinding.DataSetBinder();
 			Set(counterparties, "bindingSource", new BindingSource(new List<string>(), null));
-			Set(DatabaseMigrator.DataLoader, "catalog", counterparties);
+			Set(DatabaseMigrator.Stores, "catalog", counterparties);
 			FormFeeRunning add = new FormFeeRunning(OpType.OT_ADD, "FE_1", "f1");
 
 			List<string> messages = Show(add, () =>
@@ -310,8 +310,8 @@ namespace Tests
 					S(41220), S(14154), S(41646), S(41302), S(41290), S(16660), S(41204), S(41370), S(20656), S(41340), S(41330)));
 			DataTableCache.SqliteTableEditor classes = new DataTableCache.SqliteTableEditor();
 			classes.LoadEntries(connection, dataSet);
-			Set(DatabaseMigrator.DataLoader, "itemStore", classes);
-			Set(DatabaseMigrator.DataLoader, "newsCategories", new Catalog.Accounting.CategoryStatsTable(connection));
+			Set(DatabaseMigrator.Stores, "itemStore", classes);
+			Set(DatabaseMigrator.Stores, "newsCategories", new Catalog.Accounting.CategoryStatsTable(connection));
 			DataAccess.DataImporter fees = new DataAccess.DataImporter();
 			fees.Initialize(connection, dataSet, S(114876));
 			using (SQLiteDataAdapter adapter = new SQLiteDataAdapter("select * from " + S(114876), connection))
@@ -338,14 +338,14 @@ namespace Tests
 
 			fees.Insert(new Dictionary<string, string>(payment));
 
-			Assert.Equal("12.50", DatabaseMigrator.DataLoader.GetItemRow("f1")["amount"]);
+			Assert.Equal("12.50", DatabaseMigrator.Stores.GetItemRow("f1")["amount"]);
 			Assert.Equal("-12.50", Balance("acc"));
 
 			payment.Remove(S(41646));
 			payment[S(16660)] = "20.00";
 			fees.Update(payment);
 
-			Assert.Equal("20.00", DatabaseMigrator.DataLoader.GetItemRow("f1")["amount"]);
+			Assert.Equal("20.00", DatabaseMigrator.Stores.GetItemRow("f1")["amount"]);
 			Assert.Equal("-20.00", Balance("acc"));
 			using (SQLiteCommand command = new SQLiteCommand("select " + S(16660) + " from " + S(114876), connection))
 				Assert.Equal("20.00", command.ExecuteScalar());
@@ -359,7 +359,7 @@ namespace Tests
 
 			Assert.True(fees.DeleteRecord("FE_1"));
 
-			Assert.Equal("0.00", DatabaseMigrator.DataLoader.GetItemRow("f1")["amount"]);
+			Assert.Equal("0.00", DatabaseMigrator.Stores.GetItemRow("f1")["amount"]);
 			Assert.Equal("0.00", Balance("acc"));
 			using (SQLiteCommand command = new SQLiteCommand("select count(*) from " + S(112390), connection))
 				Assert.Equal(0L, command.ExecuteScalar());

@@ -62,12 +62,12 @@ namespace Tests
 			AppMaintenance.Worker = new DatabaseAccess.SettingsStore(root + "program.db");
 			AppMaintenance.Worker.Open();
 
-			DatabaseMigrator.DataLoader = new Data2.StoreHub();
+			DatabaseMigrator.Stores = new Data2.StoreHub();
 			Records.RecordStore units = new Records.RecordStore();
 			units.LoadTable(connection, dataSet, S(112482), "select * from " + S(112482));
-			Set(DatabaseMigrator.DataLoader, "settingsStore", units);
+			Set(DatabaseMigrator.Stores, "settingsStore", units);
 			Set(units, "idsByPath", new Dictionary<string, string> { { "u1", "u1" } });
-			Set(DatabaseMigrator.DataLoader, "siteCategories", new Units(connection));
+			Set(DatabaseMigrator.Stores, "siteCategories", new Units(connection));
 			CreditLedger.SqliteRecordStore ledger = new CreditLedger.SqliteRecordStore();
 			ledger.Initialize(connection, dataSet, "ledger");
 			ledger.RefreshRecordByKey("u1");
@@ -172,9 +172,9 @@ namespace Tests
 				Click(form, "submitButton");
 			}
 			Entry("e1", DateTime.Today.ToString("yyyy-MM-dd"), S(14098), "20.00", "");
-			DatabaseMigrator.DataLoader.SetSettingsNames(new List<string> { "u1" });
+			DatabaseMigrator.Stores.SetSettingsNames(new List<string> { "u1" });
 
-			DataRow unit = DatabaseMigrator.DataLoader.GetSettingRow("u1");
+			DataRow unit = DatabaseMigrator.Stores.GetSettingRow("u1");
 			Assert.Equal(new object[] { "75.00", "20.00", "55.00" }, new[] { unit[S(14770)], unit[S(14098)], unit[S(56840)] });
 			Assert.Equal("75.00", DatabaseMigrator.DataCleaner.ReadRecordByName(S(41600) + "5")[S(56878)]);
 		}
@@ -313,8 +313,8 @@ namespace Tests
 			Run(connection, "create table " + S(112390) + " (" + string.Join(", ", Array.ConvertAll(new[] { 41220, 14154, 41646, 41204, 41238, 41270, 54874, 20656, 41246, 41318, 41354, 41618 }, S)) + ")");
 			Tags.TagStore tags = new Tags.TagStore();
 			tags.LoadFromDatabase(connection, dataSet);
-			Set(DatabaseMigrator.DataLoader, "tagStore", tags);
-			Set(DatabaseMigrator.DataLoader, "blogCategories", new Units(connection));
+			Set(DatabaseMigrator.Stores, "tagStore", tags);
+			Set(DatabaseMigrator.Stores, "blogCategories", new Units(connection));
 			Accounting.BalanceCalculator calculator = new Accounting.BalanceCalculator();
 			calculator.Initialize(connection, dataSet, S(112390));
 			using (SQLiteDataAdapter adapter = new SQLiteDataAdapter("select * from " + S(112390), connection))
@@ -411,7 +411,7 @@ namespace Tests
 
 			Assert.Contains("S108556", e.Message);
 			Assert.Equal("u1", Stored(S(54088) + "r1", 41618));
-			Assert.Equal("100.00", DatabaseMigrator.DataLoader.GetSettingRow("u1")[S(56840)]);
+			Assert.Equal("100.00", DatabaseMigrator.Stores.GetSettingRow("u1")[S(56840)]);
 		}
 
 		[Fact]

@@ -26,7 +26,7 @@ namespace Tests
 			WorkspaceLauncher.FlowBookForm = null;
 			DatabaseMigrator.BookFile?.Close();
 			DatabaseMigrator.BookFile = null;
-			DatabaseMigrator.DataLoader = null;
+			DatabaseMigrator.Stores = null;
 			DatabaseMigrator.DataImporter = null;
 			DatabaseMigrator.DataValidator = null;
 			DatabaseMigrator.DataReporter = null;

@@ -96,10 +96,10 @@ namespace Tests
 			connection = DatabaseMigrator.BookFile.GetConnection();
 			Tags.TagStore tags = new Tags.TagStore();
 			tags.LoadFromDatabase(connection, dataSet);
-			Set(DatabaseMigrator.DataLoader, "tagStore", tags);
+			Set(DatabaseMigrator.Stores, "tagStore", tags);
 			DataTableCache.SqliteTableEditor items = new DataTableCache.SqliteTableEditor();
 			items.LoadEntries(connection, dataSet);
-			Set(DatabaseMigrator.DataLoader, "itemStore", items);
+			Set(DatabaseMigrator.Stores, "itemStore", items);
 			WorkspaceLauncher.OpenAllForms();
 		}
 
@@ -210,7 +210,7 @@ namespace Tests
 			Set(goods, "childrenByParent", new Dictionary<string, List<string>> { { "Bolt", new List<string> { "3" } }, { "Nut", new List<string>() } });
 			Set(goods, "keysByParentChild", new Dictionary<KeyValuePair<string, string>, Dictionary<string, string>>
 				{ { new KeyValuePair<string, string>("Bolt", "3"), new Dictionary<string, string> { { "A2", "g1" } } } });
-			Set(DatabaseMigrator.DataLoader, "pageStore", goods);
+			Set(DatabaseMigrator.Stores, "pageStore", goods);
 			DatabaseMigrator.DataReporter = new Calculation.AppDataService();
 			Set(DatabaseMigrator.DataReporter, "reportBuilder", new TimeSeriesReporting.ReportBuilder(connection));
 		}
@@ -279,7 +279,7 @@ namespace Tests
 			Set(DatabaseMigrator.DataCleaner, "reportLoader", new Reporting.ReportLoader(connection));
 			Records.RecordStore units = new Records.RecordStore();
 			units.LoadTable(connection, dataSet, "units", "select * from units");
-			Set(DatabaseMigrator.DataLoader, "settingsStore", units);
+			Set(DatabaseMigrator.Stores, "settingsStore", units);
 			List<Exception> thrown = new List<Exception>();
 			dialogs.Add(ClickCatching("queryButton", thrown));
 

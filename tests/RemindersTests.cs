@@ -171,8 +171,8 @@ namespace Tests
 			DataSet dataSet = new DataSet();
 			Tags.TagStore tags = new Tags.TagStore();
 			tags.LoadFromDatabase(connection, dataSet);
-			DatabaseMigrator.DataLoader = new Data2.StoreHub();
-			typeof(Data2.StoreHub).GetField("tagStore", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(DatabaseMigrator.DataLoader, tags);
+			DatabaseMigrator.Stores = new Data2.StoreHub();
+			typeof(Data2.StoreHub).GetField("tagStore", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(DatabaseMigrator.Stores, tags);
 			Accounting.BalanceCalculator calculator = new Accounting.BalanceCalculator();
 			calculator.Initialize(connection, dataSet, S(112390));
 			foreach (string account in new[] { "acc", "later", "plan" })

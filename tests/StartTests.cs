@@ -134,7 +134,7 @@ namespace Tests
 		{
 			Start();
 			// The load stopped inside the store hub, which has nothing to release.
-			DatabaseMigrator.DataLoader = null;
+			DatabaseMigrator.Stores = null;
 			WorkspaceLauncher.OpenAllForms();
 			Form cash = WorkspaceLauncher.CashBookForm;
 

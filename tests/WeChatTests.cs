@@ -92,8 +92,8 @@ namespace Tests
 			connection.Open();
 			Records.RecordStore units = new Records.RecordStore();
 			units.LoadTable(connection, new DataSet(), S(112482), "select * from " + S(112482));
-			DatabaseMigrator.DataLoader = new Data2.StoreHub();
-			typeof(Data2.StoreHub).GetField("settingsStore", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(DatabaseMigrator.DataLoader, units);
+			DatabaseMigrator.Stores = new Data2.StoreHub();
+			typeof(Data2.StoreHub).GetField("settingsStore", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(DatabaseMigrator.Stores, units);
 			api.LoginAsync();
 			FormWxSendMsg window = new FormWxSendMsg("unit1", picture);
 			window.Show();
@@ -120,7 +120,7 @@ namespace Tests
 			Assert.EndsWith("-u2.png", sent);
 			Assert.Equal(File.ReadAllBytes(root + "statement.png"), File.ReadAllBytes(sent));
 			Assert.Equal(S(104746), status.Text);
-			Assert.Equal("Bob", DatabaseMigrator.DataLoader.GetSettingString("unit1"));
+			Assert.Equal("Bob", DatabaseMigrator.Stores.GetSettingString("unit1"));
 
 			window = new FormWxSendMsg("unit1", root + "statement.png");
 			window.Show();

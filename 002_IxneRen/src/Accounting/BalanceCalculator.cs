@@ -41,7 +41,7 @@ namespace Accounting
         public List<string> GetExceptionList()
         {
             List<string> lines = new List<string>();
-            foreach (DataRow row in ((Data2.StoreHub)DatabaseMigrator.DataLoader).GetTagTable().Rows)
+            foreach (DataRow row in ((Data2.StoreHub)DatabaseMigrator.Stores).GetTagTable().Rows)
             {
                 decimal balance = GetBalanceAsOf(row[StringTable.umiMnrVVBZ(12384)].ToString(), System.DateTime.MaxValue);
                 if (balance < 0)
@@ -95,7 +95,7 @@ namespace Accounting
         public void PublishCounts(Dictionary<string, int> counts)
         {
             List<string> names = CommitTables(counts);
-            ((Data2.StoreHub)DatabaseMigrator.DataLoader).SetTagNames(names);
+            ((Data2.StoreHub)DatabaseMigrator.Stores).SetTagNames(names);
         }
 
         /// <summary>

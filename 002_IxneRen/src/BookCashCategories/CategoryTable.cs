@@ -98,7 +98,7 @@ namespace BookCashCategories
             }
             sums[StringTable.Get(0xC1E4)] = 0M;
 
-            DataTable tags = DatabaseMigrator.DataLoader.GetTagTable();
+            DataTable tags = DatabaseMigrator.Stores.GetTagTable();
             for (int i = 0; i < tags.Rows.Count; i++)
             {
                 DataRow row = tags.Rows[i];
@@ -135,7 +135,7 @@ namespace BookCashCategories
             dt.AcceptChanges();
             // Stored tags are renamed after the table, and true is returned even when no row
             // matched oldName.
-            DatabaseMigrator.DataLoader.RenameTag(oldName, newName);
+            DatabaseMigrator.Stores.RenameTag(oldName, newName);
             return true;
         }
     }

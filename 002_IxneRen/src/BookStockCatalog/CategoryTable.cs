@@ -94,7 +94,7 @@ namespace BookStockCatalog
             }
             dictionary[Resources.StringTable.umiMnrVVBZ(49636)] = decimal.Zero;
 
-            DataTable dataTable = (DataTable)DatabaseUpdater.DatabaseMigrator.DataLoader.GetPageTable();
+            DataTable dataTable = (DataTable)DatabaseUpdater.DatabaseMigrator.Stores.GetPageTable();
             for (int z = 0; z < dataTable.Rows.Count; z++)
             {
                 DataRow dataRow = dataTable.Rows[z];

@@ -176,7 +176,7 @@ namespace Calculation
         int> counts)
         {
             List<string> pages = queryStore.CommitTables(counts);
-            DatabaseUpdater.DatabaseMigrator.DataLoader.SavePageList(pages);
+            DatabaseUpdater.DatabaseMigrator.Stores.SavePageList(pages);
         }
         public System.Windows.Forms.BindingSource GetBindingFor(string table)
         {
@@ -193,7 +193,7 @@ namespace Calculation
             queryStore.MarkItemMissing(item);
             List<string> pages = new List<string>();
             pages.Add(item);
-            DatabaseUpdater.DatabaseMigrator.DataLoader
+            DatabaseUpdater.DatabaseMigrator.Stores
         .SavePageList(pages);
         }
         public System.Data.DataRow

@@ -78,7 +78,7 @@ namespace CreditLedger
             {
                 // One ledger table per setting row. The value in the key column names the table in
                 // the record store.
-                foreach (DataRow settingRow in ((StoreHub)DatabaseMigrator.DataLoader).GetSettingTable().Rows)
+                foreach (DataRow settingRow in ((StoreHub)DatabaseMigrator.Stores).GetSettingTable().Rows)
                 {
                     string name = settingRow[StringTable.umiMnrVVBZ(16532)].ToString();
                     string key = settingRow[StringTable.umiMnrVVBZ(12384)].ToString();
@@ -222,7 +222,7 @@ namespace CreditLedger
 
                 // Second pass: page tables in the report store, each folded the same way but
                 // keeping only the last running amount.
-                foreach (DataRow pageRow in ((StoreHub)DatabaseMigrator.DataLoader).GetPageTable().Rows)
+                foreach (DataRow pageRow in ((StoreHub)DatabaseMigrator.Stores).GetPageTable().Rows)
                 {
                     string pageName = pageRow[StringTable.umiMnrVVBZ(16532)].ToString();
                     string pageTitle = pageRow[StringTable.umiMnrVVBZ(16540)].ToString();
@@ -334,7 +334,7 @@ namespace CreditLedger
         public void PublishSummary(Dictionary<string, int> counts)
         {
             List<string> names = recordStore.CommitTables(counts);
-            ((StoreHub)DatabaseMigrator.DataLoader).SetSettingsNames(names);
+            ((StoreHub)DatabaseMigrator.Stores).SetSettingsNames(names);
         }
 
         public BindingSource GetBindingSource(string name)
@@ -350,7 +350,7 @@ namespace CreditLedger
             recordStore.RefreshRecordByKey(name);
             List<string> names = new List<string>();
             names.Add(name);
-            ((StoreHub)DatabaseMigrator.DataLoader).SetSettingsNames(names);
+            ((StoreHub)DatabaseMigrator.Stores).SetSettingsNames(names);
         }
 
         public DataRow ReadRecordByName(string name)
@@ -1359,7 +1359,7 @@ namespace CreditLedger
         /// </summary>
         public void BuildLedgerReport(string source, string key, DateTime date, string note)
         {
-            StoreHub storeHub = (StoreHub)DatabaseMigrator.DataLoader;
+            StoreHub storeHub = (StoreHub)DatabaseMigrator.Stores;
             DataRow settingRow = storeHub.GetSettingRow(key);
             Dictionary<string, string> setting = new Dictionary<string, string>();
             setting[StringTable.umiMnrVVBZ(12384)] = key;
@@ -1384,7 +1384,7 @@ namespace CreditLedger
         /// </summary>
         public void ImportRecords(string key, string source)
         {
-            StoreHub storeHub = (StoreHub)DatabaseMigrator.DataLoader;
+            StoreHub storeHub = (StoreHub)DatabaseMigrator.Stores;
             DataRow settingRow = storeHub.GetSettingRow(key);
             Dictionary<string, string> setting = new Dictionary<string, string>();
             setting[StringTable.umiMnrVVBZ(12384)] = key;

@@ -26,13 +26,13 @@ namespace CreditLedger
         {
             Initialize(connection, data, TableName);
             List<string> names = new List<string>();
-            foreach (DataRow row in DatabaseMigrator.DataLoader.GetSettingTable().Rows)
+            foreach (DataRow row in DatabaseMigrator.Stores.GetSettingTable().Rows)
             {
                 string key = row[StringTable.umiMnrVVBZ(12384)].ToString();
                 RefreshRecordByKey(key);
                 names.Add(key);
             }
-            DatabaseMigrator.DataLoader.SetSettingsNames(names);
+            DatabaseMigrator.Stores.SetSettingsNames(names);
         }
 
         /// <summary>

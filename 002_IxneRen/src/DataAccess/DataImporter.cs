@@ -75,7 +75,7 @@ namespace DataAccess
         {
             using (SQLiteTransaction transaction = DatabaseMigrator.BeginNestedTransaction())
             {
-                ((Data2.StoreHub)DatabaseUpdater.DatabaseMigrator.DataLoader).SetItemNames(new System.Collections.Generic.List<string>(LoadCounts(id).Keys));
+                ((Data2.StoreHub)DatabaseUpdater.DatabaseMigrator.Stores).SetItemNames(new System.Collections.Generic.List<string>(LoadCounts(id).Keys));
                 DatabaseMigrator.DataValidator.DeleteFlow(id);
                 DatabaseMigrator.CommitNestedTransaction(transaction);
             }
@@ -127,7 +127,7 @@ namespace DataAccess
             Accounting.BalanceCalculator cash = DatabaseMigrator.DataValidator;
             using (SQLiteTransaction transaction = DatabaseMigrator.BeginNestedTransaction())
             {
-                DatabaseMigrator.DataLoader.SetItemNames(CommitTables(insert ? ExtractCountsFromParams(values) : BuildCountMap(values)));
+                DatabaseMigrator.Stores.SetItemNames(CommitTables(insert ? ExtractCountsFromParams(values) : BuildCountMap(values)));
                 cash.PublishCounts(insert ? cash.ReadEntries(payment) : cash.ReadEntriesFromMap(payment));
                 DatabaseMigrator.CommitNestedTransaction(transaction);
             }

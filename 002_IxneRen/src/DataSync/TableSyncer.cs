@@ -19,7 +19,7 @@ namespace DataSync
 		{
 			string tableName = StringTable.umiMnrVVBZ(114876);
 			Initialize(conn, ds, tableName);
-			DataTable itemTable = (DataTable)ResolveTable(DatabaseMigrator.DataLoader);
+			DataTable itemTable = (DataTable)ResolveTable(DatabaseMigrator.Stores);
 			List<string> list = new List<string>();
 			// The row count is re-read on every pass, so rows added to the item table during the
 			// loop are also visited.
@@ -32,13 +32,13 @@ namespace DataSync
 				LoadRecord(value, dataRow);
 				list.Add(value);
 			}
-			((StoreHub)DatabaseMigrator.DataLoader).SetItemNames(list);
+			((StoreHub)DatabaseMigrator.Stores).SetItemNames(list);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool UpdateMatchingRows(string zdz, string barcode)
 		{
-			DataTable itemTable = (DataTable)ResolveTable(DatabaseMigrator.DataLoader);
+			DataTable itemTable = (DataTable)ResolveTable(DatabaseMigrator.Stores);
 			for (int num = 0; num < GetCount2(GetRows3(itemTable)); num++)
 			{
 				// The per-item table name must be qualified the same way as when it was loaded, or
@@ -66,7 +66,7 @@ namespace DataSync
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool ReplaceMatchingRows(string zdz, string barcode)
 		{
-			DataTable itemTable = (DataTable)ResolveTable(DatabaseMigrator.DataLoader);
+			DataTable itemTable = (DataTable)ResolveTable(DatabaseMigrator.Stores);
 			for (int num = 0; num < GetCount2(GetRows3(itemTable)); num++)
 			{
 				string text = QualifyTableName(GetColumnValue2(GetRowAt4(GetRows3(itemTable), num), StringTable.umiMnrVVBZ(12384)).ToString());
@@ -89,7 +89,7 @@ namespace DataSync
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool ContainsRowValue(string zdz)
 		{
-			DataTable itemTable = (DataTable)ResolveTable(DatabaseMigrator.DataLoader);
+			DataTable itemTable = (DataTable)ResolveTable(DatabaseMigrator.Stores);
 			for (int num = 0; num < GetCount2(GetRows3(itemTable)); num++)
 			{
 				string text = QualifyTableName(GetColumnValue2(GetRowAt4(GetRows3(itemTable), num), StringTable.umiMnrVVBZ(12384)).ToString());
@@ -149,7 +149,7 @@ namespace DataSync
 		public void RefreshRecord(string id)
 		{
 			// Reloads one item's table from the store using that item's row from the hub.
-			DataRow obj = (DataRow)LookupTable(DatabaseMigrator.DataLoader, id);
+			DataRow obj = (DataRow)LookupTable(DatabaseMigrator.Stores, id);
 			LoadRecord(id, obj);
 		}
 

@@ -14,7 +14,7 @@ namespace DatabaseUpdater
     static DataSet dataSet;
     static SQLiteConnection connection;
     public static Categories.CategoryItem BookFile;
-    public static Data2.StoreHub DataLoader;
+    public static Data2.StoreHub Stores;
     public static DataAccess.DataImporter DataImporter;
     public static Accounting.BalanceCalculator DataValidator;
     public static Calculation.AppDataService DataReporter;
@@ -47,8 +47,8 @@ namespace DatabaseUpdater
       ( ( Categories.CategoryItem )BookFile ).Open();
       progressBar.Value = progressBar.Value + step;
       connection = ( SQLiteConnection )( ( Categories.CategoryItem )BookFile ).GetConnection();
-      DataLoader = new Data2.StoreHub();
-      ( ( Data2.StoreHub )DataLoader ).LoadAll( connection, dataSet );
+      Stores = new Data2.StoreHub();
+      ( ( Data2.StoreHub )Stores ).LoadAll( connection, dataSet );
       progressBar.Value = progressBar.Value + step;
       DataImporter = new DataAccess.DataImporter();
       ( ( DataAccess.DataImporter )DataImporter ).Import( connection, dataSet );
@@ -101,9 +101,9 @@ namespace DatabaseUpdater
         ( ( DataAccess.DataImporter )DataImporter ).ReleaseResources();
         DataImporter = null;
       }
-      if( DataLoader != null ) {
-        ( ( Data2.StoreHub )DataLoader ).ReleaseStores();
-        DataLoader = null;
+      if( Stores != null ) {
+        ( ( Data2.StoreHub )Stores ).ReleaseStores();
+        Stores = null;
       }
       connection = null;
       if( BookFile != null ) {
@@ -215,7 +215,7 @@ namespace DatabaseUpdater
       dataSet = null;
       connection = null;
       BookFile = null;
-      DataLoader = null;
+      Stores = null;
       DataImporter = null;
       DataValidator = null;
       DataReporter = null;

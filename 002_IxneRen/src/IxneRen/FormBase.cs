@@ -75,7 +75,7 @@ namespace IxneRen
                 checkBoxEmail.Checked = false;
                 return;
             }
-            DataRow rv = DatabaseMigrator.DataLoader.GetSettingRow(unitID);
+            DataRow rv = DatabaseMigrator.Stores.GetSettingRow(unitID);
             // A non-empty cs02200A1 ends the check here. The cs02200A2 message below is reached
             // only when it is empty.
             if (rv["cs02200A1"].ToString().Length != 0) 
@@ -455,7 +455,7 @@ namespace IxneRen
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static bool ValidDate(string unitID, DateTime date)
         {
-            DateTime closeDate = DatabaseMigrator.DataLoader.GetSettingDate(unitID);
+            DateTime closeDate = DatabaseMigrator.Stores.GetSettingDate(unitID);
             // Dates on or before the closing date are rejected, including the closing date itself.
             // The full DateTime is compared, so any time part counts.
             if (date <= closeDate)

@@ -40,7 +40,7 @@ namespace IxneRen
 			this.Controls.Add(this.splitContainer1);
 			
 			FormBase.SetFullDataGridView(this.dataGridViewSummary);
-			this.dataGridViewSummary.DataSource = ((StoreHub)DatabaseMigrator.DataLoader).GetTagBindings();
+			this.dataGridViewSummary.DataSource = ((StoreHub)DatabaseMigrator.Stores).GetTagBindings();
 			foreach(DataGridViewColumn col in dataGridViewSummary.Columns)
 				col.Visible = false;
 			this.dataGridViewSummary.Columns["Path"].Visible = true;
@@ -48,7 +48,7 @@ namespace IxneRen
 			FormBase.SetColumnMoneyFmt(this.dataGridViewSummary.Columns["Balance"]);
 			
 			FormBase.SetSumDataGridView(this.dataGridViewSum);
-			this.dataGridViewSum.DataSource = ((StoreHub)DatabaseMigrator.DataLoader).GetBlogCategoryBindings();
+			this.dataGridViewSum.DataSource = ((StoreHub)DatabaseMigrator.Stores).GetBlogCategoryBindings();
 			FormBase.SetColumnMoneyFmt(this.dataGridViewSum.Columns["Balance"]);
 			
 			FormBase.SetDataGridView(this.dataGridView1);
@@ -161,7 +161,7 @@ namespace IxneRen
 				MessageBox.Show(strPath + " is a total row and cannot be deleted", "Notice");
 				return;
 			}
-			((StoreHub)DatabaseMigrator.DataLoader).RemoveTag(strId);
+			((StoreHub)DatabaseMigrator.Stores).RemoveTag(strId);
 		} 
 		
 		void dataGridViewSummary_CellMouseDoubleClick(object sender, DataGridViewCellMouseEventArgs e)
@@ -200,7 +200,7 @@ namespace IxneRen
 		void BookCashTransfer_Click(object sender, EventArgs e)
 		{
 			// A transfer needs a source and a target account.
-			if (((StoreHub)DatabaseMigrator.DataLoader).GetTagNames().Count < 2)
+			if (((StoreHub)DatabaseMigrator.Stores).GetTagNames().Count < 2)
 			{
 				MessageBox.Show("Server must support two cash types at least, please logout and re-login", "Warning");
 				return;
@@ -519,7 +519,7 @@ namespace IxneRen
 			this.dataGridViewSummary.Columns["Category"].Visible = true;
 			this.BookCashMoveTo.Visible = true;
 			this.BookCashRename.Visible = true;
-			List<string> catIDs = ((StoreHub)DatabaseMigrator.DataLoader).GetBlogCategoryNamesExcludingDefaults();
+			List<string> catIDs = ((StoreHub)DatabaseMigrator.Stores).GetBlogCategoryNamesExcludingDefaults();
 			// Cleared before refilling so repeated calls do not stack duplicate entries.
 			this.BookCashMoveTo.DropDownItems.Clear();
 			foreach(string s in catIDs)
@@ -561,7 +561,7 @@ namespace IxneRen
 			dic["SumId"] = this.dataGridViewSummary.SelectedRows[0].Cells["SumId"].Value.ToString();
 			dic["Category"] = strCatID;
 			dic["Path"] = this.dataGridViewSummary.SelectedRows[0].Cells["Path"].Value.ToString();
-			((StoreHub)DatabaseMigrator.DataLoader).UpdateTag(dic);
+			((StoreHub)DatabaseMigrator.Stores).UpdateTag(dic);
 		}
 		
 		void dataGridViewSum_DataBindingComplete(object sender, DataGridViewBindingCompleteEventArgs e)
@@ -577,7 +577,7 @@ namespace IxneRen
 				return;
 			
 			string strCat = this.dataGridViewSummary.SelectedRows[0].Cells["Category"].Value.ToString();
-			FormCatRename frm = new FormCatRename((CatInfo)((StoreHub)DatabaseMigrator.DataLoader).GetBlogCategories(), strCat);
+			FormCatRename frm = new FormCatRename((CatInfo)((StoreHub)DatabaseMigrator.Stores).GetBlogCategories(), strCat);
 			frm.SetCashClassInUsing();
 			frm.ShowDialog();
 			// Rebuilds the Move to list so it shows the renamed category.

@@ -65,7 +65,7 @@ namespace IxneRen
             AddControl(GetControls(this), splitContainer);
 
             SetFullGrid(dgvFunda);
-            SetDataSource(dgvFunda, GetCatDataSource(DatabaseMigrator.DataLoader));
+            SetDataSource(dgvFunda, GetCatDataSource(DatabaseMigrator.Stores));
             // Two account columns are hidden. The first is the id column read by the handlers
             // below.
             SetColumnVisible(GetColumnByName(GetColumns(dgvFunda), StringTable.GetString(12384)), false);
@@ -73,7 +73,7 @@ namespace IxneRen
             SetColumnMoneyFormat(GetColumnByName(GetColumns(dgvFunda), StringTable.GetString(50128)));
 
             SetSumGrid(dgvSum);
-            SetDataSource(dgvSum, GetCatList(DatabaseMigrator.DataLoader));
+            SetDataSource(dgvSum, GetCatList(DatabaseMigrator.Stores));
             SetColumnMoneyFormat(GetColumnByName(GetColumns(dgvSum), StringTable.GetString(50128)));
 
             SetGridDefaults(dgvDetail);
@@ -148,7 +148,7 @@ namespace IxneRen
             // The id is read only after the user confirms. The prompt shows the code cell instead.
             string id = GetCellValue(GetCellByName(GetRowCells(GetSelectedRowAt(GetSelectedRows(dgvFunda), 0)), StringTable.GetString(12384))).ToString();
             // TryRenameCat passes the id to StoreHub.RemoveItem.
-            TryRenameCat(DatabaseMigrator.DataLoader, id);
+            TryRenameCat(DatabaseMigrator.Stores, id);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -545,7 +545,7 @@ namespace IxneRen
             SetItemVisible(menuChangeCat, true);
             SetItemVisible(menuRenameCat, true);
 
-            List<string> catNames = ((Data2.StoreHub)DatabaseMigrator.DataLoader).GetNewsCategoryNames();
+            List<string> catNames = ((Data2.StoreHub)DatabaseMigrator.Stores).GetNewsCategoryNames();
             // Cleared before refilling, so repeated calls from every account rebinding and each
             // rename do not stack duplicate items. Every new item gets its own Click handler.
             ClearItems(GetDropDownItems(menuChangeCat));
@@ -580,7 +580,7 @@ namespace IxneRen
             dic[StringTable.GetString(12384)] = GetCellValue(GetCellByName(GetRowCells(GetSelectedRowAt(GetSelectedRows(dgvFunda), 0)), StringTable.GetString(12384))).ToString();
             dic[StringTable.GetString(49648)] = newCat;
             dic[StringTable.GetString(16532)] = GetCellValue(GetCellByName(GetRowCells(GetSelectedRowAt(GetSelectedRows(dgvFunda), 0)), StringTable.GetString(16532))).ToString();
-            ((Data2.StoreHub)DatabaseMigrator.DataLoader).UpdateNewsItem(dic);
+            ((Data2.StoreHub)DatabaseMigrator.Stores).UpdateNewsItem(dic);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -606,7 +606,7 @@ namespace IxneRen
                 return;
             }
             string catName = GetCellValue(GetCellByName(GetRowCells(GetSelectedRowAt(GetSelectedRows(dgvFunda), 0)), StringTable.GetString(49648))).ToString();
-            ShowDialog2(new FormCatRename((CatInfo)GetCatInfo(DatabaseMigrator.DataLoader), catName));
+            ShowDialog2(new FormCatRename((CatInfo)GetCatInfo(DatabaseMigrator.Stores), catName));
             // Rebuilt after the rename dialog whatever its result, so the drop-down shows the
             // current names.
             RefreshCatMenu();

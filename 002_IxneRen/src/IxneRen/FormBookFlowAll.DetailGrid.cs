@@ -108,7 +108,7 @@ namespace IxneRen
 				return;
 			}
 			string accountKey = DetailGrid.SelectedRows[0].Cells[Resources.StringTable.umiMnrVVBZ(12384)].Value.ToString();
-			HasEntry(DatabaseUpdater.DatabaseMigrator.DataLoader, accountKey);
+			HasEntry(DatabaseUpdater.DatabaseMigrator.Stores, accountKey);
 			FillSearchCombo();
 			// After the last account is removed the summary grid and its context menu are cleared,
 			// so no stale rows stay clickable.

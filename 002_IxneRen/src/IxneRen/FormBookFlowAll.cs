@@ -172,10 +172,10 @@ namespace IxneRen {
       outerSplitter.SplitterDistance = GetSequenceValue(StartupMaintenance.AppMaintenance.Worker);
       mainSplitter.SplitterDistance = mainSplitter.Height - GetItemCount(StartupMaintenance.AppMaintenance.Worker);
       ApplyFullGridLayout(DetailGrid);
-      DetailGrid.DataSource = GetDataSourceObject(DatabaseUpdater.DatabaseMigrator.DataLoader);
+      DetailGrid.DataSource = GetDataSourceObject(DatabaseUpdater.DatabaseMigrator.Stores);
       DetailGrid.Columns[Resources.StringTable.umiMnrVVBZ(12384)].Visible = false;
       ApplySumGridLayout(detailGrid2);
-      detailGrid2.DataSource = GetCurrentValue(DatabaseUpdater.DatabaseMigrator.DataLoader);
+      detailGrid2.DataSource = GetCurrentValue(DatabaseUpdater.DatabaseMigrator.Stores);
       ApplyGridLayout(SummaryGrid);
       ApplyGridLayout(detailGrid);
       showDetailCheck.Checked = IsAccessAllowed(StartupMaintenance.AppMaintenance.Worker);
@@ -239,7 +239,7 @@ namespace IxneRen {
 
     void FillSearchCombo() {
       ClearComboItems(GetComboItems(searchCombo));
-      foreach (string name in (System.Collections.Generic.List<string>)GetPanel(DatabaseUpdater.DatabaseMigrator.DataLoader)) {
+      foreach (string name in (System.Collections.Generic.List<string>)GetPanel(DatabaseUpdater.DatabaseMigrator.Stores)) {
         AddComboItem(GetComboItems(searchCombo), name);
       }
     }

@@ -373,7 +373,7 @@ namespace IxneRen
             this.splitContainer1.SplitterDistance = ((DatabaseAccess.SettingsStore)StartupMaintenance.AppMaintenance.Worker).GetRetryDelay(this.splitContainer1.SplitterDistance);
             this.Controls.Add(this.splitContainer1);
             FormBase.SetFullDataGridView(dataGridViewCat);
-            dataGridViewCat.DataSource = ((Data2.StoreHub)DatabaseUpdater.DatabaseMigrator.DataLoader).GetPageSummaryBindings();
+            dataGridViewCat.DataSource = ((Data2.StoreHub)DatabaseUpdater.DatabaseMigrator.Stores).GetPageSummaryBindings();
 
             // Columns generated from the data source are all visible by default. Everything is
             // hidden first, and then only the listed columns are shown.
@@ -412,7 +412,7 @@ namespace IxneRen
             FormBase.SetColumnPriceFmt(dataGridViewCat.Columns[StringTable.Get(61412)]);
 
             FormBase.SetSumDataGridView(dataGridViewSum);
-            dataGridViewSum.DataSource = ((Data2.StoreHub)DatabaseUpdater.DatabaseMigrator.DataLoader).GetPageBindings();
+            dataGridViewSum.DataSource = ((Data2.StoreHub)DatabaseUpdater.DatabaseMigrator.Stores).GetPageBindings();
             FormBase.SetColumnMoneyFmt(dataGridViewSum.Columns[StringTable.Get(63592)]);
             FormBase.SetDataGridView(dataGridViewDetail);
             // Set last. Handlers raised by the bindings and splitter changes above see loaded as
@@ -564,7 +564,7 @@ namespace IxneRen
                 dataGridViewCat.Columns[StringTable.Get(49648)].Visible = true;
                 this.ToolStripMenuItemMoveToCat.Visible = true;
                 this.ToolStripMenuItemMainCatInfoModify.Visible = true;
-                List<string> cats = ((Data2.StoreHub)DatabaseUpdater.DatabaseMigrator.DataLoader).GetPageTitles();
+                List<string> cats = ((Data2.StoreHub)DatabaseUpdater.DatabaseMigrator.Stores).GetPageTitles();
                 // The submenu is cleared before rebuilding, so repeated refreshes do not duplicate
                 // categories. Each item's text is a category name.
                 this.ToolStripMenuItemMoveToCat.DropDownItems.Clear();
@@ -756,7 +756,7 @@ namespace IxneRen
             }
 
             string gID = dataGridViewCat.SelectedRows[0].Cells["ID"].Value.ToString();
-            ((Data2.StoreHub)DatabaseUpdater.DatabaseMigrator.DataLoader).DeletePage(gID);
+            ((Data2.StoreHub)DatabaseUpdater.DatabaseMigrator.Stores).DeletePage(gID);
             // Refreshes the menu because deleting goods can change the list of categories.
             RefreshMenuCallback();
         }
@@ -787,7 +787,7 @@ namespace IxneRen
             string spec = dataGridViewCat.SelectedRows[0].Cells[StringTable.Get(16540)].Value.ToString();
             // An exchange needs at least two goods with the same title and spec. With fewer
             // matches a message is shown and no dialog opens.
-            if (((Data2.StoreHub)DatabaseUpdater.DatabaseMigrator.DataLoader).GetPagesByRange(title, spec).Count < 2)
+            if (((Data2.StoreHub)DatabaseUpdater.DatabaseMigrator.Stores).GetPagesByRange(title, spec).Count < 2)
             {
                 MessageBox.Show(StringTable.Get(63672), StringTable.Get(41568));
                 return;
@@ -1043,7 +1043,7 @@ namespace IxneRen
             goods[StringTable.Get(16532)] = row.Cells[StringTable.Get(16532)].Value.ToString();
             goods[StringTable.Get(16540)] = row.Cells[StringTable.Get(16540)].Value.ToString();
             goods[StringTable.Get(16600)] = row.Cells[StringTable.Get(16600)].Value.ToString();
-            ((Data2.StoreHub)DatabaseUpdater.DatabaseMigrator.DataLoader).UpdatePage(goods);
+            ((Data2.StoreHub)DatabaseUpdater.DatabaseMigrator.Stores).UpdatePage(goods);
             RefreshMenuCallback();
         }
 

@@ -66,7 +66,7 @@ namespace IxneRen
         void FormCashClass_Load(object sender, EventArgs e)
         {
             if (CategoriesEnabled())
-                catList.DataSource = DatabaseMigrator.DataLoader.GetBlogCategoryNames();
+                catList.DataSource = DatabaseMigrator.Stores.GetBlogCategoryNames();
             else
                 catList.Visible = catLabel.Visible = false;
             if (opType == OpType.OT_ADD)
@@ -74,7 +74,7 @@ namespace IxneRen
                 continueBox.Visible = true;
                 return;
             }
-            DataRow row = DatabaseMigrator.DataLoader.GetTagRow(rowID);
+            DataRow row = DatabaseMigrator.Stores.GetTagRow(rowID);
             nameBox.Text = row[StringTable.umiMnrVVBZ(16532)].ToString();
             if (CategoriesEnabled())
                 catList.Text = row[StringTable.umiMnrVVBZ(49648)].ToString();
@@ -91,7 +91,7 @@ namespace IxneRen
             values[StringTable.umiMnrVVBZ(12384)] = rowID;
             values[StringTable.umiMnrVVBZ(16532)] = nameBox.Text.Trim();
             values[StringTable.umiMnrVVBZ(49648)] = CategoriesEnabled() ? catList.Text.Trim() : StringTable.umiMnrVVBZ(64556);
-            StoreHub hub = DatabaseMigrator.DataLoader;
+            StoreHub hub = DatabaseMigrator.Stores;
             if (opType == OpType.OT_ADD)
             {
                 // A new account starts with a zero balance and an empty entries table.

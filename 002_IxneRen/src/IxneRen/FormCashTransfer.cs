@@ -54,10 +54,10 @@ namespace IxneRen
         private void FormImport_Load(object sender, EventArgs m)
         {
             List<string> dsAllCcy;
-            dsAllCcy = DatabaseMigrator.DataLoader.GetTagNames();
+            dsAllCcy = DatabaseMigrator.Stores.GetTagNames();
             cmbCcy.DataSource = dsAllCcy;
             DataRow srcCustInfo;
-            srcCustInfo = DatabaseMigrator.DataLoader.GetTagRow(ccy);
+            srcCustInfo = DatabaseMigrator.Stores.GetTagRow(ccy);
             cmbCcy.Text = srcCustInfo[StringTable.umiMnrVVBZ(16532)].ToString();
             // The target list gets its own copies of the names, while the source list is bound
             // through DataSource.
@@ -104,7 +104,7 @@ namespace IxneRen
                 txtRemark.Text = dr[StringTable.umiMnrVVBZ(20656)].ToString();
                 DataRow tarCustInfo;
                 tarCustInfo = DatabaseMigrator.DataValidator.GetRow(tarCust);
-                DataRow tarCatInfo = DatabaseMigrator.DataLoader.GetTagRow(tarCustInfo[StringTable.umiMnrVVBZ(41204)].ToString());
+                DataRow tarCatInfo = DatabaseMigrator.Stores.GetTagRow(tarCustInfo[StringTable.umiMnrVVBZ(41204)].ToString());
                 cmbCAccount.Text = tarCatInfo[StringTable.umiMnrVVBZ(16532)].ToString();
             }
             // Set only after all fields are filled, so the change handlers fired during loading do
@@ -163,8 +163,8 @@ namespace IxneRen
             {
                 return;
             }
-            string srcCat = DatabaseMigrator.DataLoader.GetTagValue(cmbCcy.Text);
-            string tarCat = DatabaseMigrator.DataLoader.GetTagValue(cmbCAccount.Text);
+            string srcCat = DatabaseMigrator.Stores.GetTagValue(cmbCcy.Text);
+            string tarCat = DatabaseMigrator.Stores.GetTagValue(cmbCAccount.Text);
             Dictionary<string, string> values = new Dictionary<string, string>();
             values[StringTable.umiMnrVVBZ(41220)] = srcCust;
             values[StringTable.umiMnrVVBZ(41204)] = srcCat;

@@ -31,7 +31,7 @@ namespace IxneRen
         /// <summary>
         /// A category of the goods book.
         /// </summary>
-        public FormCatRename(string name) : this(DatabaseMigrator.DataLoader.GetPageCategories(), name)
+        public FormCatRename(string name) : this(DatabaseMigrator.Stores.GetPageCategories(), name)
         {
             goods = true;
         }
@@ -56,7 +56,7 @@ namespace IxneRen
                     MessageBox.Show("分类“" + newName + "”已存在或不能改名", "提示");
                     return;
                 }
-                acted = goods ? DatabaseMigrator.DataLoader.RenamePage(oldName, newName) : cats.Rename(oldName, newName);
+                acted = goods ? DatabaseMigrator.Stores.RenamePage(oldName, newName) : cats.Rename(oldName, newName);
             }
             customerTriggered = true;
             Close();

@@ -102,7 +102,7 @@ namespace IxneRen
             DataRow record = DatabaseMigrator.DataCleaner.ReadRecordByName(id);
             if (build == null)
                 build = bool.Parse(record[Resources.StringTable.Get(22346)].ToString()) ? (Func<object, object, string>)ReportBuilder.BuildSummaryReport : ReportBuilder.BuildSimpleReport;
-            DataRow unit = DatabaseMigrator.DataLoader.GetSettingRow(record[Resources.StringTable.Get(41618)].ToString());
+            DataRow unit = DatabaseMigrator.Stores.GetSettingRow(record[Resources.StringTable.Get(41618)].ToString());
             string group = unit[Resources.StringTable.Get(16532)].ToString();
             string file = "";
             if (generated || !ReportBuilder.FindReportFile(group, id, ref file))

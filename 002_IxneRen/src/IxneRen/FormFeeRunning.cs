@@ -56,7 +56,7 @@ namespace IxneRen
         /// </summary>
         private void FormFeeRunning_Load(object sender, EventArgs e)
         {
-            StoreHub hub = (StoreHub)DatabaseMigrator.DataLoader;
+            StoreHub hub = (StoreHub)DatabaseMigrator.Stores;
             DataTable feeTypes = (DataTable)hub.GetItemTable();
             feeTypeComboBox.DataSource = feeTypes;
             feeTypeComboBox.DisplayMember = Resources.StringTable.GetString(16532);
@@ -176,7 +176,7 @@ namespace IxneRen
             string counterparty = counterpartyComboBox.Text.Trim();
             // Only a typed counterparty is added to the catalog, and only when remember is ticked.
             if (!useListCheckBox.Checked && rememberCheckBox.Checked)
-                ((StoreHub)DatabaseMigrator.DataLoader).CatalogContains(counterparty);
+                ((StoreHub)DatabaseMigrator.Stores).CatalogContains(counterparty);
 
             ((FormChild)WorkspaceLauncher.CashBookForm).SetDetailSelection(cashClassComboBox.SelectedValue.ToString(), recordId);
             ((FormChild)WorkspaceLauncher.FeeBookForm).SetDetailSelection(feeTypeComboBox.SelectedValue.ToString(), recordId);
@@ -210,7 +210,7 @@ namespace IxneRen
             if (!isLoaded)
                 return;
 
-            StoreHub hub = (StoreHub)DatabaseMigrator.DataLoader;
+            StoreHub hub = (StoreHub)DatabaseMigrator.Stores;
             if (useListCheckBox.Checked)
             {
                 rememberCheckBox.Visible = false;
@@ -233,7 +233,7 @@ namespace IxneRen
         private void catalogButton_Click(object sender, EventArgs e)
         {
             string text = counterpartyComboBox.Text.Trim();
-            if (((StoreHub)DatabaseMigrator.DataLoader).CatalogMatches(text))
+            if (((StoreHub)DatabaseMigrator.Stores).CatalogMatches(text))
             {
                 // The catalog button is shown only in typed mode, so the handler call below
                 // rebinds the catalog list and clears the text. Clearing the source first starts

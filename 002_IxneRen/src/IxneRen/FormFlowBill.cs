@@ -77,7 +77,7 @@ namespace IxneRen {
 			((SettingsStore)AppMaintenance.Worker).SaveWindowState( generateCheck, printCheck, emailCheck, false);
 
 			//生成客户
-			DatabaseMigrator.DataLoader.SetSettingEnabled( maintUser, cbCreateCustomer.Checked);
+			DatabaseMigrator.Stores.SetSettingEnabled( maintUser, cbCreateCustomer.Checked);
 
 			// The radios are enabled only while generate is checked; otherwise the stored format
 			// choice is left unchanged.
@@ -135,7 +135,7 @@ namespace IxneRen {
 			dtpBillDate.Value = DateTime.Today;
 			// This is set before the generate handler runs, so it is cleared again when generate
 			// is off.
-			cbCreateCustomer.Checked = DatabaseMigrator.DataLoader.IsSettingEnabled( maintUser);
+			cbCreateCustomer.Checked = DatabaseMigrator.Stores.IsSettingEnabled( maintUser);
 
 			((SettingsStore)AppMaintenance.Worker).LoadWindowState( out generateCheck, out printCheck, out emailCheck, out reserved);
 			cbGenerate.Checked = generateCheck;

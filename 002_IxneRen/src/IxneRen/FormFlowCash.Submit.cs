@@ -65,7 +65,7 @@ namespace IxneRen
             // entries get a creation timestamp and a transfer.
             if (opType != OpType.OT_ADD)
             {
-                ReportExport.ReportBuilder.DeleteExistingReport(DatabaseMigrator.DataLoader.GetRow(TransactionCode)[global::Resources.StringTable.umiMnrVVBZ(16532)].ToString(), Memo);
+                ReportExport.ReportBuilder.DeleteExistingReport(DatabaseMigrator.Stores.GetRow(TransactionCode)[global::Resources.StringTable.umiMnrVVBZ(16532)].ToString(), Memo);
                 ((CreditLedger.LedgerService)DatabaseMigrator.DataCleaner).SaveAdjustment(dictionary);
             }
             else
@@ -87,7 +87,7 @@ namespace IxneRen
             // Attaching is never requested from this dialog.
             attachBill = false;
             AppMaintenance.Worker.QueueBill(generateBill, printBill, emailBill, attachBill);
-            DatabaseMigrator.DataLoader.SetReceipt(TransactionCode, PrintReceiptCheck.Checked);
+            DatabaseMigrator.Stores.SetReceipt(TransactionCode, PrintReceiptCheck.Checked);
 
             // The button is enabled only while ConfirmCheck is checked, so the JPEG choice is
             // stored only when a bill was requested.
@@ -180,7 +180,7 @@ namespace IxneRen
         /// </summary>
         private void ReloadAndSelect(ComboBox combo, object id)
         {
-            combo.DataSource = DatabaseMigrator.DataLoader.GetPaymentMethods();
+            combo.DataSource = DatabaseMigrator.Stores.GetPaymentMethods();
             combo.SelectedValue = id;
         }
 

@@ -109,12 +109,12 @@ namespace IxneRen
             radioButtonHtmlJpeg.Checked = DatabaseMigrator.BookFile.IsSelected();
             radioButtonHtml.Checked = !DatabaseMigrator.BookFile.IsSelected();
 
-            DataTable directions = (DataTable)DatabaseMigrator.DataLoader.GetDirections();
+            DataTable directions = (DataTable)DatabaseMigrator.Stores.GetDirections();
             DirectionCombo.DataSource = directions;
             DirectionCombo.ValueMember = StringTable.GetString(16532);
             DirectionCombo.DisplayMember = StringTable.GetString(12384);
 
-            paymentMethodCombo.DataSource = DatabaseMigrator.DataLoader.GetPaymentMethods();
+            paymentMethodCombo.DataSource = DatabaseMigrator.Stores.GetPaymentMethods();
             paymentMethodCombo.ValueMember = StringTable.GetString(10142);
             paymentMethodCombo.DisplayMember = StringTable.GetString(85124);
 
@@ -230,7 +230,7 @@ namespace IxneRen
                 categoryCombo.Text = dr[StringTable.GetString(41682)].ToString();
                 RepeatCheck.Enabled = false;
 
-                DateTime closingDate = DatabaseMigrator.DataLoader.GetClosingDate(dr[StringTable.GetString(41618)].ToString());
+                DateTime closingDate = DatabaseMigrator.Stores.GetClosingDate(dr[StringTable.GetString(41618)].ToString());
                 // The check runs after the due date is loaded, so an entry dated on or before the
                 // closing date counts as a closed period. The time part of both values takes part
                 // in the comparison.
@@ -251,7 +251,7 @@ namespace IxneRen
             }
 
             // In new mode this uses the code passed in. In edit mode it uses the stored code.
-            PrintReceiptCheck.Checked = DatabaseMigrator.DataLoader.IsPrintEnabled(TransactionCode);
+            PrintReceiptCheck.Checked = DatabaseMigrator.Stores.IsPrintEnabled(TransactionCode);
 
             bool confirm;
             bool includeTax;

@@ -67,7 +67,7 @@ namespace IxneRen
             }
             else
             {
-                BindValue(GetRowValue(GetStoredValue(DatabaseMigrator.DataLoader, creditNumber), StringTable.Get(16532)).ToString(), creditId);
+                BindValue(GetRowValue(GetStoredValue(DatabaseMigrator.Stores, creditNumber), StringTable.Get(16532)).ToString(), creditId);
                 ((CreditLedger.LedgerService)DatabaseMigrator.DataCleaner).PostCreditChanges(d, detailTable, currentCreditType);
             }
 
@@ -89,7 +89,7 @@ namespace IxneRen
             bool email = checkBoxEmail.Checked;
             bool other = false;
             SetAccessFlags(AppMaintenance.Worker, generate, print, email, other);
-            SetValueLocked(DatabaseMigrator.DataLoader, creditNumber, checkBoxCashAdjust.Checked);
+            SetValueLocked(DatabaseMigrator.Stores, creditNumber, checkBoxCashAdjust.Checked);
             // The format choice is stored only while its option is enabled.
             if (radioButtonHtmlJpeg.Enabled)
                 SetStateFlag(DatabaseMigrator.BookFile, radioButtonHtmlJpeg.Checked);

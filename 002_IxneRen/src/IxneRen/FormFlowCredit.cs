@@ -108,11 +108,11 @@ namespace IxneRen
             // Both radio buttons are driven by the same flag, so exactly one of them ends up
             // checked.
             radioButtonHtml.Checked = !IsStateFlagSet(DatabaseMigrator.BookFile);
-            DataTable unitTable = (DataTable)GetCurrentValue(DatabaseMigrator.DataLoader);
+            DataTable unitTable = (DataTable)GetCurrentValue(DatabaseMigrator.Stores);
             comboBoxUnit.DataSource = unitTable;
             comboBoxUnit.DisplayMember = StringTable.Translate(16532);
             comboBoxUnit.ValueMember = StringTable.Translate(12384);
-            comboBoxCashClass.DataSource = GetSourceData(DatabaseMigrator.DataLoader);
+            comboBoxCashClass.DataSource = GetSourceData(DatabaseMigrator.Stores);
             comboBoxCashClass.DisplayMember = StringTable.Translate(10142);
             comboBoxCashClass.ValueMember = StringTable.Translate(85124);
             LoadDetailRows();
@@ -169,7 +169,7 @@ namespace IxneRen
                 }
                 if (checkBalanceDate)
                 {
-                    DateTime balanceDate = GetDateByKey(DatabaseMigrator.DataLoader, row[StringTable.Translate(41618)].ToString());
+                    DateTime balanceDate = GetDateByKey(DatabaseMigrator.Stores, row[StringTable.Translate(41618)].ToString());
                     // A record dated on or before the partner's balance date is shown read-only.
                     if (IsOnOrBefore(dateTimePicker1.Value, balanceDate))
                     {
@@ -207,7 +207,7 @@ namespace IxneRen
             // created the grid columns. Moving it earlier would read a stale type or a column that
             // does not exist yet.
             ConfigureDetailColumns();
-            checkBoxCashAdjust.Checked = HasKey(DatabaseMigrator.DataLoader, creditNumber);
+            checkBoxCashAdjust.Checked = HasKey(DatabaseMigrator.Stores, creditNumber);
             ((SettingsStore)AppMaintenance.Worker).LoadLayoutState(out generate, out print, out email, out reserved);
             checkBoxGenerate.Checked = generate;
             checkBoxPrint.Checked = print;
@@ -235,7 +235,7 @@ namespace IxneRen
                 decimal quantity = ParseDecimal(row[StringTable.Translate(16652)].ToString());
                 // The calculated amount is written back as a formatted string, so the computed
                 // column holds text, not a decimal.
-                row[StringTable.Translate(87946)] = CalculateAmount(DatabaseMigrator.DataLoader, key, quantity, amount).ToString((string)DatabaseMigrator.FileNameText);
+                row[StringTable.Translate(87946)] = CalculateAmount(DatabaseMigrator.Stores, key, quantity, amount).ToString((string)DatabaseMigrator.FileNameText);
             }
             SetSummaryColumns(dataGridViewDetail, new string[]
             {

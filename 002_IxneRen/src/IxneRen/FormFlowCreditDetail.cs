@@ -119,7 +119,7 @@ namespace IxneRen
 
         private void FormFlowCreditDetail_Load(object e, System.EventArgs m)
         {
-            Data2.StoreHub store = (Data2.StoreHub)DatabaseMigrator.DataLoader;
+            Data2.StoreHub store = (Data2.StoreHub)DatabaseMigrator.Stores;
             CategoryItem settings = (CategoryItem)DatabaseMigrator.BookFile;
 
             SetupGoodsComboBox(comboBoxGoods, store.GetPageSlugs());
@@ -230,7 +230,7 @@ namespace IxneRen
             string goods = comboBoxGoods.Text;
             string model = comboBoxModel.Text;
             string spec = comboBoxSpec.Text;
-            string goodsKey = (string)((Data2.StoreHub)DatabaseMigrator.DataLoader).FormatPageKey(goods, model, spec);
+            string goodsKey = (string)((Data2.StoreHub)DatabaseMigrator.Stores).FormatPageKey(goods, model, spec);
 
             // A null key means no goods matches this goods, model and spec combination.
             if (goodsKey == null)
@@ -315,7 +315,7 @@ namespace IxneRen
 
                 if (aGoodsInfoDlg.Acted)
                 {
-                    Data2.StoreHub store = (Data2.StoreHub)DatabaseMigrator.DataLoader;
+                    Data2.StoreHub store = (Data2.StoreHub)DatabaseMigrator.Stores;
                     // The goods list is reloaded first so the new goods is among the items before
                     // it is selected by the row read back with its id.
                     SetupGoodsComboBox(comboBoxGoods, store.GetPageSlugs());
@@ -468,7 +468,7 @@ namespace IxneRen
                 string goods = comboBoxGoods.Text;
                 string model = comboBoxModel.Text;
                 string spec = comboBoxSpec.Text;
-                Data2.StoreHub store = (Data2.StoreHub)DatabaseMigrator.DataLoader;
+                Data2.StoreHub store = (Data2.StoreHub)DatabaseMigrator.Stores;
                 string goodsKey = (string)store.FormatPageKey(goods, model, spec);
                 decimal quantity = decimal.Parse(textBoxQuantity.Text.Trim());
                 decimal amount = decimal.Parse(textBoxAmount.Text.Trim());
@@ -485,7 +485,7 @@ namespace IxneRen
             comboBoxGoods.Text = "";
             comboBoxGoods.Items.Clear();
 
-            Data2.StoreHub store = (Data2.StoreHub)DatabaseMigrator.DataLoader;
+            Data2.StoreHub store = (Data2.StoreHub)DatabaseMigrator.Stores;
             if (comboBoxCategory.Text.Trim() == goodsInfoAddOption)
                 SetupGoodsComboBox(comboBoxGoods, store.GetPageSlugs());
             else
@@ -508,7 +508,7 @@ namespace IxneRen
             comboBoxModel.Text = "";
             comboBoxModel.Items.Clear();
 
-            SetupGoodsComboBox(comboBoxModel, ((Data2.StoreHub)DatabaseMigrator.DataLoader).GetPagesByTag(comboBoxGoods.Text));
+            SetupGoodsComboBox(comboBoxModel, ((Data2.StoreHub)DatabaseMigrator.Stores).GetPagesByTag(comboBoxGoods.Text));
 
             if (comboBoxModel.Items.Count == 1)
                 comboBoxModel.Text = comboBoxModel.Items[0].ToString();
@@ -524,7 +524,7 @@ namespace IxneRen
             comboBoxSpec.Text = "";
             comboBoxSpec.Items.Clear();
 
-            List<string> specs = ((Data2.StoreHub)DatabaseMigrator.DataLoader).GetPagesByRange(comboBoxGoods.Text, comboBoxModel.Text);
+            List<string> specs = ((Data2.StoreHub)DatabaseMigrator.Stores).GetPagesByRange(comboBoxGoods.Text, comboBoxModel.Text);
             SetupGoodsComboBox(comboBoxSpec, specs);
 
             if (comboBoxSpec.Items.Count == 1)
@@ -543,7 +543,7 @@ namespace IxneRen
             textBoxPrice.Text = "";
             textBoxDescription.Text = "";
 
-            Data2.StoreHub store = (Data2.StoreHub)DatabaseMigrator.DataLoader;
+            Data2.StoreHub store = (Data2.StoreHub)DatabaseMigrator.Stores;
             CategoryItem settings = (CategoryItem)DatabaseMigrator.BookFile;
 
             DataRow goodsRow = (DataRow)store.FindPageRow(goods, model, spec);

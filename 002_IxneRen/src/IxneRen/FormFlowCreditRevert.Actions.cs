@@ -135,7 +135,7 @@ namespace IxneRen
 			bool print = IsCheckBoxChecked(checkBoxPrint);
 			bool email = IsCheckBoxChecked(checkBoxEmail);
 			ApplyFlags(AppMaintenance.Worker, generate, print, email, false);
-			SetItemFlag(DatabaseMigrator.DataLoader, GetUnitId(shrinkForm), IsCheckBoxChecked(checkBoxSendCopy));
+			SetItemFlag(DatabaseMigrator.Stores, GetUnitId(shrinkForm), IsCheckBoxChecked(checkBoxSendCopy));
 			// The format option is only saved when its control is enabled, so a disabled choice
 			// leaves the stored setting as it is.
 			if (IsControlEnabled(radioButtonHtmlJpeg))

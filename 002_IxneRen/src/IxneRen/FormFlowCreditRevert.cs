@@ -103,7 +103,7 @@ namespace IxneRen
             else
                 creditType = CreditType.CREDIT_IN;
 
-            SetComboDataSource(comboBoxCashClass, GetItemSource(DatabaseMigrator.DataLoader));
+            SetComboDataSource(comboBoxCashClass, GetItemSource(DatabaseMigrator.Stores));
             SetComboDisplayMember(comboBoxCashClass, global::Resources.StringTable.Get(10142));
             SetComboValueMember(comboBoxCashClass, global::Resources.StringTable.Get(85124));
 
@@ -155,7 +155,7 @@ namespace IxneRen
                     SetSelectedValue(comboBoxCashClass, GetRowField(cashRow, global::Resources.StringTable.Get(41204)).ToString());
                 }
 
-                DateTime closingDate = ParseStoredDate(DatabaseMigrator.DataLoader, GetRowField(flowRow, global::Resources.StringTable.Get(41618)).ToString());
+                DateTime closingDate = ParseStoredDate(DatabaseMigrator.Stores, GetRowField(flowRow, global::Resources.StringTable.Get(41618)).ToString());
                 bool locked = false;
                 // A record dated on or before the closing date is locked. The reversal date is
                 // checked first, so its message wins when both dates fall inside the closed
@@ -205,7 +205,7 @@ namespace IxneRen
                 }
             }
 
-            SetCheckBoxChecked(checkBoxSendCopy, CheckItemExists(DatabaseMigrator.DataLoader, GetUnitId(shrinkForm)));
+            SetCheckBoxChecked(checkBoxSendCopy, CheckItemExists(DatabaseMigrator.Stores, GetUnitId(shrinkForm)));
 
             // The saved print, image and e-mail options are restored even on a locked dialog, so
             // the boxes show their stored states while disabled.

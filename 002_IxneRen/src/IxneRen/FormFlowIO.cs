@@ -63,7 +63,7 @@ namespace IxneRen
 			remarkTextBox.Text = dataRow[StringTable.Get(20656)].ToString();
 			dateTimePicker1.Value = DateTime.Parse(dataRow[StringTable.Get(14154)].ToString());
 			ioType = dataRow[StringTable.Get(41618)].ToString();
-			DateTime closedDate = ((StoreHub)DatabaseMigrator.DataLoader).GetSettingDate(ioType);
+			DateTime closedDate = ((StoreHub)DatabaseMigrator.Stores).GetSettingDate(ioType);
 			// An entry dated on or before the closed date for its ioType cannot be edited.
 			if (dateTimePicker1.Value <= closedDate)
 			{

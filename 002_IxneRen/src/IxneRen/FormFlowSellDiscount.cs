@@ -112,7 +112,7 @@ namespace IxneRen
 			decimal value = Math.Abs(Convert.ToDecimal(data["ssalesdiscountAmount"].ToString()));
 			txtAmount.Text = value.ToString((string)DatabaseMigrator.FileNameText);
 			customerId = data[Resources.StringTable.umiMnrVVBZ(41618)].ToString();
-			DateTime endingDate = ((StoreHub)DatabaseMigrator.DataLoader).GetSettingDate(customerId);
+			DateTime endingDate = ((StoreHub)DatabaseMigrator.Stores).GetSettingDate(customerId);
 			// Entries dated on or before the customer's setting date become read-only: after the
 			// warning, every control is disabled.
 			if (dtpDate.Value <= endingDate)

@@ -42,7 +42,7 @@ namespace IxneRen
             this.radioButtonHTM.Checked = true;
             radioButtonHtmlJpeg.Checked = DatabaseMigrator.BookFile.IsSelected();
             radioButtonHtml.Checked = !DatabaseMigrator.BookFile.IsSelected();
-            checkBoxAutoOpen.Checked = DatabaseMigrator.DataLoader.GetSettingFlag(this.operateID);
+            checkBoxAutoOpen.Checked = DatabaseMigrator.Stores.GetSettingFlag(this.operateID);
         }
 
         /// <summary>
@@ -53,12 +53,12 @@ namespace IxneRen
         {
             string strHtml = null;
             string strParament = null;
-            DateTime lastDate = DatabaseMigrator.DataLoader.GetSettingDate(operateID);
+            DateTime lastDate = DatabaseMigrator.Stores.GetSettingDate(operateID);
             // A start on or before the last saved export date overlaps that export; OK moves the
             // start to the following day, and Cancel aborts.
             if (dateTimePickerStart.Value <= lastDate)
             {
-                string lastPath = DatabaseMigrator.DataLoader.GetSettingValue(operateID);
+                string lastPath = DatabaseMigrator.Stores.GetSettingValue(operateID);
                 // For example, a last export dated 25 Dec gives a new start of 26 Dec.
                 DateTime dateNext = lastDate.AddDays(1);
                 string format = Resources.StringTable.GetString(49874);
@@ -92,22 +92,22 @@ namespace IxneRen
             // Choices are saved before the report is built, and the checks below read the saved
             // values back instead of the controls.
             DatabaseMigrator.BookFile.SetSelected(this.radioButtonHtmlJpeg.Checked);
-            DatabaseMigrator.DataLoader.SetSettingFlag(this.operateID, this.checkBoxAutoOpen.Checked);
+            DatabaseMigrator.Stores.SetSettingFlag(this.operateID, this.checkBoxAutoOpen.Checked);
             this.progressBar1.Value = 0;
             progressBar1.Visible = true;
             strHtml = ReportBuilder.BuildPeriodReport(this.operateID, this.dateTimePickerStart.Value, this.dateTimePickerEnd.Value, this.progressBar1);
             // This is set before BaseClose so the flag is already in place when it runs.
-            if (DatabaseMigrator.DataLoader.GetSettingFlag(this.operateID))
+            if (DatabaseMigrator.Stores.GetSettingFlag(this.operateID))
             {
                 showHtml = false;
             }
             base.BaseClose(strHtml);
             // An image is made when JPEG is chosen or the flag is set; with the flag it goes to
             // the message sender, without it the file is started directly.
-            if (DatabaseMigrator.BookFile.IsSelected() || DatabaseMigrator.DataLoader.GetSettingFlag(this.operateID))
+            if (DatabaseMigrator.BookFile.IsSelected() || DatabaseMigrator.Stores.GetSettingFlag(this.operateID))
             {
                 strParament = HtmlToImg.GetHtmlToImg(strHtml);
-                if (DatabaseMigrator.DataLoader.GetSettingFlag(this.operateID))
+                if (DatabaseMigrator.Stores.GetSettingFlag(this.operateID))
                 {
                     new FormWxSendMsg(operateID, strParament).ShowDialog();//WX信息推送
                 }

@@ -38,7 +38,7 @@ namespace IxneRen
 
 		private void FormGoodsInfo_Load(object sender,EventArgs e)
 		{
-		     comboBoxLift.DataSource = ((StoreHub)DatabaseMigrator.DataLoader).GetPageSlugs();
+		     comboBoxLift.DataSource = ((StoreHub)DatabaseMigrator.Stores).GetPageSlugs();
 			 // When this is false, the whole threshold group is disabled, and the handler later
 			 // saves no threshold fields.
 			 if(!((CategoryItem)DatabaseMigrator.BookFile).IsStockWarningEnabled())
@@ -51,7 +51,7 @@ namespace IxneRen
 			    labelDay.Text=labelDay.Text+Resources.StringTable.umiMnrVVBZ(49660);
 			    label8.Visible=false;
 			    comboBoxMoneyType.Visible=true;
-			    List<string> l=((StoreHub)DatabaseMigrator.DataLoader).GetPageTitles();
+			    List<string> l=((StoreHub)DatabaseMigrator.Stores).GetPageTitles();
 			    comboBoxMoneyType.DataSource=l;
 			    // With more than one currency, the box starts blank so one must be chosen. With a
 			    // single currency, it stays preselected.
@@ -77,7 +77,7 @@ namespace IxneRen
 			 }
 			 else
 			 {
-			    DataRow r=(DataRow)((StoreHub)DatabaseMigrator.DataLoader).GetPageRow(_barcode);
+			    DataRow r=(DataRow)((StoreHub)DatabaseMigrator.Stores).GetPageRow(_barcode);
 			    comboBoxLift.Text=r[Resources.StringTable.umiMnrVVBZ(16532)].ToString();
 			    comboBoxClass1.Text=r[Resources.StringTable.umiMnrVVBZ(16540)].ToString();
 			    comboBoxClass2.Text=r[Resources.StringTable.umiMnrVVBZ(16600)].ToString();
@@ -86,7 +86,7 @@ namespace IxneRen
 			    if(((CategoryItem)DatabaseMigrator.BookFile).GoodsCategoryEnabled())
 			        comboBoxMoneyType.Text=r[Resources.StringTable.umiMnrVVBZ(49648)].ToString();
 			    this.Text=Resources.StringTable.umiMnrVVBZ(63766);
-				_imageAscii=(byte[])((StoreHub)DatabaseMigrator.DataLoader).LoadPageBody(_barcode);
+				_imageAscii=(byte[])((StoreHub)DatabaseMigrator.Stores).LoadPageBody(_barcode);
 				ms2PictureBoxGoods();
 				try
 				{
@@ -179,7 +179,7 @@ namespace IxneRen
 			 if(((CategoryItem)DatabaseMigrator.BookFile).GoodsCategoryEnabled())
 			 {
 			      if(!FormBase.TrimNotEmpty(comboBoxMoneyType,Resources.StringTable.umiMnrVVBZ(49648))) return;
-			      List<string> l=((StoreHub)DatabaseMigrator.DataLoader).GetPageTitles();
+			      List<string> l=((StoreHub)DatabaseMigrator.Stores).GetPageTitles();
 			      string s1=comboBoxMoneyType.Text.Trim();
 			      if(!l.Contains(s1))
 			      {
@@ -230,7 +230,7 @@ namespace IxneRen
 			 }
 			 if (opType==OpType.OT_ADD) 
 			 {
-			      if(!((StoreHub)DatabaseMigrator.DataLoader).AddPage(d)) return;
+			      if(!((StoreHub)DatabaseMigrator.Stores).AddPage(d)) return;
 			      // Only a successful add sets again. Edits never continue.
 			      again=checkBoxGoonAppend.Checked;
 			      ((AppDataService)DatabaseMigrator.DataReporter).ReportMissingItem(_barcode);
@@ -238,13 +238,13 @@ namespace IxneRen
 			 }
 			 else
 			 {
-			      if(!((StoreHub)DatabaseMigrator.DataLoader).UpdatePage(d)) return;
+			      if(!((StoreHub)DatabaseMigrator.Stores).UpdatePage(d)) return;
 			 }
 			 ((AppDataService)DatabaseMigrator.DataReporter).SetItemFilter(_barcode);
 			 ((FormBookStockAll)WorkspaceLauncher.StockBookForm).RefreshCatUI();
 			 // The picture is written only after the record was added or updated. An edit that
 			 // picks no new picture leaves the stored one as it is.
-			 if(_picChanged)((StoreHub)DatabaseMigrator.DataLoader).SavePageBody(_barcode,_imageAscii);
+			 if(_picChanged)((StoreHub)DatabaseMigrator.Stores).SavePageBody(_barcode,_imageAscii);
 		     acted=true;
 			 customerTriggered=true;
 			 Close();
@@ -259,14 +259,14 @@ namespace IxneRen
 		       // Setting DataSource resets Text, so the typed value is kept and restored. The list
 		       // is rebuilt on every drop-down from the parent category currently entered.
 		       string text=comboBoxClass1.Text;
-		       comboBoxClass1.DataSource=((StoreHub)DatabaseMigrator.DataLoader).GetPagesByTag(comboBoxLift.Text.Trim());
+		       comboBoxClass1.DataSource=((StoreHub)DatabaseMigrator.Stores).GetPagesByTag(comboBoxLift.Text.Trim());
 		       comboBoxClass1.Text=text;
 		}
 		private void comboBoxClass2_DropDown(object sender, EventArgs e)
 		{
 		       // Filters by both parent levels, so the top level and Class1 should be set first.
 		       string text=comboBoxClass2.Text;
-		       comboBoxClass2.DataSource=((StoreHub)DatabaseMigrator.DataLoader).GetPagesByRange(comboBoxLift.Text.Trim(),comboBoxClass1.Text.Trim());
+		       comboBoxClass2.DataSource=((StoreHub)DatabaseMigrator.Stores).GetPagesByRange(comboBoxLift.Text.Trim(),comboBoxClass1.Text.Trim());
 		       comboBoxClass2.Text=text;
 		}
 		

@@ -150,7 +150,7 @@ namespace IxneRen
 			this.rootNode = this.unitTreeView.Nodes.Add(Resources.StringTable.Get(99560));
 			this.categoryNodes = new Dictionary<string, TreeNode>();
 
-			Data2.StoreHub store = (Data2.StoreHub)DatabaseUpdater.DatabaseMigrator.DataLoader;
+			Data2.StoreHub store = (Data2.StoreHub)DatabaseUpdater.DatabaseMigrator.Stores;
 			if (UsesCategories())
 			{
 				foreach (string category in store.GetSiteCategoryNames())

@@ -38,10 +38,10 @@ namespace IxneRen
             TreeNode rootNode = triStateTreeViewUnit.Nodes.Add("全部种类");
             if (((CategoryItem)DatabaseMigrator.BookFile).IsReady())
             {
-                foreach (string name in ((StoreHub)DatabaseMigrator.DataLoader).GetBlogCategoryNames())
+                foreach (string name in ((StoreHub)DatabaseMigrator.Stores).GetBlogCategoryNames())
                 {
                     TreeNode node = rootNode.Nodes.Add(name);
-                    foreach (DataRow row in ((StoreHub)DatabaseMigrator.DataLoader).GetTagTable().Rows)
+                    foreach (DataRow row in ((StoreHub)DatabaseMigrator.Stores).GetTagTable().Rows)
                     {
                         // Exact string match: a tag whose name matches no category name is not
                         // shown.
@@ -57,7 +57,7 @@ namespace IxneRen
             }
             else
             {
-                foreach (DataRow row in ((StoreHub)DatabaseMigrator.DataLoader).GetTagTable().Rows)
+                foreach (DataRow row in ((StoreHub)DatabaseMigrator.Stores).GetTagTable().Rows)
                 {
                     rootNode.Nodes.Add((row["code"]).ToString(), (row["screenName"]).ToString());
                 }

@@ -23,7 +23,7 @@ namespace IxneRen
 			// are grouped under category nodes.
 			if (!((Categories.CategoryItem)DatabaseUpdater.DatabaseMigrator.BookFile).IsSourceReady())
 			{
-				foreach (System.Data.DataRow dataRow in ((Data2.StoreHub)DatabaseUpdater.DatabaseMigrator.DataLoader).GetItemTable().Rows)
+				foreach (System.Data.DataRow dataRow in ((Data2.StoreHub)DatabaseUpdater.DatabaseMigrator.Stores).GetItemTable().Rows)
 				{
 					string text3 = dataRow["user_name"].ToString();
 					string text4 = dataRow["user_id"].ToString();
@@ -32,10 +32,10 @@ namespace IxneRen
 			}
 			else
 			{
-				foreach (string text6 in ((Data2.StoreHub)DatabaseUpdater.DatabaseMigrator.DataLoader).GetNewsCategoryNames())
+				foreach (string text6 in ((Data2.StoreHub)DatabaseUpdater.DatabaseMigrator.Stores).GetNewsCategoryNames())
 				{
 					System.Windows.Forms.TreeNode treeNode2 = result.Nodes.Add(text6);
-					foreach (System.Data.DataRow dataRow2 in ((Data2.StoreHub)DatabaseUpdater.DatabaseMigrator.DataLoader).GetItemTable().Rows)
+					foreach (System.Data.DataRow dataRow2 in ((Data2.StoreHub)DatabaseUpdater.DatabaseMigrator.Stores).GetItemTable().Rows)
 					{
 						string text7 = dataRow2["user_name"].ToString();
 						string text8 = dataRow2["user_id"].ToString();

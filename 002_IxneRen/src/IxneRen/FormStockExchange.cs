@@ -76,7 +76,7 @@ namespace IxneRen
         /// </summary>
         private void FormStockExchange_Load(object sender, EventArgs e)
         {
-            StoreHub store = (StoreHub)DatabaseMigrator.DataLoader;
+            StoreHub store = (StoreHub)DatabaseMigrator.Stores;
             DataRow itemRow = (DataRow)store.GetPageRow(itemKey);
             string code = itemRow[StringTable.GetString(16532)].ToString();
             string spec = itemRow[StringTable.GetString(16540)].ToString();
@@ -179,7 +179,7 @@ namespace IxneRen
                 return;
             }
 
-            StoreHub store = (StoreHub)DatabaseMigrator.DataLoader;
+            StoreHub store = (StoreHub)DatabaseMigrator.Stores;
             AppDataService service = (AppDataService)DatabaseMigrator.DataReporter;
             string code = codeTextBox.Text;
             string spec = specTextBox.Text;
@@ -366,7 +366,7 @@ namespace IxneRen
             if (emptyBox == sender)
                 return;
 
-            StoreHub store = (StoreHub)DatabaseMigrator.DataLoader;
+            StoreHub store = (StoreHub)DatabaseMigrator.Stores;
             AppDataService service = (AppDataService)DatabaseMigrator.DataReporter;
             string code = codeTextBox.Text;
             string spec = specTextBox.Text;
@@ -408,7 +408,7 @@ namespace IxneRen
             // amount as it was.
             try
             {
-                StoreHub store = (StoreHub)DatabaseMigrator.DataLoader;
+                StoreHub store = (StoreHub)DatabaseMigrator.Stores;
                 // The amount comes from the side named by the direction: the target in reverse,
                 // the source in forward. For example, 12 units with a unit amount of 3.5 give 42
                 // before formatting. An empty item, an empty quantity, a negative quantity or

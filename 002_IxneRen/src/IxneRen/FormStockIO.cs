@@ -137,7 +137,7 @@ public class FormStockIO : FormDialog {
             if (quantity < 0.0M) {
                 this.txtPrice.Text = "";
             } else {
-                decimal unitPrice = ((Data2.StoreHub)DatabaseUpdater.DatabaseMigrator.DataLoader).GetPageAmount(this.fishCode);
+                decimal unitPrice = ((Data2.StoreHub)DatabaseUpdater.DatabaseMigrator.Stores).GetPageAmount(this.fishCode);
                 this.txtPrice.Text = (quantity * unitPrice).ToString((string)DatabaseUpdater.DatabaseMigrator.FileNameText);
             }
         } catch {

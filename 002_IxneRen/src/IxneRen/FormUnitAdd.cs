@@ -81,7 +81,7 @@ namespace IxneRen
 					MessageBox.Show(StringTable.GetString(102198), StringTable.GetString(41568));
 					return;
 				}
-				List<string> names = ((StoreHub)DatabaseMigrator.DataLoader).GetSiteCategoryNames();
+				List<string> names = ((StoreHub)DatabaseMigrator.Stores).GetSiteCategoryNames();
 				string unitName = this.comboBoxUnit.Text.Trim();
 				if (!names.Contains(unitName))
 				{
@@ -137,7 +137,7 @@ namespace IxneRen
 			if (this.opType == OpType.OT_UP)
 			{
 				// A refused update (a name that another unit has) leaves the dialog open.
-				if (((StoreHub)DatabaseMigrator.DataLoader).UpdateSiteCategory(dictionary_))
+				if (((StoreHub)DatabaseMigrator.Stores).UpdateSiteCategory(dictionary_))
 				{
 					this.acted = true;
 					this.customerTriggered = true;
@@ -147,7 +147,7 @@ namespace IxneRen
 			}
 			// If saving fails the dialog stays open and nothing after this runs, so no name is
 			// registered and no balance is booked.
-			if (!((StoreHub)DatabaseMigrator.DataLoader).AddSiteCategory(dictionary_))
+			if (!((StoreHub)DatabaseMigrator.Stores).AddSiteCategory(dictionary_))
 			{
 				return;
 			}
@@ -206,7 +206,7 @@ namespace IxneRen
 				this.labelUnit.Text = this.labelUnit.Text + StringTable.GetString(49660);
 				this.labelUnitTip.Visible = false;
 				// The list is loaded only in editable mode; otherwise the combo box is hidden.
-				this.comboBoxUnit.DataSource = ((StoreHub)DatabaseMigrator.DataLoader).GetSiteCategoryNames();
+				this.comboBoxUnit.DataSource = ((StoreHub)DatabaseMigrator.Stores).GetSiteCategoryNames();
 			}
 			else
 			{
@@ -215,7 +215,7 @@ namespace IxneRen
 			}
 			if (this.opType == OpType.OT_UP)
 			{
-				DataRow row = ((StoreHub)DatabaseMigrator.DataLoader).GetSettingRow(this.ownerName);
+				DataRow row = ((StoreHub)DatabaseMigrator.Stores).GetSettingRow(this.ownerName);
 				this.textBoxN.Text = row[StringTable.GetString(16532)].ToString();
 				this.textBoxCode.Text = row[StringTable.GetString(102292)].ToString();
 				this.textBoxAbbr.Text = row[StringTable.GetString(102184)].ToString();

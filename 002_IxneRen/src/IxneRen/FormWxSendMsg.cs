@@ -103,7 +103,7 @@ namespace IxneRen
             this.label_error.Text = "";
             // The last recipient is stored under a setting keyed by the picture's file name, so
             // each picture remembers its own recipient.
-            string selectedFriend = DatabaseMigrator.DataLoader.GetSettingString(this._imgFilename);
+            string selectedFriend = DatabaseMigrator.Stores.GetSettingString(this._imgFilename);
             if (((WxApi)AppMaintenance.WxClient).Logined)
             {
                 List<WxContactInfo> contacts = ((Brarafen.WxApi)AppMaintenance.WxClient).Friends;
@@ -146,7 +146,7 @@ namespace IxneRen
                 new Brarafen.FormWxLogin((Brarafen.WxApi)AppMaintenance.WxClient).ShowDialog();
                 if (((WxApi)AppMaintenance.WxClient).Logined)
                 {
-                    string selectedFriend = DatabaseMigrator.DataLoader.GetSettingString(this._imgFilename);
+                    string selectedFriend = DatabaseMigrator.Stores.GetSettingString(this._imgFilename);
                     List<WxContactInfo> contacts = ((Brarafen.WxApi)AppMaintenance.WxClient).Friends;
                     this.comboBox_to.DataSource = contacts;
                     this.comboBox_to.DisplayMember = Resources.StringTable.umiMnrVVBZ(104654);
@@ -198,7 +198,7 @@ namespace IxneRen
                 // A send to self doesn't overwrite the remembered recipient for this picture.
                 if (!this._setDefault)
                 {
-                    DatabaseMigrator.DataLoader.SetSettingString(this._imgFilename, contact.Nickname);
+                    DatabaseMigrator.Stores.SetSettingString(this._imgFilename, contact.Nickname);
                 }
             }
             else
@@ -255,7 +255,7 @@ namespace IxneRen
             WxContactInfo contact = (Brarafen.WxContactInfo)this.comboBox_to.SelectedItem;
             if (success)
             {
-                DatabaseMigrator.DataLoader.SetSettingString(this._imgFilename, contact.Nickname);
+                DatabaseMigrator.Stores.SetSettingString(this._imgFilename, contact.Nickname);
                 this.label_error.Text = Resources.StringTable.umiMnrVVBZ(104826);
             }
             else

@@ -22,7 +22,7 @@ namespace Ledger
             balances = new Dictionary<string, KeyValuePair<decimal, decimal>>();
             pendingBalances = new Dictionary<string, KeyValuePair<decimal, decimal>>();
 
-            DataTable table = (DataTable)DatabaseUpdater.DatabaseMigrator.DataLoader.GetPageTable();
+            DataTable table = (DataTable)DatabaseUpdater.DatabaseMigrator.Stores.GetPageTable();
 
             for (int i = 0; i < table.Rows.Count; i++)
             {
@@ -31,7 +31,7 @@ namespace Ledger
             }
 
             // Runs once, after every row is loaded, instead of once per id.
-            DatabaseUpdater.DatabaseMigrator.DataLoader.ReloadPageStore();
+            DatabaseUpdater.DatabaseMigrator.Stores.ReloadPageStore();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -49,18 +49,18 @@ namespace Ledger
             // The total is changed first so the cell shows the new ratio; for example an amount of
             // 100 and quantity of 10, less 40 and 4, leaves 60 over 6, shown as 10.
             SubtractAmounts(id, amount, quantity, balances);
-            ((DataRow)DatabaseUpdater.DatabaseMigrator.DataLoader.GetPageRow(id))[Resources.StringTable.umiMnrVVBZ(61412)] = FormatRatio(id, balances);
+            ((DataRow)DatabaseUpdater.DatabaseMigrator.Stores.GetPageRow(id))[Resources.StringTable.umiMnrVVBZ(61412)] = FormatRatio(id, balances);
             // Each change ends with ClearPageEntry for the same id, after the cell has been
             // written.
-            DatabaseUpdater.DatabaseMigrator.DataLoader.ClearPageEntry(id);
+            DatabaseUpdater.DatabaseMigrator.Stores.ClearPageEntry(id);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void WithdrawPending(string id, decimal amount, decimal quantity)
         {
             SubtractAmounts(id, amount, quantity, pendingBalances);
-            ((DataRow)DatabaseUpdater.DatabaseMigrator.DataLoader.GetPageRow(id))[Resources.StringTable.umiMnrVVBZ(48862)] = FormatRatio(id, pendingBalances);
-            DatabaseUpdater.DatabaseMigrator.DataLoader.ClearPageEntry(id);
+            ((DataRow)DatabaseUpdater.DatabaseMigrator.Stores.GetPageRow(id))[Resources.StringTable.umiMnrVVBZ(48862)] = FormatRatio(id, pendingBalances);
+            DatabaseUpdater.DatabaseMigrator.Stores.ClearPageEntry(id);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -83,8 +83,8 @@ namespace Ledger
             }
 
             SubtractAmounts(id, amount, quantity, pendingBalances);
-            ((DataRow)DatabaseUpdater.DatabaseMigrator.DataLoader.GetPageRow(id))[Resources.StringTable.umiMnrVVBZ(48862)] = FormatRatio(id, pendingBalances);
-            DatabaseUpdater.DatabaseMigrator.DataLoader.ClearPageEntry(id);
+            ((DataRow)DatabaseUpdater.DatabaseMigrator.Stores.GetPageRow(id))[Resources.StringTable.umiMnrVVBZ(48862)] = FormatRatio(id, pendingBalances);
+            DatabaseUpdater.DatabaseMigrator.Stores.ClearPageEntry(id);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -101,16 +101,16 @@ namespace Ledger
         public void Release(string id, decimal amount, decimal quantity)
         {
             ReduceAmounts(id, amount, quantity, balances);
-            ((DataRow)DatabaseUpdater.DatabaseMigrator.DataLoader.GetPageRow(id))[Resources.StringTable.umiMnrVVBZ(61412)] = FormatRatio(id, balances);
-            DatabaseUpdater.DatabaseMigrator.DataLoader.ClearPageEntry(id);
+            ((DataRow)DatabaseUpdater.DatabaseMigrator.Stores.GetPageRow(id))[Resources.StringTable.umiMnrVVBZ(61412)] = FormatRatio(id, balances);
+            DatabaseUpdater.DatabaseMigrator.Stores.ClearPageEntry(id);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ReleasePending(string id, decimal amount, decimal quantity)
         {
             ReduceAmounts(id, amount, quantity, pendingBalances);
-            ((DataRow)DatabaseUpdater.DatabaseMigrator.DataLoader.GetPageRow(id))[Resources.StringTable.umiMnrVVBZ(48862)] = FormatRatio(id, pendingBalances);
-            DatabaseUpdater.DatabaseMigrator.DataLoader.ClearPageEntry(id);
+            ((DataRow)DatabaseUpdater.DatabaseMigrator.Stores.GetPageRow(id))[Resources.StringTable.umiMnrVVBZ(48862)] = FormatRatio(id, pendingBalances);
+            DatabaseUpdater.DatabaseMigrator.Stores.ClearPageEntry(id);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -125,24 +125,24 @@ namespace Ledger
         public void Deposit(string id, decimal amount, decimal quantity)
         {
             AddAmounts(id, amount, quantity, balances);
-            ((DataRow)DatabaseUpdater.DatabaseMigrator.DataLoader.GetPageRow(id))[Resources.StringTable.umiMnrVVBZ(61412)] = FormatRatio(id, balances);
-            DatabaseUpdater.DatabaseMigrator.DataLoader.ClearPageEntry(id);
+            ((DataRow)DatabaseUpdater.DatabaseMigrator.Stores.GetPageRow(id))[Resources.StringTable.umiMnrVVBZ(61412)] = FormatRatio(id, balances);
+            DatabaseUpdater.DatabaseMigrator.Stores.ClearPageEntry(id);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void RecordDeposit(string id, decimal amount, decimal quantity)
         {
             AddAmounts(id, amount, quantity, pendingBalances);
-            ((DataRow)DatabaseUpdater.DatabaseMigrator.DataLoader.GetPageRow(id))[Resources.StringTable.umiMnrVVBZ(48862)] = FormatRatio(id, pendingBalances);
-            DatabaseUpdater.DatabaseMigrator.DataLoader.ClearPageEntry(id);
+            ((DataRow)DatabaseUpdater.DatabaseMigrator.Stores.GetPageRow(id))[Resources.StringTable.umiMnrVVBZ(48862)] = FormatRatio(id, pendingBalances);
+            DatabaseUpdater.DatabaseMigrator.Stores.ClearPageEntry(id);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void DepositPending(string id, decimal amount, decimal quantity)
         {
             AddAmounts(id, amount, quantity, pendingBalances);
-            ((DataRow)DatabaseUpdater.DatabaseMigrator.DataLoader.GetPageRow(id))[Resources.StringTable.umiMnrVVBZ(48862)] = FormatRatio(id, pendingBalances);
-            DatabaseUpdater.DatabaseMigrator.DataLoader.ClearPageEntry(id);
+            ((DataRow)DatabaseUpdater.DatabaseMigrator.Stores.GetPageRow(id))[Resources.StringTable.umiMnrVVBZ(48862)] = FormatRatio(id, pendingBalances);
+            DatabaseUpdater.DatabaseMigrator.Stores.ClearPageEntry(id);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -177,7 +177,7 @@ namespace Ledger
             // The ids in the list are settled one at a time in list order, and each reloads from
             // the data reporter.
             LoadEntry(id);
-            DatabaseUpdater.DatabaseMigrator.DataLoader.ClearPageEntry(id);
+            DatabaseUpdater.DatabaseMigrator.Stores.ClearPageEntry(id);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -201,7 +201,7 @@ namespace Ledger
 
             // Both totals must be stored before the cells are written, because FormatRatio reads
             // them back from the dictionaries.
-            DataRow row = (DataRow)DatabaseUpdater.DatabaseMigrator.DataLoader.GetPageRow(id);
+            DataRow row = (DataRow)DatabaseUpdater.DatabaseMigrator.Stores.GetPageRow(id);
             row[Resources.StringTable.umiMnrVVBZ(48862)] = FormatRatio(id, pendingBalances);
             row[Resources.StringTable.umiMnrVVBZ(61412)] = FormatRatio(id, balances);
         }

@@ -26,13 +26,13 @@ namespace QueryStorage
         {
             Initialize(connection, data, TableName);
             List<string> names = new List<string>();
-            foreach (DataRow row in DatabaseMigrator.DataLoader.GetPageTable().Rows)
+            foreach (DataRow row in DatabaseMigrator.Stores.GetPageTable().Rows)
             {
                 string key = row[StringTable.umiMnrVVBZ(12384)].ToString();
                 MarkItemMissing(key);
                 names.Add(key);
             }
-            DatabaseMigrator.DataLoader.SavePageList(names);
+            DatabaseMigrator.Stores.SavePageList(names);
         }
 
         /// <summary>

@@ -135,7 +135,7 @@ namespace ReportExport
             // string.Copy gives a separate working string; the shared static template is never
             // changed by the Replace chain.
             string content = string.Copy(detailTemplate);
-            content = content.Replace(StringTable.umiMnrVVBZ(14174), (string)((StoreHub)DatabaseMigrator.DataLoader).GetSettingText((string)group));
+            content = content.Replace(StringTable.umiMnrVVBZ(14174), (string)((StoreHub)DatabaseMigrator.Stores).GetSettingText((string)group));
             content = content.Replace(StringTable.umiMnrVVBZ(14190), label);
             content = content.Replace(StringTable.umiMnrVVBZ(14206), direction);
             string settingValue = (string)((SettingsStore)AppMaintenance.Worker).BuildConnectionString();
@@ -224,7 +224,7 @@ namespace ReportExport
 
             string filePath = folder + fileName;
             string content = string.Copy(summaryTemplate);
-            content = content.Replace(StringTable.umiMnrVVBZ(14174), (string)((StoreHub)DatabaseMigrator.DataLoader).GetSettingText((string)group));
+            content = content.Replace(StringTable.umiMnrVVBZ(14174), (string)((StoreHub)DatabaseMigrator.Stores).GetSettingText((string)group));
             content = content.Replace(StringTable.umiMnrVVBZ(14190), label);
             content = content.Replace(StringTable.umiMnrVVBZ(14206), direction);
             string settingValue = (string)((SettingsStore)AppMaintenance.Worker).BuildConnectionString();
@@ -468,7 +468,7 @@ namespace ReportExport
 
             string filePath = folder + fileName;
             string content = string.Copy(simpleTemplate);
-            content = content.Replace(StringTable.umiMnrVVBZ(14174), (string)((StoreHub)DatabaseMigrator.DataLoader).GetSettingText((string)group));
+            content = content.Replace(StringTable.umiMnrVVBZ(14174), (string)((StoreHub)DatabaseMigrator.Stores).GetSettingText((string)group));
             content = content.Replace(StringTable.umiMnrVVBZ(14190), label);
             content = content.Replace(StringTable.umiMnrVVBZ(14206), direction);
             string settingValue = (string)((SettingsStore)AppMaintenance.Worker).BuildConnectionString();
@@ -583,7 +583,7 @@ namespace ReportExport
             List<string> entries;
 
             // The group folder comes from the account's settings row, not from the caller.
-            group = ((DataRow)((StoreHub)DatabaseMigrator.DataLoader).GetSettingRow((string)accountName))[StringTable.umiMnrVVBZ(16532)].ToString();
+            group = ((DataRow)((StoreHub)DatabaseMigrator.Stores).GetSettingRow((string)accountName))[StringTable.umiMnrVVBZ(16532)].ToString();
             folder = GetDataFilePath(group);
 
             if (File.Exists(folder))
@@ -604,7 +604,7 @@ namespace ReportExport
 
             string content = string.Copy(accountTemplate);
             content = content.Replace(StringTable.umiMnrVVBZ(20488), StringTable.umiMnrVVBZ(20506));
-            content = content.Replace(StringTable.umiMnrVVBZ(14174), (string)((StoreHub)DatabaseMigrator.DataLoader).GetSettingText(group));
+            content = content.Replace(StringTable.umiMnrVVBZ(14174), (string)((StoreHub)DatabaseMigrator.Stores).GetSettingText(group));
             string settingValue = (string)((SettingsStore)AppMaintenance.Worker).BuildConnectionString();
             content = content.Replace(StringTable.umiMnrVVBZ(14222), settingValue);
             content = content.Replace(StringTable.umiMnrVVBZ(20516), summary);
@@ -654,7 +654,7 @@ namespace ReportExport
             string filePath = folder + fileName;
             string content = string.Copy(accountTemplate);
             content = content.Replace(StringTable.umiMnrVVBZ(20488), StringTable.umiMnrVVBZ(20642));
-            content = content.Replace(StringTable.umiMnrVVBZ(14174), (string)((StoreHub)DatabaseMigrator.DataLoader).GetSettingText((string)group));
+            content = content.Replace(StringTable.umiMnrVVBZ(14174), (string)((StoreHub)DatabaseMigrator.Stores).GetSettingText((string)group));
             string settingValue = (string)((SettingsStore)AppMaintenance.Worker).BuildConnectionString();
             content = content.Replace(StringTable.umiMnrVVBZ(14222), settingValue);
 

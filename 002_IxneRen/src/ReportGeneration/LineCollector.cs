@@ -27,7 +27,7 @@ namespace ReportGeneration
 			// Lines from an earlier build are discarded so each build reflects only the current
 			// rows.
 			ClearList(lines);
-			rows = (IEnumerator)GetRowEnumerator(GetRows(GetSourceTable(DatabaseMigrator.DataLoader)));
+			rows = (IEnumerator)GetRowEnumerator(GetRows(GetSourceTable(DatabaseMigrator.Stores)));
 			try
 			{
 				while (AdvanceEnumerator(rows))

@@ -140,7 +140,7 @@ namespace Reporting {
 
 				decimal second = ParseDecimal(GetCellByName(row, Resources.StringTable.umiMnrVVBZ(16660)).ToString());
 
-				total = AddDecimals(total, CalculateAmount(DatabaseUpdater.DatabaseMigrator.DataLoader, name, first, second));
+				total = AddDecimals(total, CalculateAmount(DatabaseUpdater.DatabaseMigrator.Stores, name, first, second));
 			}
 
 			return total;
@@ -169,7 +169,7 @@ namespace Reporting {
 
 				// Each computed amount is subtracted, so the result is the negated sum of the
 				// rows.
-				total = SubtractDecimals(total, CalculateAmount(DatabaseUpdater.DatabaseMigrator.DataLoader, name, first, second));
+				total = SubtractDecimals(total, CalculateAmount(DatabaseUpdater.DatabaseMigrator.Stores, name, first, second));
 			}
 
 			return total;
@@ -230,7 +230,7 @@ periodLabels.Count * 4 + 2 + 4];
 			values[column] = values[column + 1] = values[column + 2] = values[column + 3] = Resources.StringTable.umiMnrVVBZ(112324);
 
 			for (int i = 0; i < itemNames.Count; i++) {
-				DataRow setting = ((Data2.StoreHub)DatabaseUpdater.DatabaseMigrator.DataLoader).GetSettingRow(itemNames[i]);
+				DataRow setting = ((Data2.StoreHub)DatabaseUpdater.DatabaseMigrator.Stores).GetSettingRow(itemNames[i]);
 
 				values[0] = setting[Resources.StringTable.umiMnrVVBZ(49648)].ToString();
 

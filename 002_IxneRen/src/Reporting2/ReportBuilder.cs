@@ -111,7 +111,7 @@ namespace Reporting2
             // row in tag_row, and the earlier row gets no amounts.
             for (int i = 0; i < data_tag.Count; i++)
             {
-                DataRow info = ((StoreHub)DatabaseMigrator.DataLoader).GetTagRow(data_tag[i]);
+                DataRow info = ((StoreHub)DatabaseMigrator.Stores).GetTagRow(data_tag[i]);
                 xml_row[0] = info[StringTable.Get(49648)].ToString();
                 xml_row[1] = data_tag[i];
                 xml_row[2] = info[StringTable.Get(16532)].ToString();

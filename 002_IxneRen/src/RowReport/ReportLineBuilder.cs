@@ -18,7 +18,7 @@ namespace RowReport
 
             // Only rows whose status column equals one fixed text are checked; all other rows are
             // passed over.
-            foreach (DataRow drItem in (DataRowCollection)GetRows(ResolveTableSource(AppConfig.ConfigKeys.DataLoader)))
+            foreach (DataRow drItem in (DataRowCollection)GetRows(ResolveTableSource(AppConfig.ConfigKeys.Stores)))
             {
                 if (AreEqual(GetColumnValue(drItem, Localization.Messages.zYGrmrbLRK(41952)).ToString(), Localization.Messages.zYGrmrbLRK(41964)))
                 {

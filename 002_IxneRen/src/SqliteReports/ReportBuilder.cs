@@ -101,7 +101,7 @@ namespace SqliteReports
 
             for (int i = 0; i < productTypes.Count; i++)
             {
-                DataRow info = ((RowIndex)DatabaseUpdater.DatabaseMigrator.DataLoader).GetItemRow(productTypes[i]);
+                DataRow info = ((RowIndex)DatabaseUpdater.DatabaseMigrator.Stores).GetItemRow(productTypes[i]);
                 values[0] = info[StringTable.ResourceStrings.iPCelpHHcp(35630)].ToString();
                 values[1] = productTypes[i];
                 values[2] = info[StringTable.ResourceStrings.iPCelpHHcp(4434)].ToString();

@@ -99,7 +99,7 @@ namespace App.Reporting
 
             for (int j = 0; j < this.accessories.Count; ++j)
             {//塞数据
-                DataRow row = DatabaseMigrator.DataLoader.GetItemRow(this.accessories[j]);
+                DataRow row = DatabaseMigrator.Stores.GetItemRow(this.accessories[j]);
                 ss[0] = row["科目"].ToString();
                 ss[1] = this.accessories[j];
                 ss[2] = row["名称"].ToString();

@@ -140,7 +140,7 @@ namespace BookFlow.Categories
             inSums[StringTable.Get(49636)] = decimal.Zero;
             thirdSums[StringTable.Get(49636)] = decimal.Zero;
 
-            DataTable records = (DataTable)GetCategoryStore(DatabaseMigrator.DataLoader);
+            DataTable records = (DataTable)GetCategoryStore(DatabaseMigrator.Stores);
             for (int i = 0; i < GetCollectionCount(GetRows(records)); i++)
             {
                 DataRow record = (DataRow)GetRowAt(GetRows(records), i);
@@ -206,7 +206,7 @@ namespace BookFlow.Categories
             // The table is renamed first and the store second. Because this method returns true
             // without checking the result of RenameEntry, a failed store rename is not reported to
             // the caller.
-            RenameEntry(DatabaseMigrator.DataLoader, oldcat1, newcat1);
+            RenameEntry(DatabaseMigrator.Stores, oldcat1, newcat1);
             return true;
         }
 

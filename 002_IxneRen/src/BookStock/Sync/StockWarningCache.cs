@@ -28,7 +28,7 @@ namespace BookStock.Sync
                     return;
                 }
                 // 3. 테이블의 모든 행을 순회하며 재고가 상한을 넘거나 하한에 못 미치는 상품을 찾습니다.
-                foreach (DataRow dr in DatabaseUpdater.DatabaseMigrator.DataLoader.GetPageTable().Rows)
+                foreach (DataRow dr in DatabaseUpdater.DatabaseMigrator.Stores.GetPageTable().Rows)
                 {
                     string prodID = dr["ProdID"].ToString();
                     string prodName = dr["ProdName"].ToString();
@@ -106,7 +106,7 @@ namespace BookStock.Sync
                 }
 
                 // 2. 해당 상품 정보 찾기
-                DataRow drToUpdate = DatabaseUpdater.DatabaseMigrator.DataLoader.GetPageRow(prodID);
+                DataRow drToUpdate = DatabaseUpdater.DatabaseMigrator.Stores.GetPageRow(prodID);
 
                 string updateProdID = drToUpdate["ProdID"].ToString();
                 string prodName = drToUpdate["ProdName"].ToString();

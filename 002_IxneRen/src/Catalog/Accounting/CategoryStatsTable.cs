@@ -115,7 +115,7 @@ namespace Catalog.Accounting
             // Every table row, including the total, needs a key here, or the lookup below throws.
             cats["总金额"] = 0;
 
-            DataTable source = DatabaseMigrator.DataLoader.GetItemTable();
+            DataTable source = DatabaseMigrator.Stores.GetItemTable();
             for (int i = 0; i < source.Rows.Count; i++)
             {
                 DataRow dr = source.Rows[i];
@@ -154,7 +154,7 @@ namespace Catalog.Accounting
             dt.AcceptChanges();
 
             // This runs even when no row matched, and the method always returns true.
-            DatabaseMigrator.DataLoader.RenameItem(cat, newCat);
+            DatabaseMigrator.Stores.RenameItem(cat, newCat);
 
             return true;
         }
