@@ -89,7 +89,7 @@ namespace Tests
 					adapter.Fill(dataSet, fee + "_" + id);
 				importer.LoadTable(fee + "_" + id);
 			}
-			DatabaseMigrator.DataImporter = importer;
+			DatabaseMigrator.FeeBook = importer;
 			var goods = new App.TableCache.TableCache2();
 			goods.LoadTable(connection, dataSet, S(117754), "select * from " + S(117754));
 			Set(hub, "pageStore", goods);

@@ -216,7 +216,7 @@ namespace Tests
 				Fill(connection, dataSet, S(114876), S(41302), id, S(114876) + "_" + id);
 				importer.LoadTable(S(114876) + "_" + id);
 			}
-			DatabaseMigrator.DataImporter = importer;
+			DatabaseMigrator.FeeBook = importer;
 
 			DatabaseMigrator.Stores.SetItemNames(new List<string> { "f1", "f2", "f3" });
 

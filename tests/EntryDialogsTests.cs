@@ -317,7 +317,7 @@ namespace Tests
 			using (SQLiteDataAdapter adapter = new SQLiteDataAdapter("select * from " + S(114876), connection))
 				adapter.Fill(dataSet, S(114876) + "_f1");
 			fees.LoadTable(S(114876) + "_f1");
-			DatabaseMigrator.DataImporter = fees;
+			DatabaseMigrator.FeeBook = fees;
 			return fees;
 		}
 

@@ -27,7 +27,7 @@ namespace Tests
 			DatabaseMigrator.BookFile?.Close();
 			DatabaseMigrator.BookFile = null;
 			DatabaseMigrator.Stores = null;
-			DatabaseMigrator.DataImporter = null;
+			DatabaseMigrator.FeeBook = null;
 			DatabaseMigrator.DataValidator = null;
 			DatabaseMigrator.DataReporter = null;
 			DatabaseMigrator.DataCleaner = null;

@@ -141,8 +141,8 @@ namespace Tests
 		public void QueryFee_FromTheMenuStopsAtItsHiddenQuery()
 		{
 			Start();
-			DatabaseMigrator.DataImporter = new DataAccess.DataImporter();
-			Set(DatabaseMigrator.DataImporter, "report", new SqliteReports.ReportBuilder(connection));
+			DatabaseMigrator.FeeBook = new DataAccess.DataImporter();
+			Set(DatabaseMigrator.FeeBook, "report", new SqliteReports.ReportBuilder(connection));
 			List<Exception> thrown = new List<Exception>();
 			FormQueryInputFee input = null;
 			dialogs.Add(f => { input = (FormQueryInputFee)f; ClickCatching("buttonSelect", thrown)(f); });

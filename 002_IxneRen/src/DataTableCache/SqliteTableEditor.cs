@@ -24,7 +24,7 @@ namespace DataTableCache
         /// </summary>
         public void RecalculateTotals(List<string> names)
         {
-            DataAccess.DataImporter importer = (DataAccess.DataImporter)DatabaseMigrator.DataImporter;
+            DataAccess.DataImporter importer = (DataAccess.DataImporter)DatabaseMigrator.FeeBook;
             foreach (string name in names)
             {
                 decimal total = decimal.Zero;

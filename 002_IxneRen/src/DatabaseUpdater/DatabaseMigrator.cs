@@ -15,7 +15,7 @@ namespace DatabaseUpdater
     static SQLiteConnection connection;
     public static Categories.CategoryItem BookFile;
     public static Data2.StoreHub Stores;
-    public static DataAccess.DataImporter DataImporter;
+    public static DataAccess.DataImporter FeeBook;
     public static Accounting.BalanceCalculator DataValidator;
     public static Calculation.AppDataService DataReporter;
     public static CreditLedger.LedgerService DataCleaner;
@@ -50,8 +50,8 @@ namespace DatabaseUpdater
       Stores = new Data2.StoreHub();
       ( ( Data2.StoreHub )Stores ).LoadAll( connection, dataSet );
       progressBar.Value = progressBar.Value + step;
-      DataImporter = new DataAccess.DataImporter();
-      ( ( DataAccess.DataImporter )DataImporter ).Import( connection, dataSet );
+      FeeBook = new DataAccess.DataImporter();
+      ( ( DataAccess.DataImporter )FeeBook ).Import( connection, dataSet );
       progressBar.Value = progressBar.Value + step;
       DataValidator = new Accounting.BalanceCalculator();
       ( ( Accounting.BalanceCalculator )DataValidator ).Calculate( connection, dataSet );
@@ -97,9 +97,9 @@ namespace DatabaseUpdater
         ( ( Accounting.BalanceCalculator )DataValidator ).ReleaseResources();
         DataValidator = null;
       }
-      if( DataImporter != null ) {
-        ( ( DataAccess.DataImporter )DataImporter ).ReleaseResources();
-        DataImporter = null;
+      if( FeeBook != null ) {
+        ( ( DataAccess.DataImporter )FeeBook ).ReleaseResources();
+        FeeBook = null;
       }
       if( Stores != null ) {
         ( ( Data2.StoreHub )Stores ).ReleaseStores();
@@ -216,7 +216,7 @@ namespace DatabaseUpdater
       connection = null;
       BookFile = null;
       Stores = null;
-      DataImporter = null;
+      FeeBook = null;
       DataValidator = null;
       DataReporter = null;
       DataCleaner = null;

@@ -195,12 +195,12 @@ namespace IxneRen
             string id = GetCellValue(GetCellByName(GetRowCells(GetSelectedRowAt(GetSelectedRows(dgvFunda), 0)), StringTable.GetString(12384))).ToString();
             // When the binding has no DataSource, the method returns and dgvDetail keeps its
             // current binding. GetBinding must return a BindingSource, or this line throws.
-            if (GetBindingDataSource(LookupCat(DatabaseMigrator.DataImporter, id)) == null)
+            if (GetBindingDataSource(LookupCat(DatabaseMigrator.FeeBook, id)) == null)
             {
                 return;
             }
             isRebinding = true;
-            SetDataSource(dgvDetail, LookupCat(DatabaseMigrator.DataImporter, id));
+            SetDataSource(dgvDetail, LookupCat(DatabaseMigrator.FeeBook, id));
             // Reset right after the assignment. DgvDetail_DataBindingComplete then calls
             // DoDetailSelectWithGivenFunda for the account.
             isRebinding = false;
@@ -383,7 +383,7 @@ namespace IxneRen
                 return;
             }
             // AddCat passes the id to DataImporter.DeleteRecord.
-            AddCat(DatabaseMigrator.DataImporter, runningId);
+            AddCat(DatabaseMigrator.FeeBook, runningId);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -400,7 +400,7 @@ namespace IxneRen
             // ContainsCat hands the id to DataImporter.MoveUp. Only when that returns true does
             // the selection follow the record up one row, e.g. a record at row 3 ends up selected
             // at row 2.
-            if (!ContainsCat(DatabaseMigrator.DataImporter, runningId))
+            if (!ContainsCat(DatabaseMigrator.FeeBook, runningId))
             {
                 return;
             }
@@ -424,7 +424,7 @@ namespace IxneRen
 
             // RemoveCat hands the id to DataImporter.MoveDown. A false result leaves the selection
             // where it was.
-            if (!RemoveCat(DatabaseMigrator.DataImporter, runningId))
+            if (!RemoveCat(DatabaseMigrator.FeeBook, runningId))
             {
                 return;
             }

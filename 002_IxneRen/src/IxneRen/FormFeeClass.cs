@@ -152,7 +152,7 @@ namespace IxneRen
                     // kept.
                     if (!((StoreHub)DatabaseMigrator.Stores).AddNewsItem(fieldValues))
                         return;
-                    ((DataAccess.DataImporter)DatabaseMigrator.DataImporter).RefreshRecord(rowID);
+                    ((DataAccess.DataImporter)DatabaseMigrator.FeeBook).RefreshRecord(rowID);
                     createdID = rowID;
                     break;
                 default:

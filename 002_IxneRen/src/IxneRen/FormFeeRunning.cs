@@ -76,7 +76,7 @@ namespace IxneRen
             }
             else
             {
-                DataRow item = (DataRow)((DataImporter)DatabaseMigrator.DataImporter).GetRow(recordId);
+                DataRow item = (DataRow)((DataImporter)DatabaseMigrator.FeeBook).GetRow(recordId);
                 datePicker.Value = DateTime.Parse(item[Resources.StringTable.GetString(14154)].ToString());
                 noteTextBox.Text = item[Resources.StringTable.GetString(20656)].ToString();
                 feeTypeComboBox.SelectedValue = item[Resources.StringTable.GetString(41302)].ToString();
@@ -160,7 +160,7 @@ namespace IxneRen
                 dictionary[Resources.StringTable.GetString(41330)] = counterpartyComboBox.Text.Trim();
             }
 
-            DataImporter importer = (DataImporter)DatabaseMigrator.DataImporter;
+            DataImporter importer = (DataImporter)DatabaseMigrator.FeeBook;
             if (opType == OpType.OT_ADD)
             {
                 // The creation timestamp is written only on insert, so an update keeps the

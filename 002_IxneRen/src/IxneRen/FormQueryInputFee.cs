@@ -79,7 +79,7 @@ namespace IxneRen
 			// Clearing stops ticks from an earlier selection carrying over.
 			this.selectedItems.Clear();
 			this.GetTicked(this.triStateTreeViewUnit.Nodes[0]);
-			((DataAccess.DataImporter)DatabaseUpdater.DatabaseMigrator.DataImporter).Import(this.GetStartDate(), this.GetEndDate(), new System.Collections.Generic.List<string>(this.selectedItems.Keys), this.progressBar1);
+			((DataAccess.DataImporter)DatabaseUpdater.DatabaseMigrator.FeeBook).Import(this.GetStartDate(), this.GetEndDate(), new System.Collections.Generic.List<string>(this.selectedItems.Keys), this.progressBar1);
 		}
 
 		private void FormQueryInput_Load(object sender, System.EventArgs e)

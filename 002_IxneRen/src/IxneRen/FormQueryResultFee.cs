@@ -47,7 +47,7 @@ namespace IxneRen {
             if (radioButtonExpandAll.Checked)
             {
                 splitContainerBG.SplitterDistance = 0;
-                dataGridViewSummaryDetail.DataSource = DatabaseMigrator.DataImporter.Lookup("");
+                dataGridViewSummaryDetail.DataSource = DatabaseMigrator.FeeBook.Lookup("");
                 return;
             }
 
@@ -56,15 +56,15 @@ namespace IxneRen {
             DataTable tblDataSource;
             if (radioButtonMonthly.Checked)
             {
-                tblDataSource = (DataTable)DatabaseMigrator.DataImporter.Build(progressBar1);
+                tblDataSource = (DataTable)DatabaseMigrator.FeeBook.Build(progressBar1);
             }
             else if (radioButtonQuartly.Checked)
             {
-                tblDataSource = (DataTable)DatabaseMigrator.DataImporter.LoadDetail(progressBar1);
+                tblDataSource = (DataTable)DatabaseMigrator.FeeBook.LoadDetail(progressBar1);
             }
             else
             {
-                tblDataSource = (DataTable)DatabaseMigrator.DataImporter.LoadSummary(progressBar1);
+                tblDataSource = (DataTable)DatabaseMigrator.FeeBook.LoadSummary(progressBar1);
             }
 
             // Same-table check by reference: when the importer hands back the table already bound,
@@ -146,7 +146,7 @@ namespace IxneRen {
             // previous rows.
             if (sFilter == null) return;
 
-            dataGridViewSummaryDetail.DataSource = DatabaseMigrator.DataImporter.Lookup(sFilter);
+            dataGridViewSummaryDetail.DataSource = DatabaseMigrator.FeeBook.Lookup(sFilter);
         }
 
         protected override void Dispose(bool disposing)

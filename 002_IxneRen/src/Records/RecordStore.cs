@@ -302,7 +302,7 @@ Resources.StringTable.GetString(71070)).ToString()});
 
 					// A record the importer reports as in use may not be deleted either; both
 					// checks run before anything is removed.
-					if (IsAllowed(DatabaseUpdater.DatabaseMigrator.DataImporter, id)) {
+					if (IsAllowed(DatabaseUpdater.DatabaseMigrator.FeeBook, id)) {
 						ShowMessage(JoinStrings(Resources.StringTable.GetString(120252),path,Resources.StringTable.GetString(120298)),Resources.StringTable.GetString(97446));
 						return false;
 					}
