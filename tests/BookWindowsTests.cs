@@ -120,7 +120,7 @@ namespace Tests
 					adapter.Fill(dataSet, S(112390) + "_" + id);
 				cash.LoadTable(S(112390) + "_" + id);
 			}
-			DatabaseMigrator.DataValidator = cash;
+			DatabaseMigrator.CashBook = cash;
 			var tags = new Tags.TagStore();
 			tags.LoadFromDatabase(connection, dataSet);
 			Set(hub, "tagStore", tags);

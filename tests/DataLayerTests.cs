@@ -257,7 +257,7 @@ namespace Tests
 			Fill(connection, dataSet, S(112390), S(41204), "acc", S(112390) + "_acc");
 			calculator.LoadTable(S(112390) + "_acc");
 			calculator.CommitTables(new Dictionary<string, int> { { "acc", 0 } });
-			DatabaseMigrator.DataValidator = calculator;
+			DatabaseMigrator.CashBook = calculator;
 			return calculator;
 		}
 

@@ -148,7 +148,7 @@ namespace Tests
 					adapter.Fill(dataSet, S(112390) + "_" + account);
 				calculator.LoadTable(S(112390) + "_" + account);
 			}
-			DatabaseMigrator.DataValidator = calculator;
+			DatabaseMigrator.CashBook = calculator;
 			return calculator;
 		}
 

@@ -320,7 +320,7 @@ namespace Tests
 			using (SQLiteDataAdapter adapter = new SQLiteDataAdapter("select * from " + S(112390), connection))
 				adapter.Fill(dataSet, S(112390) + "_acc");
 			calculator.LoadTable(S(112390) + "_acc");
-			DatabaseMigrator.DataValidator = calculator;
+			DatabaseMigrator.CashBook = calculator;
 			Run(connection, "create table receipts (" + string.Join(", ", Array.ConvertAll(new[] { 12384, 54952, 54770, 54842, 54854, 41146, 54794, 54806, 54866, 54784 }, S)) + ")");
 			SqliteRowCache.RowCacheStore receipts = new SqliteRowCache.RowCacheStore();
 			receipts.LoadTable(connection, dataSet, "receipts", "select * from receipts");
@@ -444,7 +444,7 @@ namespace Tests
 			SQLiteException e = Assert.Throws<SQLiteException>(() => Click(form, "saveButton"));
 
 			Assert.Contains("S108464", e.Message);
-			Assert.True(DatabaseMigrator.DataValidator.HasReceipt(S(54066) + "c2"));
+			Assert.True(DatabaseMigrator.CashBook.HasReceipt(S(54066) + "c2"));
 			Assert.Equal(0L, Scalar("select count(*) from ledger where " + S(41220) + " = @p0", S(54066) + "c2"));
 		}
 	}

@@ -28,7 +28,7 @@ namespace Tests
 			DatabaseMigrator.BookFile = null;
 			DatabaseMigrator.Stores = null;
 			DatabaseMigrator.FeeBook = null;
-			DatabaseMigrator.DataValidator = null;
+			DatabaseMigrator.CashBook = null;
 			DatabaseMigrator.DataReporter = null;
 			DatabaseMigrator.DataCleaner = null;
 			DatabaseMigrator.EventStore = null;

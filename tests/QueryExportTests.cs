@@ -113,8 +113,8 @@ namespace Tests
 		public void QueryCash_FromTheMenuTicksOneAccountAndStopsAtItsHiddenQuery()
 		{
 			Start();
-			DatabaseMigrator.DataValidator = new Accounting.BalanceCalculator();
-			Set(DatabaseMigrator.DataValidator, "report", new Reporting2.ReportBuilder(connection));
+			DatabaseMigrator.CashBook = new Accounting.BalanceCalculator();
+			Set(DatabaseMigrator.CashBook, "report", new Reporting2.ReportBuilder(connection));
 			List<Exception> thrown = new List<Exception>();
 			FormQueryInputCash input = null;
 			TriStateTreeView tree = null;
@@ -158,9 +158,9 @@ namespace Tests
 		FormQueryResultCash CashResult()
 		{
 			Start();
-			DatabaseMigrator.DataValidator = new Accounting.BalanceCalculator();
+			DatabaseMigrator.CashBook = new Accounting.BalanceCalculator();
 			Reporting2.ReportBuilder report = new Reporting2.ReportBuilder(connection);
-			Set(DatabaseMigrator.DataValidator, "report", report);
+			Set(DatabaseMigrator.CashBook, "report", report);
 			DataTable periods = new DataTable(), list = new DataTable();
 			foreach (string column in new[] { S(49648), S(41204), S(16532), "2024-01 in", "2024-01 out", "2024-01 net", "in", "out", "net" })
 				periods.Columns.Add(column);

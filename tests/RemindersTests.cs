@@ -182,7 +182,7 @@ namespace Tests
 				calculator.LoadTable(S(112390) + "_" + account);
 			}
 			calculator.CommitTables(new Dictionary<string, int> { { "acc", 0 }, { "later", 0 }, { "plan", 0 } });
-			DatabaseMigrator.DataValidator = calculator;
+			DatabaseMigrator.CashBook = calculator;
 		}
 
 		FormWarningMsg Warnings()

@@ -427,7 +427,7 @@ namespace CreditLedger
                 }
 
                 balanceValues.Remove(StringTable.umiMnrVVBZ(16660));
-                BalanceCalculator calculator = (BalanceCalculator)DatabaseMigrator.DataValidator;
+                BalanceCalculator calculator = (BalanceCalculator)DatabaseMigrator.CashBook;
                 Dictionary<string, int> transVal = calculator.ReadEntries(balanceValues);
                 calculator.PublishCounts(transVal);
                 DatabaseMigrator.CommitNestedTransaction(transaction);
@@ -465,7 +465,7 @@ namespace CreditLedger
                 }
 
                 balanceValues.Remove(StringTable.umiMnrVVBZ(16660));
-                BalanceCalculator calculator = (BalanceCalculator)DatabaseMigrator.DataValidator;
+                BalanceCalculator calculator = (BalanceCalculator)DatabaseMigrator.CashBook;
                 Dictionary<string, int> transVal = calculator.ReadEntriesFromMap(balanceValues);
                 calculator.PublishCounts(transVal);
                 DatabaseMigrator.CommitNestedTransaction(transaction);
@@ -481,7 +481,7 @@ namespace CreditLedger
         {
             using (SQLiteTransaction transaction = DatabaseMigrator.BeginNestedTransaction())
             {
-                BalanceCalculator calculator = (BalanceCalculator)DatabaseMigrator.DataValidator;
+                BalanceCalculator calculator = (BalanceCalculator)DatabaseMigrator.CashBook;
                 if (calculator.IsDraftEntry(batchGuid))
                 {
                     if (!calculator.RemoveDraftEntry(batchGuid))
@@ -521,7 +521,7 @@ namespace CreditLedger
 
             using (SQLiteTransaction transaction = DatabaseMigrator.BeginNestedTransaction())
             {
-                BalanceCalculator calculator = (BalanceCalculator)DatabaseMigrator.DataValidator;
+                BalanceCalculator calculator = (BalanceCalculator)DatabaseMigrator.CashBook;
                 AppDataService appData = (AppDataService)DatabaseMigrator.DataReporter;
                 // The item table name is built from fixed text around the entry's date value. Rows
                 // with different dates land in different tables.
@@ -640,7 +640,7 @@ namespace CreditLedger
 
             using (SQLiteTransaction transaction = DatabaseMigrator.BeginNestedTransaction())
             {
-                BalanceCalculator calculator = (BalanceCalculator)DatabaseMigrator.DataValidator;
+                BalanceCalculator calculator = (BalanceCalculator)DatabaseMigrator.CashBook;
                 AppDataService appData = (AppDataService)DatabaseMigrator.DataReporter;
                 Dictionary<string, int> res = recordStore.UpdateEntry(values);
                 ((LedgerService)DatabaseMigrator.DataCleaner).PublishSummary(res);
@@ -864,7 +864,7 @@ namespace CreditLedger
         {
             using (SQLiteTransaction transaction = DatabaseMigrator.BeginNestedTransaction())
             {
-                BalanceCalculator calculator = (BalanceCalculator)DatabaseMigrator.DataValidator;
+                BalanceCalculator calculator = (BalanceCalculator)DatabaseMigrator.CashBook;
                 AppDataService appData = (AppDataService)DatabaseMigrator.DataReporter;
                 Dictionary<string, int> sourceCounts = recordStore.DeleteEntry(batchGuid);
                 ((LedgerService)DatabaseMigrator.DataCleaner).PublishSummary(sourceCounts);
@@ -897,7 +897,7 @@ namespace CreditLedger
 
             using (SQLiteTransaction transaction = DatabaseMigrator.BeginNestedTransaction())
             {
-                BalanceCalculator calculator = (BalanceCalculator)DatabaseMigrator.DataValidator;
+                BalanceCalculator calculator = (BalanceCalculator)DatabaseMigrator.CashBook;
                 AppDataService appData = (AppDataService)DatabaseMigrator.DataReporter;
                 Dictionary<string, int> res = recordStore.InsertEntry(values);
                 ((LedgerService)DatabaseMigrator.DataCleaner).PublishSummary(res);
@@ -996,7 +996,7 @@ namespace CreditLedger
 
             using (SQLiteTransaction transaction = DatabaseMigrator.BeginNestedTransaction())
             {
-                BalanceCalculator calculator = (BalanceCalculator)DatabaseMigrator.DataValidator;
+                BalanceCalculator calculator = (BalanceCalculator)DatabaseMigrator.CashBook;
                 AppDataService appData = (AppDataService)DatabaseMigrator.DataReporter;
                 Dictionary<string, int> res = recordStore.UpdateEntry(values);
                 ((LedgerService)DatabaseMigrator.DataCleaner).PublishSummary(res);
@@ -1260,7 +1260,7 @@ namespace CreditLedger
         {
             using (SQLiteTransaction transaction = DatabaseMigrator.BeginNestedTransaction())
             {
-                BalanceCalculator calculator = (BalanceCalculator)DatabaseMigrator.DataValidator;
+                BalanceCalculator calculator = (BalanceCalculator)DatabaseMigrator.CashBook;
                 AppDataService appData = (AppDataService)DatabaseMigrator.DataReporter;
                 Dictionary<string, int> sourceCounts = recordStore.DeleteEntry(batchGuid);
                 ((LedgerService)DatabaseMigrator.DataCleaner).PublishSummary(sourceCounts);

@@ -76,7 +76,7 @@ namespace DataAccess
             using (SQLiteTransaction transaction = DatabaseMigrator.BeginNestedTransaction())
             {
                 ((Data2.StoreHub)DatabaseUpdater.DatabaseMigrator.Stores).SetItemNames(new System.Collections.Generic.List<string>(LoadCounts(id).Keys));
-                DatabaseMigrator.DataValidator.DeleteFlow(id);
+                DatabaseMigrator.CashBook.DeleteFlow(id);
                 DatabaseMigrator.CommitNestedTransaction(transaction);
             }
             return true;
@@ -124,7 +124,7 @@ namespace DataAccess
                     payment[StringTable.umiMnrVVBZ(key)] = values[StringTable.umiMnrVVBZ(key)];
             }
             payment[StringTable.umiMnrVVBZ(41270)] = values[StringTable.umiMnrVVBZ(16660)];
-            Accounting.BalanceCalculator cash = DatabaseMigrator.DataValidator;
+            Accounting.BalanceCalculator cash = DatabaseMigrator.CashBook;
             using (SQLiteTransaction transaction = DatabaseMigrator.BeginNestedTransaction())
             {
                 DatabaseMigrator.Stores.SetItemNames(CommitTables(insert ? ExtractCountsFromParams(values) : BuildCountMap(values)));

@@ -16,7 +16,7 @@ namespace DatabaseUpdater
     public static Categories.CategoryItem BookFile;
     public static Data2.StoreHub Stores;
     public static DataAccess.DataImporter FeeBook;
-    public static Accounting.BalanceCalculator DataValidator;
+    public static Accounting.BalanceCalculator CashBook;
     public static Calculation.AppDataService DataReporter;
     public static CreditLedger.LedgerService DataCleaner;
     public static RecurringEventStorage.RecurringEventStore EventStore;
@@ -53,8 +53,8 @@ namespace DatabaseUpdater
       FeeBook = new DataAccess.DataImporter();
       ( ( DataAccess.DataImporter )FeeBook ).Import( connection, dataSet );
       progressBar.Value = progressBar.Value + step;
-      DataValidator = new Accounting.BalanceCalculator();
-      ( ( Accounting.BalanceCalculator )DataValidator ).Calculate( connection, dataSet );
+      CashBook = new Accounting.BalanceCalculator();
+      ( ( Accounting.BalanceCalculator )CashBook ).Calculate( connection, dataSet );
       progressBar.Value = progressBar.Value + step;
       DataReporter = new Calculation.AppDataService();
       ( ( Calculation.AppDataService )DataReporter ).InitializeData( connection, dataSet );
@@ -93,9 +93,9 @@ namespace DatabaseUpdater
         ( ( Calculation.AppDataService )DataReporter ).ReleaseResources();
         DataReporter = null;
       }
-      if( DataValidator != null ) {
-        ( ( Accounting.BalanceCalculator )DataValidator ).ReleaseResources();
-        DataValidator = null;
+      if( CashBook != null ) {
+        ( ( Accounting.BalanceCalculator )CashBook ).ReleaseResources();
+        CashBook = null;
       }
       if( FeeBook != null ) {
         ( ( DataAccess.DataImporter )FeeBook ).ReleaseResources();
@@ -217,7 +217,7 @@ namespace DatabaseUpdater
       BookFile = null;
       Stores = null;
       FeeBook = null;
-      DataValidator = null;
+      CashBook = null;
       DataReporter = null;
       DataCleaner = null;
       EventStore = null;

@@ -67,7 +67,7 @@ namespace IxneRen
 			// ignores the selection churn and does not record a row index that belongs to the old
 			// source.
 			loadingDetail = true;
-			BalanceCalculator calc = (BalanceCalculator)DatabaseMigrator.DataValidator;
+			BalanceCalculator calc = (BalanceCalculator)DatabaseMigrator.CashBook;
 			if (strSumId == TagStore.TotalRowKey)
 			{
 				// Clearing the source first makes the grid rebind and rebuild its columns even
@@ -323,7 +323,7 @@ namespace IxneRen
 				return;
 			
 			string strSelId = row.Cells["Id"].Value.ToString();
-			BalanceCalculator calc = (BalanceCalculator)DatabaseMigrator.DataValidator;
+			BalanceCalculator calc = (BalanceCalculator)DatabaseMigrator.CashBook;
 			if (strSelId.IndexOf("IO_") == 0)
 			{
 				if (MessageBox.Show("The Item is Deleted and Cannot Undo. Are you sure?", "Question", MessageBoxButtons.OKCancel) != DialogResult.Cancel)
@@ -353,7 +353,7 @@ namespace IxneRen
 			if (this.dataGridView1.Rows.Count < 2)
 				return;
 			string strId = this.dataGridView1.SelectedRows[0].Cells["Id"].Value.ToString();
-			((BalanceCalculator)DatabaseMigrator.DataValidator).MoveUp(strId);
+			((BalanceCalculator)DatabaseMigrator.CashBook).MoveUp(strId);
 		}
 		
 		void BookCashMoveDown_Click(object sender, EventArgs e)
@@ -361,7 +361,7 @@ namespace IxneRen
 			if (this.dataGridView1.Rows.Count < 2)
 				return;
 			string strId = this.dataGridView1.SelectedRows[0].Cells["Id"].Value.ToString();
-			((BalanceCalculator)DatabaseMigrator.DataValidator).MoveDown(strId);
+			((BalanceCalculator)DatabaseMigrator.CashBook).MoveDown(strId);
 		}
 		
 		private void BookCash_CellMouseDoubleClick(object sender, DataGridViewCellMouseEventArgs e)
@@ -382,7 +382,7 @@ namespace IxneRen
 		
 		public void RefreshDraftStatusAndUI()
 		{
-			((BalanceCalculator)DatabaseMigrator.DataValidator).Reload();
+			((BalanceCalculator)DatabaseMigrator.CashBook).Reload();
 			((FormContainer)WorkspaceLauncher.MdiParentForm).TrigTimer();
 			HighlightDetailRows();
 		}
@@ -400,7 +400,7 @@ namespace IxneRen
 			DataGridViewCellStyle styleFlagged = new DataGridViewCellStyle();
 			styleFlagged.ForeColor = Color.Red;
 			DataGridViewCellStyle styleNormal = new DataGridViewCellStyle();
-			List<string> flaggedIds = ((BalanceCalculator)DatabaseMigrator.DataValidator).GetFlaggedIds();
+			List<string> flaggedIds = ((BalanceCalculator)DatabaseMigrator.CashBook).GetFlaggedIds();
 			
 			for (int i = 0; i < this.dataGridView1.Rows.Count; i++)
 			{

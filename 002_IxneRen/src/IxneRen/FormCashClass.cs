@@ -98,7 +98,7 @@ namespace IxneRen
                 values[StringTable.umiMnrVVBZ(49612)] = decimal.Zero.ToString(DatabaseMigrator.FileNameText);
                 if (!hub.AddTag(values))
                     return;
-                DatabaseMigrator.DataValidator.RefreshTableRow(rowID);
+                DatabaseMigrator.CashBook.RefreshTableRow(rowID);
                 createdID = rowID;
             }
             else if (!hub.UpdateTag(values))

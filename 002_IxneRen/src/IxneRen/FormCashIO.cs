@@ -27,7 +27,7 @@ namespace IxneRen
         {
             if (opType == OpType.OT_UP)
             {
-                DataRow dr = DatabaseUpdater.DatabaseMigrator.DataValidator.GetRow(docID);
+                DataRow dr = DatabaseUpdater.DatabaseMigrator.CashBook.GetRow(docID);
                 // A non-empty IOMODE marks an income entry whose amount is stored in IOMODE;
                 // otherwise the amount is read from AMOUNT.
                 if (dr[DocHead.IOMODE].ToString().Length > 0)
@@ -66,7 +66,7 @@ namespace IxneRen
                 dic[DocHead.TYPE] = rbOut.Text;
                 dic[DocHead.AMOUNT] = tbMoney.Text.Trim();
             }
-            Accounting.BalanceCalculator records = DatabaseUpdater.DatabaseMigrator.DataValidator;
+            Accounting.BalanceCalculator records = DatabaseUpdater.DatabaseMigrator.CashBook;
             if (opType == OpType.OT_UP)
             {
                 // Switching an entry between income and expense must blank the other amount

@@ -48,7 +48,7 @@ namespace IxneRen
             if (opType == OpType.OT_ADD)
                 tarCust = id.Substring(0, id.Length - 36) + Guid.NewGuid().ToString();
             else
-                tarCust = DatabaseMigrator.DataValidator.GetRow(id)[StringTable.umiMnrVVBZ(41190)].ToString();
+                tarCust = DatabaseMigrator.CashBook.GetRow(id)[StringTable.umiMnrVVBZ(41190)].ToString();
         }
 
         private void FormImport_Load(object sender, EventArgs m)
@@ -85,7 +85,7 @@ namespace IxneRen
             }
             else
             {
-                DataRow dr = DatabaseMigrator.DataValidator.GetRow(srcCust);
+                DataRow dr = DatabaseMigrator.CashBook.GetRow(srcCust);
                 // The amount column that is non-empty decides which direction button is checked
                 // and where the amount is read from.
                 if (dr[StringTable.umiMnrVVBZ(41238)].ToString().Length > 0)
@@ -103,7 +103,7 @@ namespace IxneRen
                 dtValueDate.Value = DateTime.Parse(dr[StringTable.umiMnrVVBZ(14154)].ToString());
                 txtRemark.Text = dr[StringTable.umiMnrVVBZ(20656)].ToString();
                 DataRow tarCustInfo;
-                tarCustInfo = DatabaseMigrator.DataValidator.GetRow(tarCust);
+                tarCustInfo = DatabaseMigrator.CashBook.GetRow(tarCust);
                 DataRow tarCatInfo = DatabaseMigrator.Stores.GetTagRow(tarCustInfo[StringTable.umiMnrVVBZ(41204)].ToString());
                 cmbCAccount.Text = tarCatInfo[StringTable.umiMnrVVBZ(16532)].ToString();
             }
@@ -188,11 +188,11 @@ namespace IxneRen
             if (opType == OpType.OT_ADD)
             {
                 values[StringTable.umiMnrVVBZ(41646)] = DateTime.Now.ToString(DatabaseMigrator.FooterText);
-                DatabaseMigrator.DataValidator.InsertEntry(values);
+                DatabaseMigrator.CashBook.InsertEntry(values);
             }
             else
             {
-                DatabaseMigrator.DataValidator.UpdateEntry(values);
+                DatabaseMigrator.CashBook.UpdateEntry(values);
             }
             // Both accounts are selected in the cash book, so each side of the transfer shows up.
             WorkspaceLauncher.CashBookForm.SetDetailSelection(srcCat, srcCust);

@@ -135,7 +135,7 @@ namespace IxneRen
             entry[global::Resources.StringTable.umiMnrVVBZ(41682)] = categoryCombo.Text.Trim();
             entry[global::Resources.StringTable.umiMnrVVBZ(14098)] = amount.ToString(DatabaseMigrator.FileNameText);
             entry[global::Resources.StringTable.umiMnrVVBZ(20656)] = AmountTextBox.Text.Trim();
-            Accounting.BalanceCalculator receipts = DatabaseMigrator.DataValidator;
+            Accounting.BalanceCalculator receipts = DatabaseMigrator.CashBook;
             using (System.Data.SQLite.SQLiteTransaction transaction = DatabaseMigrator.BeginNestedTransaction())
             {
                 if (opType == OpType.OT_ADD)
@@ -341,7 +341,7 @@ namespace IxneRen
 
             if (Direction == CashType.CASH_OUT)
             {
-                ItemCombo.DataSource = DatabaseMigrator.DataValidator.GetItems();
+                ItemCombo.DataSource = DatabaseMigrator.CashBook.GetItems();
                 ItemCombo.DisplayMember = global::Resources.StringTable.umiMnrVVBZ(85124);
                 ItemCombo.ValueMember = global::Resources.StringTable.umiMnrVVBZ(10142);
                 ItemCombo.DropDownStyle = ComboBoxStyle.DropDownList;

@@ -177,7 +177,7 @@ namespace IxneRen
                 AmountTextBox.Text = dr[StringTable.GetString(20656)].ToString();
                 DueDatePicker.Value = DateTime.Parse(dr[StringTable.GetString(14154)].ToString());
 
-                if (DatabaseMigrator.DataValidator.HasReceipt(Memo))
+                if (DatabaseMigrator.CashBook.HasReceipt(Memo))
                 {
                     cashOutRadio.Checked = true;
                     cashInRadio.Enabled = false;
@@ -185,20 +185,20 @@ namespace IxneRen
                     printCheckBox.Enabled = false;
                     paymentMethodCombo.DataSource = null;
                     ResetFormState();
-                    ReceiptText = (string)DatabaseMigrator.DataValidator.GetReceipt(Memo);
+                    ReceiptText = (string)DatabaseMigrator.CashBook.GetReceipt(Memo);
 
                     // This tests the direction just derived from the amount's sign, not the one
                     // set before loading.
                     if (Direction == CashType.CASH_IN)
                     {
-                        DataRow receiptRow = (DataRow)DatabaseMigrator.DataValidator.GetRecord(ReceiptText);
+                        DataRow receiptRow = (DataRow)DatabaseMigrator.CashBook.GetRecord(ReceiptText);
                         ItemCombo.Text = receiptRow[StringTable.GetString(41146)].ToString();
                         PendingCode = receiptRow[StringTable.GetString(41146)].ToString();
                         LoadCashRecord(ReceiptText);
 
                         // When the linked receipt is locked, its detail fields are read-only and
                         // the cash-out option gets an extra caption.
-                        if (DatabaseMigrator.DataValidator.IsLocked(ReceiptText))
+                        if (DatabaseMigrator.CashBook.IsLocked(ReceiptText))
                         {
                             cashOutRadio.Text += StringTable.GetString(86242);
                             ItemCombo.Enabled = false;
@@ -211,13 +211,13 @@ namespace IxneRen
                     }
                     else
                     {
-                        ItemCombo.DataSource = DatabaseMigrator.DataValidator.GetItems(ReceiptText);
+                        ItemCombo.DataSource = DatabaseMigrator.CashBook.GetItems(ReceiptText);
                         ItemCombo.SelectedValue = ReceiptText;
                     }
                 }
                 else
                 {
-                    DataRow dr2 = (DataRow)DatabaseMigrator.DataValidator.GetRow(Memo);
+                    DataRow dr2 = (DataRow)DatabaseMigrator.CashBook.GetRow(Memo);
                     // Only the magnitude is shown. The sign is carried by Direction, so -120 and
                     // 120 show the same text.
                     amountTextBox.Text = Math.Abs(amount).ToString((string)DatabaseMigrator.FileNameText);
@@ -270,12 +270,12 @@ namespace IxneRen
         /// </summary>
         private void LoadCashRecord(string e)
         {
-            DataRow b = (DataRow)DatabaseMigrator.DataValidator.GetRecord(e);
+            DataRow b = (DataRow)DatabaseMigrator.CashBook.GetRecord(e);
             NameTextBox.Text = b[StringTable.GetString(54794)].ToString();
             ReferenceTextBox.Text = b[StringTable.GetString(54806)].ToString();
             ContactTextBox.Text = b[StringTable.GetString(54866)].ToString();
             StartDatePicker.Value = Convert.ToDateTime(b[StringTable.GetString(54784)].ToString());
-            Attachment = (byte[])DatabaseMigrator.DataValidator.GetAttachment(e);
+            Attachment = (byte[])DatabaseMigrator.CashBook.GetAttachment(e);
             CenterPreview();
         }
 

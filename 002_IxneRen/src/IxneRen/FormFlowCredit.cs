@@ -164,7 +164,7 @@ namespace IxneRen
                 // The cash class is looked up only when there is a non-zero cash amount.
                 if (IsGreaterThan(GetAbsoluteAmount(amt), decimal.Zero))
                 {
-                    DataRow codeRow = (DataRow)LookupCode(DatabaseMigrator.DataValidator, creditId);
+                    DataRow codeRow = (DataRow)LookupCode(DatabaseMigrator.CashBook, creditId);
                     comboBoxCashClass.SelectedValue = codeRow[StringTable.Translate(41204)].ToString();
                 }
                 if (checkBalanceDate)

@@ -151,7 +151,7 @@ namespace IxneRen
 
                 if (IsGreaterDecimal(AbsDecimal(_cashPrice), decimal.Zero))
                 {
-                    DataRow cashRow = (DataRow)FindByKey(DatabaseMigrator.DataValidator, secondaryReference);
+                    DataRow cashRow = (DataRow)FindByKey(DatabaseMigrator.CashBook, secondaryReference);
                     SetSelectedValue(comboBoxCashClass, GetRowField(cashRow, global::Resources.StringTable.Get(41204)).ToString());
                 }
 

@@ -102,7 +102,7 @@ namespace IxneRen
             // Nodes[0] is the root added by PopulateTreeView, so this relies on the Load handler
             // having run first.
             this.GetSelectedItemsInTree(this.triStateTreeViewUnit.Nodes[0]);
-            ((BalanceCalculator)DatabaseMigrator.DataValidator).FinClmPara_GetPaySum(GetStartDate(), GetEndDate(), new List<string>(this.selectedItems.Keys), this.progressBar1);
+            ((BalanceCalculator)DatabaseMigrator.CashBook).FinClmPara_GetPaySum(GetStartDate(), GetEndDate(), new List<string>(this.selectedItems.Keys), this.progressBar1);
         }
 
         protected override void Dispose(bool disposing)

@@ -64,7 +64,7 @@ namespace IxneRen
 				SetSplitterDistance2(splitContainerBG, 0);
 				// An empty filter string is passed here, where a selection change passes a
 				// generated filter.
-				SetGridDataSource(dataGridViewSummaryDetail, QueryDataSource(DatabaseMigrator.DataValidator, ""));
+				SetGridDataSource(dataGridViewSummaryDetail, QueryDataSource(DatabaseMigrator.CashBook, ""));
 				return;
 			}
 			// The other modes restore the splitter to splitDistance, because expand-all may have
@@ -72,7 +72,7 @@ namespace IxneRen
 			SetSplitterDistance2(splitContainerBG, splitDistance);
 			if (IsRadioChecked(radioButtonMonthly))
 			{
-				DataTable dataTable = (DataTable)LoadDataTableWithProgress(DatabaseMigrator.DataValidator, progressBar1);
+				DataTable dataTable = (DataTable)LoadDataTableWithProgress(DatabaseMigrator.CashBook, progressBar1);
 				if (dataTable != GetGridDataSource(rowMergeViewStat))
 				{
 					// A new table is bound only when the loader returns a different object than
@@ -84,7 +84,7 @@ namespace IxneRen
 			}
 			else if (IsRadioChecked(radioButtonQuartly))
 			{
-				DataTable dataTable2 = (DataTable)LoadSummaryTable(DatabaseMigrator.DataValidator, progressBar1);
+				DataTable dataTable2 = (DataTable)LoadSummaryTable(DatabaseMigrator.CashBook, progressBar1);
 				if (dataTable2 != GetGridDataSource(rowMergeViewStat))
 				{
 					SetGridDataSource(rowMergeViewStat, null);
@@ -93,7 +93,7 @@ namespace IxneRen
 			}
 			else
 			{
-				DataTable dataTable3 = (DataTable)LoadDetailTable(DatabaseMigrator.DataValidator, progressBar1);
+				DataTable dataTable3 = (DataTable)LoadDetailTable(DatabaseMigrator.CashBook, progressBar1);
 				if (dataTable3 != GetGridDataSource(rowMergeViewStat))
 				{
 					SetGridDataSource(rowMergeViewStat, null);
@@ -189,7 +189,7 @@ namespace IxneRen
 			string text = GenFilter(Resources.StringTable.GetString(41370));
 			if (text != null)
 			{
-				SetGridDataSource(dataGridViewSummaryDetail, QueryDataSource(DatabaseMigrator.DataValidator, text));
+				SetGridDataSource(dataGridViewSummaryDetail, QueryDataSource(DatabaseMigrator.CashBook, text));
 			}
 		}
 

@@ -21,7 +21,7 @@ namespace IxneRen
                 this.sndWarmsgFailedItems.Items.Add(itemCode);
             }
 
-            List<string> shortageList = ((Accounting.BalanceCalculator)DatabaseMigrator.DataValidator).GetShortageList();
+            List<string> shortageList = ((Accounting.BalanceCalculator)DatabaseMigrator.CashBook).GetShortageList();
             // A blank separator is added only when rows already exist and this section has rows.
             // The list therefore never starts with a blank or holds an empty gap. For example, no
             // item codes plus 3 shortages gives exactly 3 rows.
@@ -32,7 +32,7 @@ namespace IxneRen
                 this.sndWarmsgFailedItems.Items.Add(shortage);
             }
 
-            List<string> exceptionList = ((Accounting.BalanceCalculator)DatabaseMigrator.DataValidator).GetExceptionList();
+            List<string> exceptionList = ((Accounting.BalanceCalculator)DatabaseMigrator.CashBook).GetExceptionList();
             if (this.sndWarmsgFailedItems.Items.Count > 0 && exceptionList.Count > 0)
                 this.sndWarmsgFailedItems.Items.Add("");
             foreach (string exception in exceptionList)

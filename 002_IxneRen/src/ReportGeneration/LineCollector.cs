@@ -56,7 +56,7 @@ namespace ReportGeneration
 					{
 						balanceDate = balanceDate.AddDays(-1);
 					}
-					balance = GetOpeningBalance(DatabaseMigrator.DataValidator, GetColumnValue(row, "t_fromdate").ToString(), balanceDate);
+					balance = GetOpeningBalance(DatabaseMigrator.CashBook, GetColumnValue(row, "t_fromdate").ToString(), balanceDate);
 					// This constant is zero written with one decimal place. A zero or positive
 					// opening balance produces no line.
 					if (IsAtLeast(balance, new decimal(0, 0, 0, false, 1)))
@@ -66,7 +66,7 @@ namespace ReportGeneration
 					// The sign is dropped so the debt can be compared directly with the period's
 					// movement.
 					balance = AbsoluteValue(balance);
-					delta = GetPeriodDelta(DatabaseMigrator.DataValidator, GetColumnValue(row, "t_fromdate").ToString(), balanceDate);
+					delta = GetPeriodDelta(DatabaseMigrator.CashBook, GetColumnValue(row, "t_fromdate").ToString(), balanceDate);
 					// The line is only built while the movement is still below the debt.
 					if (IsAtLeast(delta, balance))
 					{

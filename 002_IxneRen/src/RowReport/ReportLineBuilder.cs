@@ -46,7 +46,7 @@ namespace RowReport
                         drDateCounter = drDateCounter.AddDays(-1);
                     }
 
-                    drValCounter = CalculateAmount(AppConfig.ConfigKeys.DataValidator, GetColumnValue(drItem, Localization.Messages.zYGrmrbLRK(27274)).ToString(), drDateCounter);
+                    drValCounter = CalculateAmount(AppConfig.ConfigKeys.CashBook, GetColumnValue(drItem, Localization.Messages.zYGrmrbLRK(27274)).ToString(), drDateCounter);
 
                     if (IsAtLeast(drValCounter, 0))
                     {
@@ -59,7 +59,7 @@ namespace RowReport
 
                     // The balance is read for the same key and date as the amount, so the two
                     // figures match.
-                    decimal drValAvailable = CalculateBalance(AppConfig.ConfigKeys.DataValidator, GetColumnValue(drItem, Localization.Messages.zYGrmrbLRK(27274)).ToString(), drDateCounter);
+                    decimal drValAvailable = CalculateBalance(AppConfig.ConfigKeys.CashBook, GetColumnValue(drItem, Localization.Messages.zYGrmrbLRK(27274)).ToString(), drDateCounter);
 
                     if (IsAtLeast(drValAvailable, drValCounter))
                     {

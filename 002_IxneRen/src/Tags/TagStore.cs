@@ -35,7 +35,7 @@ namespace Tags
         /// </summary>
         public void RecalculateTotals(List<string> names)
         {
-            Accounting.BalanceCalculator calculator = (Accounting.BalanceCalculator)DatabaseMigrator.DataValidator;
+            Accounting.BalanceCalculator calculator = (Accounting.BalanceCalculator)DatabaseMigrator.CashBook;
             foreach (string name in names)
             {
                 decimal balance = calculator.GetBalanceAsOf(name, DateTime.MaxValue);
