@@ -97,7 +97,7 @@ namespace Tests
 			var stock = new QueryStorage.QueryStore();
 			Set(service, "queryStore", stock);
 			Set(service, "itemList", new Items.ItemList());
-			DatabaseMigrator.DataReporter = service;
+			DatabaseMigrator.StockBook = service;
 			stock.Initialize(connection, dataSet);
 			Set(hub, "pageCategories", Categories(typeof(BookStockCatalog.CategoryTable), S(117754), S(16532), S(63592)));
 			var units = new Records.RecordStore();
@@ -241,7 +241,7 @@ namespace Tests
 		[Fact]
 		public void StockBook_PricesAGoodsItemFromItsPurchases()
 		{
-			var service = (Calculation.AppDataService)DatabaseMigrator.DataReporter;
+			var service = (Calculation.AppDataService)DatabaseMigrator.StockBook;
 			service.LoadCountsFrom(new Dictionary<string, string> {
 				{ S(41220), S(41774) + "s4" }, { S(14154), "2024-01-08" }, { S(41646), "1" }, { S(15508), "g2" }, { S(41806), "2" }, { S(16660), "11" } });
 			var prices = new Ledger.BalanceBook();
@@ -394,7 +394,7 @@ namespace Tests
 			string credit = S(54088) + "r1";
 			Run(connection, "insert into ledger (" + S(41220) + ", " + S(14154) + ", " + S(41646) + ", " + S(41618) + ", " + S(14770) + ", " + S(22346) + ") values (@p0, '2024-01-10', '1', 'u1', '8', 'False')", credit);
 			Run(connection, "insert into stock (" + S(41220) + ", " + S(14154) + ", " + S(41646) + ", " + S(15508) + ", " + S(41818) + ", " + S(16660) + ") values (@p0, '2024-01-10', '1', 'g2', '1', '3')", credit);
-			Get<QueryStorage.QueryStore>(DatabaseMigrator.DataReporter, "queryStore").MarkItemMissing("g2");
+			Get<QueryStorage.QueryStore>(DatabaseMigrator.StockBook, "queryStore").MarkItemMissing("g2");
 			DatabaseMigrator.DataCleaner.RegisterName("u1");
 			OpenFromMainWindow("toolFlowBook");
 			FormBookFlowAll book = WorkspaceLauncher.FlowBookForm;

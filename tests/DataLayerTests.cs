@@ -362,7 +362,7 @@ namespace Tests
 			Calculation.AppDataService service = new Calculation.AppDataService();
 			QueryStorage.QueryStore store = new QueryStorage.QueryStore();
 			Set(service, "queryStore", store);
-			DatabaseMigrator.DataReporter = service;
+			DatabaseMigrator.StockBook = service;
 
 			store.Initialize(connection, dataSet);
 			Assert.Equal(new[] { "6.0", "30.0" }, new[] { goods.GetRow("g1")[S(41762)], goods.GetRow("g1")[S(63580)] });

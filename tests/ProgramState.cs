@@ -29,7 +29,7 @@ namespace Tests
 			DatabaseMigrator.Stores = null;
 			DatabaseMigrator.FeeBook = null;
 			DatabaseMigrator.CashBook = null;
-			DatabaseMigrator.DataReporter = null;
+			DatabaseMigrator.StockBook = null;
 			DatabaseMigrator.DataCleaner = null;
 			DatabaseMigrator.EventStore = null;
 			StartupMaintenance.AppMaintenance.Worker?.Close();

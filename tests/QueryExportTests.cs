@@ -211,8 +211,8 @@ namespace Tests
 			Set(goods, "keysByParentChild", new Dictionary<KeyValuePair<string, string>, Dictionary<string, string>>
 				{ { new KeyValuePair<string, string>("Bolt", "3"), new Dictionary<string, string> { { "A2", "g1" } } } });
 			Set(DatabaseMigrator.Stores, "pageStore", goods);
-			DatabaseMigrator.DataReporter = new Calculation.AppDataService();
-			Set(DatabaseMigrator.DataReporter, "reportBuilder", new TimeSeriesReporting.ReportBuilder(connection));
+			DatabaseMigrator.StockBook = new Calculation.AppDataService();
+			Set(DatabaseMigrator.StockBook, "reportBuilder", new TimeSeriesReporting.ReportBuilder(connection));
 		}
 
 		[Fact]
@@ -237,7 +237,7 @@ namespace Tests
 			Assert.True(result.IsDisposed);
 			Assert.StartsWith("查询条件：2024年1月1日 至 2024年1月31日", Get<Label>(result, "labelQuery").Text);
 			Assert.EndsWith("Bolt.3.A2" + S(41124), Get<Label>(result, "labelQuery").Text);
-			BindingSource rows = DatabaseMigrator.DataReporter.GetBindingSource("");
+			BindingSource rows = DatabaseMigrator.StockBook.GetBindingSource("");
 			Assert.Single(rows);
 			Assert.Equal("12", ((DataRowView)rows[0])["库存前"]);
 		}

@@ -192,7 +192,7 @@ namespace Tests
 			Items.ItemList warnings = new Items.ItemList();
 			Get<Dictionary<string, string>>(warnings, "warnings")["g1"] = "[Bolt-3-A2] 12 > 10";
 			typeof(Calculation.AppDataService).GetField("itemList", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(stock, warnings);
-			DatabaseMigrator.DataReporter = stock;
+			DatabaseMigrator.StockBook = stock;
 			FormWarningMsg window = new FormWarningMsg();
 			window.Show();
 			return window;

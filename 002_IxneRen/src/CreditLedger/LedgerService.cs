@@ -233,7 +233,7 @@ namespace CreditLedger
                         StringTable.umiMnrVVBZ(41694), pageName, StringTable.umiMnrVVBZ(41732), pageTitle,
                         StringTable.umiMnrVVBZ(41732), pageType, StringTable.umiMnrVVBZ(41740)
                     });
-                    QueryStore store = ((AppDataService)DatabaseMigrator.DataReporter).GetStore();
+                    QueryStore store = ((AppDataService)DatabaseMigrator.StockBook).GetStore();
                     DataTable pageTable = store.GetTable(pageKey);
                     int pageCount = pageTable.Rows.Count;
                     if (pageCount == 0)
@@ -372,7 +372,7 @@ namespace CreditLedger
             using (SQLiteTransaction transaction = DatabaseMigrator.BeginNestedTransaction())
             {
                 recordStore.SetRecordValue(key, value);
-                ((AppDataService)DatabaseMigrator.DataReporter).UpdateValue(key, value);
+                ((AppDataService)DatabaseMigrator.StockBook).UpdateValue(key, value);
                 DatabaseMigrator.CommitNestedTransaction(transaction);
             }
         }
@@ -522,7 +522,7 @@ namespace CreditLedger
             using (SQLiteTransaction transaction = DatabaseMigrator.BeginNestedTransaction())
             {
                 BalanceCalculator calculator = (BalanceCalculator)DatabaseMigrator.CashBook;
-                AppDataService appData = (AppDataService)DatabaseMigrator.DataReporter;
+                AppDataService appData = (AppDataService)DatabaseMigrator.StockBook;
                 // The item table name is built from fixed text around the entry's date value. Rows
                 // with different dates land in different tables.
                 string itemTable = string.Concat(StringTable.umiMnrVVBZ(41846), values[StringTable.umiMnrVVBZ(14154)], StringTable.umiMnrVVBZ(16566));
@@ -641,7 +641,7 @@ namespace CreditLedger
             using (SQLiteTransaction transaction = DatabaseMigrator.BeginNestedTransaction())
             {
                 BalanceCalculator calculator = (BalanceCalculator)DatabaseMigrator.CashBook;
-                AppDataService appData = (AppDataService)DatabaseMigrator.DataReporter;
+                AppDataService appData = (AppDataService)DatabaseMigrator.StockBook;
                 Dictionary<string, int> res = recordStore.UpdateEntry(values);
                 ((LedgerService)DatabaseMigrator.DataCleaner).PublishSummary(res);
 
@@ -865,7 +865,7 @@ namespace CreditLedger
             using (SQLiteTransaction transaction = DatabaseMigrator.BeginNestedTransaction())
             {
                 BalanceCalculator calculator = (BalanceCalculator)DatabaseMigrator.CashBook;
-                AppDataService appData = (AppDataService)DatabaseMigrator.DataReporter;
+                AppDataService appData = (AppDataService)DatabaseMigrator.StockBook;
                 Dictionary<string, int> sourceCounts = recordStore.DeleteEntry(batchGuid);
                 ((LedgerService)DatabaseMigrator.DataCleaner).PublishSummary(sourceCounts);
                 Dictionary<string, int> dic = calculator.LoadEntryCounts(batchGuid);
@@ -898,7 +898,7 @@ namespace CreditLedger
             using (SQLiteTransaction transaction = DatabaseMigrator.BeginNestedTransaction())
             {
                 BalanceCalculator calculator = (BalanceCalculator)DatabaseMigrator.CashBook;
-                AppDataService appData = (AppDataService)DatabaseMigrator.DataReporter;
+                AppDataService appData = (AppDataService)DatabaseMigrator.StockBook;
                 Dictionary<string, int> res = recordStore.InsertEntry(values);
                 ((LedgerService)DatabaseMigrator.DataCleaner).PublishSummary(res);
 
@@ -997,7 +997,7 @@ namespace CreditLedger
             using (SQLiteTransaction transaction = DatabaseMigrator.BeginNestedTransaction())
             {
                 BalanceCalculator calculator = (BalanceCalculator)DatabaseMigrator.CashBook;
-                AppDataService appData = (AppDataService)DatabaseMigrator.DataReporter;
+                AppDataService appData = (AppDataService)DatabaseMigrator.StockBook;
                 Dictionary<string, int> res = recordStore.UpdateEntry(values);
                 ((LedgerService)DatabaseMigrator.DataCleaner).PublishSummary(res);
 
@@ -1261,7 +1261,7 @@ namespace CreditLedger
             using (SQLiteTransaction transaction = DatabaseMigrator.BeginNestedTransaction())
             {
                 BalanceCalculator calculator = (BalanceCalculator)DatabaseMigrator.CashBook;
-                AppDataService appData = (AppDataService)DatabaseMigrator.DataReporter;
+                AppDataService appData = (AppDataService)DatabaseMigrator.StockBook;
                 Dictionary<string, int> sourceCounts = recordStore.DeleteEntry(batchGuid);
                 ((LedgerService)DatabaseMigrator.DataCleaner).PublishSummary(sourceCounts);
                 Dictionary<string, int> dic = calculator.LoadEntryCounts(batchGuid);

@@ -17,7 +17,7 @@ namespace DatabaseUpdater
     public static Data2.StoreHub Stores;
     public static DataAccess.DataImporter FeeBook;
     public static Accounting.BalanceCalculator CashBook;
-    public static Calculation.AppDataService DataReporter;
+    public static Calculation.AppDataService StockBook;
     public static CreditLedger.LedgerService DataCleaner;
     public static RecurringEventStorage.RecurringEventStore EventStore;
     public static string FooterText;
@@ -56,8 +56,8 @@ namespace DatabaseUpdater
       CashBook = new Accounting.BalanceCalculator();
       ( ( Accounting.BalanceCalculator )CashBook ).Calculate( connection, dataSet );
       progressBar.Value = progressBar.Value + step;
-      DataReporter = new Calculation.AppDataService();
-      ( ( Calculation.AppDataService )DataReporter ).InitializeData( connection, dataSet );
+      StockBook = new Calculation.AppDataService();
+      ( ( Calculation.AppDataService )StockBook ).InitializeData( connection, dataSet );
       progressBar.Value = progressBar.Value + step;
       DataCleaner = new CreditLedger.LedgerService();
       ( ( CreditLedger.LedgerService )DataCleaner ).Initialize( connection, dataSet );
@@ -89,9 +89,9 @@ namespace DatabaseUpdater
         ( ( CreditLedger.LedgerService )DataCleaner ).ReleaseResources();
         DataCleaner = null;
       }
-      if( DataReporter != null ) {
-        ( ( Calculation.AppDataService )DataReporter ).ReleaseResources();
-        DataReporter = null;
+      if( StockBook != null ) {
+        ( ( Calculation.AppDataService )StockBook ).ReleaseResources();
+        StockBook = null;
       }
       if( CashBook != null ) {
         ( ( Accounting.BalanceCalculator )CashBook ).ReleaseResources();
@@ -218,7 +218,7 @@ namespace DatabaseUpdater
       Stores = null;
       FeeBook = null;
       CashBook = null;
-      DataReporter = null;
+      StockBook = null;
       DataCleaner = null;
       EventStore = null;
       FooterText = Resources.StringTable.GetString( 106054 );

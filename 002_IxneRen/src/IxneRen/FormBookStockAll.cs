@@ -474,7 +474,7 @@ namespace IxneRen
             // row.
             DataGridViewCellStyle style = new DataGridViewCellStyle();
             style.ForeColor = Color.Red;
-            List<String> stockWarningList = ((Calculation.AppDataService)DatabaseUpdater.DatabaseMigrator.DataReporter).GetItemNames();
+            List<String> stockWarningList = ((Calculation.AppDataService)DatabaseUpdater.DatabaseMigrator.StockBook).GetItemNames();
             for (int i = 0; i < this.dataGridViewCat.Rows.Count; i++)
             {
                 // The warning list is compared with the ID cell's text, so the IDs must match as
@@ -495,7 +495,7 @@ namespace IxneRen
             style.ForeColor = Color.Red;
             var normalStyle = new DataGridViewCellStyle();
             normalStyle.ForeColor = Color.Black;
-            List<String> stockWarningList = ((Calculation.AppDataService)DatabaseUpdater.DatabaseMigrator.DataReporter).GetItemNames();
+            List<String> stockWarningList = ((Calculation.AppDataService)DatabaseUpdater.DatabaseMigrator.StockBook).GetItemNames();
             for (int i = 0; i < this.dataGridViewCat.Rows.Count; i++)
             {
                 if (stockWarningList.Contains(this.dataGridViewCat.Rows[i].Cells["ID"].Value.ToString()))
@@ -671,13 +671,13 @@ namespace IxneRen
 
             string gID = dataGridViewCat.SelectedRows[0].Cells["ID"].Value.ToString();
             // When the goods has no detail binding, the grid keeps showing what it showed before.
-            if (((BindingSource)((Calculation.AppDataService)DatabaseUpdater.DatabaseMigrator.DataReporter).GetBindingFor(gID)).DataSource == null)
+            if (((BindingSource)((Calculation.AppDataService)DatabaseUpdater.DatabaseMigrator.StockBook).GetBindingFor(gID)).DataSource == null)
             {
                 return;
             }
 
             initializing = true;
-            dataGridViewDetail.DataSource = ((Calculation.AppDataService)DatabaseUpdater.DatabaseMigrator.DataReporter).GetBindingFor(gID);
+            dataGridViewDetail.DataSource = ((Calculation.AppDataService)DatabaseUpdater.DatabaseMigrator.StockBook).GetBindingFor(gID);
             initializing = false;
             dataGridViewDetail.ContextMenuStrip = contextMenuStrip2;
 
@@ -917,7 +917,7 @@ namespace IxneRen
 
             string funda = row.Cells[StringTable.Get(41220)].Value.ToString();
             string gID = dataGridViewCat.SelectedRows[0].Cells["ID"].Value.ToString();
-            Calculation.AppDataService dataService = (Calculation.AppDataService)DatabaseUpdater.DatabaseMigrator.DataReporter;
+            Calculation.AppDataService dataService = (Calculation.AppDataService)DatabaseUpdater.DatabaseMigrator.StockBook;
             // Stock in/out and exchange entries ask for a second confirmation before anything is
             // removed.
             if (funda.IndexOf(StringTable.Get(41774)) == 0)
@@ -960,7 +960,7 @@ namespace IxneRen
 
             string funda = dataGridViewDetail.SelectedRows[0].Cells[StringTable.Get(41220)].Value.ToString();
             string gID = dataGridViewCat.SelectedRows[0].Cells["ID"].Value.ToString();
-            ((Calculation.AppDataService)DatabaseUpdater.DatabaseMigrator.DataReporter).CheckMatch(funda, gID);
+            ((Calculation.AppDataService)DatabaseUpdater.DatabaseMigrator.StockBook).CheckMatch(funda, gID);
         }
 
         /// <summary>
@@ -976,7 +976,7 @@ namespace IxneRen
 
             string funda = dataGridViewDetail.SelectedRows[0].Cells[StringTable.Get(41220)].Value.ToString();
             string gID = dataGridViewCat.SelectedRows[0].Cells["ID"].Value.ToString();
-            ((Calculation.AppDataService)DatabaseUpdater.DatabaseMigrator.DataReporter).CheckExists(funda, gID);
+            ((Calculation.AppDataService)DatabaseUpdater.DatabaseMigrator.StockBook).CheckExists(funda, gID);
         }
 
         /// <summary>

@@ -233,14 +233,14 @@ namespace IxneRen
 			      if(!((StoreHub)DatabaseMigrator.Stores).AddPage(d)) return;
 			      // Only a successful add sets again. Edits never continue.
 			      again=checkBoxGoonAppend.Checked;
-			      ((AppDataService)DatabaseMigrator.DataReporter).ReportMissingItem(_barcode);
-			      ((AppDataService)DatabaseMigrator.DataReporter).RegisterAccount(_barcode);
+			      ((AppDataService)DatabaseMigrator.StockBook).ReportMissingItem(_barcode);
+			      ((AppDataService)DatabaseMigrator.StockBook).RegisterAccount(_barcode);
 			 }
 			 else
 			 {
 			      if(!((StoreHub)DatabaseMigrator.Stores).UpdatePage(d)) return;
 			 }
-			 ((AppDataService)DatabaseMigrator.DataReporter).SetItemFilter(_barcode);
+			 ((AppDataService)DatabaseMigrator.StockBook).SetItemFilter(_barcode);
 			 ((FormBookStockAll)WorkspaceLauncher.StockBookForm).RefreshCatUI();
 			 // The picture is written only after the record was added or updated. An edit that
 			 // picks no new picture leaves the stored one as it is.

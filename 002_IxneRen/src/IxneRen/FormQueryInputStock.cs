@@ -124,7 +124,7 @@ namespace IxneRen
             selectedItems.Clear();
             SetChildNodeCheckedState(triStateTreeViewUnit.Nodes[0]);
 
-            ((AppDataService)DatabaseMigrator.DataReporter).BuildReport(GetStartDate(), GetEndDate(), new List<string>(selectedItems.Keys), progressBar1);
+            ((AppDataService)DatabaseMigrator.StockBook).BuildReport(GetStartDate(), GetEndDate(), new List<string>(selectedItems.Keys), progressBar1);
         }
 
 

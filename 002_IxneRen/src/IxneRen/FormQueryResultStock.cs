@@ -35,7 +35,7 @@ namespace IxneRen
                 // Expand-all collapses the summary pane and returns before any summary table is
                 // loaded, so the summary grid keeps its previous data.
                 splitContainerBG.SplitterDistance = 0;
-                dataGridViewSummaryDetail.DataSource = DatabaseMigrator.DataReporter.GetBindingSource("");
+                dataGridViewSummaryDetail.DataSource = DatabaseMigrator.StockBook.GetBindingSource("");
                 return;
             }
             // Restores the pane width that expand-all may have set to zero.
@@ -43,7 +43,7 @@ namespace IxneRen
 
             if (radioButtonMonthly.Checked)
             {
-                dt1 = (DataTable)DatabaseMigrator.DataReporter.GetSalesTable(progressBar1);
+                dt1 = (DataTable)DatabaseMigrator.StockBook.GetSalesTable(progressBar1);
                 // The same table object back from the reporter means nothing changed, so rebinding
                 // is skipped and the grid keeps its current rows and selection.
                 if (dt1 == rowMergeViewStat.DataSource)
@@ -55,7 +55,7 @@ namespace IxneRen
             }
             else if (radioButtonQuartly.Checked)
             {
-                dt = (DataTable)DatabaseMigrator.DataReporter.GetStockTable(progressBar1);
+                dt = (DataTable)DatabaseMigrator.StockBook.GetStockTable(progressBar1);
                 if (dt == rowMergeViewStat.DataSource)
                     return;
                 rowMergeViewStat.DataSource = null;
@@ -63,7 +63,7 @@ namespace IxneRen
             }
             else
             {
-                dt2 = (DataTable)DatabaseMigrator.DataReporter.GetSummaryTable(progressBar1);
+                dt2 = (DataTable)DatabaseMigrator.StockBook.GetSummaryTable(progressBar1);
                 if (dt2 == rowMergeViewStat.DataSource)
                     return;
                 rowMergeViewStat.DataSource = null;
@@ -156,7 +156,7 @@ namespace IxneRen
             filter = GenFilter(Fields.Name.Id);
             // A null filter leaves the detail grid on its current source.
             if (filter != null)
-                dataGridViewSummaryDetail.DataSource = DatabaseMigrator.DataReporter.GetBindingSource(filter);
+                dataGridViewSummaryDetail.DataSource = DatabaseMigrator.StockBook.GetBindingSource(filter);
         }
 
         protected override void Dispose(bool disposing)

@@ -96,7 +96,7 @@ namespace IxneRen
 
             if (opType != OpType.OT_ADD)
             {
-                AppDataService service = (AppDataService)DatabaseMigrator.DataReporter;
+                AppDataService service = (AppDataService)DatabaseMigrator.StockBook;
                 DataRow row = (DataRow)service.GetRowByKeys(recordId, itemKey);
                 datePicker.Text = row[StringTable.GetString(14154)].ToString();
                 amountTextBox.Text = row[StringTable.GetString(16660)].ToString();
@@ -180,7 +180,7 @@ namespace IxneRen
             }
 
             StoreHub store = (StoreHub)DatabaseMigrator.Stores;
-            AppDataService service = (AppDataService)DatabaseMigrator.DataReporter;
+            AppDataService service = (AppDataService)DatabaseMigrator.StockBook;
             string code = codeTextBox.Text;
             string spec = specTextBox.Text;
             string sourceKey = (string)store.FormatPageKey(code, spec, sourceItemComboBox.Text);
@@ -367,7 +367,7 @@ namespace IxneRen
                 return;
 
             StoreHub store = (StoreHub)DatabaseMigrator.Stores;
-            AppDataService service = (AppDataService)DatabaseMigrator.DataReporter;
+            AppDataService service = (AppDataService)DatabaseMigrator.StockBook;
             string code = codeTextBox.Text;
             string spec = specTextBox.Text;
             string sourceKey = (string)store.FormatPageKey(code, spec, sourceItemComboBox.Text);

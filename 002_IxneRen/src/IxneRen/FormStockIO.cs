@@ -64,7 +64,7 @@ public class FormStockIO : FormDialog {
         dicDat["price"] = this.txtPrice.Text.Trim();
         // Per-unit value is amount divided by quantity, e.g. 7.50 / 3 = 2.50.
         dicDat["数量"] = (decimal.Parse(this.txtPrice.Text.Trim()) / decimal.Parse(this.txtQuant.Text.Trim())).ToString((string)DatabaseUpdater.DatabaseMigrator.FileNameText);
-        Calculation.AppDataService reporter = (Calculation.AppDataService)DatabaseUpdater.DatabaseMigrator.DataReporter;
+        Calculation.AppDataService reporter = (Calculation.AppDataService)DatabaseUpdater.DatabaseMigrator.StockBook;
         if (opType == 0) {
             dicDat["addTime"] = System.DateTime.Now.ToString((string)DatabaseUpdater.DatabaseMigrator.FooterText);
             reporter.LoadCountsFrom(dicDat);
@@ -108,7 +108,7 @@ public class FormStockIO : FormDialog {
             this.dtDate.Value = System.DateTime.Today;
             return;
         }
-        System.Data.DataRow row = (System.Data.DataRow)((Calculation.AppDataService)DatabaseUpdater.DatabaseMigrator.DataReporter).GetRowByKeys(this.customerCode, this.fishCode);
+        System.Data.DataRow row = (System.Data.DataRow)((Calculation.AppDataService)DatabaseUpdater.DatabaseMigrator.StockBook).GetRowByKeys(this.customerCode, this.fishCode);
         // The direction is inferred from the data: a non-empty quantityIn means stock-in,
         // otherwise stock-out.
         if (row["quantityIn"].ToString().Length > 0) {

@@ -16,7 +16,7 @@ namespace IxneRen
         {
             this.Text = this.Text + "最近业务及内容改变提示..." + DateTime.Today.ToString("yyyy-MM-dd");
 
-            foreach (string itemCode in ((Calculation.AppDataService)DatabaseMigrator.DataReporter).GetItemCodes())
+            foreach (string itemCode in ((Calculation.AppDataService)DatabaseMigrator.StockBook).GetItemCodes())
             {
                 this.sndWarmsgFailedItems.Items.Add(itemCode);
             }

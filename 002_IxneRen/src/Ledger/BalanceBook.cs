@@ -190,7 +190,7 @@ namespace Ledger
             decimal amount = 0.0M;
             decimal quantity = 0.0M;
 
-            ((Calculation.AppDataService)DatabaseUpdater.DatabaseMigrator.DataReporter).TryGetAmounts(id, ref pendingAmount, ref pendingQuantity, ref amount, ref quantity);
+            ((Calculation.AppDataService)DatabaseUpdater.DatabaseMigrator.StockBook).TryGetAmounts(id, ref pendingAmount, ref pendingQuantity, ref amount, ref quantity);
             KeyValuePair<decimal, decimal> pendingEntry = new KeyValuePair<decimal, decimal>(pendingAmount, pendingQuantity);
             // Each load replaces both pairs for the id rather than adding to them, so settling an
             // id discards any in-memory changes made since its last load.

@@ -152,7 +152,7 @@ namespace App.TableCache
             foreach (string key in keys)
             {
                 DataRow row = RowsByKey[key];
-                DataRow source = ((AppDataService)DatabaseMigrator.DataReporter).GetRow(key);
+                DataRow source = ((AppDataService)DatabaseMigrator.StockBook).GetRow(key);
                 // A key with no source row gets a count and total of zero, not its old values.
                 decimal count = 0.0m;
                 decimal total = 0.0m;
@@ -163,7 +163,7 @@ namespace App.TableCache
                 }
                 row[StringTable.Get(41762)] = count.ToString(((CategoryItem)DatabaseMigrator.BookFile).GetFormat());
                 row[StringTable.Get(63580)] = total.ToString(((CategoryItem)DatabaseMigrator.BookFile).GetFormat());
-                ((AppDataService)DatabaseMigrator.DataReporter).SetItemFilter(key);
+                ((AppDataService)DatabaseMigrator.StockBook).SetItemFilter(key);
             }//foreach
             ((DataTable)Table).AcceptChanges();
         }
@@ -233,7 +233,7 @@ namespace App.TableCache
         private bool TryRemoveFromMaps(string key, string parent, string child, string name)
         {
             string description = StringTable.Get(63630) + parent + StringTable.Get(63644) + child + StringTable.Get(63656) + name + StringTable.Get(22332);
-            if (((AppDataService)DatabaseMigrator.DataReporter).GetRow(key) != null)
+            if (((AppDataService)DatabaseMigrator.StockBook).GetRow(key) != null)
             {
                 MessageBox.Show(StringTable.Get(118266) + description + StringTable.Get(118278), StringTable.Get(97446));
                 return false;
