@@ -106,7 +106,7 @@ namespace Tests
 			Set(units, "idsByPath", new Dictionary<string, string> { { "Acme", "u1" }, { "Bolt Co", "u2" } });
 			Set(hub, "siteCategories", Categories(typeof(BookFlow.Categories.CategoryTable), S(112482), S(16532), S(14770), S(14098), S(56840)));
 			var ledger = new CreditLedger.LedgerService();
-			DatabaseMigrator.DataCleaner = ledger;
+			DatabaseMigrator.FlowLedger = ledger;
 			var flows = new CreditLedger.SqliteRecordStore();
 			Set(ledger, "recordStore", flows);
 			Set(ledger, "reportFiller", new MonthlyReports.MonthlyReportFiller(dataSet, connection));
@@ -372,7 +372,7 @@ namespace Tests
 		public void UnitBook_DeletesTheSelectedBillBackToTheUnitsBillBeforeAndStopsAtTheUnitsHiddenUpdate()
 		{
 			Run(connection, "insert into ledger (" + S(41220) + ", " + S(14154) + ", " + S(41646) + ", " + S(41618) + ", " + S(22346) + ") values (@p0, '2024-01-03', '1', 'u2', 'False')", S(41538) + "b0");
-			DatabaseMigrator.DataCleaner.RegisterName("u2");
+			DatabaseMigrator.FlowLedger.RegisterName("u2");
 			OpenFromMainWindow("toolFlowBook");
 			FormBookFlowAll book = WorkspaceLauncher.FlowBookForm;
 			DataGridView flows = Get<DataGridView>(book, "SummaryGrid");
@@ -395,7 +395,7 @@ namespace Tests
 			Run(connection, "insert into ledger (" + S(41220) + ", " + S(14154) + ", " + S(41646) + ", " + S(41618) + ", " + S(14770) + ", " + S(22346) + ") values (@p0, '2024-01-10', '1', 'u1', '8', 'False')", credit);
 			Run(connection, "insert into stock (" + S(41220) + ", " + S(14154) + ", " + S(41646) + ", " + S(15508) + ", " + S(41818) + ", " + S(16660) + ") values (@p0, '2024-01-10', '1', 'g2', '1', '3')", credit);
 			Get<QueryStorage.QueryStore>(DatabaseMigrator.StockBook, "queryStore").MarkItemMissing("g2");
-			DatabaseMigrator.DataCleaner.RegisterName("u1");
+			DatabaseMigrator.FlowLedger.RegisterName("u1");
 			OpenFromMainWindow("toolFlowBook");
 			FormBookFlowAll book = WorkspaceLauncher.FlowBookForm;
 			DataGridView flows = Get<DataGridView>(book, "SummaryGrid");

@@ -71,9 +71,9 @@ namespace Tests
 			CreditLedger.SqliteRecordStore ledger = new CreditLedger.SqliteRecordStore();
 			ledger.Initialize(connection, dataSet, "ledger");
 			ledger.RefreshRecordByKey("u1");
-			DatabaseMigrator.DataCleaner = new CreditLedger.LedgerService();
-			Set(DatabaseMigrator.DataCleaner, "recordStore", ledger);
-			Set(DatabaseMigrator.DataCleaner, "reportFiller", new MonthlyReports.MonthlyReportFiller(dataSet, connection));
+			DatabaseMigrator.FlowLedger = new CreditLedger.LedgerService();
+			Set(DatabaseMigrator.FlowLedger, "recordStore", ledger);
+			Set(DatabaseMigrator.FlowLedger, "reportFiller", new MonthlyReports.MonthlyReportFiller(dataSet, connection));
 			// The flow book reminds of the monthly export unless the book was exported today.
 			WorkspaceLauncher.FlowBookForm = new FormBookFlowAll();
 			WorkspaceLauncher.CashBookForm = new FormBookCashAll();
@@ -139,7 +139,7 @@ namespace Tests
 		void Entry(string id, string date, string column, string amount, string note)
 		{
 			Run(connection, "insert into ledger (" + S(41220) + ", " + S(41618) + ", " + S(14154) + ", " + S(41646) + ", " + column + ", " + S(20656) + ") values (@p0, 'u1', @p1, '1', @p2, @p3)", id, date, amount, note);
-			Get<CreditLedger.SqliteRecordStore>(DatabaseMigrator.DataCleaner, "recordStore").RefreshRecordByKey("u1");
+			Get<CreditLedger.SqliteRecordStore>(DatabaseMigrator.FlowLedger, "recordStore").RefreshRecordByKey("u1");
 		}
 
 		string Stored(string id, int column)
@@ -176,7 +176,7 @@ namespace Tests
 
 			DataRow unit = DatabaseMigrator.Stores.GetSettingRow("u1");
 			Assert.Equal(new object[] { "75.00", "20.00", "55.00" }, new[] { unit[S(14770)], unit[S(14098)], unit[S(56840)] });
-			Assert.Equal("75.00", DatabaseMigrator.DataCleaner.ReadRecordByName(S(41600) + "5")[S(56878)]);
+			Assert.Equal("75.00", DatabaseMigrator.FlowLedger.ReadRecordByName(S(41600) + "5")[S(56878)]);
 		}
 
 		[Fact]

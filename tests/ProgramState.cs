@@ -30,7 +30,7 @@ namespace Tests
 			DatabaseMigrator.FeeBook = null;
 			DatabaseMigrator.CashBook = null;
 			DatabaseMigrator.StockBook = null;
-			DatabaseMigrator.DataCleaner = null;
+			DatabaseMigrator.FlowLedger = null;
 			DatabaseMigrator.EventStore = null;
 			StartupMaintenance.AppMaintenance.Worker?.Close();
 			StartupMaintenance.AppMaintenance.Worker = null;

@@ -275,8 +275,8 @@ namespace Tests
 		public void QueryFlow_FromTheToolStripStopsAtItsHiddenQuery()
 		{
 			Start();
-			DatabaseMigrator.DataCleaner = new CreditLedger.LedgerService();
-			Set(DatabaseMigrator.DataCleaner, "reportLoader", new Reporting.ReportLoader(connection));
+			DatabaseMigrator.FlowLedger = new CreditLedger.LedgerService();
+			Set(DatabaseMigrator.FlowLedger, "reportLoader", new Reporting.ReportLoader(connection));
 			Records.RecordStore units = new Records.RecordStore();
 			units.LoadTable(connection, dataSet, "units", "select * from units");
 			Set(DatabaseMigrator.Stores, "settingsStore", units);
@@ -325,9 +325,9 @@ namespace Tests
 		public void QueryFlowWindow_FiltersItsListAndTotalsWhatItShows()
 		{
 			Start();
-			DatabaseMigrator.DataCleaner = new CreditLedger.LedgerService();
+			DatabaseMigrator.FlowLedger = new CreditLedger.LedgerService();
 			Reporting.ReportLoader report = new Reporting.ReportLoader(connection);
-			Set(DatabaseMigrator.DataCleaner, "reportLoader", report);
+			Set(DatabaseMigrator.FlowLedger, "reportLoader", report);
 			DataTable list = new DataTable();
 			foreach (int id in new[] { 49648, 14154, 98402, 41682, 20656, 14770, 14098, 56840, 87946 })
 				list.Columns.Add(S(id), Array.IndexOf(new[] { 14770, 14098, 56840, 87946 }, id) >= 0 ? typeof(decimal) : typeof(string));

@@ -383,14 +383,14 @@ namespace CreditLedger
         public bool PostAccounts(Dictionary<string, string> values)
         {
             Dictionary<string, int> res = recordStore.InsertEntry(values);
-            ((LedgerService)DatabaseMigrator.DataCleaner).PublishSummary(res);
+            ((LedgerService)DatabaseMigrator.FlowLedger).PublishSummary(res);
             return true;
         }
 
         public bool PostCredits(Dictionary<string, string> values)
         {
             Dictionary<string, int> res = recordStore.UpdateEntry(values);
-            ((LedgerService)DatabaseMigrator.DataCleaner).PublishSummary(res);
+            ((LedgerService)DatabaseMigrator.FlowLedger).PublishSummary(res);
             return true;
         }
 
@@ -409,7 +409,7 @@ namespace CreditLedger
                 values[StringTable.umiMnrVVBZ(14098)] = values[StringTable.umiMnrVVBZ(16660)];
                 values.Remove(StringTable.umiMnrVVBZ(16660));
                 Dictionary<string, int> res = recordStore.InsertEntry(values);
-                ((LedgerService)DatabaseMigrator.DataCleaner).PublishSummary(res);
+                ((LedgerService)DatabaseMigrator.FlowLedger).PublishSummary(res);
                 // The value under 41682 moves to 41246 for the balance update.
                 balanceValues[StringTable.umiMnrVVBZ(41246)] = balanceValues[StringTable.umiMnrVVBZ(41682)];
                 balanceValues.Remove(StringTable.umiMnrVVBZ(41682));
@@ -447,7 +447,7 @@ namespace CreditLedger
                 values[StringTable.umiMnrVVBZ(14098)] = values[StringTable.umiMnrVVBZ(16660)];
                 values.Remove(StringTable.umiMnrVVBZ(16660));
                 Dictionary<string, int> res = recordStore.UpdateEntry(values);
-                ((LedgerService)DatabaseMigrator.DataCleaner).PublishSummary(res);
+                ((LedgerService)DatabaseMigrator.FlowLedger).PublishSummary(res);
                 balanceValues[StringTable.umiMnrVVBZ(41246)] = balanceValues[StringTable.umiMnrVVBZ(41682)];
                 balanceValues.Remove(StringTable.umiMnrVVBZ(41682));
                 decimal deci = decimal.Parse(balanceValues[StringTable.umiMnrVVBZ(16660)]);
@@ -501,7 +501,7 @@ namespace CreditLedger
                 // Counts are taken and published after the balance reversal, inside the same
                 // transaction.
                 Dictionary<string, int> counts = recordStore.DeleteEntry(batchGuid);
-                ((LedgerService)DatabaseMigrator.DataCleaner).PublishSummary(counts);
+                ((LedgerService)DatabaseMigrator.FlowLedger).PublishSummary(counts);
                 DatabaseMigrator.CommitNestedTransaction(transaction);
             }
             return true;
@@ -537,7 +537,7 @@ namespace CreditLedger
                 }
 
                 Dictionary<string, int> res = recordStore.InsertEntry(values);
-                ((LedgerService)DatabaseMigrator.DataCleaner).PublishSummary(res);
+                ((LedgerService)DatabaseMigrator.FlowLedger).PublishSummary(res);
 
                 // The balance side is posted only when the header carries a value under 14098.
                 if (balanceValues.ContainsKey(StringTable.umiMnrVVBZ(14098)))
@@ -643,7 +643,7 @@ namespace CreditLedger
                 BalanceCalculator calculator = (BalanceCalculator)DatabaseMigrator.CashBook;
                 AppDataService appData = (AppDataService)DatabaseMigrator.StockBook;
                 Dictionary<string, int> res = recordStore.UpdateEntry(values);
-                ((LedgerService)DatabaseMigrator.DataCleaner).PublishSummary(res);
+                ((LedgerService)DatabaseMigrator.FlowLedger).PublishSummary(res);
 
                 Dictionary<string, int> dic = new Dictionary<string, int>();
                 // With a value under 14098, the balance entry is updated in place. Without it, the
@@ -867,7 +867,7 @@ namespace CreditLedger
                 BalanceCalculator calculator = (BalanceCalculator)DatabaseMigrator.CashBook;
                 AppDataService appData = (AppDataService)DatabaseMigrator.StockBook;
                 Dictionary<string, int> sourceCounts = recordStore.DeleteEntry(batchGuid);
-                ((LedgerService)DatabaseMigrator.DataCleaner).PublishSummary(sourceCounts);
+                ((LedgerService)DatabaseMigrator.FlowLedger).PublishSummary(sourceCounts);
                 Dictionary<string, int> dic = calculator.LoadEntryCounts(batchGuid);
                 calculator.PublishCounts(dic);
                 Dictionary<string, int> counts = appData.QueryCountsByKey(batchGuid);
@@ -900,7 +900,7 @@ namespace CreditLedger
                 BalanceCalculator calculator = (BalanceCalculator)DatabaseMigrator.CashBook;
                 AppDataService appData = (AppDataService)DatabaseMigrator.StockBook;
                 Dictionary<string, int> res = recordStore.InsertEntry(values);
-                ((LedgerService)DatabaseMigrator.DataCleaner).PublishSummary(res);
+                ((LedgerService)DatabaseMigrator.FlowLedger).PublishSummary(res);
 
                 if (balanceValues.ContainsKey(StringTable.umiMnrVVBZ(14098)))
                 {
@@ -947,7 +947,7 @@ namespace CreditLedger
                     string str_guid = dr[StringTable.umiMnrVVBZ(15508)].ToString();
                     string accountGuid = listValues[StringTable.umiMnrVVBZ(41354)];
                     string rate = dr[StringTable.umiMnrVVBZ(16624)].ToString();
-                    ((LedgerService)DatabaseMigrator.DataCleaner).RecordEntry(str_guid, accountGuid, rate);
+                    ((LedgerService)DatabaseMigrator.FlowLedger).RecordEntry(str_guid, accountGuid, rate);
 
                     Dictionary<string, string> item = new Dictionary<string, string>(listValues);
                     item[StringTable.umiMnrVVBZ(15508)] = dr[StringTable.umiMnrVVBZ(15508)].ToString();
@@ -999,7 +999,7 @@ namespace CreditLedger
                 BalanceCalculator calculator = (BalanceCalculator)DatabaseMigrator.CashBook;
                 AppDataService appData = (AppDataService)DatabaseMigrator.StockBook;
                 Dictionary<string, int> res = recordStore.UpdateEntry(values);
-                ((LedgerService)DatabaseMigrator.DataCleaner).PublishSummary(res);
+                ((LedgerService)DatabaseMigrator.FlowLedger).PublishSummary(res);
 
                 Dictionary<string, int> dic = new Dictionary<string, int>();
                 if (balanceValues.ContainsKey(StringTable.umiMnrVVBZ(14098)))
@@ -1060,7 +1060,7 @@ namespace CreditLedger
                             string entry_guid = dr[StringTable.umiMnrVVBZ(15508)].ToString();
                             string accountGuid = listValues[StringTable.umiMnrVVBZ(41354)];
                             string rate = dr[StringTable.umiMnrVVBZ(16624)].ToString();
-                            ((LedgerService)DatabaseMigrator.DataCleaner).RecordEntry(entry_guid, accountGuid, rate);
+                            ((LedgerService)DatabaseMigrator.FlowLedger).RecordEntry(entry_guid, accountGuid, rate);
                         }
 
                         if (dr.RowState == DataRowState.Deleted)
@@ -1263,7 +1263,7 @@ namespace CreditLedger
                 BalanceCalculator calculator = (BalanceCalculator)DatabaseMigrator.CashBook;
                 AppDataService appData = (AppDataService)DatabaseMigrator.StockBook;
                 Dictionary<string, int> sourceCounts = recordStore.DeleteEntry(batchGuid);
-                ((LedgerService)DatabaseMigrator.DataCleaner).PublishSummary(sourceCounts);
+                ((LedgerService)DatabaseMigrator.FlowLedger).PublishSummary(sourceCounts);
                 Dictionary<string, int> dic = calculator.LoadEntryCounts(batchGuid);
                 calculator.PublishCounts(dic);
                 Dictionary<string, int> counts = appData.QueryCountsByKey(batchGuid);
@@ -1281,21 +1281,21 @@ namespace CreditLedger
             values[StringTable.umiMnrVVBZ(41646)] = DateTime.Now.ToString((string)DatabaseMigrator.FooterText);
             values[StringTable.umiMnrVVBZ(41682)] = StringTable.umiMnrVVBZ(22884);
             Dictionary<string, int> res = recordStore.InsertEntry(values);
-            ((LedgerService)DatabaseMigrator.DataCleaner).PublishSummary(res);
+            ((LedgerService)DatabaseMigrator.FlowLedger).PublishSummary(res);
             return true;
         }
 
         public bool ComputeTotals(Dictionary<string, string> values)
         {
             Dictionary<string, int> res = recordStore.UpdateEntry(values);
-            ((LedgerService)DatabaseMigrator.DataCleaner).PublishSummary(res);
+            ((LedgerService)DatabaseMigrator.FlowLedger).PublishSummary(res);
             return true;
         }
 
         public bool LoadAccountTotals(string name)
         {
             Dictionary<string, int> res = recordStore.DeleteEntry(name);
-            ((LedgerService)DatabaseMigrator.DataCleaner).PublishSummary(res);
+            ((LedgerService)DatabaseMigrator.FlowLedger).PublishSummary(res);
             return true;
         }
 
@@ -1304,21 +1304,21 @@ namespace CreditLedger
             values[StringTable.umiMnrVVBZ(41646)] = DateTime.Now.ToString((string)DatabaseMigrator.FooterText);
             values[StringTable.umiMnrVVBZ(41682)] = StringTable.umiMnrVVBZ(41914);
             Dictionary<string, int> res = recordStore.InsertEntry(values);
-            ((LedgerService)DatabaseMigrator.DataCleaner).PublishSummary(res);
+            ((LedgerService)DatabaseMigrator.FlowLedger).PublishSummary(res);
             return true;
         }
 
         public bool ComputeBalances(Dictionary<string, string> values)
         {
             Dictionary<string, int> res = recordStore.UpdateEntry(values);
-            ((LedgerService)DatabaseMigrator.DataCleaner).PublishSummary(res);
+            ((LedgerService)DatabaseMigrator.FlowLedger).PublishSummary(res);
             return true;
         }
 
         public bool LoadLedgerTotals(string name)
         {
             Dictionary<string, int> res = recordStore.DeleteEntry(name);
-            ((LedgerService)DatabaseMigrator.DataCleaner).PublishSummary(res);
+            ((LedgerService)DatabaseMigrator.FlowLedger).PublishSummary(res);
             return true;
         }
 

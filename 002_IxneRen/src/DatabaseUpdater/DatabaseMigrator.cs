@@ -18,7 +18,7 @@ namespace DatabaseUpdater
     public static DataAccess.DataImporter FeeBook;
     public static Accounting.BalanceCalculator CashBook;
     public static Calculation.AppDataService StockBook;
-    public static CreditLedger.LedgerService DataCleaner;
+    public static CreditLedger.LedgerService FlowLedger;
     public static RecurringEventStorage.RecurringEventStore EventStore;
     public static string FooterText;
     public static string TitleText;
@@ -59,8 +59,8 @@ namespace DatabaseUpdater
       StockBook = new Calculation.AppDataService();
       ( ( Calculation.AppDataService )StockBook ).InitializeData( connection, dataSet );
       progressBar.Value = progressBar.Value + step;
-      DataCleaner = new CreditLedger.LedgerService();
-      ( ( CreditLedger.LedgerService )DataCleaner ).Initialize( connection, dataSet );
+      FlowLedger = new CreditLedger.LedgerService();
+      ( ( CreditLedger.LedgerService )FlowLedger ).Initialize( connection, dataSet );
       progressBar.Value = progressBar.Value + step;
       EventStore = new RecurringEventStorage.RecurringEventStore( connection, dataSet );
       progressBar.Value = progressBar.Value + step;
@@ -85,9 +85,9 @@ namespace DatabaseUpdater
         ( ( RecurringEventStorage.RecurringEventStore )EventStore ).ClearAll();
         EventStore = null;
       }
-      if( DataCleaner != null ) {
-        ( ( CreditLedger.LedgerService )DataCleaner ).ReleaseResources();
-        DataCleaner = null;
+      if( FlowLedger != null ) {
+        ( ( CreditLedger.LedgerService )FlowLedger ).ReleaseResources();
+        FlowLedger = null;
       }
       if( StockBook != null ) {
         ( ( Calculation.AppDataService )StockBook ).ReleaseResources();
@@ -219,7 +219,7 @@ namespace DatabaseUpdater
       FeeBook = null;
       CashBook = null;
       StockBook = null;
-      DataCleaner = null;
+      FlowLedger = null;
       EventStore = null;
       FooterText = Resources.StringTable.GetString( 106054 );
       TitleText = Resources.StringTable.GetString( 106078 );

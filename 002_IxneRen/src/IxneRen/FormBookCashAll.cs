@@ -256,7 +256,7 @@ namespace IxneRen
 			else if (strId.IndexOf("CR") == 0)
 			{
 				// A "CR" flow can be either kind, so the stored IsRevert flag picks the dialog.
-				DataRow record = (DataRow)((LedgerService)DatabaseMigrator.DataCleaner).ReadRecordByName(strId);
+				DataRow record = (DataRow)((LedgerService)DatabaseMigrator.FlowLedger).ReadRecordByName(strId);
 				if (bool.Parse(record["IsRevert"].ToString()))
 				{
 					frmCreditRevert = new FormFlowCreditRevert(OpType.OT_UP, strId);

@@ -224,7 +224,7 @@ namespace IxneRen
                 }
                 // For this type the key must be present in the cleaner; a missing key stops with a
                 // message before any cleanup.
-                if (!IsKeyPresent(DatabaseUpdater.DatabaseMigrator.DataCleaner, tpe))
+                if (!IsKeyPresent(DatabaseUpdater.DatabaseMigrator.FlowLedger, tpe))
                 {
                     ShowMessage(Resources.StringTable.GetString(57152), Resources.StringTable.GetString(41568));
                     return;
@@ -236,7 +236,7 @@ namespace IxneRen
                 {
                     return;
                 }
-                IsValueAllowed(DatabaseUpdater.DatabaseMigrator.DataCleaner, tpe);
+                IsValueAllowed(DatabaseUpdater.DatabaseMigrator.FlowLedger, tpe);
             }
             else if (FindSubstringIndex(tpe, Resources.StringTable.GetString(22826)) == 0)
             {
@@ -244,7 +244,7 @@ namespace IxneRen
                 {
                     return;
                 }
-                IsValueValid(DatabaseUpdater.DatabaseMigrator.DataCleaner, tpe);
+                IsValueValid(DatabaseUpdater.DatabaseMigrator.FlowLedger, tpe);
             }
             else if (FindSubstringIndex(tpe, Resources.StringTable.GetString(54088)) == 0)
             {
@@ -259,7 +259,7 @@ namespace IxneRen
                 {
                     return;
                 }
-                ProcessCreditEntry(DatabaseUpdater.DatabaseMigrator.DataCleaner, tpe);
+                ProcessCreditEntry(DatabaseUpdater.DatabaseMigrator.FlowLedger, tpe);
             }
             else if (FindSubstringIndex(tpe, Resources.StringTable.GetString(21024)) == 0)
             {
@@ -267,7 +267,7 @@ namespace IxneRen
                 {
                     return;
                 }
-                IsFieldSet(DatabaseUpdater.DatabaseMigrator.DataCleaner, tpe);
+                IsFieldSet(DatabaseUpdater.DatabaseMigrator.FlowLedger, tpe);
                 // Only this branch reloads the detail list itself; the others go straight to the
                 // shared cleanup below.
                 DoDetailSelectWithGivenFunda(csh);
@@ -275,7 +275,7 @@ namespace IxneRen
 
             // Shared steps run for every type that got past its branch, including keys matching no
             // branch, since those skip all confirmations after the listing.
-            RemoveField(DatabaseUpdater.DatabaseMigrator.DataCleaner, csh);
+            RemoveField(DatabaseUpdater.DatabaseMigrator.FlowLedger, csh);
             // The detail key is taken from the selected detail row at this point, after the
             // type-specific cleanup ran.
             BindValue(GetCellValue(GetCellByName(GetRowCells(GetSelectedRowAt(GetSelectedRows(DetailGrid), 0)), Resources.StringTable.GetString(16532))).ToString(), tpe);

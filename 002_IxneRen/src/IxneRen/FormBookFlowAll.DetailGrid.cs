@@ -188,7 +188,7 @@ namespace IxneRen
 			string account = DetailGrid.SelectedRows[0].Cells[Resources.StringTable.umiMnrVVBZ(12384)].Value.ToString();
 			// The bill is removed from the data first, then the account-level record, and the
 			// summary is reloaded last.
-			AssignField(DatabaseUpdater.DatabaseMigrator.DataCleaner, account, billNumber);
+			AssignField(DatabaseUpdater.DatabaseMigrator.FlowLedger, account, billNumber);
 			BindValue(DetailGrid.SelectedRows[0].Cells[Resources.StringTable.umiMnrVVBZ(16532)].Value.ToString(), billNumber);
 			OnDetailGridSelectionChanged(null, null);
 		}

@@ -173,7 +173,7 @@ namespace IxneRen
             if (funda.IndexOf(Resources.StringTable.GetString(54088)) == 0
                 || funda.IndexOf(Resources.StringTable.GetString(21024)) == 0)
             {
-                SetFieldText(DatabaseMigrator.DataCleaner, funda, filter);
+                SetFieldText(DatabaseMigrator.FlowLedger, funda, filter);
             }
         }
 

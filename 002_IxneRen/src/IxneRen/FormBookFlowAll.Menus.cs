@@ -274,7 +274,7 @@ namespace IxneRen
 
             // After a successful delete, the current cell moves up one row; deleting row 0 leaves
             // the selection where it is.
-            if (DatabaseMigrator.DataCleaner.HasAccount(flowId) && rowIndex > 0)
+            if (DatabaseMigrator.FlowLedger.HasAccount(flowId) && rowIndex > 0)
             {
                 SummaryGrid.CurrentCell = SummaryGrid.Rows[rowIndex - 1].Cells[StringTable.umiMnrVVBZ(14154)];
             }

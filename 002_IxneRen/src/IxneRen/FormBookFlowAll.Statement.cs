@@ -20,7 +20,7 @@ namespace IxneRen
             object selectedRow = GetSelectedRowAt(GetSelectedRows(SummaryGrid), 0);
             string code = GetCellValue(GetCellByName(GetRowCells(selectedRow), ResourceStrings.StringTable.GetString(41220))).ToString();
             int rowIndex = GetBandIndex(selectedRow);
-            if (CanEditField(DatabaseUpdater.DatabaseMigrator.DataCleaner, code))
+            if (CanEditField(DatabaseUpdater.DatabaseMigrator.FlowLedger, code))
             {
                 // Moves the current cell to the same named column of the row right after the
                 // selection. This happens only when CanEditField allows it for the selected code.

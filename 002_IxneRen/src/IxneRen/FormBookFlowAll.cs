@@ -212,8 +212,8 @@ namespace IxneRen {
       string funda = DetailGrid.SelectedRows[0].Cells[Resources.StringTable.umiMnrVVBZ(12384)].Value.ToString();
       isInitializing = true;
       SummaryGrid.DataSource = radioAll.Checked
-        ? GetValueByName(DatabaseUpdater.DatabaseMigrator.DataCleaner, funda)
-        : GetSettingByName(DatabaseUpdater.DatabaseMigrator.DataCleaner, funda);
+        ? GetValueByName(DatabaseUpdater.DatabaseMigrator.FlowLedger, funda)
+        : GetSettingByName(DatabaseUpdater.DatabaseMigrator.FlowLedger, funda);
     }
 
     void OnDetailFirstMenuItemClick(object e, EventArgs m) {

@@ -832,7 +832,7 @@ namespace IxneRen
             }
             else if (funda.IndexOf(StringTable.Get(54088)) == 0)
             {
-                DataRow record = (DataRow)((CreditLedger.LedgerService)DatabaseUpdater.DatabaseMigrator.DataCleaner).ReadRecordByName(funda);
+                DataRow record = (DataRow)((CreditLedger.LedgerService)DatabaseUpdater.DatabaseMigrator.FlowLedger).ReadRecordByName(funda);
                 // The value must parse as a Boolean. It chooses between the revert form and the
                 // credit form for this entry.
                 if (bool.Parse(record[StringTable.Get(22346)].ToString()))

@@ -99,7 +99,7 @@ namespace IxneRen
                 build = null;
             else
                 return;
-            DataRow record = DatabaseMigrator.DataCleaner.ReadRecordByName(id);
+            DataRow record = DatabaseMigrator.FlowLedger.ReadRecordByName(id);
             if (build == null)
                 build = bool.Parse(record[Resources.StringTable.Get(22346)].ToString()) ? (Func<object, object, string>)ReportBuilder.BuildSummaryReport : ReportBuilder.BuildSimpleReport;
             DataRow unit = DatabaseMigrator.Stores.GetSettingRow(record[Resources.StringTable.Get(41618)].ToString());

@@ -68,7 +68,7 @@ namespace IxneRen {
 				return;
 			}
 			//生成账单
-			DatabaseMigrator.DataCleaner.BuildLedgerReport( flowID, maintUser, dtpBillDate.Value, txtNote2.Text.Trim());
+			DatabaseMigrator.FlowLedger.BuildLedgerReport( flowID, maintUser, dtpBillDate.Value, txtNote2.Text.Trim());
 			WorkspaceLauncher.CurrentChild.SetDetailSelection( maintUser, flowID);
 
 			bool generateCheck = cbGenerate.Checked;
@@ -110,7 +110,7 @@ namespace IxneRen {
 		{
 			// This is null when the user has no record for that month; the caption then replaces
 			// the note.
-			flowRow = (DataRow)DatabaseMigrator.DataCleaner.GetRowForDate( maintUser, dtpBillDate.Value);
+			flowRow = (DataRow)DatabaseMigrator.FlowLedger.GetRowForDate( maintUser, dtpBillDate.Value);
 			if( flowRow == null){
 				txtNote2.Text = strCaption;
 				txtPrintFocus.Text = "";

@@ -66,18 +66,18 @@ namespace IxneRen
             if (opType != OpType.OT_ADD)
             {
                 ReportExport.ReportBuilder.DeleteExistingReport(DatabaseMigrator.Stores.GetRow(TransactionCode)[global::Resources.StringTable.umiMnrVVBZ(16532)].ToString(), Memo);
-                ((CreditLedger.LedgerService)DatabaseMigrator.DataCleaner).SaveAdjustment(dictionary);
+                ((CreditLedger.LedgerService)DatabaseMigrator.FlowLedger).SaveAdjustment(dictionary);
             }
             else
             {
                 dictionary[global::Resources.StringTable.umiMnrVVBZ(41646)] = DateTime.Now.ToString(DatabaseMigrator.FooterText);
-                ((CreditLedger.LedgerService)DatabaseMigrator.DataCleaner).SaveTransfer(dictionary);
+                ((CreditLedger.LedgerService)DatabaseMigrator.FlowLedger).SaveTransfer(dictionary);
             }
 
             // Both codes are recalculated only after the save, so balances include this entry
             // before the open views are refreshed.
-            DatabaseMigrator.DataCleaner.RemoveBinding(TransactionCode);
-            DatabaseMigrator.DataCleaner.RemoveBinding(DirectionCombo.SelectedValue.ToString());
+            DatabaseMigrator.FlowLedger.RemoveBinding(TransactionCode);
+            DatabaseMigrator.FlowLedger.RemoveBinding(DirectionCombo.SelectedValue.ToString());
             WorkspaceLauncher.CashBookForm.RefreshView(paymentMethodCombo.SelectedValue.ToString(), Memo);
             WorkspaceLauncher.FlowBookForm.RefreshView(DirectionCombo.SelectedValue.ToString(), Memo);
 
@@ -141,10 +141,10 @@ namespace IxneRen
                 if (opType == OpType.OT_ADD)
                 {
                     entry[global::Resources.StringTable.umiMnrVVBZ(41646)] = DateTime.Now.ToString(DatabaseMigrator.FooterText);
-                    DatabaseMigrator.DataCleaner.PostAccounts(entry);
+                    DatabaseMigrator.FlowLedger.PostAccounts(entry);
                 }
                 else
-                    DatabaseMigrator.DataCleaner.PostCredits(entry);
+                    DatabaseMigrator.FlowLedger.PostCredits(entry);
                 Dictionary<string, string> receipt = new Dictionary<string, string>();
                 if (Direction == CashType.CASH_IN)
                 {
@@ -168,7 +168,7 @@ namespace IxneRen
                 }
                 DatabaseMigrator.CommitNestedTransaction(transaction);
             }
-            DatabaseMigrator.DataCleaner.RemoveBinding(DirectionCombo.SelectedValue.ToString());
+            DatabaseMigrator.FlowLedger.RemoveBinding(DirectionCombo.SelectedValue.ToString());
             WorkspaceLauncher.FlowBookForm.SetDetailSelection(DirectionCombo.SelectedValue.ToString(), Memo);
             acted = true;
             customerTriggered = true;

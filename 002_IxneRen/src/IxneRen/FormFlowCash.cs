@@ -149,7 +149,7 @@ namespace IxneRen
             }
             else
             {
-                DataRow dr = (DataRow)DatabaseMigrator.DataCleaner.ReadRecordByName(Memo);
+                DataRow dr = (DataRow)DatabaseMigrator.FlowLedger.ReadRecordByName(Memo);
                 // decimal.Parse throws if the stored value is empty or not a number, and
                 // DateTime.Parse below behaves the same way.
                 decimal amount = decimal.Parse(dr[StringTable.GetString(14098)].ToString());

@@ -63,16 +63,16 @@ namespace IxneRen
             {
                 // The creation time is recorded only when adding.
                 d[StringTable.Get(41646)] = DateTime.Now.ToString(DatabaseMigrator.FooterText);
-                ((CreditLedger.LedgerService)DatabaseMigrator.DataCleaner).PostReturnRows(d, detailTable);
+                ((CreditLedger.LedgerService)DatabaseMigrator.FlowLedger).PostReturnRows(d, detailTable);
             }
             else
             {
                 BindValue(GetRowValue(GetStoredValue(DatabaseMigrator.Stores, creditNumber), StringTable.Get(16532)).ToString(), creditId);
-                ((CreditLedger.LedgerService)DatabaseMigrator.DataCleaner).PostCreditChanges(d, detailTable, currentCreditType);
+                ((CreditLedger.LedgerService)DatabaseMigrator.FlowLedger).PostCreditChanges(d, detailTable, currentCreditType);
             }
 
-            SetCurrentKey(DatabaseMigrator.DataCleaner, creditNumber);
-            SetCurrentKey(DatabaseMigrator.DataCleaner, comboBoxUnit.SelectedValue.ToString());
+            SetCurrentKey(DatabaseMigrator.FlowLedger, creditNumber);
+            SetCurrentKey(DatabaseMigrator.FlowLedger, comboBoxUnit.SelectedValue.ToString());
             if (cash != 0.0m)
                 SelectDetailRow(WorkspaceLauncher.CashBookForm, comboBoxCashClass.SelectedValue.ToString(), creditId);
             SelectDetailRow(WorkspaceLauncher.UnitBookForm, comboBoxUnit.SelectedValue.ToString(), creditId);

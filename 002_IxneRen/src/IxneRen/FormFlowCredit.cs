@@ -118,7 +118,7 @@ namespace IxneRen
             LoadDetailRows();
             if (opType != OpType.OT_ADD)
             {
-                DataRow row = (DataRow)FindItemByKey(DatabaseMigrator.DataCleaner, creditId);
+                DataRow row = (DataRow)FindItemByKey(DatabaseMigrator.FlowLedger, creditId);
                 decimal balance = ParseDecimal(row[StringTable.Translate(14770)].ToString());
                 // The sign of the stored balance decides the direction. A positive balance means
                 // CREDIT_IN; zero or a negative balance means CREDIT_OUT.

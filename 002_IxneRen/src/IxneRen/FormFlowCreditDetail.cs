@@ -567,7 +567,7 @@ namespace IxneRen
             // When the ledger call returns true, the price it wrote is used. Otherwise the goods
             // row's price is used. The price is set last so that the amount is recomputed from it.
             decimal price = 0.0m;
-            if (((CreditLedger.LedgerService)DatabaseMigrator.DataCleaner).TryGetCachedValue(goodsKey, unitIDRoot, ref price))
+            if (((CreditLedger.LedgerService)DatabaseMigrator.FlowLedger).TryGetCachedValue(goodsKey, unitIDRoot, ref price))
                 textBoxPrice.Text = price.ToString((string)settings.GetPriceFormat());
             else
                 textBoxPrice.Text = goodsRow[Resources.StringTable.umiMnrVVBZ(41886)].ToString();

@@ -79,15 +79,15 @@ namespace IxneRen
 			if (opType != OpType.OT_ADD)
 			{
 				ApplyBinding(GetUnitName2(shrinkForm), secondaryReference);
-				((LedgerService)DatabaseMigrator.DataCleaner).PostJournalChanges(values, detailTable, primaryReference);
+				((LedgerService)DatabaseMigrator.FlowLedger).PostJournalChanges(values, detailTable, primaryReference);
 			}
 			else
 			{
 				values[StringTable.umiMnrVVBZ(41646)] = GetNow().ToString((string)DatabaseMigrator.DateTimeFormat);
 				ApplyBinding(GetUnitName2(shrinkForm), secondaryReference);
-				((LedgerService)DatabaseMigrator.DataCleaner).PostInvoiceRows(values, detailTable, primaryReference);
+				((LedgerService)DatabaseMigrator.FlowLedger).PostInvoiceRows(values, detailTable, primaryReference);
 			}
-			SetLookupName(DatabaseMigrator.DataCleaner, GetUnitId(shrinkForm));
+			SetLookupName(DatabaseMigrator.FlowLedger, GetUnitId(shrinkForm));
 			// The cash book is refreshed by one of two references, chosen by the flag and by which
 			// cash amount is non-zero.
 			if (same)

@@ -117,7 +117,7 @@ namespace IxneRen
                 SetControlText(textBoxAbs, ConcatThreeTexts(global::Resources.StringTable.Get(89852), GetDateValue(shrinkForm).ToString((string)DatabaseMigrator.DateFormat), global::Resources.StringTable.Get(16566)));
                 // In new mode this only shows a message. Unlike the closing-date checks below, it
                 // leaves the dialog editable.
-                if (TextEquals(GetRowField(ResolveByName(DatabaseMigrator.DataCleaner, primaryReference), global::Resources.StringTable.Get(17846)).ToString(), global::Resources.StringTable.Get(41894)))
+                if (TextEquals(GetRowField(ResolveByName(DatabaseMigrator.FlowLedger, primaryReference), global::Resources.StringTable.Get(17846)).ToString(), global::Resources.StringTable.Get(41894)))
                 {
                     ShowMessage(global::Resources.StringTable.Get(89868), global::Resources.StringTable.Get(41568));
                 }
@@ -126,7 +126,7 @@ namespace IxneRen
             {
                 // When not in new mode, the fields come from the saved reversal record found by
                 // secondaryReference, not from the original transaction.
-                DataRow flowRow = (DataRow)ResolveByName(DatabaseMigrator.DataCleaner, secondaryReference);
+                DataRow flowRow = (DataRow)ResolveByName(DatabaseMigrator.FlowLedger, secondaryReference);
                 SetPickerValue(dateTimePicker1, ParseDate(GetRowField(flowRow, global::Resources.StringTable.Get(14154)).ToString()));
                 SetControlText(textBoxAbs, GetRowField(flowRow, global::Resources.StringTable.Get(20656)).ToString());
                 SetControlText(comboBoxExpress, GetRowField(flowRow, global::Resources.StringTable.Get(17846)).ToString());

@@ -47,7 +47,7 @@ namespace IxneRen
 				dateTimePicker1.Value = DateTime.Today;
 				return;
 			}
-			DataRow dataRow = (DataRow)((LedgerService)DatabaseMigrator.DataCleaner).ReadRecordByName(identityId);
+			DataRow dataRow = (DataRow)((LedgerService)DatabaseMigrator.FlowLedger).ReadRecordByName(identityId);
 			// The stored amount is signed. A positive value selects radioButton2, and zero or
 			// negative selects radioButton1. The box shows only the magnitude, so -25 shows as 25.
 			decimal money = decimal.Parse(dataRow[StringTable.Get(14770)].ToString());
@@ -111,13 +111,13 @@ namespace IxneRen
 			dictionary[StringTable.Get(14770)] = value.ToString((string)DatabaseMigrator.FileNameText);
 			if (opType == 0)
 			{
-				((LedgerService)DatabaseMigrator.DataCleaner).StampRecordAsClosed(dictionary);
+				((LedgerService)DatabaseMigrator.FlowLedger).StampRecordAsClosed(dictionary);
 			}
 			else
 			{
-				((LedgerService)DatabaseMigrator.DataCleaner).ComputeBalances(dictionary);
+				((LedgerService)DatabaseMigrator.FlowLedger).ComputeBalances(dictionary);
 			}
-			((LedgerService)DatabaseMigrator.DataCleaner).RemoveBinding(ioType);
+			((LedgerService)DatabaseMigrator.FlowLedger).RemoveBinding(ioType);
 			((FormChild)WorkspaceLauncher.DetailForm).SetDetailSelection(ioType, identityId);
 			acted = true;
 			customerTriggered = true;

@@ -84,13 +84,13 @@ namespace IxneRen
 			y.Add("ssalesdiscountAmount", num.ToString((string)DatabaseMigrator.FileNameText));
 			if (opType == OpType.OT_ADD)
 			{
-				((LedgerService)DatabaseMigrator.DataCleaner).StampRecord(y);
+				((LedgerService)DatabaseMigrator.FlowLedger).StampRecord(y);
 			}
 			else
 			{
-				((LedgerService)DatabaseMigrator.DataCleaner).ComputeTotals(y);
+				((LedgerService)DatabaseMigrator.FlowLedger).ComputeTotals(y);
 			}
-			((LedgerService)DatabaseMigrator.DataCleaner).RemoveBinding(customerId);
+			((LedgerService)DatabaseMigrator.FlowLedger).RemoveBinding(customerId);
 			((FormChild)WorkspaceLauncher.FlowBookForm).SetDetailSelection(customerId, discountId);
 			acted = true;
 			customerTriggered = true;
@@ -104,7 +104,7 @@ namespace IxneRen
 				dtpDate.Value = DateTime.Today;
 				return;
 			}
-			DataRow data = (DataRow)((LedgerService)DatabaseMigrator.DataCleaner).ReadRecordByName(discountId);
+			DataRow data = (DataRow)((LedgerService)DatabaseMigrator.FlowLedger).ReadRecordByName(discountId);
 			dtpDate.Value = DateTime.Parse(data["ssalesdiscountDate"].ToString());
 			txtCustomer.Text = data["ssalesdiscountCustomer"].ToString();
 			// Math.Abs reverses the negative sign applied at save, so the box shows a positive

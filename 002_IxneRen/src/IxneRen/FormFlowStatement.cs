@@ -84,7 +84,7 @@ namespace IxneRen
                 return;
             }
             // An empty range stops here, before any setting is saved.
-            if (!DatabaseMigrator.DataCleaner.HasEntriesInRange(operateID, dateTimePickerStart.Value, dateTimePickerEnd.Value))
+            if (!DatabaseMigrator.FlowLedger.HasEntriesInRange(operateID, dateTimePickerStart.Value, dateTimePickerEnd.Value))
             {
                 MessageBox.Show(Resources.StringTable.GetString(101316), Resources.StringTable.GetString(41568));
                 return;

@@ -122,7 +122,7 @@ namespace IxneRen
         /// </summary>
         private void LoadData()
         {
-            summaryGridView.DataSource = DatabaseMigrator.DataCleaner.GetCashBindingSource("");
+            summaryGridView.DataSource = DatabaseMigrator.FlowLedger.GetCashBindingSource("");
 
             if (sellNote.Checked)
             {
@@ -132,15 +132,15 @@ namespace IxneRen
             DataTable table;
             if (monthRadioButton.Checked)
             {
-                table = (DataTable)DatabaseMigrator.DataCleaner.GetBankTable(progressBar1);
+                table = (DataTable)DatabaseMigrator.FlowLedger.GetBankTable(progressBar1);
             }
             else if (quarterRadioButton.Checked)
             {
-                table = (DataTable)DatabaseMigrator.DataCleaner.GetSalesTable(progressBar1);
+                table = (DataTable)DatabaseMigrator.FlowLedger.GetSalesTable(progressBar1);
             }
             else
             {
-                table = (DataTable)DatabaseMigrator.DataCleaner.GetCostTable(progressBar1);
+                table = (DataTable)DatabaseMigrator.FlowLedger.GetCostTable(progressBar1);
             }
 
             // Rebinds only when a different table comes back. SetMergeHeaders and the width check
@@ -509,7 +509,7 @@ namespace IxneRen
             if (selection.Count != 0)
             {
                 string filter = BuildSelectionFilter(selection);
-                summaryGridView.DataSource = DatabaseMigrator.DataCleaner.GetCashBindingSource(filter);
+                summaryGridView.DataSource = DatabaseMigrator.FlowLedger.GetCashBindingSource(filter);
             }
         }
 

@@ -137,7 +137,7 @@ namespace IxneRen
 			else
 			{
 				CollectSelectedUnits();
-				((CreditLedger.LedgerService)DatabaseUpdater.DatabaseMigrator.DataCleaner).ProcessBatch(this.startDatePicker.Value, this.endDatePicker.Value, new List<string>(this.selectedUnits.Keys), this.queryMarginCheckBox.Checked, this.progressBar);
+				((CreditLedger.LedgerService)DatabaseUpdater.DatabaseMigrator.FlowLedger).ProcessBatch(this.startDatePicker.Value, this.endDatePicker.Value, new List<string>(this.selectedUnits.Keys), this.queryMarginCheckBox.Checked, this.progressBar);
 				this.acted = true;
 			}
 

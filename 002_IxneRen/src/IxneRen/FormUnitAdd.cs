@@ -151,7 +151,7 @@ namespace IxneRen
 			{
 				return;
 			}
-			((LedgerService)DatabaseMigrator.DataCleaner).RegisterName(this.ownerName);
+			((LedgerService)DatabaseMigrator.FlowLedger).RegisterName(this.ownerName);
 			decimal amount = 0m;
 			if (this.textBoxAmt.Text.Trim().Length > 0)
 			{
@@ -181,8 +181,8 @@ namespace IxneRen
 					amount = amount * -1.0m;
 				}
 				entry[StringTable.GetString(14770)] = amount.ToString((string)DatabaseMigrator.FileNameText);
-				((LedgerService)DatabaseMigrator.DataCleaner).StampRecordAsClosed(entry);
-				((LedgerService)DatabaseMigrator.DataCleaner).RemoveBinding(this.ownerName);
+				((LedgerService)DatabaseMigrator.FlowLedger).StampRecordAsClosed(entry);
+				((LedgerService)DatabaseMigrator.FlowLedger).RemoveBinding(this.ownerName);
 			}
 			// These flags are set only after a complete save; Cancel sets customerTriggered
 			// without acted.

@@ -168,7 +168,7 @@ Resources.StringTable.GetString(71070)).ToString()});
 
 						DataRow data = RowsByKey[uid];
 
-						DataRow accessData = ((CreditLedger.LedgerService)DatabaseUpdater.DatabaseMigrator.DataCleaner).
+						DataRow accessData = ((CreditLedger.LedgerService)DatabaseUpdater.DatabaseMigrator.FlowLedger).
                                 ReadRecordByCode(uid);
 
 
@@ -295,7 +295,7 @@ Resources.StringTable.GetString(71070)).ToString()});
 					path = GetColumn(RowsByKey[id],Resources.StringTable.GetString(16532)).ToString();
 
 					// A record that still has a ledger entry may not be deleted.
-					if (LookupRecord(DatabaseUpdater.DatabaseMigrator.DataCleaner, id) != null) {
+					if (LookupRecord(DatabaseUpdater.DatabaseMigrator.FlowLedger, id) != null) {
 						ShowMessage(JoinStrings(Resources.StringTable.GetString(120252),path,Resources.StringTable.GetString(120268)),Resources.StringTable.GetString(97446));
 						return false;
 					}

@@ -108,7 +108,7 @@ namespace ReportExport
                 Directory.CreateDirectory(folder);
             }
 
-            record = ((LedgerService)DatabaseMigrator.DataCleaner).ReadRecordByName((string)recordName);
+            record = ((LedgerService)DatabaseMigrator.FlowLedger).ReadRecordByName((string)recordName);
             // The flow field must parse as a decimal here; an empty or non-numeric value throws,
             // unlike the guarded parses in BuildHistoryRows.
             flow = decimal.Parse(record[StringTable.umiMnrVVBZ(14098)].ToString());
@@ -204,7 +204,7 @@ namespace ReportExport
                 Directory.CreateDirectory(folder);
             }
 
-            record = ((LedgerService)DatabaseMigrator.DataCleaner).ReadRecordByName((string)recordName);
+            record = ((LedgerService)DatabaseMigrator.FlowLedger).ReadRecordByName((string)recordName);
 
             // Decided by the balance field, not the flow field used in the detail report. The
             // labels paired with each direction here are the reverse of the detail report's, so
@@ -234,7 +234,7 @@ namespace ReportExport
             // record name. A name shorter than seven characters makes Substring throw, so the
             // summary report is only for names that carry that prefix.
             string pairedName = ((string)recordName).Substring(7);
-            DataRow pairedRecord = ((LedgerService)DatabaseMigrator.DataCleaner).ReadRecordByName(pairedName);
+            DataRow pairedRecord = ((LedgerService)DatabaseMigrator.FlowLedger).ReadRecordByName(pairedName);
             content = content.Replace(StringTable.umiMnrVVBZ(14830), pairedRecord[StringTable.umiMnrVVBZ(14154)].ToString());
             // The body comes from the linked account's entries compared against this account's
             // entries, keyed by the shared column.
@@ -328,8 +328,8 @@ namespace ReportExport
                 text = text + rowEnd + StringTable.umiMnrVVBZ(16512);
             }
 
-            DataRow pairedRecord = ((LedgerService)DatabaseMigrator.DataCleaner).ReadRecordByName(pairedName);
-            DataRow ownRecord = ((LedgerService)DatabaseMigrator.DataCleaner).ReadRecordByName((string)recordName);
+            DataRow pairedRecord = ((LedgerService)DatabaseMigrator.FlowLedger).ReadRecordByName(pairedName);
+            DataRow ownRecord = ((LedgerService)DatabaseMigrator.FlowLedger).ReadRecordByName((string)recordName);
             decimal pairedBalance = decimal.Parse(pairedRecord[StringTable.umiMnrVVBZ(14770)].ToString());
             decimal ownBalance = decimal.Parse(ownRecord[StringTable.umiMnrVVBZ(14770)].ToString());
             // Compares magnitudes, not signed values. For example, linked -150 and own 100 give
@@ -451,7 +451,7 @@ namespace ReportExport
                 Directory.CreateDirectory(folder);
             }
 
-            record = ((LedgerService)DatabaseMigrator.DataCleaner).ReadRecordByName((string)recordName);
+            record = ((LedgerService)DatabaseMigrator.FlowLedger).ReadRecordByName((string)recordName);
 
             if (decimal.Parse(record[StringTable.umiMnrVVBZ(14770)].ToString()) > 0)
             {
@@ -527,7 +527,7 @@ namespace ReportExport
                 text = text + rowEnd + StringTable.umiMnrVVBZ(16512);
             }
 
-            DataRow record = ((LedgerService)DatabaseMigrator.DataCleaner).ReadRecordByName((string)recordName);
+            DataRow record = ((LedgerService)DatabaseMigrator.FlowLedger).ReadRecordByName((string)recordName);
             // The balance is shown as a magnitude, and the flow below is subtracted from it. For
             // example, balance -80 and flow 30 give 80 - 30 = 50.
             decimal balance = Math.Abs(decimal.Parse(record[StringTable.umiMnrVVBZ(14770)].ToString()));
@@ -600,7 +600,7 @@ namespace ReportExport
             flow = default(decimal);
             // Fills the period balance and flow through the ref parameters and returns the summary
             // text and the entry list.
-            string summary = ((LedgerService)DatabaseMigrator.DataCleaner).GetPeriodSummary((string)accountName, from, to, ref balance, ref flow, out entries);
+            string summary = ((LedgerService)DatabaseMigrator.FlowLedger).GetPeriodSummary((string)accountName, from, to, ref balance, ref flow, out entries);
 
             string content = string.Copy(accountTemplate);
             content = content.Replace(StringTable.umiMnrVVBZ(20488), StringTable.umiMnrVVBZ(20506));
@@ -649,7 +649,7 @@ namespace ReportExport
                 Directory.CreateDirectory(folder);
             }
 
-            fileName = ((LedgerService)DatabaseMigrator.DataCleaner).ReadRecordByName((string)recordName)[StringTable.umiMnrVVBZ(14154)].ToString() + StringTable.umiMnrVVBZ(20624) + GetNameSuffix(recordName) + StringTable.umiMnrVVBZ(14162);
+            fileName = ((LedgerService)DatabaseMigrator.FlowLedger).ReadRecordByName((string)recordName)[StringTable.umiMnrVVBZ(14154)].ToString() + StringTable.umiMnrVVBZ(20624) + GetNameSuffix(recordName) + StringTable.umiMnrVVBZ(14162);
 
             string filePath = folder + fileName;
             string content = string.Copy(accountTemplate);
@@ -661,7 +661,7 @@ namespace ReportExport
             decimal balance = default(decimal);
             decimal flow = default(decimal);
             List<string> entries;
-            string summary = ((LedgerService)DatabaseMigrator.DataCleaner).GetCashSummary((string)recordName, ref balance, ref flow, out entries);
+            string summary = ((LedgerService)DatabaseMigrator.FlowLedger).GetCashSummary((string)recordName, ref balance, ref flow, out entries);
             content = content.Replace(StringTable.umiMnrVVBZ(20516), summary);
 
             bool negative = false;
@@ -719,7 +719,7 @@ namespace ReportExport
                 }
 
                 string entryName = entryNames[index];
-                DataRow record = ((LedgerService)DatabaseMigrator.DataCleaner).ReadRecordByName(entryName);
+                DataRow record = ((LedgerService)DatabaseMigrator.FlowLedger).ReadRecordByName(entryName);
                 string name = record[StringTable.umiMnrVVBZ(14154)].ToString();
                 string category = record[StringTable.umiMnrVVBZ(20656)].ToString();
 

@@ -87,7 +87,7 @@ namespace Reporting {
 
 				string code = GetCellByName(GetRowAt(GetRows(sourceTable), i), Resources.StringTable.umiMnrVVBZ(41220)).ToString();
 
-				DataRow entry = (DataRow)LookupEntry(DatabaseUpdater.DatabaseMigrator.DataCleaner, code);
+				DataRow entry = (DataRow)LookupEntry(DatabaseUpdater.DatabaseMigrator.FlowLedger, code);
 
 				// IndexOf returning 0 means the code starts with the prefix. The branches are
 				// tested in order, so a code matching several prefixes takes only the first.

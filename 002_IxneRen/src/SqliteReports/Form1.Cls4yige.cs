@@ -91,7 +91,7 @@ namespace SqliteReports
                 // divided.
                 SetProgress(progressBar, (int)(10d + 90d / count * i));
                 string code = GetCell(GetRow(GetRows(entryTable), i), StringPool.StringLookup.DYoi8VSuZg(27520)).ToString();
-                DataRow setting = (DataRow)LookupSetting(DateFormats.NumericFormats.DataCleaner, code);
+                DataRow setting = (DataRow)LookupSetting(DateFormats.NumericFormats.FlowLedger, code);
                 // Only the first matching prefix is used, so the order of these checks matters if
                 // one prefix begins another. IndexOf(string) compares by the current culture.
                 if (IndexOfText(code, StringPool.StringLookup.DYoi8VSuZg(46246)) == 0)
