@@ -28,9 +28,6 @@ namespace DatabaseUpdater
     public static string PathText;
 
     // Other names that callers use for the reminder store and for the date and date-time formats.
-    public static RecurringEventStorage.RecurringEventStore dao { get { return EventStore; } }
-    public static RecurringEventStorage.RecurringEventStore RecurringEvents { get { return EventStore; } }
-    public static RecurringEventStorage.RecurringEventStore ReminderStore { get { return EventStore; } }
     public static string DateFormat { get { return TitleText; } }
     public static string DateFormatText { get { return TitleText; } }
     public static string format { get { return TitleText; } }

@@ -34,7 +34,7 @@ namespace IxneRen
             // it.
             d["需求时间"] = dtpDone.Value.ToString((string)DatabaseUpdater.DatabaseMigrator.DateTimeFormat);
             d["等待后续流程"] = txtWait.Text.Trim();
-            RecurringEventStorage.RecurringEventStore store = (RecurringEventStorage.RecurringEventStore)DatabaseUpdater.DatabaseMigrator.dao;
+            RecurringEventStorage.RecurringEventStore store = (RecurringEventStorage.RecurringEventStore)DatabaseUpdater.DatabaseMigrator.EventStore;
             if (opType == 0)
             {
                 // Only new entries get a status; an edit sends no status key.
@@ -68,7 +68,7 @@ namespace IxneRen
                 return;
             }
             this.Text = "修改事项";
-            DataRow row = (DataRow)((RecurringEventStorage.RecurringEventStore)DatabaseUpdater.DatabaseMigrator.dao).GetOccurrenceRow(affairIdGenerated);
+            DataRow row = (DataRow)((RecurringEventStorage.RecurringEventStore)DatabaseUpdater.DatabaseMigrator.EventStore).GetOccurrenceRow(affairIdGenerated);
             txtTitle.Text = row["标题"].ToString();
             dtpDone.Value = DateTime.Parse(row["需求时间"].ToString());
             txtWait.Text = row["等待后续流程"].ToString();

@@ -50,7 +50,7 @@ namespace IxneRen
 				this.lblDays.Visible = false;
 				this.nudDelayDays.Visible = false;
 			}
-			DataRow dataRow = DatabaseMigrator.ReminderStore.GetOccurrenceRow(this.recordId);
+			DataRow dataRow = DatabaseMigrator.EventStore.GetOccurrenceRow(this.recordId);
 			string str = dataRow["content"].ToString();
 			this.txtMemo.Text = str + "\r\n";
 			this.txtMemo.Text = this.txtMemo.Text + dataRow["memo"].ToString();
@@ -68,13 +68,13 @@ namespace IxneRen
 		{
 			if (this.handleType == ReminderHandleType.RHT_FINISH)
 			{
-				DatabaseMigrator.ReminderStore.RemoveGroup(this.recordId);
+				DatabaseMigrator.EventStore.RemoveGroup(this.recordId);
 			}
 			else
 			{
 				// The picker is limited to 1–30 with no decimal places, so this cast loses
 				// nothing; a shown 7 passes 7 as the day count.
-				DatabaseMigrator.ReminderStore.AddOccurrenceInDays(this.recordId, (int)this.nudDelayDays.Value);
+				DatabaseMigrator.EventStore.AddOccurrenceInDays(this.recordId, (int)this.nudDelayDays.Value);
 			}
 			// Runs after the store is changed, so the main window's timer picks up the removed or
 			// rescheduled reminder.

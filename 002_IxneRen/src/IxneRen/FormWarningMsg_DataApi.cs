@@ -40,7 +40,7 @@ namespace IxneRen
                 this.sndWarmsgFailedItems.Items.Add(exception);
             }
 
-            this.sndWarmsgReminders.DataSource = ((RecurringEventStore)DatabaseMigrator.RecurringEvents).CreateDueEventsBindingSource();
+            this.sndWarmsgReminders.DataSource = ((RecurringEventStore)DatabaseMigrator.EventStore).CreateDueEventsBindingSource();
             this.sndWarmsgReminders.DisplayMember = "Value";
             // The due reminders are pairs of the occurrence id and its text. ValueMember makes
             // SelectedValue return the id, which the task handlers pass to FormFinishBizReminder.
@@ -76,7 +76,7 @@ namespace IxneRen
 
             // After the dialog acted, reload the due reminders, reselect the first one, then
             // trigger the container's timer.
-            this.sndWarmsgReminders.DataSource = ((RecurringEventStore)DatabaseMigrator.RecurringEvents).CreateDueEventsBindingSource();
+            this.sndWarmsgReminders.DataSource = ((RecurringEventStore)DatabaseMigrator.EventStore).CreateDueEventsBindingSource();
             this.sndWarmsgReminders.DisplayMember = "Value";
             this.sndWarmsgReminders.ValueMember = "Key";
             if (this.sndWarmsgReminders.Items.Count > 0)
@@ -95,7 +95,7 @@ namespace IxneRen
             // Same rule as the RHT_FINISH path: refresh only when the dialog acted.
             if (!frmReminder.Acted) return;
 
-            this.sndWarmsgReminders.DataSource = ((RecurringEventStore)DatabaseMigrator.RecurringEvents).CreateDueEventsBindingSource();
+            this.sndWarmsgReminders.DataSource = ((RecurringEventStore)DatabaseMigrator.EventStore).CreateDueEventsBindingSource();
             this.sndWarmsgReminders.DisplayMember = "Value";
             this.sndWarmsgReminders.ValueMember = "Key";
             if (this.sndWarmsgReminders.Items.Count > 0)
