@@ -33,8 +33,8 @@ namespace Tests
 			Directory.CreateDirectory(root);
 			AppMaintenance.StartupPath = root;
 			DatabaseMigrator.FileNameText = "0.00";
-			DatabaseMigrator.TitleText = "yyyy-MM-dd";
-			DatabaseMigrator.FooterText = "yyyy-MM-dd HH:mm:ss";
+			DatabaseMigrator.DateFormat = "yyyy-MM-dd";
+			DatabaseMigrator.DateTimeFormat = "yyyy-MM-dd HH:mm:ss";
 			var settings = new Dictionary<string, string> {
 				{ S(49362), "Shop" }, { S(49402), "0" }, { S(49374), "2" }, { S(42454), "True" }, { S(42636), "True" },
 				{ S(49446), "True" }, { S(49426), "True" }, { S(42952), "False" }, { S(42932), "False" }, { S(43460), "False" },

@@ -27,7 +27,7 @@ namespace Tests
 			Directory.CreateDirectory(root);
 			AppMaintenance.StartupPath = root;
 			DatabaseMigrator.FileNameText = "0.00";
-			DatabaseMigrator.TitleText = "yyyy-MM-dd";
+			DatabaseMigrator.DateFormat = "yyyy-MM-dd";
 		}
 
 		public void Dispose()

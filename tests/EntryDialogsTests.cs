@@ -32,8 +32,8 @@ namespace Tests
 			Directory.CreateDirectory(root);
 			AppMaintenance.StartupPath = root;
 			DatabaseMigrator.FileNameText = "0.00";
-			DatabaseMigrator.TitleText = "yyyy-MM-dd";
-			DatabaseMigrator.FooterText = "yyyyMMddHHmmssfff";
+			DatabaseMigrator.DateFormat = "yyyy-MM-dd";
+			DatabaseMigrator.DateTimeFormat = "yyyyMMddHHmmssfff";
 			WorkspaceLauncher.CashBookForm = new FormBookCashAll();
 			WorkspaceLauncher.FeeBookForm = new FormBookFeeAll();
 			WorkspaceLauncher.StockBookForm = new FormBookStockAll();

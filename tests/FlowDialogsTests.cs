@@ -37,8 +37,8 @@ namespace Tests
 			Directory.CreateDirectory(root);
 			AppMaintenance.StartupPath = root;
 			DatabaseMigrator.FileNameText = "0.00";
-			DatabaseMigrator.TitleText = "yyyy-MM-dd";
-			DatabaseMigrator.FooterText = "yyyy-MM-dd HH:mm:ss";
+			DatabaseMigrator.DateFormat = "yyyy-MM-dd";
+			DatabaseMigrator.DateTimeFormat = "yyyy-MM-dd HH:mm:ss";
 			string path = root + "book.db";
 			using (SQLiteConnection create = new SQLiteConnection("Data Source=" + path))
 			{

@@ -39,7 +39,7 @@ namespace Tests
 		{
 			Directory.CreateDirectory(root + S(61046));
 			AppMaintenance.StartupPath = root;
-			DatabaseMigrator.TitleText = "yyyy-MM-dd";
+			DatabaseMigrator.DateFormat = "yyyy-MM-dd";
 			DatabaseMigrator.FileNameText = "0.00";
 			using (SQLiteConnection book = new SQLiteConnection("Data Source=" + root + S(61046) + "/" + S(108342)))
 			{

@@ -31,8 +31,8 @@ namespace Tests
 		{
 			Directory.CreateDirectory(root);
 			AppMaintenance.StartupPath = root;
-			DatabaseMigrator.TitleText = "yyyy-MM-dd";
-			DatabaseMigrator.FooterText = "yyyy-MM-dd HH:mm";
+			DatabaseMigrator.DateFormat = "yyyy-MM-dd";
+			DatabaseMigrator.DateTimeFormat = "yyyy-MM-dd HH:mm";
 			DatabaseMigrator.FileNameText = "0.00";
 			string book = root + "book.db";
 			Run(book, "create table settings (key, value)");

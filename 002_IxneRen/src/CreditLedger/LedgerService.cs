@@ -782,7 +782,7 @@ namespace CreditLedger
                                 }
                                 // Only newly added rows get a creation time. Modified and
                                 // unchanged rows keep the time they already have.
-                                item[StringTable.umiMnrVVBZ(41646)] = DateTime.Now.ToString((string)DatabaseMigrator.FooterText);
+                                item[StringTable.umiMnrVVBZ(41646)] = DateTime.Now.ToString((string)DatabaseMigrator.DateTimeFormat);
                                 newDic = appData.QueryCounts(item);
                             }
                             else if (dr.RowState == DataRowState.Modified)
@@ -1176,7 +1176,7 @@ namespace CreditLedger
                                 {
                                     item[StringTable.umiMnrVVBZ(41806)] = dr[StringTable.umiMnrVVBZ(16652)].ToString();
                                 }
-                                item[StringTable.umiMnrVVBZ(41646)] = DateTime.Now.ToString((string)DatabaseMigrator.FooterText);
+                                item[StringTable.umiMnrVVBZ(41646)] = DateTime.Now.ToString((string)DatabaseMigrator.DateTimeFormat);
                                 newDic = appData.QueryCounts(item);
                             }
                             else if (dr.RowState == DataRowState.Modified)
@@ -1278,7 +1278,7 @@ namespace CreditLedger
         {
             // Stamps the current time and one fixed status value onto the caller's dictionary
             // before the write. StampRecordAsClosed differs only in the status value.
-            values[StringTable.umiMnrVVBZ(41646)] = DateTime.Now.ToString((string)DatabaseMigrator.FooterText);
+            values[StringTable.umiMnrVVBZ(41646)] = DateTime.Now.ToString((string)DatabaseMigrator.DateTimeFormat);
             values[StringTable.umiMnrVVBZ(41682)] = StringTable.umiMnrVVBZ(22884);
             Dictionary<string, int> res = recordStore.InsertEntry(values);
             ((LedgerService)DatabaseMigrator.FlowLedger).PublishSummary(res);
@@ -1301,7 +1301,7 @@ namespace CreditLedger
 
         public bool StampRecordAsClosed(Dictionary<string, string> values)
         {
-            values[StringTable.umiMnrVVBZ(41646)] = DateTime.Now.ToString((string)DatabaseMigrator.FooterText);
+            values[StringTable.umiMnrVVBZ(41646)] = DateTime.Now.ToString((string)DatabaseMigrator.DateTimeFormat);
             values[StringTable.umiMnrVVBZ(41682)] = StringTable.umiMnrVVBZ(41914);
             Dictionary<string, int> res = recordStore.InsertEntry(values);
             ((LedgerService)DatabaseMigrator.FlowLedger).PublishSummary(res);

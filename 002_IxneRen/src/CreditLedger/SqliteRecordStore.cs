@@ -203,7 +203,7 @@ namespace CreditLedger
             values[IdColumn] = source;
             values[UnitColumn] = unit;
             values[DateColumn] = date.ToString(DatabaseMigrator.DateFormat);
-            values[StampColumn] = DateTime.Now.ToString(DatabaseMigrator.FooterText);
+            values[StampColumn] = DateTime.Now.ToString(DatabaseMigrator.DateTimeFormat);
             values[NoteColumn] = note;
             return InsertEntry(values)[unit];
         }

@@ -20,19 +20,12 @@ namespace DatabaseUpdater
     public static Calculation.AppDataService StockBook;
     public static CreditLedger.LedgerService FlowLedger;
     public static RecurringEventStorage.RecurringEventStore EventStore;
-    public static string FooterText;
-    public static string TitleText;
+    public static string DateTimeFormat;
+    public static string DateFormat;
     public static string DescriptionText;
     public static string CaptionText;
     public static string FileNameText;
     public static string PathText;
-
-    // Other names that callers use for the reminder store and for the date and date-time formats.
-    public static string DateFormat { get { return TitleText; } }
-    public static string DateFormatText { get { return TitleText; } }
-    public static string format { get { return TitleText; } }
-    public static string OrigDateFormat { get { return TitleText; } }
-    public static string DateTimeFormat { get { return FooterText; } }
 
     public static void RunSynchronization( object e, object m, int o ) {
       ProgressBar progressBar = ( ProgressBar )m;
@@ -218,8 +211,8 @@ namespace DatabaseUpdater
       StockBook = null;
       FlowLedger = null;
       EventStore = null;
-      FooterText = Resources.StringTable.GetString( 106054 );
-      TitleText = Resources.StringTable.GetString( 106078 );
+      DateTimeFormat = Resources.StringTable.GetString( 106054 );
+      DateFormat = Resources.StringTable.GetString( 106078 );
       DescriptionText = Resources.StringTable.GetString( 106102 );
       CaptionText = Resources.StringTable.GetString( 106144 );
       FileNameText = Resources.StringTable.GetString( 49624 );

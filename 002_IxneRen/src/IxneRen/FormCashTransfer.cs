@@ -187,7 +187,7 @@ namespace IxneRen
             // it.
             if (opType == OpType.OT_ADD)
             {
-                values[StringTable.umiMnrVVBZ(41646)] = DateTime.Now.ToString(DatabaseMigrator.FooterText);
+                values[StringTable.umiMnrVVBZ(41646)] = DateTime.Now.ToString(DatabaseMigrator.DateTimeFormat);
                 DatabaseMigrator.CashBook.InsertEntry(values);
             }
             else

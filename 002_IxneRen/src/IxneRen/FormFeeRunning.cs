@@ -165,7 +165,7 @@ namespace IxneRen
             {
                 // The creation timestamp is written only on insert, so an update keeps the
                 // original one.
-                dictionary[Resources.StringTable.GetString(41646)] = DateTime.Now.ToString((string)DatabaseMigrator.FooterText);
+                dictionary[Resources.StringTable.GetString(41646)] = DateTime.Now.ToString((string)DatabaseMigrator.DateTimeFormat);
                 importer.Insert(dictionary);
             }
             else

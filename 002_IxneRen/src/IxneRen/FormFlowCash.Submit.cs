@@ -70,7 +70,7 @@ namespace IxneRen
             }
             else
             {
-                dictionary[global::Resources.StringTable.umiMnrVVBZ(41646)] = DateTime.Now.ToString(DatabaseMigrator.FooterText);
+                dictionary[global::Resources.StringTable.umiMnrVVBZ(41646)] = DateTime.Now.ToString(DatabaseMigrator.DateTimeFormat);
                 ((CreditLedger.LedgerService)DatabaseMigrator.FlowLedger).SaveTransfer(dictionary);
             }
 
@@ -140,7 +140,7 @@ namespace IxneRen
             {
                 if (opType == OpType.OT_ADD)
                 {
-                    entry[global::Resources.StringTable.umiMnrVVBZ(41646)] = DateTime.Now.ToString(DatabaseMigrator.FooterText);
+                    entry[global::Resources.StringTable.umiMnrVVBZ(41646)] = DateTime.Now.ToString(DatabaseMigrator.DateTimeFormat);
                     DatabaseMigrator.FlowLedger.PostAccounts(entry);
                 }
                 else

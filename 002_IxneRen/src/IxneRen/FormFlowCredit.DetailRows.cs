@@ -62,7 +62,7 @@ namespace IxneRen
             if (opType == OpType.OT_ADD)
             {
                 // The creation time is recorded only when adding.
-                d[StringTable.Get(41646)] = DateTime.Now.ToString(DatabaseMigrator.FooterText);
+                d[StringTable.Get(41646)] = DateTime.Now.ToString(DatabaseMigrator.DateTimeFormat);
                 ((CreditLedger.LedgerService)DatabaseMigrator.FlowLedger).PostReturnRows(d, detailTable);
             }
             else

@@ -100,7 +100,7 @@ namespace IxneRen
 			Dictionary<string, string> dictionary = new Dictionary<string, string>();
 			dictionary[StringTable.Get(41618)] = ioType;
 			dictionary[StringTable.Get(41220)] = identityId;
-			dictionary[StringTable.Get(14154)] = dateTimePicker1.Value.ToString((string)DatabaseMigrator.DateFormatText);
+			dictionary[StringTable.Get(14154)] = dateTimePicker1.Value.ToString((string)DatabaseMigrator.DateFormat);
 			dictionary[StringTable.Get(20656)] = remarkTextBox.Text.Trim();
 			// radioButton1 stores the amount negated, so 25 becomes -25, matching how Load reads
 			// the sign back.

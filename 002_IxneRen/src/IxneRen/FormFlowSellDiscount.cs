@@ -79,7 +79,7 @@ namespace IxneRen
 			Dictionary<string, string> y = new Dictionary<string, string>();
 			y.Add(Resources.StringTable.umiMnrVVBZ(41618), customerId);
 			y.Add("ssalesdiscountID", discountId);
-			y.Add("ssalesdiscountDate", dtpDate.Value.ToString((string)DatabaseMigrator.format));
+			y.Add("ssalesdiscountDate", dtpDate.Value.ToString((string)DatabaseMigrator.DateFormat));
 			y.Add("ssalesdiscountCustomer", txtCustomer.Text.Trim());
 			y.Add("ssalesdiscountAmount", num.ToString((string)DatabaseMigrator.FileNameText));
 			if (opType == OpType.OT_ADD)

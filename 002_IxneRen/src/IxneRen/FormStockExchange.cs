@@ -208,7 +208,7 @@ namespace IxneRen
             if (opType == OpType.OT_ADD)
             {
                 // Only a new record gets this timestamp.
-                values[StringTable.GetString(41646)] = DateTime.Now.ToString((string)DatabaseMigrator.FooterText);
+                values[StringTable.GetString(41646)] = DateTime.Now.ToString((string)DatabaseMigrator.DateTimeFormat);
                 service.ProcessSettingsBatch(values);
             }
             else

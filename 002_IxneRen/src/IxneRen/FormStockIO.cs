@@ -66,7 +66,7 @@ public class FormStockIO : FormDialog {
         dicDat["数量"] = (decimal.Parse(this.txtPrice.Text.Trim()) / decimal.Parse(this.txtQuant.Text.Trim())).ToString((string)DatabaseUpdater.DatabaseMigrator.FileNameText);
         Calculation.AppDataService reporter = (Calculation.AppDataService)DatabaseUpdater.DatabaseMigrator.StockBook;
         if (opType == 0) {
-            dicDat["addTime"] = System.DateTime.Now.ToString((string)DatabaseUpdater.DatabaseMigrator.FooterText);
+            dicDat["addTime"] = System.DateTime.Now.ToString((string)DatabaseUpdater.DatabaseMigrator.DateTimeFormat);
             reporter.LoadCountsFrom(dicDat);
             if (this.optIn.Checked) {
                 reporter.VoidDebit(this.fishCode, decimal.Parse(this.txtPrice.Text.Trim()), decimal.Parse(this.txtQuant.Text.Trim()));

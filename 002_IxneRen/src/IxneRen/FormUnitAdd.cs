@@ -167,7 +167,7 @@ namespace IxneRen
 				// The appended Guid gives every opening-balance entry a distinct value for this
 				// key.
 				entry[StringTable.GetString(41220)] = StringTable.GetString(41600) + Guid.NewGuid().ToString();
-				entry[StringTable.GetString(14154)] = this.dateTimePickerEnd.Value.ToString((string)DatabaseMigrator.DateFormatText);
+				entry[StringTable.GetString(14154)] = this.dateTimePickerEnd.Value.ToString((string)DatabaseMigrator.DateFormat);
 				entry[StringTable.GetString(20656)] = StringTable.GetString(102352);
 				if (this.radioButtonDirect.Checked)
 				{

@@ -432,7 +432,7 @@ namespace Data.Sync
             }
 
 
-            DO3AbM[Resources.StringTable.umiMnrVVBZ(41646)] = DateTime.Now.ToString((string)DatabaseUpdater.DatabaseMigrator.FooterText);
+            DO3AbM[Resources.StringTable.umiMnrVVBZ(41646)] = DateTime.Now.ToString((string)DatabaseUpdater.DatabaseMigrator.DateTimeFormat);
 
 
             return ReadEntriesRemoveTag(DO3AbM);
