@@ -32,7 +32,7 @@ namespace Tests
 		{
 			Directory.CreateDirectory(root);
 			AppMaintenance.StartupPath = root;
-			DatabaseMigrator.FileNameText = "0.00";
+			DatabaseMigrator.AmountFormat = "0.00";
 			DatabaseMigrator.DateFormat = "yyyy-MM-dd";
 			DatabaseMigrator.DateTimeFormat = "yyyy-MM-dd HH:mm:ss";
 			var settings = new Dictionary<string, string> {

@@ -26,7 +26,7 @@ namespace Tests
 		{
 			Directory.CreateDirectory(root);
 			AppMaintenance.StartupPath = root;
-			DatabaseMigrator.FileNameText = "0.00";
+			DatabaseMigrator.AmountFormat = "0.00";
 			DatabaseMigrator.DateFormat = "yyyy-MM-dd";
 		}
 

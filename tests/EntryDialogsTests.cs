@@ -31,7 +31,7 @@ namespace Tests
 		{
 			Directory.CreateDirectory(root);
 			AppMaintenance.StartupPath = root;
-			DatabaseMigrator.FileNameText = "0.00";
+			DatabaseMigrator.AmountFormat = "0.00";
 			DatabaseMigrator.DateFormat = "yyyy-MM-dd";
 			DatabaseMigrator.DateTimeFormat = "yyyyMMddHHmmssfff";
 			WorkspaceLauncher.CashBookForm = new FormBookCashAll();

@@ -40,7 +40,7 @@ namespace Tests
 			Directory.CreateDirectory(root + S(61046));
 			AppMaintenance.StartupPath = root;
 			DatabaseMigrator.DateFormat = "yyyy-MM-dd";
-			DatabaseMigrator.FileNameText = "0.00";
+			DatabaseMigrator.AmountFormat = "0.00";
 			using (SQLiteConnection book = new SQLiteConnection("Data Source=" + root + S(61046) + "/" + S(108342)))
 			{
 				book.Open();

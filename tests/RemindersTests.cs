@@ -33,7 +33,7 @@ namespace Tests
 			AppMaintenance.StartupPath = root;
 			DatabaseMigrator.DateFormat = "yyyy-MM-dd";
 			DatabaseMigrator.DateTimeFormat = "yyyy-MM-dd HH:mm";
-			DatabaseMigrator.FileNameText = "0.00";
+			DatabaseMigrator.AmountFormat = "0.00";
 			string book = root + "book.db";
 			Run(book, "create table settings (key, value)");
 			Run(book, "insert into settings values (@p0, 'Shop')", S(49362));

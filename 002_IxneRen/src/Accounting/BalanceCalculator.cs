@@ -45,7 +45,7 @@ namespace Accounting
             {
                 decimal balance = GetBalanceAsOf(row[StringTable.umiMnrVVBZ(12384)].ToString(), System.DateTime.MaxValue);
                 if (balance < 0)
-                    lines.Add(row[StringTable.umiMnrVVBZ(16532)] + " " + balance.ToString((string)DatabaseMigrator.FileNameText));
+                    lines.Add(row[StringTable.umiMnrVVBZ(16532)] + " " + balance.ToString((string)DatabaseMigrator.AmountFormat));
             }
             return lines;
         }

@@ -116,7 +116,7 @@ namespace BookCashCategories
                 string name = row[StringTable.Get(0x4094)].ToString();
                 // Rows are keyed by the unique name column, so every row, including the total row,
                 // finds its sum; amounts are written back as formatted strings.
-                row[StringTable.Get(0xC1CC)] = sums[name].ToString(DatabaseMigrator.FileNameText);
+                row[StringTable.Get(0xC1CC)] = sums[name].ToString(DatabaseMigrator.AmountFormat);
             }
             dt.AcceptChanges();
         }

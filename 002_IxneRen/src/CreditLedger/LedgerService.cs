@@ -207,7 +207,7 @@ namespace CreditLedger
                     // entry of the closed period.
                     record[StringTable.umiMnrVVBZ(14154)] = date.ToString((string)DatabaseMigrator.DateFormat);
                     record[StringTable.umiMnrVVBZ(20656)] = StringTable.umiMnrVVBZ(41634);
-                    record[StringTable.umiMnrVVBZ(14770)] = balance.ToString((string)DatabaseMigrator.FileNameText);
+                    record[StringTable.umiMnrVVBZ(14770)] = balance.ToString((string)DatabaseMigrator.AmountFormat);
                     record[StringTable.umiMnrVVBZ(41646)] = StringTable.umiMnrVVBZ(41658);
                     record[StringTable.umiMnrVVBZ(41682)] = StringTable.umiMnrVVBZ(41634);
                     // The flag and carry value are written only when the next row asked for them.
@@ -277,7 +277,7 @@ namespace CreditLedger
                     // 2.5 gives 10. Amount -4 gives 0, but -4 is still recorded.
                     decimal rate = amount > 0.0m ? amount : 0.0m;
                     decimal pageValue = decimal.Parse(pageRow[((CategoryItem)DatabaseMigrator.BookFile).GetColumnName()].ToString()) * rate;
-                    string valueText = pageValue.ToString((string)DatabaseMigrator.FileNameText);
+                    string valueText = pageValue.ToString((string)DatabaseMigrator.AmountFormat);
 
                     Dictionary<string, string> record = new Dictionary<string, string>();
                     record[StringTable.umiMnrVVBZ(41220)] = StringTable.umiMnrVVBZ(41774) + Guid.NewGuid().ToString();
@@ -419,11 +419,11 @@ namespace CreditLedger
                 // on the second side.
                 if (deci > decimal.Zero)
                 {
-                    balanceValues[StringTable.umiMnrVVBZ(41238)] = deci.ToString((string)DatabaseMigrator.FileNameText);
+                    balanceValues[StringTable.umiMnrVVBZ(41238)] = deci.ToString((string)DatabaseMigrator.AmountFormat);
                 }
                 else
                 {
-                    balanceValues[StringTable.umiMnrVVBZ(41270)] = Math.Abs(deci).ToString((string)DatabaseMigrator.FileNameText);
+                    balanceValues[StringTable.umiMnrVVBZ(41270)] = Math.Abs(deci).ToString((string)DatabaseMigrator.AmountFormat);
                 }
 
                 balanceValues.Remove(StringTable.umiMnrVVBZ(16660));
@@ -453,7 +453,7 @@ namespace CreditLedger
                 decimal deci = decimal.Parse(balanceValues[StringTable.umiMnrVVBZ(16660)]);
                 if (deci > decimal.Zero)
                 {
-                    balanceValues[StringTable.umiMnrVVBZ(41238)] = deci.ToString((string)DatabaseMigrator.FileNameText);
+                    balanceValues[StringTable.umiMnrVVBZ(41238)] = deci.ToString((string)DatabaseMigrator.AmountFormat);
                     // The unused side is set to null explicitly, so an update clears any value
                     // left there by an earlier entry of the opposite sign.
                     balanceValues[StringTable.umiMnrVVBZ(41270)] = null;
@@ -461,7 +461,7 @@ namespace CreditLedger
                 else
                 {
                     balanceValues[StringTable.umiMnrVVBZ(41238)] = null;
-                    balanceValues[StringTable.umiMnrVVBZ(41270)] = Math.Abs(deci).ToString((string)DatabaseMigrator.FileNameText);
+                    balanceValues[StringTable.umiMnrVVBZ(41270)] = Math.Abs(deci).ToString((string)DatabaseMigrator.AmountFormat);
                 }
 
                 balanceValues.Remove(StringTable.umiMnrVVBZ(16660));
@@ -547,11 +547,11 @@ namespace CreditLedger
                     decimal deci = decimal.Parse(balanceValues[StringTable.umiMnrVVBZ(14098)]);
                     if (deci > decimal.Zero)
                     {
-                        balanceValues[StringTable.umiMnrVVBZ(41238)] = deci.ToString((string)DatabaseMigrator.FileNameText);
+                        balanceValues[StringTable.umiMnrVVBZ(41238)] = deci.ToString((string)DatabaseMigrator.AmountFormat);
                     }
                     else
                     {
-                        balanceValues[StringTable.umiMnrVVBZ(41270)] = Math.Abs(deci).ToString((string)DatabaseMigrator.FileNameText);
+                        balanceValues[StringTable.umiMnrVVBZ(41270)] = Math.Abs(deci).ToString((string)DatabaseMigrator.AmountFormat);
                     }
 
                     balanceValues.Remove(StringTable.umiMnrVVBZ(14098));
@@ -655,13 +655,13 @@ namespace CreditLedger
                     decimal deci = decimal.Parse(balanceValues[StringTable.umiMnrVVBZ(14098)]);
                     if (deci > decimal.Zero)
                     {
-                        balanceValues[StringTable.umiMnrVVBZ(41238)] = deci.ToString((string)DatabaseMigrator.FileNameText);
+                        balanceValues[StringTable.umiMnrVVBZ(41238)] = deci.ToString((string)DatabaseMigrator.AmountFormat);
                         balanceValues[StringTable.umiMnrVVBZ(41270)] = null;
                     }
                     else
                     {
                         balanceValues[StringTable.umiMnrVVBZ(41238)] = null;
-                        balanceValues[StringTable.umiMnrVVBZ(41270)] = Math.Abs(deci).ToString((string)DatabaseMigrator.FileNameText);
+                        balanceValues[StringTable.umiMnrVVBZ(41270)] = Math.Abs(deci).ToString((string)DatabaseMigrator.AmountFormat);
                     }
 
                     balanceValues.Remove(StringTable.umiMnrVVBZ(14098));
@@ -909,11 +909,11 @@ namespace CreditLedger
                     decimal deci = decimal.Parse(balanceValues[StringTable.umiMnrVVBZ(14098)]);
                     if (deci > decimal.Zero)
                     {
-                        balanceValues[StringTable.umiMnrVVBZ(41238)] = deci.ToString((string)DatabaseMigrator.FileNameText);
+                        balanceValues[StringTable.umiMnrVVBZ(41238)] = deci.ToString((string)DatabaseMigrator.AmountFormat);
                     }
                     else
                     {
-                        balanceValues[StringTable.umiMnrVVBZ(41270)] = Math.Abs(deci).ToString((string)DatabaseMigrator.FileNameText);
+                        balanceValues[StringTable.umiMnrVVBZ(41270)] = Math.Abs(deci).ToString((string)DatabaseMigrator.AmountFormat);
                     }
 
                     balanceValues.Remove(StringTable.umiMnrVVBZ(14098));
@@ -1009,13 +1009,13 @@ namespace CreditLedger
                     decimal deci = decimal.Parse(balanceValues[StringTable.umiMnrVVBZ(14098)]);
                     if (deci > decimal.Zero)
                     {
-                        balanceValues[StringTable.umiMnrVVBZ(41238)] = deci.ToString((string)DatabaseMigrator.FileNameText);
+                        balanceValues[StringTable.umiMnrVVBZ(41238)] = deci.ToString((string)DatabaseMigrator.AmountFormat);
                         balanceValues[StringTable.umiMnrVVBZ(41270)] = null;
                     }
                     else
                     {
                         balanceValues[StringTable.umiMnrVVBZ(41238)] = null;
-                        balanceValues[StringTable.umiMnrVVBZ(41270)] = Math.Abs(deci).ToString((string)DatabaseMigrator.FileNameText);
+                        balanceValues[StringTable.umiMnrVVBZ(41270)] = Math.Abs(deci).ToString((string)DatabaseMigrator.AmountFormat);
                     }
 
                     balanceValues.Remove(StringTable.umiMnrVVBZ(14098));

@@ -176,7 +176,7 @@ namespace CreditLedger
             }
             debit = debit + debits;
             credit = credit + credits;
-            return (credits - debits).ToString(DatabaseMigrator.FileNameText);
+            return (credits - debits).ToString(DatabaseMigrator.AmountFormat);
         }
 
         /// <summary>
@@ -252,9 +252,9 @@ namespace CreditLedger
                 DataRow row = table.Rows[i];
                 credits = credits + ParseAmount(row[StringTable.umiMnrVVBZ(14770)]);
                 debits = debits + ParseAmount(row[StringTable.umiMnrVVBZ(14098)]);
-                row[StringTable.umiMnrVVBZ(56878)] = credits.ToString(DatabaseMigrator.FileNameText);
-                row[StringTable.umiMnrVVBZ(56894)] = debits.ToString(DatabaseMigrator.FileNameText);
-                row[StringTable.umiMnrVVBZ(56840)] = (credits - debits).ToString(DatabaseMigrator.FileNameText);
+                row[StringTable.umiMnrVVBZ(56878)] = credits.ToString(DatabaseMigrator.AmountFormat);
+                row[StringTable.umiMnrVVBZ(56894)] = debits.ToString(DatabaseMigrator.AmountFormat);
+                row[StringTable.umiMnrVVBZ(56840)] = (credits - debits).ToString(DatabaseMigrator.AmountFormat);
             }
             return true;
         }

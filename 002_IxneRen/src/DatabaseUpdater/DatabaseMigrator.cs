@@ -23,8 +23,8 @@ namespace DatabaseUpdater
     public static string DateTimeFormat;
     public static string DateFormat;
     public static string DescriptionText;
-    public static string CaptionText;
-    public static string FileNameText;
+    public static string MonthFormat;
+    public static string AmountFormat;
     public static string PathText;
 
     public static void RunSynchronization( object e, object m, int o ) {
@@ -214,8 +214,8 @@ namespace DatabaseUpdater
       DateTimeFormat = Resources.StringTable.GetString( 106054 );
       DateFormat = Resources.StringTable.GetString( 106078 );
       DescriptionText = Resources.StringTable.GetString( 106102 );
-      CaptionText = Resources.StringTable.GetString( 106144 );
-      FileNameText = Resources.StringTable.GetString( 49624 );
+      MonthFormat = Resources.StringTable.GetString( 106144 );
+      AmountFormat = Resources.StringTable.GetString( 49624 );
       PathText = Resources.StringTable.GetString( 106162 );
     }
   }

@@ -92,7 +92,7 @@ namespace IxneRen
         public static void SetColumnMoneyFmt(DataGridViewColumn col)
         {
             col.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
-            col.DefaultCellStyle.Format = DatabaseMigrator.FileNameText;
+            col.DefaultCellStyle.Format = DatabaseMigrator.AmountFormat;
         }
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static void SetColumnQuanFmt(DataGridViewColumn col)

@@ -95,7 +95,7 @@ namespace IxneRen
             if (opType == OpType.OT_ADD)
             {
                 // A new account starts with a zero balance and an empty entries table.
-                values[StringTable.umiMnrVVBZ(49612)] = decimal.Zero.ToString(DatabaseMigrator.FileNameText);
+                values[StringTable.umiMnrVVBZ(49612)] = decimal.Zero.ToString(DatabaseMigrator.AmountFormat);
                 if (!hub.AddTag(values))
                     return;
                 DatabaseMigrator.CashBook.RefreshTableRow(rowID);

@@ -141,7 +141,7 @@ namespace IxneRen
             dictionary[Resources.StringTable.GetString(14154)] = datePicker.Value.ToString((string)DatabaseMigrator.DateFormat);
             dictionary[Resources.StringTable.GetString(41302)] = feeTypeComboBox.SelectedValue.ToString();
             dictionary[Resources.StringTable.GetString(41290)] = feeTypeComboBox.Text.Trim();
-            dictionary[Resources.StringTable.GetString(16660)] = num.ToString((string)DatabaseMigrator.FileNameText);
+            dictionary[Resources.StringTable.GetString(16660)] = num.ToString((string)DatabaseMigrator.AmountFormat);
             dictionary[Resources.StringTable.GetString(41204)] = cashClassComboBox.SelectedValue.ToString();
             dictionary[Resources.StringTable.GetString(41370)] = cashClassComboBox.Text;
             dictionary[Resources.StringTable.GetString(20656)] = noteTextBox.Text.Trim();

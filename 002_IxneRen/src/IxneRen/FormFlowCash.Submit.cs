@@ -53,7 +53,7 @@ namespace IxneRen
             dictionary[global::Resources.StringTable.umiMnrVVBZ(41318)] = DirectionCombo.Text;
             dictionary[global::Resources.StringTable.umiMnrVVBZ(41354)] = DirectionCombo.SelectedValue.ToString();
             dictionary[global::Resources.StringTable.umiMnrVVBZ(41682)] = categoryCombo.Text.Trim();
-            dictionary[global::Resources.StringTable.umiMnrVVBZ(16660)] = amount.ToString(DatabaseMigrator.FileNameText);
+            dictionary[global::Resources.StringTable.umiMnrVVBZ(16660)] = amount.ToString(DatabaseMigrator.AmountFormat);
             dictionary[global::Resources.StringTable.umiMnrVVBZ(20656)] = AmountTextBox.Text.Trim();
             dictionary[global::Resources.StringTable.umiMnrVVBZ(41204)] = paymentMethodCombo.SelectedValue.ToString();
             dictionary[global::Resources.StringTable.umiMnrVVBZ(41618)] = DirectionCombo.SelectedValue.ToString();
@@ -133,7 +133,7 @@ namespace IxneRen
             entry[global::Resources.StringTable.umiMnrVVBZ(41318)] = DirectionCombo.Text;
             entry[global::Resources.StringTable.umiMnrVVBZ(41354)] = DirectionCombo.SelectedValue.ToString();
             entry[global::Resources.StringTable.umiMnrVVBZ(41682)] = categoryCombo.Text.Trim();
-            entry[global::Resources.StringTable.umiMnrVVBZ(14098)] = amount.ToString(DatabaseMigrator.FileNameText);
+            entry[global::Resources.StringTable.umiMnrVVBZ(14098)] = amount.ToString(DatabaseMigrator.AmountFormat);
             entry[global::Resources.StringTable.umiMnrVVBZ(20656)] = AmountTextBox.Text.Trim();
             Accounting.BalanceCalculator receipts = DatabaseMigrator.CashBook;
             using (System.Data.SQLite.SQLiteTransaction transaction = DatabaseMigrator.BeginNestedTransaction())

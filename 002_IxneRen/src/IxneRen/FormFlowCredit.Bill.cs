@@ -15,7 +15,7 @@ namespace IxneRen
                 decimal cash = Convert.ToDecimal(textBoxCash.Text);
 
                 decimal substact = credit - cash;
-                textBoxSubstract.Text = substact.ToString(DatabaseUpdater.DatabaseMigrator.FileNameText);
+                textBoxSubstract.Text = substact.ToString(DatabaseUpdater.DatabaseMigrator.AmountFormat);
             }
             catch
             {
@@ -36,7 +36,7 @@ namespace IxneRen
                     cost = Convert.ToDecimal(textBoxCash.Text);
                 substact = credit - cost;
 
-                textBoxSubstract.Text = substact.ToString(DatabaseUpdater.DatabaseMigrator.FileNameText);
+                textBoxSubstract.Text = substact.ToString(DatabaseUpdater.DatabaseMigrator.AmountFormat);
             }
         }
 

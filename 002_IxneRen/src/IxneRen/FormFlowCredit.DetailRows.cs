@@ -48,11 +48,11 @@ namespace IxneRen
             d[StringTable.Get(41354)] = comboBoxUnit.SelectedValue.ToString();
             d[StringTable.Get(41618)] = comboBoxUnit.SelectedValue.ToString();
             d[StringTable.Get(41682)] = comboBoxBizType.Text.Trim();
-            d[StringTable.Get(14770)] = credit.ToString(DatabaseMigrator.FileNameText);
+            d[StringTable.Get(14770)] = credit.ToString(DatabaseMigrator.AmountFormat);
             // The cash field is added only when nonzero, and the cash book is refreshed under the
             // same condition below.
             if (cash != 0.0m)
-                d[StringTable.Get(14098)] = cash.ToString(DatabaseMigrator.FileNameText);
+                d[StringTable.Get(14098)] = cash.ToString(DatabaseMigrator.AmountFormat);
             d[StringTable.Get(41204)] = comboBoxCashClass.SelectedValue.ToString();
             d[StringTable.Get(17846)] = comboBoxExpress.Text.Trim();
             d[StringTable.Get(17834)] = textBoxExpress.Text.Trim();
@@ -123,7 +123,7 @@ namespace IxneRen
                     // gives 125.50.
                     de = ParseDecimal(textBoxCredit.Text);
                     de = de + ParseDecimal(dr[StringTable.Get(16660)].ToString());
-                    textBoxCredit.Text = de.ToString(DatabaseMigrator.FileNameText);
+                    textBoxCredit.Text = de.ToString(DatabaseMigrator.AmountFormat);
                     CopyCreditToCash(null, null);
                 }
             }
@@ -144,7 +144,7 @@ namespace IxneRen
             // longer be read.
             decimal de = ParseDecimal(textBoxCredit.Text);
             de = de - ParseDecimal(dr[StringTable.Get(16660)].ToString());
-            textBoxCredit.Text = de.ToString(DatabaseMigrator.FileNameText);
+            textBoxCredit.Text = de.ToString(DatabaseMigrator.AmountFormat);
 
             dr.Delete();
             detailRowsByKey.Remove(key);
@@ -178,7 +178,7 @@ namespace IxneRen
             decimal de = ParseDecimal(textBoxCredit.Text);
             de = de - oldAmount;
             de = de + ParseDecimal(dr[StringTable.Get(16660)].ToString());
-            textBoxCredit.Text = de.ToString(DatabaseMigrator.FileNameText);
+            textBoxCredit.Text = de.ToString(DatabaseMigrator.AmountFormat);
 
             RefreshGridSummary(dataGridViewDetail);
             CopyCreditToCash(null, null);

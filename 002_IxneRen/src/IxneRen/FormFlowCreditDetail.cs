@@ -275,7 +275,7 @@ namespace IxneRen
             detailDR[Resources.StringTable.umiMnrVVBZ(16600)] = spec;
             detailDR[Resources.StringTable.umiMnrVVBZ(16624)] = price.ToString((string)settings.GetPriceFormat());
             detailDR[Resources.StringTable.umiMnrVVBZ(16652)] = quantity.ToString((string)settings.GetFormat());
-            detailDR[Resources.StringTable.umiMnrVVBZ(16660)] = amount.ToString((string)DatabaseMigrator.FileNameText);
+            detailDR[Resources.StringTable.umiMnrVVBZ(16660)] = amount.ToString((string)DatabaseMigrator.AmountFormat);
             detailDR[Resources.StringTable.umiMnrVVBZ(87946)] = textBoxCreditAmount.Text;
             detailDR[Resources.StringTable.umiMnrVVBZ(16548)] = textBoxNote.Text.Trim();
 
@@ -367,7 +367,7 @@ namespace IxneRen
                 decimal quantity = decimal.Parse(textBoxQuantity.Text.Trim());
                 decimal price = decimal.Parse(textBoxPrice.Text.Trim());
                 decimal amount = quantity * price;
-                textBoxAmount.Text = amount.ToString((string)DatabaseMigrator.FileNameText);
+                textBoxAmount.Text = amount.ToString((string)DatabaseMigrator.AmountFormat);
             }
             catch { }
         }
@@ -379,7 +379,7 @@ namespace IxneRen
                 decimal quantity = decimal.Parse(textBoxQuantity.Text.Trim());
                 decimal price = decimal.Parse(textBoxPrice.Text.Trim());
                 decimal amount = quantity * price;
-                textBoxAmount.Text = amount.ToString((string)DatabaseMigrator.FileNameText);
+                textBoxAmount.Text = amount.ToString((string)DatabaseMigrator.AmountFormat);
             }
             catch { }
         }
@@ -472,7 +472,7 @@ namespace IxneRen
                 string goodsKey = (string)store.FormatPageKey(goods, model, spec);
                 decimal quantity = decimal.Parse(textBoxQuantity.Text.Trim());
                 decimal amount = decimal.Parse(textBoxAmount.Text.Trim());
-                textBoxCreditAmount.Text = store.ComputePageAmount(goodsKey, quantity, amount).ToString((string)DatabaseMigrator.FileNameText);
+                textBoxCreditAmount.Text = store.ComputePageAmount(goodsKey, quantity, amount).ToString((string)DatabaseMigrator.AmountFormat);
             }
             catch { }
         }

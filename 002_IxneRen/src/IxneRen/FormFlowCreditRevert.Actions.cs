@@ -64,11 +64,11 @@ namespace IxneRen
 			values[StringTable.umiMnrVVBZ(41354)] = (string)GetUnitId(shrinkForm);
 			values[StringTable.umiMnrVVBZ(41618)] = (string)GetUnitId(shrinkForm);
 			values[StringTable.umiMnrVVBZ(41682)] = (string)GetControlText(this);
-			values[StringTable.umiMnrVVBZ(14770)] = originPrice.ToString((string)DatabaseMigrator.FileNameText);
+			values[StringTable.umiMnrVVBZ(14770)] = originPrice.ToString((string)DatabaseMigrator.AmountFormat);
 			// A zero cash amount is left out of the values entirely rather than posted as zero.
 			if (IsNotEqualDecimal(rate, 0m))
 			{
-				values[StringTable.umiMnrVVBZ(14098)] = rate.ToString((string)DatabaseMigrator.FileNameText);
+				values[StringTable.umiMnrVVBZ(14098)] = rate.ToString((string)DatabaseMigrator.AmountFormat);
 			}
 			values[StringTable.umiMnrVVBZ(41204)] = GetComboSelectedValue(comboBoxCashClass).ToString();
 			values[StringTable.umiMnrVVBZ(17846)] = (string)TrimText(GetControlText(comboBoxExpress));
@@ -176,7 +176,7 @@ namespace IxneRen
 			decimal calculatedCredit = ParseDecimal(GetControlText(textBoxCredit));
 			// The credit total only grows by the new row's amount and is never recomputed from the
 			// table. Any other change to detail rows must adjust it the same way.
-			SetControlText(textBoxCredit, AddDecimal(calculatedCredit, rate).ToString((string)DatabaseMigrator.FileNameText));
+			SetControlText(textBoxCredit, AddDecimal(calculatedCredit, rate).ToString((string)DatabaseMigrator.AmountFormat));
 			// The source value comes from the original detail row under the same key, not from the
 			// row just edited.
 			decimal sendTime = ParseDecimal(GetRowField(detailRowsByKey[GetRowField(dataRow, StringTable.umiMnrVVBZ(15508)).ToString()], StringTable.umiMnrVVBZ(87946)).ToString());
@@ -213,7 +213,7 @@ namespace IxneRen
 			// The old row amount, read before the edit dialog, is taken out and the new one added,
 			// so the total stays the sum of all rows. For example, a total of 100 with a row
 			// edited from 30 to 45 becomes 100 - 30 + 45 = 115.
-			SetControlText(textBoxCredit, AddDecimal(SubtractDecimal(calculatedCredit, originPrice), rate).ToString((string)DatabaseMigrator.FileNameText));
+			SetControlText(textBoxCredit, AddDecimal(SubtractDecimal(calculatedCredit, originPrice), rate).ToString((string)DatabaseMigrator.AmountFormat));
 			decimal sendTime = ParseDecimal(GetRowField(detailRowsByKey[key], StringTable.umiMnrVVBZ(87946)).ToString());
 			decimal clearingTime = ParseDecimal(GetRowField(dataRow, StringTable.umiMnrVVBZ(90146)).ToString());
 			decimal totalTime = ParseDecimal(GetRowField(dataRow, StringTable.umiMnrVVBZ(90158)).ToString());

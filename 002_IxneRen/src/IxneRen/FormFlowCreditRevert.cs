@@ -146,8 +146,8 @@ namespace IxneRen
                 }
                 // Both amounts are shown as magnitudes because the direction comes from
                 // creditType. For example, a stored -25.5 is displayed as 25.5 before formatting.
-                SetControlText(textBoxCredit, AbsDecimal(_creditPrice).ToString((string)DatabaseMigrator.FileNameText));
-                SetControlText(textBoxCash, AbsDecimal(_cashPrice).ToString((string)DatabaseMigrator.FileNameText));
+                SetControlText(textBoxCredit, AbsDecimal(_creditPrice).ToString((string)DatabaseMigrator.AmountFormat));
+                SetControlText(textBoxCash, AbsDecimal(_cashPrice).ToString((string)DatabaseMigrator.AmountFormat));
 
                 if (IsGreaterDecimal(AbsDecimal(_cashPrice), decimal.Zero))
                 {

@@ -152,7 +152,7 @@ namespace IxneRen
                 decimal price = decimal.Parse(this.textBoxRevertTotal.Text) / quan;
                 decimal total = price * decimal.Parse(this.textBoxQuanx.Text);
 
-                this.textBoxTotal.Text = total.ToString(DatabaseMigrator.FileNameText);
+                this.textBoxTotal.Text = total.ToString(DatabaseMigrator.AmountFormat);
                 this.textBoxPrice.Text = price.ToString(DatabaseMigrator.BookFile.GetFormat());
                 this.groupBoxDetail.Tag = this.dr["LeftKey"].ToString();
                 return;
@@ -253,7 +253,7 @@ namespace IxneRen
                 decimal o = decimal.Parse(this.textBoxQuany.Text);
                 decimal j = decimal.Parse(this.textBoxPrice.Text);
 
-                this.textBoxRevertTotal.Text = (o * j).ToString(DatabaseMigrator.FileNameText);
+                this.textBoxRevertTotal.Text = (o * j).ToString(DatabaseMigrator.AmountFormat);
             }
             catch
             {

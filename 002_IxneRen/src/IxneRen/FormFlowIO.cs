@@ -59,7 +59,7 @@ namespace IxneRen
 			{
 				radioButton1.Checked = true;
 			}
-			moneyTextBox.Text = Math.Abs(money).ToString((string)DatabaseMigrator.FileNameText);
+			moneyTextBox.Text = Math.Abs(money).ToString((string)DatabaseMigrator.AmountFormat);
 			remarkTextBox.Text = dataRow[StringTable.Get(20656)].ToString();
 			dateTimePicker1.Value = DateTime.Parse(dataRow[StringTable.Get(14154)].ToString());
 			ioType = dataRow[StringTable.Get(41618)].ToString();
@@ -108,7 +108,7 @@ namespace IxneRen
 			{
 				value *= -1.0m;
 			}
-			dictionary[StringTable.Get(14770)] = value.ToString((string)DatabaseMigrator.FileNameText);
+			dictionary[StringTable.Get(14770)] = value.ToString((string)DatabaseMigrator.AmountFormat);
 			if (opType == 0)
 			{
 				((LedgerService)DatabaseMigrator.FlowLedger).StampRecordAsClosed(dictionary);

@@ -81,7 +81,7 @@ namespace IxneRen
 			y.Add("ssalesdiscountID", discountId);
 			y.Add("ssalesdiscountDate", dtpDate.Value.ToString((string)DatabaseMigrator.DateFormat));
 			y.Add("ssalesdiscountCustomer", txtCustomer.Text.Trim());
-			y.Add("ssalesdiscountAmount", num.ToString((string)DatabaseMigrator.FileNameText));
+			y.Add("ssalesdiscountAmount", num.ToString((string)DatabaseMigrator.AmountFormat));
 			if (opType == OpType.OT_ADD)
 			{
 				((LedgerService)DatabaseMigrator.FlowLedger).StampRecord(y);
@@ -110,7 +110,7 @@ namespace IxneRen
 			// Math.Abs reverses the negative sign applied at save, so the box shows a positive
 			// amount.
 			decimal value = Math.Abs(Convert.ToDecimal(data["ssalesdiscountAmount"].ToString()));
-			txtAmount.Text = value.ToString((string)DatabaseMigrator.FileNameText);
+			txtAmount.Text = value.ToString((string)DatabaseMigrator.AmountFormat);
 			customerId = data[Resources.StringTable.umiMnrVVBZ(41618)].ToString();
 			DateTime endingDate = ((StoreHub)DatabaseMigrator.Stores).GetSettingDate(customerId);
 			// Entries dated on or before the customer's setting date become read-only: after the

@@ -429,7 +429,7 @@ namespace IxneRen
                     else
                     {
                         decimal unitAmount = store.GetPageAmount(key);
-                        amountTextBox.Text = (quantity * unitAmount).ToString((string)DatabaseMigrator.FileNameText);
+                        amountTextBox.Text = (quantity * unitAmount).ToString((string)DatabaseMigrator.AmountFormat);
                     }
                 }
                 else
@@ -448,7 +448,7 @@ namespace IxneRen
                     else
                     {
                         decimal unitAmount = store.GetPageAmount(key);
-                        amountTextBox.Text = (quantity * unitAmount).ToString((string)DatabaseMigrator.FileNameText);
+                        amountTextBox.Text = (quantity * unitAmount).ToString((string)DatabaseMigrator.AmountFormat);
                     }
                 }
             }

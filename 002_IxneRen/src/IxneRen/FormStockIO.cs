@@ -63,7 +63,7 @@ public class FormStockIO : FormDialog {
         }
         dicDat["price"] = this.txtPrice.Text.Trim();
         // Per-unit value is amount divided by quantity, e.g. 7.50 / 3 = 2.50.
-        dicDat["数量"] = (decimal.Parse(this.txtPrice.Text.Trim()) / decimal.Parse(this.txtQuant.Text.Trim())).ToString((string)DatabaseUpdater.DatabaseMigrator.FileNameText);
+        dicDat["数量"] = (decimal.Parse(this.txtPrice.Text.Trim()) / decimal.Parse(this.txtQuant.Text.Trim())).ToString((string)DatabaseUpdater.DatabaseMigrator.AmountFormat);
         Calculation.AppDataService reporter = (Calculation.AppDataService)DatabaseUpdater.DatabaseMigrator.StockBook;
         if (opType == 0) {
             dicDat["addTime"] = System.DateTime.Now.ToString((string)DatabaseUpdater.DatabaseMigrator.DateTimeFormat);
@@ -138,7 +138,7 @@ public class FormStockIO : FormDialog {
                 this.txtPrice.Text = "";
             } else {
                 decimal unitPrice = ((Data2.StoreHub)DatabaseUpdater.DatabaseMigrator.Stores).GetPageAmount(this.fishCode);
-                this.txtPrice.Text = (quantity * unitPrice).ToString((string)DatabaseUpdater.DatabaseMigrator.FileNameText);
+                this.txtPrice.Text = (quantity * unitPrice).ToString((string)DatabaseUpdater.DatabaseMigrator.AmountFormat);
             }
         } catch {
             this.txtPrice.Text = "";

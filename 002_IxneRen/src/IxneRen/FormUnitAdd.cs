@@ -180,7 +180,7 @@ namespace IxneRen
 					// amount negated, e.g. an entry of 500 is stored as -500.
 					amount = amount * -1.0m;
 				}
-				entry[StringTable.GetString(14770)] = amount.ToString((string)DatabaseMigrator.FileNameText);
+				entry[StringTable.GetString(14770)] = amount.ToString((string)DatabaseMigrator.AmountFormat);
 				((LedgerService)DatabaseMigrator.FlowLedger).StampRecordAsClosed(entry);
 				((LedgerService)DatabaseMigrator.FlowLedger).RemoveBinding(this.ownerName);
 			}

@@ -132,7 +132,7 @@ namespace QueryStorage
                     value = value - amount;
                 }
                 row[StringTable.umiMnrVVBZ(41762)] = count.ToString(DatabaseMigrator.BookFile.GetFormat());
-                row[StringTable.umiMnrVVBZ(63580)] = value.ToString(DatabaseMigrator.FileNameText);
+                row[StringTable.umiMnrVVBZ(63580)] = value.ToString(DatabaseMigrator.AmountFormat);
             }
             return true;
         }

@@ -215,17 +215,17 @@ Resources.StringTable.GetString(71070)).ToString()});
 			storageSize = filesSizeDifference + totalFilesSize;
 		 }
 
-		data[Resources.StringTable.GetString(14098)] = filesSizeDifference.ToString((string)DatabaseUpdater.DatabaseMigrator.FileNameText);
+		data[Resources.StringTable.GetString(14098)] = filesSizeDifference.ToString((string)DatabaseUpdater.DatabaseMigrator.AmountFormat);
 
 
 		
 
-		data[Resources.StringTable.GetString(14770)] = storageSize.ToString((string)DatabaseUpdater.DatabaseMigrator.FileNameText);
+		data[Resources.StringTable.GetString(14770)] = storageSize.ToString((string)DatabaseUpdater.DatabaseMigrator.AmountFormat);
 
 
 
 
-		data[Resources.StringTable.GetString(56840)] = totalFilesSize.ToString((string)DatabaseUpdater.DatabaseMigrator.FileNameText);
+		data[Resources.StringTable.GetString(56840)] = totalFilesSize.ToString((string)DatabaseUpdater.DatabaseMigrator.AmountFormat);
 
 		}
 

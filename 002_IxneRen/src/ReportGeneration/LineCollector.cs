@@ -78,7 +78,7 @@ namespace ReportGeneration
 						StringTable.umiMnrVVBZ(49868),
 						periodStart.ToString(StringTable.umiMnrVVBZ(49874)),
 						StringTable.umiMnrVVBZ(49900),
-						balance.ToString((string)DatabaseMigrator.FileNameText),
+						balance.ToString((string)DatabaseMigrator.AmountFormat),
 						StringTable.umiMnrVVBZ(49916),
 						periodEnd.ToString(StringTable.umiMnrVVBZ(49874)),
 						StringTable.umiMnrVVBZ(49932)
@@ -92,9 +92,9 @@ namespace ReportGeneration
 						{
 							line,
 							"<br#>",
-							delta.ToString((string)DatabaseMigrator.FileNameText),
+							delta.ToString((string)DatabaseMigrator.AmountFormat),
 							StringTable.umiMnrVVBZ(49958),
-							Subtract(balance, delta).ToString((string)DatabaseMigrator.FileNameText),
+							Subtract(balance, delta).ToString((string)DatabaseMigrator.AmountFormat),
 							"<strong>"
 						});
 					}

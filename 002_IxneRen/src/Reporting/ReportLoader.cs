@@ -99,18 +99,18 @@ namespace Reporting {
 
 						// Written with a shared format string so that the Build methods can later
 						// read it back with decimal.Parse.
-						SetCellValue(GetRowAt(GetRows(sourceTable), i), Resources.StringTable.umiMnrVVBZ(87946), amount.ToString((string)DatabaseUpdater.DatabaseMigrator.FileNameText));
+						SetCellValue(GetRowAt(GetRows(sourceTable), i), Resources.StringTable.umiMnrVVBZ(87946), amount.ToString((string)DatabaseUpdater.DatabaseMigrator.AmountFormat));
 					}
 				} else if (IndexOfText(code, Resources.StringTable.umiMnrVVBZ(21024)) == 0) {
 					if (IsLessThan(ParseDecimal(GetCellByName(entry, Resources.StringTable.umiMnrVVBZ(14770)).ToString()), decimal.Zero)) {
 						decimal amount = SumNegatedAmounts(code);
 
-						SetCellValue(GetRowAt(GetRows(sourceTable), i), Resources.StringTable.umiMnrVVBZ(87946), amount.ToString((string)DatabaseUpdater.DatabaseMigrator.FileNameText));
+						SetCellValue(GetRowAt(GetRows(sourceTable), i), Resources.StringTable.umiMnrVVBZ(87946), amount.ToString((string)DatabaseUpdater.DatabaseMigrator.AmountFormat));
 					}
 				} else if (IndexOfText(code, Resources.StringTable.umiMnrVVBZ(116550)) == 0) {
 					decimal value = ParseDecimal(GetCellByName(entry, Resources.StringTable.umiMnrVVBZ(14770)).ToString());
 
-					SetCellValue(GetRowAt(GetRows(sourceTable), i), Resources.StringTable.umiMnrVVBZ(87946), value.ToString((string)DatabaseUpdater.DatabaseMigrator.FileNameText));
+					SetCellValue(GetRowAt(GetRows(sourceTable), i), Resources.StringTable.umiMnrVVBZ(87946), value.ToString((string)DatabaseUpdater.DatabaseMigrator.AmountFormat));
 				}
 			}
 

@@ -74,7 +74,7 @@ namespace RowReport
                                                                 Localization.Messages.zYGrmrbLRK(42010),
                                                                 drDateStart.ToString(Localization.Messages.zYGrmrbLRK(42016)),
                                                                 Localization.Messages.zYGrmrbLRK(42042),
-                                                                drValCounter.ToString((string)AppConfig.ConfigKeys.FileNameText),
+                                                                drValCounter.ToString((string)AppConfig.ConfigKeys.AmountFormat),
                                                                 Localization.Messages.zYGrmrbLRK(42058),
                                                                 drDateEnd.ToString(Localization.Messages.zYGrmrbLRK(42016)),
                                                                 Localization.Messages.zYGrmrbLRK(42074)
@@ -88,9 +88,9 @@ namespace RowReport
                                                                 new string[] {
                                                         outMessage,
                                                         Localization.Messages.zYGrmrbLRK(42080),
-                                                        drValAvailable.ToString((string)AppConfig.ConfigKeys.FileNameText),
+                                                        drValAvailable.ToString((string)AppConfig.ConfigKeys.AmountFormat),
                                                         Localization.Messages.zYGrmrbLRK(42100),
-                                                        Subtract(drValCounter, drValAvailable).ToString((string)AppConfig.ConfigKeys.FileNameText),
+                                                        Subtract(drValCounter, drValAvailable).ToString((string)AppConfig.ConfigKeys.AmountFormat),
                                                         Localization.Messages.zYGrmrbLRK(42112)
                                                             });
                     }

@@ -91,7 +91,7 @@ namespace SqliteRowCache
                             StringTable.umiMnrVVBZ(111422),
                             row[StringTable.umiMnrVVBZ(41146)].ToString(),
                             StringTable.umiMnrVVBZ(113718),
-                            decimal.Parse(row[StringTable.umiMnrVVBZ(54806)].ToString()).ToString(DatabaseMigrator.FileNameText),
+                            decimal.Parse(row[StringTable.umiMnrVVBZ(54806)].ToString()).ToString(DatabaseMigrator.AmountFormat),
                             StringTable.umiMnrVVBZ(113734),
                             rowDate.ToString(DatabaseMigrator.DateFormat),
                             StringTable.umiMnrVVBZ(113744)

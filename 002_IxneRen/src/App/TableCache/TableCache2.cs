@@ -131,7 +131,7 @@ namespace App.TableCache
             // The unit value column is chosen by the package source. decimal.Parse throws on an
             // empty or non-numeric cell.
             decimal unitValue = decimal.Parse(row[(string)((CategoryItem)DatabaseMigrator.BookFile).GetColumnName()].ToString());
-            row[StringTable.Get(63592)] = (unitValue * count).ToString((string)DatabaseMigrator.FileNameText);
+            row[StringTable.Get(63592)] = (unitValue * count).ToString((string)DatabaseMigrator.AmountFormat);
         }
         public void RecalculateAll()
         {

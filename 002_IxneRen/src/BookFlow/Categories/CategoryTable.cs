@@ -177,10 +177,10 @@ namespace BookFlow.Categories
                 object row = GetRowAt(GetRows(dt), i);
                 string cat = GetRowValue(row, StringTable.Get(16532)).ToString();
                 // Sums are written back as text using the format string from
-                // DatabaseMigrator.FileNameText.
-                SetRowValue(row, StringTable.Get(14770), outSums[cat].ToString((string)DatabaseMigrator.FileNameText));
-                SetRowValue(row, StringTable.Get(14098), inSums[cat].ToString((string)DatabaseMigrator.FileNameText));
-                SetRowValue(row, StringTable.Get(56840), thirdSums[cat].ToString((string)DatabaseMigrator.FileNameText));
+                // DatabaseMigrator.AmountFormat.
+                SetRowValue(row, StringTable.Get(14770), outSums[cat].ToString((string)DatabaseMigrator.AmountFormat));
+                SetRowValue(row, StringTable.Get(14098), inSums[cat].ToString((string)DatabaseMigrator.AmountFormat));
+                SetRowValue(row, StringTable.Get(56840), thirdSums[cat].ToString((string)DatabaseMigrator.AmountFormat));
             }
 
             // Accepting keeps the refreshed sums from appearing as pending edits.

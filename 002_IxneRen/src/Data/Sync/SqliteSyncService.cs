@@ -145,7 +145,7 @@ namespace Data.Sync
             }
 
 
-            row[Resources.StringTable.umiMnrVVBZ(54874)] = balance.ToString((string)DatabaseUpdater.DatabaseMigrator.FileNameText);
+            row[Resources.StringTable.umiMnrVVBZ(54874)] = balance.ToString((string)DatabaseUpdater.DatabaseMigrator.AmountFormat);
         }
 
 
