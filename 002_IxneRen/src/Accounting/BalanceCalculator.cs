@@ -41,11 +41,11 @@ namespace Accounting
         public List<string> GetExceptionList()
         {
             List<string> lines = new List<string>();
-            foreach (DataRow row in ((Data2.StoreHub)DatabaseMigrator.Stores).GetTagTable().Rows)
+            foreach (DataRow row in DatabaseMigrator.Stores.GetTagTable().Rows)
             {
                 decimal balance = GetBalanceAsOf(row[StringTable.umiMnrVVBZ(12384)].ToString(), System.DateTime.MaxValue);
                 if (balance < 0)
-                    lines.Add(row[StringTable.umiMnrVVBZ(16532)] + " " + balance.ToString((string)DatabaseMigrator.AmountFormat));
+                    lines.Add(row[StringTable.umiMnrVVBZ(16532)] + " " + balance.ToString(DatabaseMigrator.AmountFormat));
             }
             return lines;
         }
@@ -95,7 +95,7 @@ namespace Accounting
         public void PublishCounts(Dictionary<string, int> counts)
         {
             List<string> names = CommitTables(counts);
-            ((Data2.StoreHub)DatabaseMigrator.Stores).SetTagNames(names);
+            DatabaseMigrator.Stores.SetTagNames(names);
         }
 
         /// <summary>

@@ -113,7 +113,7 @@ namespace BookStockCatalog
                 // Every row in dt needs a dictionary key, so a category added through AddDR but
                 // missing from GetSortedCats makes this throw. The grand-total row is filled from
                 // its own key.
-                dataRow[Resources.StringTable.umiMnrVVBZ(63592)] = dictionary[num].ToString((string)DatabaseUpdater.DatabaseMigrator.AmountFormat);
+                dataRow[Resources.StringTable.umiMnrVVBZ(63592)] = dictionary[num].ToString(DatabaseUpdater.DatabaseMigrator.AmountFormat);
             }
             dt.AcceptChanges();
         }

@@ -78,7 +78,7 @@ namespace CreditLedger
             {
                 // One ledger table per setting row. The value in the key column names the table in
                 // the record store.
-                foreach (DataRow settingRow in ((StoreHub)DatabaseMigrator.Stores).GetSettingTable().Rows)
+                foreach (DataRow settingRow in DatabaseMigrator.Stores.GetSettingTable().Rows)
                 {
                     string name = settingRow[StringTable.umiMnrVVBZ(16532)].ToString();
                     string key = settingRow[StringTable.umiMnrVVBZ(12384)].ToString();
@@ -205,9 +205,9 @@ namespace CreditLedger
                     record[StringTable.umiMnrVVBZ(41220)] = rowGuid;
                     // The carried row is dated at the close date itself, so it sorts as the last
                     // entry of the closed period.
-                    record[StringTable.umiMnrVVBZ(14154)] = date.ToString((string)DatabaseMigrator.DateFormat);
+                    record[StringTable.umiMnrVVBZ(14154)] = date.ToString(DatabaseMigrator.DateFormat);
                     record[StringTable.umiMnrVVBZ(20656)] = StringTable.umiMnrVVBZ(41634);
-                    record[StringTable.umiMnrVVBZ(14770)] = balance.ToString((string)DatabaseMigrator.AmountFormat);
+                    record[StringTable.umiMnrVVBZ(14770)] = balance.ToString(DatabaseMigrator.AmountFormat);
                     record[StringTable.umiMnrVVBZ(41646)] = StringTable.umiMnrVVBZ(41658);
                     record[StringTable.umiMnrVVBZ(41682)] = StringTable.umiMnrVVBZ(41634);
                     // The flag and carry value are written only when the next row asked for them.
@@ -222,7 +222,7 @@ namespace CreditLedger
 
                 // Second pass: page tables in the report store, each folded the same way but
                 // keeping only the last running amount.
-                foreach (DataRow pageRow in ((StoreHub)DatabaseMigrator.Stores).GetPageTable().Rows)
+                foreach (DataRow pageRow in DatabaseMigrator.Stores.GetPageTable().Rows)
                 {
                     string pageName = pageRow[StringTable.umiMnrVVBZ(16532)].ToString();
                     string pageTitle = pageRow[StringTable.umiMnrVVBZ(16540)].ToString();
@@ -233,7 +233,7 @@ namespace CreditLedger
                         StringTable.umiMnrVVBZ(41694), pageName, StringTable.umiMnrVVBZ(41732), pageTitle,
                         StringTable.umiMnrVVBZ(41732), pageType, StringTable.umiMnrVVBZ(41740)
                     });
-                    QueryStore store = ((AppDataService)DatabaseMigrator.StockBook).GetStore();
+                    QueryStore store = DatabaseMigrator.StockBook.GetStore();
                     DataTable pageTable = store.GetTable(pageKey);
                     int pageCount = pageTable.Rows.Count;
                     if (pageCount == 0)
@@ -276,13 +276,13 @@ namespace CreditLedger
                     // Negative amounts are valued at zero. Example: amount 4 with a unit figure of
                     // 2.5 gives 10. Amount -4 gives 0, but -4 is still recorded.
                     decimal rate = amount > 0.0m ? amount : 0.0m;
-                    decimal pageValue = decimal.Parse(pageRow[((CategoryItem)DatabaseMigrator.BookFile).GetColumnName()].ToString()) * rate;
-                    string valueText = pageValue.ToString((string)DatabaseMigrator.AmountFormat);
+                    decimal pageValue = decimal.Parse(pageRow[DatabaseMigrator.BookFile.GetColumnName()].ToString()) * rate;
+                    string valueText = pageValue.ToString(DatabaseMigrator.AmountFormat);
 
                     Dictionary<string, string> record = new Dictionary<string, string>();
                     record[StringTable.umiMnrVVBZ(41220)] = StringTable.umiMnrVVBZ(41774) + Guid.NewGuid().ToString();
                     record[StringTable.umiMnrVVBZ(15508)] = pageKey;
-                    record[StringTable.umiMnrVVBZ(14154)] = date.ToString((string)DatabaseMigrator.DateFormat);
+                    record[StringTable.umiMnrVVBZ(14154)] = date.ToString(DatabaseMigrator.DateFormat);
                     record[StringTable.umiMnrVVBZ(20656)] = StringTable.umiMnrVVBZ(41634);
                     record[StringTable.umiMnrVVBZ(41794)] = StringTable.umiMnrVVBZ(9218);
                     // The sign decides which column holds the magnitude. Positive goes to one
@@ -303,7 +303,7 @@ namespace CreditLedger
                     store.InsertRecord(record);
                 }
 
-                ((ConfigDictionaryProvider)DatabaseMigrator.BookFile).SetValue(StringTable.umiMnrVVBZ(41830), date.ToString((string)DatabaseMigrator.DateFormat));
+                ((ConfigDictionaryProvider)DatabaseMigrator.BookFile).SetValue(StringTable.umiMnrVVBZ(41830), date.ToString(DatabaseMigrator.DateFormat));
                 DatabaseMigrator.CommitNestedTransaction(transaction);
             }
             return true;
@@ -334,7 +334,7 @@ namespace CreditLedger
         public void PublishSummary(Dictionary<string, int> counts)
         {
             List<string> names = recordStore.CommitTables(counts);
-            ((StoreHub)DatabaseMigrator.Stores).SetSettingsNames(names);
+            DatabaseMigrator.Stores.SetSettingsNames(names);
         }
 
         public BindingSource GetBindingSource(string name)
@@ -350,7 +350,7 @@ namespace CreditLedger
             recordStore.RefreshRecordByKey(name);
             List<string> names = new List<string>();
             names.Add(name);
-            ((StoreHub)DatabaseMigrator.Stores).SetSettingsNames(names);
+            DatabaseMigrator.Stores.SetSettingsNames(names);
         }
 
         public DataRow ReadRecordByName(string name)
@@ -372,7 +372,7 @@ namespace CreditLedger
             using (SQLiteTransaction transaction = DatabaseMigrator.BeginNestedTransaction())
             {
                 recordStore.SetRecordValue(key, value);
-                ((AppDataService)DatabaseMigrator.StockBook).UpdateValue(key, value);
+                DatabaseMigrator.StockBook.UpdateValue(key, value);
                 DatabaseMigrator.CommitNestedTransaction(transaction);
             }
         }
@@ -383,14 +383,14 @@ namespace CreditLedger
         public bool PostAccounts(Dictionary<string, string> values)
         {
             Dictionary<string, int> res = recordStore.InsertEntry(values);
-            ((LedgerService)DatabaseMigrator.FlowLedger).PublishSummary(res);
+            DatabaseMigrator.FlowLedger.PublishSummary(res);
             return true;
         }
 
         public bool PostCredits(Dictionary<string, string> values)
         {
             Dictionary<string, int> res = recordStore.UpdateEntry(values);
-            ((LedgerService)DatabaseMigrator.FlowLedger).PublishSummary(res);
+            DatabaseMigrator.FlowLedger.PublishSummary(res);
             return true;
         }
 
@@ -409,7 +409,7 @@ namespace CreditLedger
                 values[StringTable.umiMnrVVBZ(14098)] = values[StringTable.umiMnrVVBZ(16660)];
                 values.Remove(StringTable.umiMnrVVBZ(16660));
                 Dictionary<string, int> res = recordStore.InsertEntry(values);
-                ((LedgerService)DatabaseMigrator.FlowLedger).PublishSummary(res);
+                DatabaseMigrator.FlowLedger.PublishSummary(res);
                 // The value under 41682 moves to 41246 for the balance update.
                 balanceValues[StringTable.umiMnrVVBZ(41246)] = balanceValues[StringTable.umiMnrVVBZ(41682)];
                 balanceValues.Remove(StringTable.umiMnrVVBZ(41682));
@@ -419,11 +419,11 @@ namespace CreditLedger
                 // on the second side.
                 if (deci > decimal.Zero)
                 {
-                    balanceValues[StringTable.umiMnrVVBZ(41238)] = deci.ToString((string)DatabaseMigrator.AmountFormat);
+                    balanceValues[StringTable.umiMnrVVBZ(41238)] = deci.ToString(DatabaseMigrator.AmountFormat);
                 }
                 else
                 {
-                    balanceValues[StringTable.umiMnrVVBZ(41270)] = Math.Abs(deci).ToString((string)DatabaseMigrator.AmountFormat);
+                    balanceValues[StringTable.umiMnrVVBZ(41270)] = Math.Abs(deci).ToString(DatabaseMigrator.AmountFormat);
                 }
 
                 balanceValues.Remove(StringTable.umiMnrVVBZ(16660));
@@ -447,13 +447,13 @@ namespace CreditLedger
                 values[StringTable.umiMnrVVBZ(14098)] = values[StringTable.umiMnrVVBZ(16660)];
                 values.Remove(StringTable.umiMnrVVBZ(16660));
                 Dictionary<string, int> res = recordStore.UpdateEntry(values);
-                ((LedgerService)DatabaseMigrator.FlowLedger).PublishSummary(res);
+                DatabaseMigrator.FlowLedger.PublishSummary(res);
                 balanceValues[StringTable.umiMnrVVBZ(41246)] = balanceValues[StringTable.umiMnrVVBZ(41682)];
                 balanceValues.Remove(StringTable.umiMnrVVBZ(41682));
                 decimal deci = decimal.Parse(balanceValues[StringTable.umiMnrVVBZ(16660)]);
                 if (deci > decimal.Zero)
                 {
-                    balanceValues[StringTable.umiMnrVVBZ(41238)] = deci.ToString((string)DatabaseMigrator.AmountFormat);
+                    balanceValues[StringTable.umiMnrVVBZ(41238)] = deci.ToString(DatabaseMigrator.AmountFormat);
                     // The unused side is set to null explicitly, so an update clears any value
                     // left there by an earlier entry of the opposite sign.
                     balanceValues[StringTable.umiMnrVVBZ(41270)] = null;
@@ -461,7 +461,7 @@ namespace CreditLedger
                 else
                 {
                     balanceValues[StringTable.umiMnrVVBZ(41238)] = null;
-                    balanceValues[StringTable.umiMnrVVBZ(41270)] = Math.Abs(deci).ToString((string)DatabaseMigrator.AmountFormat);
+                    balanceValues[StringTable.umiMnrVVBZ(41270)] = Math.Abs(deci).ToString(DatabaseMigrator.AmountFormat);
                 }
 
                 balanceValues.Remove(StringTable.umiMnrVVBZ(16660));
@@ -501,7 +501,7 @@ namespace CreditLedger
                 // Counts are taken and published after the balance reversal, inside the same
                 // transaction.
                 Dictionary<string, int> counts = recordStore.DeleteEntry(batchGuid);
-                ((LedgerService)DatabaseMigrator.FlowLedger).PublishSummary(counts);
+                DatabaseMigrator.FlowLedger.PublishSummary(counts);
                 DatabaseMigrator.CommitNestedTransaction(transaction);
             }
             return true;
@@ -537,7 +537,7 @@ namespace CreditLedger
                 }
 
                 Dictionary<string, int> res = recordStore.InsertEntry(values);
-                ((LedgerService)DatabaseMigrator.FlowLedger).PublishSummary(res);
+                DatabaseMigrator.FlowLedger.PublishSummary(res);
 
                 // The balance side is posted only when the header carries a value under 14098.
                 if (balanceValues.ContainsKey(StringTable.umiMnrVVBZ(14098)))
@@ -547,11 +547,11 @@ namespace CreditLedger
                     decimal deci = decimal.Parse(balanceValues[StringTable.umiMnrVVBZ(14098)]);
                     if (deci > decimal.Zero)
                     {
-                        balanceValues[StringTable.umiMnrVVBZ(41238)] = deci.ToString((string)DatabaseMigrator.AmountFormat);
+                        balanceValues[StringTable.umiMnrVVBZ(41238)] = deci.ToString(DatabaseMigrator.AmountFormat);
                     }
                     else
                     {
-                        balanceValues[StringTable.umiMnrVVBZ(41270)] = Math.Abs(deci).ToString((string)DatabaseMigrator.AmountFormat);
+                        balanceValues[StringTable.umiMnrVVBZ(41270)] = Math.Abs(deci).ToString(DatabaseMigrator.AmountFormat);
                     }
 
                     balanceValues.Remove(StringTable.umiMnrVVBZ(14098));
@@ -603,7 +603,7 @@ namespace CreditLedger
                     decimal deci_out = decimal.Parse(dr[StringTable.umiMnrVVBZ(41874)].ToString());
                     // The stored ratio is the row's first amount over its second. Example: 150
                     // over 50 gives 3, formatted with the category's format.
-                    item[StringTable.umiMnrVVBZ(41886)] = (deci_in / deci_out).ToString(((CategoryItem)DatabaseMigrator.BookFile).GetPriceFormat());
+                    item[StringTable.umiMnrVVBZ(41886)] = (deci_in / deci_out).ToString(DatabaseMigrator.BookFile.GetPriceFormat());
                     Dictionary<string, int> newDic = appData.QueryCounts(item);
                     appData.ProcessResults(newDic);
 
@@ -643,7 +643,7 @@ namespace CreditLedger
                 BalanceCalculator calculator = (BalanceCalculator)DatabaseMigrator.CashBook;
                 AppDataService appData = (AppDataService)DatabaseMigrator.StockBook;
                 Dictionary<string, int> res = recordStore.UpdateEntry(values);
-                ((LedgerService)DatabaseMigrator.FlowLedger).PublishSummary(res);
+                DatabaseMigrator.FlowLedger.PublishSummary(res);
 
                 Dictionary<string, int> dic = new Dictionary<string, int>();
                 // With a value under 14098, the balance entry is updated in place. Without it, the
@@ -655,13 +655,13 @@ namespace CreditLedger
                     decimal deci = decimal.Parse(balanceValues[StringTable.umiMnrVVBZ(14098)]);
                     if (deci > decimal.Zero)
                     {
-                        balanceValues[StringTable.umiMnrVVBZ(41238)] = deci.ToString((string)DatabaseMigrator.AmountFormat);
+                        balanceValues[StringTable.umiMnrVVBZ(41238)] = deci.ToString(DatabaseMigrator.AmountFormat);
                         balanceValues[StringTable.umiMnrVVBZ(41270)] = null;
                     }
                     else
                     {
                         balanceValues[StringTable.umiMnrVVBZ(41238)] = null;
-                        balanceValues[StringTable.umiMnrVVBZ(41270)] = Math.Abs(deci).ToString((string)DatabaseMigrator.AmountFormat);
+                        balanceValues[StringTable.umiMnrVVBZ(41270)] = Math.Abs(deci).ToString(DatabaseMigrator.AmountFormat);
                     }
 
                     balanceValues.Remove(StringTable.umiMnrVVBZ(14098));
@@ -768,7 +768,7 @@ namespace CreditLedger
                             item[StringTable.umiMnrVVBZ(15508)] = dr[StringTable.umiMnrVVBZ(15508)].ToString();
                             decimal deci_in = decimal.Parse(dr[StringTable.umiMnrVVBZ(41862)].ToString());
                             decimal deci_out = decimal.Parse(dr[StringTable.umiMnrVVBZ(41874)].ToString());
-                            item[StringTable.umiMnrVVBZ(41886)] = (deci_in / deci_out).ToString(((CategoryItem)DatabaseMigrator.BookFile).GetPriceFormat());
+                            item[StringTable.umiMnrVVBZ(41886)] = (deci_in / deci_out).ToString(DatabaseMigrator.BookFile.GetPriceFormat());
                             item[StringTable.umiMnrVVBZ(16660)] = dr[StringTable.umiMnrVVBZ(41862)].ToString();
                             if (dr.RowState == DataRowState.Added)
                             {
@@ -782,7 +782,7 @@ namespace CreditLedger
                                 }
                                 // Only newly added rows get a creation time. Modified and
                                 // unchanged rows keep the time they already have.
-                                item[StringTable.umiMnrVVBZ(41646)] = DateTime.Now.ToString((string)DatabaseMigrator.DateTimeFormat);
+                                item[StringTable.umiMnrVVBZ(41646)] = DateTime.Now.ToString(DatabaseMigrator.DateTimeFormat);
                                 newDic = appData.QueryCounts(item);
                             }
                             else if (dr.RowState == DataRowState.Modified)
@@ -867,7 +867,7 @@ namespace CreditLedger
                 BalanceCalculator calculator = (BalanceCalculator)DatabaseMigrator.CashBook;
                 AppDataService appData = (AppDataService)DatabaseMigrator.StockBook;
                 Dictionary<string, int> sourceCounts = recordStore.DeleteEntry(batchGuid);
-                ((LedgerService)DatabaseMigrator.FlowLedger).PublishSummary(sourceCounts);
+                DatabaseMigrator.FlowLedger.PublishSummary(sourceCounts);
                 Dictionary<string, int> dic = calculator.LoadEntryCounts(batchGuid);
                 calculator.PublishCounts(dic);
                 Dictionary<string, int> counts = appData.QueryCountsByKey(batchGuid);
@@ -900,7 +900,7 @@ namespace CreditLedger
                 BalanceCalculator calculator = (BalanceCalculator)DatabaseMigrator.CashBook;
                 AppDataService appData = (AppDataService)DatabaseMigrator.StockBook;
                 Dictionary<string, int> res = recordStore.InsertEntry(values);
-                ((LedgerService)DatabaseMigrator.FlowLedger).PublishSummary(res);
+                DatabaseMigrator.FlowLedger.PublishSummary(res);
 
                 if (balanceValues.ContainsKey(StringTable.umiMnrVVBZ(14098)))
                 {
@@ -909,11 +909,11 @@ namespace CreditLedger
                     decimal deci = decimal.Parse(balanceValues[StringTable.umiMnrVVBZ(14098)]);
                     if (deci > decimal.Zero)
                     {
-                        balanceValues[StringTable.umiMnrVVBZ(41238)] = deci.ToString((string)DatabaseMigrator.AmountFormat);
+                        balanceValues[StringTable.umiMnrVVBZ(41238)] = deci.ToString(DatabaseMigrator.AmountFormat);
                     }
                     else
                     {
-                        balanceValues[StringTable.umiMnrVVBZ(41270)] = Math.Abs(deci).ToString((string)DatabaseMigrator.AmountFormat);
+                        balanceValues[StringTable.umiMnrVVBZ(41270)] = Math.Abs(deci).ToString(DatabaseMigrator.AmountFormat);
                     }
 
                     balanceValues.Remove(StringTable.umiMnrVVBZ(14098));
@@ -947,7 +947,7 @@ namespace CreditLedger
                     string str_guid = dr[StringTable.umiMnrVVBZ(15508)].ToString();
                     string accountGuid = listValues[StringTable.umiMnrVVBZ(41354)];
                     string rate = dr[StringTable.umiMnrVVBZ(16624)].ToString();
-                    ((LedgerService)DatabaseMigrator.FlowLedger).RecordEntry(str_guid, accountGuid, rate);
+                    DatabaseMigrator.FlowLedger.RecordEntry(str_guid, accountGuid, rate);
 
                     Dictionary<string, string> item = new Dictionary<string, string>(listValues);
                     item[StringTable.umiMnrVVBZ(15508)] = dr[StringTable.umiMnrVVBZ(15508)].ToString();
@@ -999,7 +999,7 @@ namespace CreditLedger
                 BalanceCalculator calculator = (BalanceCalculator)DatabaseMigrator.CashBook;
                 AppDataService appData = (AppDataService)DatabaseMigrator.StockBook;
                 Dictionary<string, int> res = recordStore.UpdateEntry(values);
-                ((LedgerService)DatabaseMigrator.FlowLedger).PublishSummary(res);
+                DatabaseMigrator.FlowLedger.PublishSummary(res);
 
                 Dictionary<string, int> dic = new Dictionary<string, int>();
                 if (balanceValues.ContainsKey(StringTable.umiMnrVVBZ(14098)))
@@ -1009,13 +1009,13 @@ namespace CreditLedger
                     decimal deci = decimal.Parse(balanceValues[StringTable.umiMnrVVBZ(14098)]);
                     if (deci > decimal.Zero)
                     {
-                        balanceValues[StringTable.umiMnrVVBZ(41238)] = deci.ToString((string)DatabaseMigrator.AmountFormat);
+                        balanceValues[StringTable.umiMnrVVBZ(41238)] = deci.ToString(DatabaseMigrator.AmountFormat);
                         balanceValues[StringTable.umiMnrVVBZ(41270)] = null;
                     }
                     else
                     {
                         balanceValues[StringTable.umiMnrVVBZ(41238)] = null;
-                        balanceValues[StringTable.umiMnrVVBZ(41270)] = Math.Abs(deci).ToString((string)DatabaseMigrator.AmountFormat);
+                        balanceValues[StringTable.umiMnrVVBZ(41270)] = Math.Abs(deci).ToString(DatabaseMigrator.AmountFormat);
                     }
 
                     balanceValues.Remove(StringTable.umiMnrVVBZ(14098));
@@ -1060,7 +1060,7 @@ namespace CreditLedger
                             string entry_guid = dr[StringTable.umiMnrVVBZ(15508)].ToString();
                             string accountGuid = listValues[StringTable.umiMnrVVBZ(41354)];
                             string rate = dr[StringTable.umiMnrVVBZ(16624)].ToString();
-                            ((LedgerService)DatabaseMigrator.FlowLedger).RecordEntry(entry_guid, accountGuid, rate);
+                            DatabaseMigrator.FlowLedger.RecordEntry(entry_guid, accountGuid, rate);
                         }
 
                         if (dr.RowState == DataRowState.Deleted)
@@ -1176,7 +1176,7 @@ namespace CreditLedger
                                 {
                                     item[StringTable.umiMnrVVBZ(41806)] = dr[StringTable.umiMnrVVBZ(16652)].ToString();
                                 }
-                                item[StringTable.umiMnrVVBZ(41646)] = DateTime.Now.ToString((string)DatabaseMigrator.DateTimeFormat);
+                                item[StringTable.umiMnrVVBZ(41646)] = DateTime.Now.ToString(DatabaseMigrator.DateTimeFormat);
                                 newDic = appData.QueryCounts(item);
                             }
                             else if (dr.RowState == DataRowState.Modified)
@@ -1263,7 +1263,7 @@ namespace CreditLedger
                 BalanceCalculator calculator = (BalanceCalculator)DatabaseMigrator.CashBook;
                 AppDataService appData = (AppDataService)DatabaseMigrator.StockBook;
                 Dictionary<string, int> sourceCounts = recordStore.DeleteEntry(batchGuid);
-                ((LedgerService)DatabaseMigrator.FlowLedger).PublishSummary(sourceCounts);
+                DatabaseMigrator.FlowLedger.PublishSummary(sourceCounts);
                 Dictionary<string, int> dic = calculator.LoadEntryCounts(batchGuid);
                 calculator.PublishCounts(dic);
                 Dictionary<string, int> counts = appData.QueryCountsByKey(batchGuid);
@@ -1278,47 +1278,47 @@ namespace CreditLedger
         {
             // Stamps the current time and one fixed status value onto the caller's dictionary
             // before the write. StampRecordAsClosed differs only in the status value.
-            values[StringTable.umiMnrVVBZ(41646)] = DateTime.Now.ToString((string)DatabaseMigrator.DateTimeFormat);
+            values[StringTable.umiMnrVVBZ(41646)] = DateTime.Now.ToString(DatabaseMigrator.DateTimeFormat);
             values[StringTable.umiMnrVVBZ(41682)] = StringTable.umiMnrVVBZ(22884);
             Dictionary<string, int> res = recordStore.InsertEntry(values);
-            ((LedgerService)DatabaseMigrator.FlowLedger).PublishSummary(res);
+            DatabaseMigrator.FlowLedger.PublishSummary(res);
             return true;
         }
 
         public bool ComputeTotals(Dictionary<string, string> values)
         {
             Dictionary<string, int> res = recordStore.UpdateEntry(values);
-            ((LedgerService)DatabaseMigrator.FlowLedger).PublishSummary(res);
+            DatabaseMigrator.FlowLedger.PublishSummary(res);
             return true;
         }
 
         public bool LoadAccountTotals(string name)
         {
             Dictionary<string, int> res = recordStore.DeleteEntry(name);
-            ((LedgerService)DatabaseMigrator.FlowLedger).PublishSummary(res);
+            DatabaseMigrator.FlowLedger.PublishSummary(res);
             return true;
         }
 
         public bool StampRecordAsClosed(Dictionary<string, string> values)
         {
-            values[StringTable.umiMnrVVBZ(41646)] = DateTime.Now.ToString((string)DatabaseMigrator.DateTimeFormat);
+            values[StringTable.umiMnrVVBZ(41646)] = DateTime.Now.ToString(DatabaseMigrator.DateTimeFormat);
             values[StringTable.umiMnrVVBZ(41682)] = StringTable.umiMnrVVBZ(41914);
             Dictionary<string, int> res = recordStore.InsertEntry(values);
-            ((LedgerService)DatabaseMigrator.FlowLedger).PublishSummary(res);
+            DatabaseMigrator.FlowLedger.PublishSummary(res);
             return true;
         }
 
         public bool ComputeBalances(Dictionary<string, string> values)
         {
             Dictionary<string, int> res = recordStore.UpdateEntry(values);
-            ((LedgerService)DatabaseMigrator.FlowLedger).PublishSummary(res);
+            DatabaseMigrator.FlowLedger.PublishSummary(res);
             return true;
         }
 
         public bool LoadLedgerTotals(string name)
         {
             Dictionary<string, int> res = recordStore.DeleteEntry(name);
-            ((LedgerService)DatabaseMigrator.FlowLedger).PublishSummary(res);
+            DatabaseMigrator.FlowLedger.PublishSummary(res);
             return true;
         }
 
@@ -1365,7 +1365,7 @@ namespace CreditLedger
             setting[StringTable.umiMnrVVBZ(12384)] = key;
             setting[StringTable.umiMnrVVBZ(16532)] = settingRow[StringTable.umiMnrVVBZ(16532)].ToString();
             // The setting's date field takes the given date, in the shared date format.
-            setting[StringTable.umiMnrVVBZ(41926)] = date.ToString((string)DatabaseMigrator.DateFormat);
+            setting[StringTable.umiMnrVVBZ(41926)] = date.ToString(DatabaseMigrator.DateFormat);
             using (SQLiteTransaction transaction = DatabaseMigrator.BeginNestedTransaction())
             {
                 storeHub.UpdateSiteCategory(setting);
@@ -1397,7 +1397,7 @@ namespace CreditLedger
                 List<string> names = new List<string>();
                 names.Add(key);
                 storeHub.SetSettingsNames(names);
-                setting[StringTable.umiMnrVVBZ(41926)] = lastDate.ToString((string)DatabaseMigrator.DateFormat);
+                setting[StringTable.umiMnrVVBZ(41926)] = lastDate.ToString(DatabaseMigrator.DateFormat);
                 storeHub.UpdateSiteCategory(setting);
                 DatabaseMigrator.CommitNestedTransaction(transaction);
             }

@@ -228,7 +228,7 @@ namespace Data2
                     res = ((SqliteTableStore)itemStore).UpdateRow(values);
                     // Short-circuit: the reassignment runs only if the row update reported
                     // success.
-                    res = res && ((BalanceCalculator)DatabaseMigrator.CashBook).ReassignCategory(oldlcat, newlcat);
+                    res = res && DatabaseMigrator.CashBook.ReassignCategory(oldlcat, newlcat);
                     if (res)
                         DatabaseMigrator.CommitNestedTransaction(tan);
                     else

@@ -75,7 +75,7 @@ namespace DataAccess
         {
             using (SQLiteTransaction transaction = DatabaseMigrator.BeginNestedTransaction())
             {
-                ((Data2.StoreHub)DatabaseUpdater.DatabaseMigrator.Stores).SetItemNames(new System.Collections.Generic.List<string>(LoadCounts(id).Keys));
+                DatabaseUpdater.DatabaseMigrator.Stores.SetItemNames(new System.Collections.Generic.List<string>(LoadCounts(id).Keys));
                 DatabaseMigrator.CashBook.DeleteFlow(id);
                 DatabaseMigrator.CommitNestedTransaction(transaction);
             }

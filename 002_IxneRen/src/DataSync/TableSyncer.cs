@@ -32,7 +32,7 @@ namespace DataSync
 				LoadRecord(value, dataRow);
 				list.Add(value);
 			}
-			((StoreHub)DatabaseMigrator.Stores).SetItemNames(list);
+			DatabaseMigrator.Stores.SetItemNames(list);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -30,7 +30,7 @@ namespace DataTableCache
                 decimal total = decimal.Zero;
                 foreach (DataRow entry in importer.GetTable(name).Rows)
                     total = total + decimal.Parse(entry[StringTable.Get(16660)].ToString());
-                RowsByKey[name]["amount"] = total.ToString((string)DatabaseMigrator.AmountFormat);
+                RowsByKey[name]["amount"] = total.ToString(DatabaseMigrator.AmountFormat);
             }
             Table.AcceptChanges();
         }

@@ -34,23 +34,23 @@ namespace DatabaseUpdater
       int step = o / 7;
       dataSet = new DataSet();
       BookFile = new Categories.CategoryItem( ( string )e );
-      ( ( Categories.CategoryItem )BookFile ).Open();
+      BookFile.Open();
       progressBar.Value = progressBar.Value + step;
       connection = ( SQLiteConnection )( ( Categories.CategoryItem )BookFile ).GetConnection();
       Stores = new Data2.StoreHub();
-      ( ( Data2.StoreHub )Stores ).LoadAll( connection, dataSet );
+      Stores.LoadAll( connection, dataSet );
       progressBar.Value = progressBar.Value + step;
       FeeBook = new DataAccess.DataImporter();
-      ( ( DataAccess.DataImporter )FeeBook ).Import( connection, dataSet );
+      FeeBook.Import( connection, dataSet );
       progressBar.Value = progressBar.Value + step;
       CashBook = new Accounting.BalanceCalculator();
-      ( ( Accounting.BalanceCalculator )CashBook ).Calculate( connection, dataSet );
+      CashBook.Calculate( connection, dataSet );
       progressBar.Value = progressBar.Value + step;
       StockBook = new Calculation.AppDataService();
-      ( ( Calculation.AppDataService )StockBook ).InitializeData( connection, dataSet );
+      StockBook.InitializeData( connection, dataSet );
       progressBar.Value = progressBar.Value + step;
       FlowLedger = new CreditLedger.LedgerService();
-      ( ( CreditLedger.LedgerService )FlowLedger ).Initialize( connection, dataSet );
+      FlowLedger.Initialize( connection, dataSet );
       progressBar.Value = progressBar.Value + step;
       EventStore = new RecurringEventStorage.RecurringEventStore( connection, dataSet );
       progressBar.Value = progressBar.Value + step;
@@ -72,34 +72,34 @@ namespace DatabaseUpdater
       // Services are released in the reverse order RunSynchronization created them, and each field
       // is nulled so a second call skips it.
       if( EventStore != null ) {
-        ( ( RecurringEventStorage.RecurringEventStore )EventStore ).ClearAll();
+        EventStore.ClearAll();
         EventStore = null;
       }
       if( FlowLedger != null ) {
-        ( ( CreditLedger.LedgerService )FlowLedger ).ReleaseResources();
+        FlowLedger.ReleaseResources();
         FlowLedger = null;
       }
       if( StockBook != null ) {
-        ( ( Calculation.AppDataService )StockBook ).ReleaseResources();
+        StockBook.ReleaseResources();
         StockBook = null;
       }
       if( CashBook != null ) {
-        ( ( Accounting.BalanceCalculator )CashBook ).ReleaseResources();
+        CashBook.ReleaseResources();
         CashBook = null;
       }
       if( FeeBook != null ) {
-        ( ( DataAccess.DataImporter )FeeBook ).ReleaseResources();
+        FeeBook.ReleaseResources();
         FeeBook = null;
       }
       if( Stores != null ) {
-        ( ( Data2.StoreHub )Stores ).ReleaseStores();
+        Stores.ReleaseStores();
         Stores = null;
       }
       connection = null;
       if( BookFile != null ) {
         // The path and name are read before Close, and the copy is made only after Close has
         // released the connection.
-        object databasePath = ( ( Categories.CategoryItem )BookFile ).GetDatabasePath();
+        object databasePath = BookFile.GetDatabasePath();
         string name = ( ( Configuration.ConfigDictionaryProvider )BookFile ).GetSettings()[Resources.StringTable.GetString( 49362 )];
         ( ( Configuration.ConfigDictionaryProvider )BookFile ).Close();
         BookFile = null;

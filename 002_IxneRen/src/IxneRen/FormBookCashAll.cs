@@ -40,7 +40,7 @@ namespace IxneRen
 			this.Controls.Add(this.splitContainer1);
 			
 			FormBase.SetFullDataGridView(this.dataGridViewSummary);
-			this.dataGridViewSummary.DataSource = ((StoreHub)DatabaseMigrator.Stores).GetTagBindings();
+			this.dataGridViewSummary.DataSource = DatabaseMigrator.Stores.GetTagBindings();
 			foreach(DataGridViewColumn col in dataGridViewSummary.Columns)
 				col.Visible = false;
 			this.dataGridViewSummary.Columns["Path"].Visible = true;
@@ -48,7 +48,7 @@ namespace IxneRen
 			FormBase.SetColumnMoneyFmt(this.dataGridViewSummary.Columns["Balance"]);
 			
 			FormBase.SetSumDataGridView(this.dataGridViewSum);
-			this.dataGridViewSum.DataSource = ((StoreHub)DatabaseMigrator.Stores).GetBlogCategoryBindings();
+			this.dataGridViewSum.DataSource = DatabaseMigrator.Stores.GetBlogCategoryBindings();
 			FormBase.SetColumnMoneyFmt(this.dataGridViewSum.Columns["Balance"]);
 			
 			FormBase.SetDataGridView(this.dataGridView1);
@@ -161,7 +161,7 @@ namespace IxneRen
 				MessageBox.Show(strPath + " is a total row and cannot be deleted", "Notice");
 				return;
 			}
-			((StoreHub)DatabaseMigrator.Stores).RemoveTag(strId);
+			DatabaseMigrator.Stores.RemoveTag(strId);
 		} 
 		
 		void dataGridViewSummary_CellMouseDoubleClick(object sender, DataGridViewCellMouseEventArgs e)
@@ -200,7 +200,7 @@ namespace IxneRen
 		void BookCashTransfer_Click(object sender, EventArgs e)
 		{
 			// A transfer needs a source and a target account.
-			if (((StoreHub)DatabaseMigrator.Stores).GetTagNames().Count < 2)
+			if (DatabaseMigrator.Stores.GetTagNames().Count < 2)
 			{
 				MessageBox.Show("Server must support two cash types at least, please logout and re-login", "Warning");
 				return;
@@ -353,7 +353,7 @@ namespace IxneRen
 			if (this.dataGridView1.Rows.Count < 2)
 				return;
 			string strId = this.dataGridView1.SelectedRows[0].Cells["Id"].Value.ToString();
-			((BalanceCalculator)DatabaseMigrator.CashBook).MoveUp(strId);
+			DatabaseMigrator.CashBook.MoveUp(strId);
 		}
 		
 		void BookCashMoveDown_Click(object sender, EventArgs e)
@@ -361,7 +361,7 @@ namespace IxneRen
 			if (this.dataGridView1.Rows.Count < 2)
 				return;
 			string strId = this.dataGridView1.SelectedRows[0].Cells["Id"].Value.ToString();
-			((BalanceCalculator)DatabaseMigrator.CashBook).MoveDown(strId);
+			DatabaseMigrator.CashBook.MoveDown(strId);
 		}
 		
 		private void BookCash_CellMouseDoubleClick(object sender, DataGridViewCellMouseEventArgs e)
@@ -382,7 +382,7 @@ namespace IxneRen
 		
 		public void RefreshDraftStatusAndUI()
 		{
-			((BalanceCalculator)DatabaseMigrator.CashBook).Reload();
+			DatabaseMigrator.CashBook.Reload();
 			((FormContainer)WorkspaceLauncher.MdiParentForm).TrigTimer();
 			HighlightDetailRows();
 		}
@@ -400,7 +400,7 @@ namespace IxneRen
 			DataGridViewCellStyle styleFlagged = new DataGridViewCellStyle();
 			styleFlagged.ForeColor = Color.Red;
 			DataGridViewCellStyle styleNormal = new DataGridViewCellStyle();
-			List<string> flaggedIds = ((BalanceCalculator)DatabaseMigrator.CashBook).GetFlaggedIds();
+			List<string> flaggedIds = DatabaseMigrator.CashBook.GetFlaggedIds();
 			
 			for (int i = 0; i < this.dataGridView1.Rows.Count; i++)
 			{
@@ -479,7 +479,7 @@ namespace IxneRen
 			// Hiding a grid row that is the binding manager's current row throws, so binding is
 			// suspended while rows are hidden.
 			BindingManagerBase bindingManager = this.dataGridViewSum.BindingContext[this.dataGridViewSum.DataSource];
-			if (!((CategoryItem)DatabaseMigrator.BookFile).IsEnabled())
+			if (!DatabaseMigrator.BookFile.IsEnabled())
 			{
 				bindingManager.SuspendBinding();
 				// Expects at least one row. With categories off, only the last row stays visible.
@@ -508,7 +508,7 @@ namespace IxneRen
 			if (!loaded)
 				return;
 			
-			if (!((CategoryItem)DatabaseMigrator.BookFile).IsEnabled())
+			if (!DatabaseMigrator.BookFile.IsEnabled())
 			{
 				this.dataGridViewSummary.Columns["Category"].Visible = false;
 				this.BookCashMoveTo.Visible = false;
@@ -519,7 +519,7 @@ namespace IxneRen
 			this.dataGridViewSummary.Columns["Category"].Visible = true;
 			this.BookCashMoveTo.Visible = true;
 			this.BookCashRename.Visible = true;
-			List<string> catIDs = ((StoreHub)DatabaseMigrator.Stores).GetBlogCategoryNamesExcludingDefaults();
+			List<string> catIDs = DatabaseMigrator.Stores.GetBlogCategoryNamesExcludingDefaults();
 			// Cleared before refilling so repeated calls do not stack duplicate entries.
 			this.BookCashMoveTo.DropDownItems.Clear();
 			foreach(string s in catIDs)
@@ -561,7 +561,7 @@ namespace IxneRen
 			dic["SumId"] = this.dataGridViewSummary.SelectedRows[0].Cells["SumId"].Value.ToString();
 			dic["Category"] = strCatID;
 			dic["Path"] = this.dataGridViewSummary.SelectedRows[0].Cells["Path"].Value.ToString();
-			((StoreHub)DatabaseMigrator.Stores).UpdateTag(dic);
+			DatabaseMigrator.Stores.UpdateTag(dic);
 		}
 		
 		void dataGridViewSum_DataBindingComplete(object sender, DataGridViewBindingCompleteEventArgs e)

@@ -545,7 +545,7 @@ namespace IxneRen
             SetItemVisible(menuChangeCat, true);
             SetItemVisible(menuRenameCat, true);
 
-            List<string> catNames = ((Data2.StoreHub)DatabaseMigrator.Stores).GetNewsCategoryNames();
+            List<string> catNames = DatabaseMigrator.Stores.GetNewsCategoryNames();
             // Cleared before refilling, so repeated calls from every account rebinding and each
             // rename do not stack duplicate items. Every new item gets its own Click handler.
             ClearItems(GetDropDownItems(menuChangeCat));
@@ -580,7 +580,7 @@ namespace IxneRen
             dic[StringTable.GetString(12384)] = GetCellValue(GetCellByName(GetRowCells(GetSelectedRowAt(GetSelectedRows(dgvFunda), 0)), StringTable.GetString(12384))).ToString();
             dic[StringTable.GetString(49648)] = newCat;
             dic[StringTable.GetString(16532)] = GetCellValue(GetCellByName(GetRowCells(GetSelectedRowAt(GetSelectedRows(dgvFunda), 0)), StringTable.GetString(16532))).ToString();
-            ((Data2.StoreHub)DatabaseMigrator.Stores).UpdateNewsItem(dic);
+            DatabaseMigrator.Stores.UpdateNewsItem(dic);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -34,7 +34,7 @@ namespace IxneRen
             detailThirdMenuItem.Visible = true;
             detailFourthMenuItem.Visible = true;
 
-            List<string> siteNames = ((StoreHub)DatabaseMigrator.Stores).GetSiteCategoryNames();
+            List<string> siteNames = DatabaseMigrator.Stores.GetSiteCategoryNames();
             // The list is cleared first so that repeated calls do not add duplicate items.
             detailThirdMenuItem.DropDownItems.Clear();
             foreach (string siteName in siteNames)
@@ -73,7 +73,7 @@ namespace IxneRen
             vargs[StringTable.umiMnrVVBZ(49648)] = newSite;
             vargs[StringTable.umiMnrVVBZ(16532)] = row.Cells[StringTable.umiMnrVVBZ(16532)].Value.ToString();
 
-            ((StoreHub)DatabaseMigrator.Stores).UpdateSiteCategory(vargs);
+            DatabaseMigrator.Stores.UpdateSiteCategory(vargs);
         }
 
         private void AddFlow_Click(object sender, EventArgs e)
@@ -153,7 +153,7 @@ namespace IxneRen
             }
 
             string catName = DetailGrid.SelectedRows[0].Cells[StringTable.umiMnrVVBZ(49648)].Value.ToString();
-            FormCatRename frm = new FormCatRename(((StoreHub)DatabaseMigrator.Stores).CurrentCat, catName);
+            FormCatRename frm = new FormCatRename(DatabaseMigrator.Stores.CurrentCat, catName);
 
             frm.ShowDialog();
             // The site menu is rebuilt after the dialog closes, whatever its result.

@@ -373,7 +373,7 @@ namespace IxneRen
             this.splitContainer1.SplitterDistance = ((DatabaseAccess.SettingsStore)StartupMaintenance.AppMaintenance.Worker).GetRetryDelay(this.splitContainer1.SplitterDistance);
             this.Controls.Add(this.splitContainer1);
             FormBase.SetFullDataGridView(dataGridViewCat);
-            dataGridViewCat.DataSource = ((Data2.StoreHub)DatabaseUpdater.DatabaseMigrator.Stores).GetPageSummaryBindings();
+            dataGridViewCat.DataSource = DatabaseUpdater.DatabaseMigrator.Stores.GetPageSummaryBindings();
 
             // Columns generated from the data source are all visible by default. Everything is
             // hidden first, and then only the listed columns are shown.
@@ -389,7 +389,7 @@ namespace IxneRen
             dataGridViewCat.Columns[StringTable.Get(41762)].Visible = true;
             // This quantity column is shown only when HasRight is true. The detail grid follows
             // the same rule.
-            if (((CategoryItem)DatabaseUpdater.DatabaseMigrator.BookFile).HasRight())
+            if (DatabaseUpdater.DatabaseMigrator.BookFile.HasRight())
             {
                 dataGridViewCat.Columns[StringTable.Get(63580)].Visible = true;
                 FormBase.SetColumnQuanFmt(dataGridViewCat.Columns[StringTable.Get(63580)]);
@@ -412,7 +412,7 @@ namespace IxneRen
             FormBase.SetColumnPriceFmt(dataGridViewCat.Columns[StringTable.Get(61412)]);
 
             FormBase.SetSumDataGridView(dataGridViewSum);
-            dataGridViewSum.DataSource = ((Data2.StoreHub)DatabaseUpdater.DatabaseMigrator.Stores).GetPageBindings();
+            dataGridViewSum.DataSource = DatabaseUpdater.DatabaseMigrator.Stores.GetPageBindings();
             FormBase.SetColumnMoneyFmt(dataGridViewSum.Columns[StringTable.Get(63592)]);
             FormBase.SetDataGridView(dataGridViewDetail);
             // Set last. Handlers raised by the bindings and splitter changes above see loaded as
@@ -431,7 +431,7 @@ namespace IxneRen
             }
 
             int rowCount = dataGridViewSum.RowCount;
-            if (((CategoryItem)DatabaseUpdater.DatabaseMigrator.BookFile).CheckFlag())
+            if (DatabaseUpdater.DatabaseMigrator.BookFile.CheckFlag())
             {
                 // Binding is suspended while rows are hidden or shown, because a DataGridView
                 // refuses to make the row at the currency manager's position invisible.
@@ -474,7 +474,7 @@ namespace IxneRen
             // row.
             DataGridViewCellStyle style = new DataGridViewCellStyle();
             style.ForeColor = Color.Red;
-            List<String> stockWarningList = ((Calculation.AppDataService)DatabaseUpdater.DatabaseMigrator.StockBook).GetItemNames();
+            List<String> stockWarningList = DatabaseUpdater.DatabaseMigrator.StockBook.GetItemNames();
             for (int i = 0; i < this.dataGridViewCat.Rows.Count; i++)
             {
                 // The warning list is compared with the ID cell's text, so the IDs must match as
@@ -495,7 +495,7 @@ namespace IxneRen
             style.ForeColor = Color.Red;
             var normalStyle = new DataGridViewCellStyle();
             normalStyle.ForeColor = Color.Black;
-            List<String> stockWarningList = ((Calculation.AppDataService)DatabaseUpdater.DatabaseMigrator.StockBook).GetItemNames();
+            List<String> stockWarningList = DatabaseUpdater.DatabaseMigrator.StockBook.GetItemNames();
             for (int i = 0; i < this.dataGridViewCat.Rows.Count; i++)
             {
                 if (stockWarningList.Contains(this.dataGridViewCat.Rows[i].Cells["ID"].Value.ToString()))
@@ -559,12 +559,12 @@ namespace IxneRen
                 return;
             }
 
-            if (((CategoryItem)DatabaseUpdater.DatabaseMigrator.BookFile).CheckFlag())
+            if (DatabaseUpdater.DatabaseMigrator.BookFile.CheckFlag())
             {
                 dataGridViewCat.Columns[StringTable.Get(49648)].Visible = true;
                 this.ToolStripMenuItemMoveToCat.Visible = true;
                 this.ToolStripMenuItemMainCatInfoModify.Visible = true;
-                List<string> cats = ((Data2.StoreHub)DatabaseUpdater.DatabaseMigrator.Stores).GetPageTitles();
+                List<string> cats = DatabaseUpdater.DatabaseMigrator.Stores.GetPageTitles();
                 // The submenu is cleared before rebuilding, so repeated refreshes do not duplicate
                 // categories. Each item's text is a category name.
                 this.ToolStripMenuItemMoveToCat.DropDownItems.Clear();
@@ -677,7 +677,7 @@ namespace IxneRen
             }
 
             initializing = true;
-            dataGridViewDetail.DataSource = ((Calculation.AppDataService)DatabaseUpdater.DatabaseMigrator.StockBook).GetBindingFor(gID);
+            dataGridViewDetail.DataSource = DatabaseUpdater.DatabaseMigrator.StockBook.GetBindingFor(gID);
             initializing = false;
             dataGridViewDetail.ContextMenuStrip = contextMenuStrip2;
 
@@ -699,7 +699,7 @@ namespace IxneRen
             // SetDetailGridColumnWidth divides the panel width by it. It is 10, or 12 when
             // HasRight adds two more.
             int visibleColumns = 10;
-            if (((CategoryItem)DatabaseUpdater.DatabaseMigrator.BookFile).HasRight())
+            if (DatabaseUpdater.DatabaseMigrator.BookFile.HasRight())
             {
                 dataGridViewDetail.Columns[StringTable.Get(41794)].Visible = true;
                 dataGridViewDetail.Columns[StringTable.Get(63580)].Visible = true;
@@ -756,7 +756,7 @@ namespace IxneRen
             }
 
             string gID = dataGridViewCat.SelectedRows[0].Cells["ID"].Value.ToString();
-            ((Data2.StoreHub)DatabaseUpdater.DatabaseMigrator.Stores).DeletePage(gID);
+            DatabaseUpdater.DatabaseMigrator.Stores.DeletePage(gID);
             // Refreshes the menu because deleting goods can change the list of categories.
             RefreshMenuCallback();
         }
@@ -787,7 +787,7 @@ namespace IxneRen
             string spec = dataGridViewCat.SelectedRows[0].Cells[StringTable.Get(16540)].Value.ToString();
             // An exchange needs at least two goods with the same title and spec. With fewer
             // matches a message is shown and no dialog opens.
-            if (((Data2.StoreHub)DatabaseUpdater.DatabaseMigrator.Stores).GetPagesByRange(title, spec).Count < 2)
+            if (DatabaseUpdater.DatabaseMigrator.Stores.GetPagesByRange(title, spec).Count < 2)
             {
                 MessageBox.Show(StringTable.Get(63672), StringTable.Get(41568));
                 return;
@@ -960,7 +960,7 @@ namespace IxneRen
 
             string funda = dataGridViewDetail.SelectedRows[0].Cells[StringTable.Get(41220)].Value.ToString();
             string gID = dataGridViewCat.SelectedRows[0].Cells["ID"].Value.ToString();
-            ((Calculation.AppDataService)DatabaseUpdater.DatabaseMigrator.StockBook).CheckMatch(funda, gID);
+            DatabaseUpdater.DatabaseMigrator.StockBook.CheckMatch(funda, gID);
         }
 
         /// <summary>
@@ -976,7 +976,7 @@ namespace IxneRen
 
             string funda = dataGridViewDetail.SelectedRows[0].Cells[StringTable.Get(41220)].Value.ToString();
             string gID = dataGridViewCat.SelectedRows[0].Cells["ID"].Value.ToString();
-            ((Calculation.AppDataService)DatabaseUpdater.DatabaseMigrator.StockBook).CheckExists(funda, gID);
+            DatabaseUpdater.DatabaseMigrator.StockBook.CheckExists(funda, gID);
         }
 
         /// <summary>
@@ -1043,7 +1043,7 @@ namespace IxneRen
             goods[StringTable.Get(16532)] = row.Cells[StringTable.Get(16532)].Value.ToString();
             goods[StringTable.Get(16540)] = row.Cells[StringTable.Get(16540)].Value.ToString();
             goods[StringTable.Get(16600)] = row.Cells[StringTable.Get(16600)].Value.ToString();
-            ((Data2.StoreHub)DatabaseUpdater.DatabaseMigrator.Stores).UpdatePage(goods);
+            DatabaseUpdater.DatabaseMigrator.Stores.UpdatePage(goods);
             RefreshMenuCallback();
         }
 

@@ -54,7 +54,7 @@ namespace IxneRen
             Dictionary<string, string> dic = new Dictionary<string, string>();
             dic[DocHead.ACCOUNTID] = docID;
             dic[DocHead.ACCOUNTDATE] = docNO;
-            dic[DocHead.TRANSDATE] = dtpDate.Value.ToString((string)DatabaseUpdater.DatabaseMigrator.DateFormat);
+            dic[DocHead.TRANSDATE] = dtpDate.Value.ToString(DatabaseUpdater.DatabaseMigrator.DateFormat);
             dic[DocHead.NOTE] = tbNote.Text.Trim();
             if (rbIn.Checked)
             {
@@ -77,7 +77,7 @@ namespace IxneRen
             else
             {
                 // REMARKDATE is stamped only when inserting.
-                dic[DocHead.REMARKDATE] = DateTime.Now.ToString((string)DatabaseUpdater.DatabaseMigrator.DateTimeFormat);
+                dic[DocHead.REMARKDATE] = DateTime.Now.ToString(DatabaseUpdater.DatabaseMigrator.DateTimeFormat);
                 records.InsertEntry(dic);
             }
             ((FormChild)MdiWorkspace.WorkspaceLauncher.CashBookForm).SetDetailSelection(docNO, docID);

@@ -32,7 +32,7 @@ namespace IxneRen
             d["标题"] = (string)txtTitle.Text.Trim();
             // Load reads this value back with DateTime.Parse, so the format must stay parseable by
             // it.
-            d["需求时间"] = dtpDone.Value.ToString((string)DatabaseUpdater.DatabaseMigrator.DateTimeFormat);
+            d["需求时间"] = dtpDone.Value.ToString(DatabaseUpdater.DatabaseMigrator.DateTimeFormat);
             d["等待后续流程"] = txtWait.Text.Trim();
             RecurringEventStorage.RecurringEventStore store = (RecurringEventStorage.RecurringEventStore)DatabaseUpdater.DatabaseMigrator.EventStore;
             if (opType == 0)

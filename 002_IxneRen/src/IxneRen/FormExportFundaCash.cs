@@ -83,7 +83,7 @@ namespace IxneRen
             }
 
             // When this returns true, every detail row is exported; otherwise only the last row.
-            if (((CategoryItem)DatabaseUpdater.DatabaseMigrator.BookFile).IsEnabled())
+            if (DatabaseUpdater.DatabaseMigrator.BookFile.IsEnabled())
             {
                 if (checkedItems.Contains(Resources.StringTable.umiMnrVVBZ(49648)))
                 {
@@ -199,7 +199,7 @@ namespace IxneRen
                 }
             }
 
-            if (((CategoryItem)DatabaseUpdater.DatabaseMigrator.BookFile).IsEnabled())
+            if (DatabaseUpdater.DatabaseMigrator.BookFile.IsEnabled())
             {
                 if (checkedItems.Contains(Resources.StringTable.umiMnrVVBZ(49648)))
                 {

@@ -52,7 +52,7 @@ namespace IxneRen
 
         private static bool CategoriesEnabled()
         {
-            return ((Categories.CategoryItem)DatabaseMigrator.BookFile).IsSourceReady();
+            return DatabaseMigrator.BookFile.IsSourceReady();
         }
 
         void FormFeeClass_Load(object sender, EventArgs e)
@@ -63,7 +63,7 @@ namespace IxneRen
             if (CategoriesEnabled())
             {
                 hintLabel.Visible = false;
-                feeList.DataSource = ((StoreHub)DatabaseMigrator.Stores).GetNewsCategoryNames();
+                feeList.DataSource = DatabaseMigrator.Stores.GetNewsCategoryNames();
             }
             else
             {
@@ -77,7 +77,7 @@ namespace IxneRen
                     break;
                 default:
                     this.Text = StringTable.umiMnrVVBZ(56676);
-                    curRow = ((StoreHub)DatabaseMigrator.Stores).GetItemRow(rowID);
+                    curRow = DatabaseMigrator.Stores.GetItemRow(rowID);
                     nameBox.Text = (curRow[StringTable.umiMnrVVBZ(16532)]).ToString();
                     addrBox.Text = (curRow[StringTable.umiMnrVVBZ(56370)]).ToString();
                     if (CategoriesEnabled())
@@ -104,7 +104,7 @@ namespace IxneRen
                 if (!FormBase.TrimNotEmpty(feeList, StringTable.umiMnrVVBZ(49648)))
                     return;
 
-                baseList = ((StoreHub)DatabaseMigrator.Stores).GetNewsCategoryNames();
+                baseList = DatabaseMigrator.Stores.GetNewsCategoryNames();
                 newName = (feeList.Text).Trim();
                 // The name is trimmed first, and the match is case-sensitive, so a different
                 // casing counts as a new category.
@@ -150,13 +150,13 @@ namespace IxneRen
                 case OpType.Add:
                     // A failed save returns before Close, so the dialog stays open with the input
                     // kept.
-                    if (!((StoreHub)DatabaseMigrator.Stores).AddNewsItem(fieldValues))
+                    if (!DatabaseMigrator.Stores.AddNewsItem(fieldValues))
                         return;
-                    ((DataAccess.DataImporter)DatabaseMigrator.FeeBook).RefreshRecord(rowID);
+                    DatabaseMigrator.FeeBook.RefreshRecord(rowID);
                     createdID = rowID;
                     break;
                 default:
-                    if (!((StoreHub)DatabaseMigrator.Stores).UpdateNewsItem(fieldValues))
+                    if (!DatabaseMigrator.Stores.UpdateNewsItem(fieldValues))
                         return;
                     break;
             }

@@ -138,10 +138,10 @@ namespace IxneRen
 
             Dictionary<string, string> dictionary = new Dictionary<string, string>();
             dictionary[Resources.StringTable.GetString(41220)] = recordId;
-            dictionary[Resources.StringTable.GetString(14154)] = datePicker.Value.ToString((string)DatabaseMigrator.DateFormat);
+            dictionary[Resources.StringTable.GetString(14154)] = datePicker.Value.ToString(DatabaseMigrator.DateFormat);
             dictionary[Resources.StringTable.GetString(41302)] = feeTypeComboBox.SelectedValue.ToString();
             dictionary[Resources.StringTable.GetString(41290)] = feeTypeComboBox.Text.Trim();
-            dictionary[Resources.StringTable.GetString(16660)] = num.ToString((string)DatabaseMigrator.AmountFormat);
+            dictionary[Resources.StringTable.GetString(16660)] = num.ToString(DatabaseMigrator.AmountFormat);
             dictionary[Resources.StringTable.GetString(41204)] = cashClassComboBox.SelectedValue.ToString();
             dictionary[Resources.StringTable.GetString(41370)] = cashClassComboBox.Text;
             dictionary[Resources.StringTable.GetString(20656)] = noteTextBox.Text.Trim();
@@ -165,7 +165,7 @@ namespace IxneRen
             {
                 // The creation timestamp is written only on insert, so an update keeps the
                 // original one.
-                dictionary[Resources.StringTable.GetString(41646)] = DateTime.Now.ToString((string)DatabaseMigrator.DateTimeFormat);
+                dictionary[Resources.StringTable.GetString(41646)] = DateTime.Now.ToString(DatabaseMigrator.DateTimeFormat);
                 importer.Insert(dictionary);
             }
             else
@@ -176,7 +176,7 @@ namespace IxneRen
             string counterparty = counterpartyComboBox.Text.Trim();
             // Only a typed counterparty is added to the catalog, and only when remember is ticked.
             if (!useListCheckBox.Checked && rememberCheckBox.Checked)
-                ((StoreHub)DatabaseMigrator.Stores).CatalogContains(counterparty);
+                DatabaseMigrator.Stores.CatalogContains(counterparty);
 
             ((FormChild)WorkspaceLauncher.CashBookForm).SetDetailSelection(cashClassComboBox.SelectedValue.ToString(), recordId);
             ((FormChild)WorkspaceLauncher.FeeBookForm).SetDetailSelection(feeTypeComboBox.SelectedValue.ToString(), recordId);
@@ -233,7 +233,7 @@ namespace IxneRen
         private void catalogButton_Click(object sender, EventArgs e)
         {
             string text = counterpartyComboBox.Text.Trim();
-            if (((StoreHub)DatabaseMigrator.Stores).CatalogMatches(text))
+            if (DatabaseMigrator.Stores.CatalogMatches(text))
             {
                 // The catalog button is shown only in typed mode, so the handler call below
                 // rebinds the catalog list and clears the text. Clearing the source first starts

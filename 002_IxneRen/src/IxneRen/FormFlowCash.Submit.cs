@@ -66,12 +66,12 @@ namespace IxneRen
             if (opType != OpType.OT_ADD)
             {
                 ReportExport.ReportBuilder.DeleteExistingReport(DatabaseMigrator.Stores.GetRow(TransactionCode)[global::Resources.StringTable.umiMnrVVBZ(16532)].ToString(), Memo);
-                ((CreditLedger.LedgerService)DatabaseMigrator.FlowLedger).SaveAdjustment(dictionary);
+                DatabaseMigrator.FlowLedger.SaveAdjustment(dictionary);
             }
             else
             {
                 dictionary[global::Resources.StringTable.umiMnrVVBZ(41646)] = DateTime.Now.ToString(DatabaseMigrator.DateTimeFormat);
-                ((CreditLedger.LedgerService)DatabaseMigrator.FlowLedger).SaveTransfer(dictionary);
+                DatabaseMigrator.FlowLedger.SaveTransfer(dictionary);
             }
 
             // Both codes are recalculated only after the save, so balances include this entry

@@ -220,7 +220,7 @@ namespace IxneRen
                     DataRow dr2 = (DataRow)DatabaseMigrator.CashBook.GetRow(Memo);
                     // Only the magnitude is shown. The sign is carried by Direction, so -120 and
                     // 120 show the same text.
-                    amountTextBox.Text = Math.Abs(amount).ToString((string)DatabaseMigrator.AmountFormat);
+                    amountTextBox.Text = Math.Abs(amount).ToString(DatabaseMigrator.AmountFormat);
                     paymentMethodCombo.SelectedValue = dr2[StringTable.GetString(41204)].ToString();
                     cashInRadio.Checked = true;
                     cashOutRadio.Enabled = false;

@@ -63,12 +63,12 @@ namespace IxneRen
             {
                 // The creation time is recorded only when adding.
                 d[StringTable.Get(41646)] = DateTime.Now.ToString(DatabaseMigrator.DateTimeFormat);
-                ((CreditLedger.LedgerService)DatabaseMigrator.FlowLedger).PostReturnRows(d, detailTable);
+                DatabaseMigrator.FlowLedger.PostReturnRows(d, detailTable);
             }
             else
             {
                 BindValue(GetRowValue(GetStoredValue(DatabaseMigrator.Stores, creditNumber), StringTable.Get(16532)).ToString(), creditId);
-                ((CreditLedger.LedgerService)DatabaseMigrator.FlowLedger).PostCreditChanges(d, detailTable, currentCreditType);
+                DatabaseMigrator.FlowLedger.PostCreditChanges(d, detailTable, currentCreditType);
             }
 
             SetCurrentKey(DatabaseMigrator.FlowLedger, creditNumber);

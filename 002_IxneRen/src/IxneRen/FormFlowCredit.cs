@@ -157,8 +157,8 @@ namespace IxneRen
                 // Both boxes show absolute values, because the direction is carried by the title
                 // and creditType. For example, a balance of -250 is shown as 250 under the
                 // CREDIT_OUT title.
-                textBoxCredit.Text = GetAbsoluteAmount(balance).ToString((string)DatabaseMigrator.AmountFormat);
-                textBoxCash.Text = GetAbsoluteAmount(amt).ToString((string)DatabaseMigrator.AmountFormat);
+                textBoxCredit.Text = GetAbsoluteAmount(balance).ToString(DatabaseMigrator.AmountFormat);
+                textBoxCash.Text = GetAbsoluteAmount(amt).ToString(DatabaseMigrator.AmountFormat);
                 dateTimePicker1.Value = ParseDate(row[StringTable.Translate(14154)].ToString());
                 comboBoxBizType.Text = row[StringTable.Translate(41682)].ToString();
                 // The cash class is looked up only when there is a non-zero cash amount.
@@ -235,7 +235,7 @@ namespace IxneRen
                 decimal quantity = ParseDecimal(row[StringTable.Translate(16652)].ToString());
                 // The calculated amount is written back as a formatted string, so the computed
                 // column holds text, not a decimal.
-                row[StringTable.Translate(87946)] = CalculateAmount(DatabaseMigrator.Stores, key, quantity, amount).ToString((string)DatabaseMigrator.AmountFormat);
+                row[StringTable.Translate(87946)] = CalculateAmount(DatabaseMigrator.Stores, key, quantity, amount).ToString(DatabaseMigrator.AmountFormat);
             }
             SetSummaryColumns(dataGridViewDetail, new string[]
             {

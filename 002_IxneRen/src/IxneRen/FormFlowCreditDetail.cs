@@ -275,7 +275,7 @@ namespace IxneRen
             detailDR[Resources.StringTable.umiMnrVVBZ(16600)] = spec;
             detailDR[Resources.StringTable.umiMnrVVBZ(16624)] = price.ToString((string)settings.GetPriceFormat());
             detailDR[Resources.StringTable.umiMnrVVBZ(16652)] = quantity.ToString((string)settings.GetFormat());
-            detailDR[Resources.StringTable.umiMnrVVBZ(16660)] = amount.ToString((string)DatabaseMigrator.AmountFormat);
+            detailDR[Resources.StringTable.umiMnrVVBZ(16660)] = amount.ToString(DatabaseMigrator.AmountFormat);
             detailDR[Resources.StringTable.umiMnrVVBZ(87946)] = textBoxCreditAmount.Text;
             detailDR[Resources.StringTable.umiMnrVVBZ(16548)] = textBoxNote.Text.Trim();
 
@@ -367,7 +367,7 @@ namespace IxneRen
                 decimal quantity = decimal.Parse(textBoxQuantity.Text.Trim());
                 decimal price = decimal.Parse(textBoxPrice.Text.Trim());
                 decimal amount = quantity * price;
-                textBoxAmount.Text = amount.ToString((string)DatabaseMigrator.AmountFormat);
+                textBoxAmount.Text = amount.ToString(DatabaseMigrator.AmountFormat);
             }
             catch { }
         }
@@ -379,7 +379,7 @@ namespace IxneRen
                 decimal quantity = decimal.Parse(textBoxQuantity.Text.Trim());
                 decimal price = decimal.Parse(textBoxPrice.Text.Trim());
                 decimal amount = quantity * price;
-                textBoxAmount.Text = amount.ToString((string)DatabaseMigrator.AmountFormat);
+                textBoxAmount.Text = amount.ToString(DatabaseMigrator.AmountFormat);
             }
             catch { }
         }
@@ -472,7 +472,7 @@ namespace IxneRen
                 string goodsKey = (string)store.FormatPageKey(goods, model, spec);
                 decimal quantity = decimal.Parse(textBoxQuantity.Text.Trim());
                 decimal amount = decimal.Parse(textBoxAmount.Text.Trim());
-                textBoxCreditAmount.Text = store.ComputePageAmount(goodsKey, quantity, amount).ToString((string)DatabaseMigrator.AmountFormat);
+                textBoxCreditAmount.Text = store.ComputePageAmount(goodsKey, quantity, amount).ToString(DatabaseMigrator.AmountFormat);
             }
             catch { }
         }
@@ -508,7 +508,7 @@ namespace IxneRen
             comboBoxModel.Text = "";
             comboBoxModel.Items.Clear();
 
-            SetupGoodsComboBox(comboBoxModel, ((Data2.StoreHub)DatabaseMigrator.Stores).GetPagesByTag(comboBoxGoods.Text));
+            SetupGoodsComboBox(comboBoxModel, DatabaseMigrator.Stores.GetPagesByTag(comboBoxGoods.Text));
 
             if (comboBoxModel.Items.Count == 1)
                 comboBoxModel.Text = comboBoxModel.Items[0].ToString();
@@ -524,7 +524,7 @@ namespace IxneRen
             comboBoxSpec.Text = "";
             comboBoxSpec.Items.Clear();
 
-            List<string> specs = ((Data2.StoreHub)DatabaseMigrator.Stores).GetPagesByRange(comboBoxGoods.Text, comboBoxModel.Text);
+            List<string> specs = DatabaseMigrator.Stores.GetPagesByRange(comboBoxGoods.Text, comboBoxModel.Text);
             SetupGoodsComboBox(comboBoxSpec, specs);
 
             if (comboBoxSpec.Items.Count == 1)
@@ -567,7 +567,7 @@ namespace IxneRen
             // When the ledger call returns true, the price it wrote is used. Otherwise the goods
             // row's price is used. The price is set last so that the amount is recomputed from it.
             decimal price = 0.0m;
-            if (((CreditLedger.LedgerService)DatabaseMigrator.FlowLedger).TryGetCachedValue(goodsKey, unitIDRoot, ref price))
+            if (DatabaseMigrator.FlowLedger.TryGetCachedValue(goodsKey, unitIDRoot, ref price))
                 textBoxPrice.Text = price.ToString((string)settings.GetPriceFormat());
             else
                 textBoxPrice.Text = goodsRow[Resources.StringTable.umiMnrVVBZ(41886)].ToString();

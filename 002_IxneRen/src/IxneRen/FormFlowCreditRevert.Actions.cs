@@ -41,7 +41,7 @@ namespace IxneRen
 			if (IsEarlierDate(GetPickerValue(dateTimePicker1), GetDateValue(shrinkForm)))
 			{
 				DateTime issueDate = GetDateValue(shrinkForm);
-				ShowMessage(ConcatThreeTexts(StringTable.umiMnrVVBZ(90064), issueDate.ToString((string)DatabaseMigrator.DateFormat), StringTable.umiMnrVVBZ(90092)), StringTable.umiMnrVVBZ(52160));
+				ShowMessage(ConcatThreeTexts(StringTable.umiMnrVVBZ(90064), issueDate.ToString(DatabaseMigrator.DateFormat), StringTable.umiMnrVVBZ(90092)), StringTable.umiMnrVVBZ(52160));
 				return;
 			}
 			decimal originPrice = ParseDecimal(GetControlText(textBoxCredit));
@@ -59,16 +59,16 @@ namespace IxneRen
 			}
 			Dictionary<string, string> values = new Dictionary<string, string>();
 			values[StringTable.umiMnrVVBZ(41220)] = secondaryReference;
-			values[StringTable.umiMnrVVBZ(14154)] = GetPickerValue(dateTimePicker1).ToString((string)DatabaseMigrator.DateFormat);
+			values[StringTable.umiMnrVVBZ(14154)] = GetPickerValue(dateTimePicker1).ToString(DatabaseMigrator.DateFormat);
 			values[StringTable.umiMnrVVBZ(41318)] = (string)GetUnitName2(shrinkForm);
 			values[StringTable.umiMnrVVBZ(41354)] = (string)GetUnitId(shrinkForm);
 			values[StringTable.umiMnrVVBZ(41618)] = (string)GetUnitId(shrinkForm);
 			values[StringTable.umiMnrVVBZ(41682)] = (string)GetControlText(this);
-			values[StringTable.umiMnrVVBZ(14770)] = originPrice.ToString((string)DatabaseMigrator.AmountFormat);
+			values[StringTable.umiMnrVVBZ(14770)] = originPrice.ToString(DatabaseMigrator.AmountFormat);
 			// A zero cash amount is left out of the values entirely rather than posted as zero.
 			if (IsNotEqualDecimal(rate, 0m))
 			{
-				values[StringTable.umiMnrVVBZ(14098)] = rate.ToString((string)DatabaseMigrator.AmountFormat);
+				values[StringTable.umiMnrVVBZ(14098)] = rate.ToString(DatabaseMigrator.AmountFormat);
 			}
 			values[StringTable.umiMnrVVBZ(41204)] = GetComboSelectedValue(comboBoxCashClass).ToString();
 			values[StringTable.umiMnrVVBZ(17846)] = (string)TrimText(GetControlText(comboBoxExpress));
@@ -79,13 +79,13 @@ namespace IxneRen
 			if (opType != OpType.OT_ADD)
 			{
 				ApplyBinding(GetUnitName2(shrinkForm), secondaryReference);
-				((LedgerService)DatabaseMigrator.FlowLedger).PostJournalChanges(values, detailTable, primaryReference);
+				DatabaseMigrator.FlowLedger.PostJournalChanges(values, detailTable, primaryReference);
 			}
 			else
 			{
-				values[StringTable.umiMnrVVBZ(41646)] = GetNow().ToString((string)DatabaseMigrator.DateTimeFormat);
+				values[StringTable.umiMnrVVBZ(41646)] = GetNow().ToString(DatabaseMigrator.DateTimeFormat);
 				ApplyBinding(GetUnitName2(shrinkForm), secondaryReference);
-				((LedgerService)DatabaseMigrator.FlowLedger).PostInvoiceRows(values, detailTable, primaryReference);
+				DatabaseMigrator.FlowLedger.PostInvoiceRows(values, detailTable, primaryReference);
 			}
 			SetLookupName(DatabaseMigrator.FlowLedger, GetUnitId(shrinkForm));
 			// The cash book is refreshed by one of two references, chosen by the flag and by which
@@ -176,7 +176,7 @@ namespace IxneRen
 			decimal calculatedCredit = ParseDecimal(GetControlText(textBoxCredit));
 			// The credit total only grows by the new row's amount and is never recomputed from the
 			// table. Any other change to detail rows must adjust it the same way.
-			SetControlText(textBoxCredit, AddDecimal(calculatedCredit, rate).ToString((string)DatabaseMigrator.AmountFormat));
+			SetControlText(textBoxCredit, AddDecimal(calculatedCredit, rate).ToString(DatabaseMigrator.AmountFormat));
 			// The source value comes from the original detail row under the same key, not from the
 			// row just edited.
 			decimal sendTime = ParseDecimal(GetRowField(detailRowsByKey[GetRowField(dataRow, StringTable.umiMnrVVBZ(15508)).ToString()], StringTable.umiMnrVVBZ(87946)).ToString());
@@ -213,7 +213,7 @@ namespace IxneRen
 			// The old row amount, read before the edit dialog, is taken out and the new one added,
 			// so the total stays the sum of all rows. For example, a total of 100 with a row
 			// edited from 30 to 45 becomes 100 - 30 + 45 = 115.
-			SetControlText(textBoxCredit, AddDecimal(SubtractDecimal(calculatedCredit, originPrice), rate).ToString((string)DatabaseMigrator.AmountFormat));
+			SetControlText(textBoxCredit, AddDecimal(SubtractDecimal(calculatedCredit, originPrice), rate).ToString(DatabaseMigrator.AmountFormat));
 			decimal sendTime = ParseDecimal(GetRowField(detailRowsByKey[key], StringTable.umiMnrVVBZ(87946)).ToString());
 			decimal clearingTime = ParseDecimal(GetRowField(dataRow, StringTable.umiMnrVVBZ(90146)).ToString());
 			decimal totalTime = ParseDecimal(GetRowField(dataRow, StringTable.umiMnrVVBZ(90158)).ToString());

@@ -40,7 +40,7 @@ namespace IxneRen
 			credit = decimal.Parse(textBoxCredit.Text);
 			credit -= decimal.Parse(item[Resources.StringTable.umiMnrVVBZ(41862)].ToString());
 
-			textBoxCredit.Text = credit.ToString((string)DatabaseUpdater.DatabaseMigrator.AmountFormat);
+			textBoxCredit.Text = credit.ToString(DatabaseUpdater.DatabaseMigrator.AmountFormat);
 			// Delete marks the row rather than detaching it at once, so the key is read and the
 			// credit adjusted before this call.
 			item.Delete();
@@ -77,7 +77,7 @@ namespace IxneRen
 					row[Resources.StringTable.umiMnrVVBZ(41874)] = old_quantity.ToString((string)GetDialogValue(DatabaseUpdater.DatabaseMigrator.BookFile));
 					row[Resources.StringTable.umiMnrVVBZ(41862)] = detailRowsByKey[key][Resources.StringTable.umiMnrVVBZ(16660)].ToString();
 					row[Resources.StringTable.umiMnrVVBZ(90158)] = (0.0).ToString((string)GetDialogValue(DatabaseUpdater.DatabaseMigrator.BookFile));
-					row[Resources.StringTable.umiMnrVVBZ(90170)] = (0.0).ToString((string)DatabaseUpdater.DatabaseMigrator.AmountFormat);
+					row[Resources.StringTable.umiMnrVVBZ(90170)] = (0.0).ToString(DatabaseUpdater.DatabaseMigrator.AmountFormat);
 				}
 
 				// The total is rebuilt from every row rather than adjusted, so the credit box
@@ -98,7 +98,7 @@ namespace IxneRen
 				r[Resources.StringTable.umiMnrVVBZ(41874)] = p.Value[Resources.StringTable.umiMnrVVBZ(16652)];
 				r[Resources.StringTable.umiMnrVVBZ(41862)] = p.Value[Resources.StringTable.umiMnrVVBZ(16660)].ToString();
 				r[Resources.StringTable.umiMnrVVBZ(90158)] = (0.0).ToString((string)GetDialogValue(DatabaseUpdater.DatabaseMigrator.BookFile));
-				r[Resources.StringTable.umiMnrVVBZ(90170)] = (0.0).ToString((string)DatabaseUpdater.DatabaseMigrator.AmountFormat);
+				r[Resources.StringTable.umiMnrVVBZ(90170)] = (0.0).ToString(DatabaseUpdater.DatabaseMigrator.AmountFormat);
 
 				total_expense += decimal.Parse(r[Resources.StringTable.umiMnrVVBZ(41862)].ToString());
 				detailTable.Rows.Add(r);
@@ -106,7 +106,7 @@ namespace IxneRen
 				editedRowsByKey[key] = r;
 			}
 
-			textBoxCredit.Text = total_expense.ToString((string)DatabaseUpdater.DatabaseMigrator.AmountFormat);
+			textBoxCredit.Text = total_expense.ToString(DatabaseUpdater.DatabaseMigrator.AmountFormat);
 			// Cleared only after the loop, since the loop enumerates this dictionary and changing
 			// it during enumeration throws.
 			pendingDetailRows.Clear();
@@ -130,7 +130,7 @@ namespace IxneRen
 				detailTable.Rows.Clear();
 				pendingDetailRows = shrinkForm.GetDetail();
 				editedRowsByKey.Clear();
-				textBoxCredit.Text = 0.0.ToString((string)DatabaseUpdater.DatabaseMigrator.AmountFormat);
+				textBoxCredit.Text = 0.0.ToString(DatabaseUpdater.DatabaseMigrator.AmountFormat);
 				OnUseCreditChecked(null, null);
 			}
 		}
@@ -179,7 +179,7 @@ namespace IxneRen
 				total_expense += decimal.Parse(row[Resources.StringTable.umiMnrVVBZ(41862)].ToString());
 			}
 
-			textBoxCredit.Text = total_expense.ToString((string)DatabaseUpdater.DatabaseMigrator.AmountFormat);
+			textBoxCredit.Text = total_expense.ToString(DatabaseUpdater.DatabaseMigrator.AmountFormat);
 			SetSummaryColumns(dataGridViewDetail, new string[] { Resources.StringTable.umiMnrVVBZ(41862), Resources.StringTable.umiMnrVVBZ(90170) });
 			dataGridViewDetail.DataSource  = detailTable;
 

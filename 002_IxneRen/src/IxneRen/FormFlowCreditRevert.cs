@@ -114,7 +114,7 @@ namespace IxneRen
             {
                 SetPickerValue(dateTimePicker1, GetToday());
                 SetSelectedValue(comboBoxCashClass, GetCashClassValue(shrinkForm));
-                SetControlText(textBoxAbs, ConcatThreeTexts(global::Resources.StringTable.Get(89852), GetDateValue(shrinkForm).ToString((string)DatabaseMigrator.DateFormat), global::Resources.StringTable.Get(16566)));
+                SetControlText(textBoxAbs, ConcatThreeTexts(global::Resources.StringTable.Get(89852), GetDateValue(shrinkForm).ToString(DatabaseMigrator.DateFormat), global::Resources.StringTable.Get(16566)));
                 // In new mode this only shows a message. Unlike the closing-date checks below, it
                 // leaves the dialog editable.
                 if (TextEquals(GetRowField(ResolveByName(DatabaseMigrator.FlowLedger, primaryReference), global::Resources.StringTable.Get(17846)).ToString(), global::Resources.StringTable.Get(41894)))
@@ -146,8 +146,8 @@ namespace IxneRen
                 }
                 // Both amounts are shown as magnitudes because the direction comes from
                 // creditType. For example, a stored -25.5 is displayed as 25.5 before formatting.
-                SetControlText(textBoxCredit, AbsDecimal(_creditPrice).ToString((string)DatabaseMigrator.AmountFormat));
-                SetControlText(textBoxCash, AbsDecimal(_cashPrice).ToString((string)DatabaseMigrator.AmountFormat));
+                SetControlText(textBoxCredit, AbsDecimal(_creditPrice).ToString(DatabaseMigrator.AmountFormat));
+                SetControlText(textBoxCash, AbsDecimal(_cashPrice).ToString(DatabaseMigrator.AmountFormat));
 
                 if (IsGreaterDecimal(AbsDecimal(_cashPrice), decimal.Zero))
                 {

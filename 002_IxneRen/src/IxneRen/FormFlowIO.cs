@@ -59,11 +59,11 @@ namespace IxneRen
 			{
 				radioButton1.Checked = true;
 			}
-			moneyTextBox.Text = Math.Abs(money).ToString((string)DatabaseMigrator.AmountFormat);
+			moneyTextBox.Text = Math.Abs(money).ToString(DatabaseMigrator.AmountFormat);
 			remarkTextBox.Text = dataRow[StringTable.Get(20656)].ToString();
 			dateTimePicker1.Value = DateTime.Parse(dataRow[StringTable.Get(14154)].ToString());
 			ioType = dataRow[StringTable.Get(41618)].ToString();
-			DateTime closedDate = ((StoreHub)DatabaseMigrator.Stores).GetSettingDate(ioType);
+			DateTime closedDate = DatabaseMigrator.Stores.GetSettingDate(ioType);
 			// An entry dated on or before the closed date for its ioType cannot be edited.
 			if (dateTimePicker1.Value <= closedDate)
 			{
@@ -100,7 +100,7 @@ namespace IxneRen
 			Dictionary<string, string> dictionary = new Dictionary<string, string>();
 			dictionary[StringTable.Get(41618)] = ioType;
 			dictionary[StringTable.Get(41220)] = identityId;
-			dictionary[StringTable.Get(14154)] = dateTimePicker1.Value.ToString((string)DatabaseMigrator.DateFormat);
+			dictionary[StringTable.Get(14154)] = dateTimePicker1.Value.ToString(DatabaseMigrator.DateFormat);
 			dictionary[StringTable.Get(20656)] = remarkTextBox.Text.Trim();
 			// radioButton1 stores the amount negated, so 25 becomes -25, matching how Load reads
 			// the sign back.
@@ -108,16 +108,16 @@ namespace IxneRen
 			{
 				value *= -1.0m;
 			}
-			dictionary[StringTable.Get(14770)] = value.ToString((string)DatabaseMigrator.AmountFormat);
+			dictionary[StringTable.Get(14770)] = value.ToString(DatabaseMigrator.AmountFormat);
 			if (opType == 0)
 			{
-				((LedgerService)DatabaseMigrator.FlowLedger).StampRecordAsClosed(dictionary);
+				DatabaseMigrator.FlowLedger.StampRecordAsClosed(dictionary);
 			}
 			else
 			{
-				((LedgerService)DatabaseMigrator.FlowLedger).ComputeBalances(dictionary);
+				DatabaseMigrator.FlowLedger.ComputeBalances(dictionary);
 			}
-			((LedgerService)DatabaseMigrator.FlowLedger).RemoveBinding(ioType);
+			DatabaseMigrator.FlowLedger.RemoveBinding(ioType);
 			((FormChild)WorkspaceLauncher.DetailForm).SetDetailSelection(ioType, identityId);
 			acted = true;
 			customerTriggered = true;

@@ -79,18 +79,18 @@ namespace IxneRen
 			Dictionary<string, string> y = new Dictionary<string, string>();
 			y.Add(Resources.StringTable.umiMnrVVBZ(41618), customerId);
 			y.Add("ssalesdiscountID", discountId);
-			y.Add("ssalesdiscountDate", dtpDate.Value.ToString((string)DatabaseMigrator.DateFormat));
+			y.Add("ssalesdiscountDate", dtpDate.Value.ToString(DatabaseMigrator.DateFormat));
 			y.Add("ssalesdiscountCustomer", txtCustomer.Text.Trim());
-			y.Add("ssalesdiscountAmount", num.ToString((string)DatabaseMigrator.AmountFormat));
+			y.Add("ssalesdiscountAmount", num.ToString(DatabaseMigrator.AmountFormat));
 			if (opType == OpType.OT_ADD)
 			{
-				((LedgerService)DatabaseMigrator.FlowLedger).StampRecord(y);
+				DatabaseMigrator.FlowLedger.StampRecord(y);
 			}
 			else
 			{
-				((LedgerService)DatabaseMigrator.FlowLedger).ComputeTotals(y);
+				DatabaseMigrator.FlowLedger.ComputeTotals(y);
 			}
-			((LedgerService)DatabaseMigrator.FlowLedger).RemoveBinding(customerId);
+			DatabaseMigrator.FlowLedger.RemoveBinding(customerId);
 			((FormChild)WorkspaceLauncher.FlowBookForm).SetDetailSelection(customerId, discountId);
 			acted = true;
 			customerTriggered = true;
@@ -110,9 +110,9 @@ namespace IxneRen
 			// Math.Abs reverses the negative sign applied at save, so the box shows a positive
 			// amount.
 			decimal value = Math.Abs(Convert.ToDecimal(data["ssalesdiscountAmount"].ToString()));
-			txtAmount.Text = value.ToString((string)DatabaseMigrator.AmountFormat);
+			txtAmount.Text = value.ToString(DatabaseMigrator.AmountFormat);
 			customerId = data[Resources.StringTable.umiMnrVVBZ(41618)].ToString();
-			DateTime endingDate = ((StoreHub)DatabaseMigrator.Stores).GetSettingDate(customerId);
+			DateTime endingDate = DatabaseMigrator.Stores.GetSettingDate(customerId);
 			// Entries dated on or before the customer's setting date become read-only: after the
 			// warning, every control is disabled.
 			if (dtpDate.Value <= endingDate)

@@ -38,20 +38,20 @@ namespace IxneRen
 
 		private void FormGoodsInfo_Load(object sender,EventArgs e)
 		{
-		     comboBoxLift.DataSource = ((StoreHub)DatabaseMigrator.Stores).GetPageSlugs();
+		     comboBoxLift.DataSource = DatabaseMigrator.Stores.GetPageSlugs();
 			 // When this is false, the whole threshold group is disabled, and the handler later
 			 // saves no threshold fields.
-			 if(!((CategoryItem)DatabaseMigrator.BookFile).IsStockWarningEnabled())
+			 if(!DatabaseMigrator.BookFile.IsStockWarningEnabled())
 			 {
 			    groupBox2.Enabled=false;
 			    groupBox2.Text=groupBox2.Text+Resources.StringTable.umiMnrVVBZ(96664);
 			 }
-			 if(((CategoryItem)DatabaseMigrator.BookFile).GoodsCategoryEnabled())
+			 if(DatabaseMigrator.BookFile.GoodsCategoryEnabled())
 			 {
 			    labelDay.Text=labelDay.Text+Resources.StringTable.umiMnrVVBZ(49660);
 			    label8.Visible=false;
 			    comboBoxMoneyType.Visible=true;
-			    List<string> l=((StoreHub)DatabaseMigrator.Stores).GetPageTitles();
+			    List<string> l=DatabaseMigrator.Stores.GetPageTitles();
 			    comboBoxMoneyType.DataSource=l;
 			    // With more than one currency, the box starts blank so one must be chosen. With a
 			    // single currency, it stays preselected.
@@ -67,7 +67,7 @@ namespace IxneRen
 			    this.Text=Resources.StringTable.umiMnrVVBZ(63754);
 			    comboBoxLift.Text="";
 			    checkBoxGoonAppend.Visible=true;
-			    if(((CategoryItem)DatabaseMigrator.BookFile).IsStockWarningEnabled())
+			    if(DatabaseMigrator.BookFile.IsStockWarningEnabled())
 			    {
 			        // For a new item, each threshold box stays disabled until its checkbox is
 			        // ticked.
@@ -83,7 +83,7 @@ namespace IxneRen
 			    comboBoxClass2.Text=r[Resources.StringTable.umiMnrVVBZ(16600)].ToString();
 			    textBoxUnit.Text=r[Resources.StringTable.umiMnrVVBZ(41886)].ToString();
 			    textBoxBarcode.Text=r[Resources.StringTable.umiMnrVVBZ(54866)].ToString();
-			    if(((CategoryItem)DatabaseMigrator.BookFile).GoodsCategoryEnabled())
+			    if(DatabaseMigrator.BookFile.GoodsCategoryEnabled())
 			        comboBoxMoneyType.Text=r[Resources.StringTable.umiMnrVVBZ(49648)].ToString();
 			    this.Text=Resources.StringTable.umiMnrVVBZ(63766);
 				_imageAscii=(byte[])((StoreHub)DatabaseMigrator.Stores).LoadPageBody(_barcode);
@@ -176,10 +176,10 @@ namespace IxneRen
 			 string[] s=new string[]{Resources.StringTable.umiMnrVVBZ(88662),Resources.StringTable.umiMnrVVBZ(88674),Resources.StringTable.umiMnrVVBZ(96758)};
 		     if(!FormBase.TrimNotEmpty(c,s)) return;
 		     if(!FormBase.ValidPrice(textBoxUnit,Resources.StringTable.umiMnrVVBZ(41886))) return;
-			 if(((CategoryItem)DatabaseMigrator.BookFile).GoodsCategoryEnabled())
+			 if(DatabaseMigrator.BookFile.GoodsCategoryEnabled())
 			 {
 			      if(!FormBase.TrimNotEmpty(comboBoxMoneyType,Resources.StringTable.umiMnrVVBZ(49648))) return;
-			      List<string> l=((StoreHub)DatabaseMigrator.Stores).GetPageTitles();
+			      List<string> l=DatabaseMigrator.Stores.GetPageTitles();
 			      string s1=comboBoxMoneyType.Text.Trim();
 			      if(!l.Contains(s1))
 			      {
@@ -192,7 +192,7 @@ namespace IxneRen
 				       }
 			      }
 			 }
-			 if(((CategoryItem)DatabaseMigrator.BookFile).IsStockWarningEnabled())
+			 if(DatabaseMigrator.BookFile.IsStockWarningEnabled())
 			 {
 			      if(checkBoxAlarm2.Checked && !FormBase.ValidNonNegReal(textBoxAlarmStart,Resources.StringTable.umiMnrVVBZ(96774))) return;
 			      if(checkBoxAlarm.Checked && !FormBase.ValidNonNegReal(textBoxSafe,Resources.StringTable.umiMnrVVBZ(96790))) return;
@@ -215,11 +215,11 @@ namespace IxneRen
 	         d[Resources.StringTable.umiMnrVVBZ(16600)]=comboBoxClass2.Text.Trim();
 	         d[Resources.StringTable.umiMnrVVBZ(41886)]=textBoxUnit.Text.Trim();
 	         d[Resources.StringTable.umiMnrVVBZ(54866)]=textBoxBarcode.Text;
-			 if(((CategoryItem)DatabaseMigrator.BookFile).GoodsCategoryEnabled())
+			 if(DatabaseMigrator.BookFile.GoodsCategoryEnabled())
 			      d[Resources.StringTable.umiMnrVVBZ(49648)]=comboBoxMoneyType.Text.Trim();
 			 else
 			      d[Resources.StringTable.umiMnrVVBZ(49648)]=Resources.StringTable.umiMnrVVBZ(64556);
-			 if(((CategoryItem)DatabaseMigrator.BookFile).IsStockWarningEnabled())
+			 if(DatabaseMigrator.BookFile.IsStockWarningEnabled())
 			 {
 			      // These flags are stored as "True" or "False", which bool.Parse in the Load
 			      // handler reads back.
@@ -230,17 +230,17 @@ namespace IxneRen
 			 }
 			 if (opType==OpType.OT_ADD) 
 			 {
-			      if(!((StoreHub)DatabaseMigrator.Stores).AddPage(d)) return;
+			      if(!DatabaseMigrator.Stores.AddPage(d)) return;
 			      // Only a successful add sets again. Edits never continue.
 			      again=checkBoxGoonAppend.Checked;
-			      ((AppDataService)DatabaseMigrator.StockBook).ReportMissingItem(_barcode);
-			      ((AppDataService)DatabaseMigrator.StockBook).RegisterAccount(_barcode);
+			      DatabaseMigrator.StockBook.ReportMissingItem(_barcode);
+			      DatabaseMigrator.StockBook.RegisterAccount(_barcode);
 			 }
 			 else
 			 {
-			      if(!((StoreHub)DatabaseMigrator.Stores).UpdatePage(d)) return;
+			      if(!DatabaseMigrator.Stores.UpdatePage(d)) return;
 			 }
-			 ((AppDataService)DatabaseMigrator.StockBook).SetItemFilter(_barcode);
+			 DatabaseMigrator.StockBook.SetItemFilter(_barcode);
 			 ((FormBookStockAll)WorkspaceLauncher.StockBookForm).RefreshCatUI();
 			 // The picture is written only after the record was added or updated. An edit that
 			 // picks no new picture leaves the stored one as it is.
@@ -259,14 +259,14 @@ namespace IxneRen
 		       // Setting DataSource resets Text, so the typed value is kept and restored. The list
 		       // is rebuilt on every drop-down from the parent category currently entered.
 		       string text=comboBoxClass1.Text;
-		       comboBoxClass1.DataSource=((StoreHub)DatabaseMigrator.Stores).GetPagesByTag(comboBoxLift.Text.Trim());
+		       comboBoxClass1.DataSource=DatabaseMigrator.Stores.GetPagesByTag(comboBoxLift.Text.Trim());
 		       comboBoxClass1.Text=text;
 		}
 		private void comboBoxClass2_DropDown(object sender, EventArgs e)
 		{
 		       // Filters by both parent levels, so the top level and Class1 should be set first.
 		       string text=comboBoxClass2.Text;
-		       comboBoxClass2.DataSource=((StoreHub)DatabaseMigrator.Stores).GetPagesByRange(comboBoxLift.Text.Trim(),comboBoxClass1.Text.Trim());
+		       comboBoxClass2.DataSource=DatabaseMigrator.Stores.GetPagesByRange(comboBoxLift.Text.Trim(),comboBoxClass1.Text.Trim());
 		       comboBoxClass2.Text=text;
 		}
 		

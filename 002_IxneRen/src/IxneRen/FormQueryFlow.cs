@@ -542,8 +542,8 @@ namespace IxneRen
                 to = from.AddMonths(12);
             }
 
-            return StringTable.umiMnrVVBZ(98414) + from.ToString((string)DatabaseMigrator.DateFormat)
-                + StringTable.umiMnrVVBZ(98438) + to.ToString((string)DatabaseMigrator.DateFormat)
+            return StringTable.umiMnrVVBZ(98414) + from.ToString(DatabaseMigrator.DateFormat)
+                + StringTable.umiMnrVVBZ(98438) + to.ToString(DatabaseMigrator.DateFormat)
                 + StringTable.umiMnrVVBZ(98466);
         }
 

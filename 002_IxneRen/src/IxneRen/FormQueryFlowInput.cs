@@ -106,7 +106,7 @@ namespace IxneRen
 
 		private static bool UsesCategories()
 		{
-			return ((CategoryItem)DatabaseUpdater.DatabaseMigrator.BookFile).IsEnabled();
+			return DatabaseUpdater.DatabaseMigrator.BookFile.IsEnabled();
 		}
 
 		private void CancelButton_Click(object sender, EventArgs e)
@@ -137,7 +137,7 @@ namespace IxneRen
 			else
 			{
 				CollectSelectedUnits();
-				((CreditLedger.LedgerService)DatabaseUpdater.DatabaseMigrator.FlowLedger).ProcessBatch(this.startDatePicker.Value, this.endDatePicker.Value, new List<string>(this.selectedUnits.Keys), this.queryMarginCheckBox.Checked, this.progressBar);
+				DatabaseUpdater.DatabaseMigrator.FlowLedger.ProcessBatch(this.startDatePicker.Value, this.endDatePicker.Value, new List<string>(this.selectedUnits.Keys), this.queryMarginCheckBox.Checked, this.progressBar);
 				this.acted = true;
 			}
 

@@ -36,12 +36,12 @@ namespace IxneRen
             // Cleared so a repeated load doesn't duplicate the tree.
             triStateTreeViewUnit.Nodes.Clear();
             TreeNode rootNode = triStateTreeViewUnit.Nodes.Add("全部种类");
-            if (((CategoryItem)DatabaseMigrator.BookFile).IsReady())
+            if (DatabaseMigrator.BookFile.IsReady())
             {
-                foreach (string name in ((StoreHub)DatabaseMigrator.Stores).GetBlogCategoryNames())
+                foreach (string name in DatabaseMigrator.Stores.GetBlogCategoryNames())
                 {
                     TreeNode node = rootNode.Nodes.Add(name);
-                    foreach (DataRow row in ((StoreHub)DatabaseMigrator.Stores).GetTagTable().Rows)
+                    foreach (DataRow row in DatabaseMigrator.Stores.GetTagTable().Rows)
                     {
                         // Exact string match: a tag whose name matches no category name is not
                         // shown.
@@ -57,7 +57,7 @@ namespace IxneRen
             }
             else
             {
-                foreach (DataRow row in ((StoreHub)DatabaseMigrator.Stores).GetTagTable().Rows)
+                foreach (DataRow row in DatabaseMigrator.Stores.GetTagTable().Rows)
                 {
                     rootNode.Nodes.Add((row["code"]).ToString(), (row["screenName"]).ToString());
                 }
@@ -102,7 +102,7 @@ namespace IxneRen
             // Nodes[0] is the root added by PopulateTreeView, so this relies on the Load handler
             // having run first.
             this.GetSelectedItemsInTree(this.triStateTreeViewUnit.Nodes[0]);
-            ((BalanceCalculator)DatabaseMigrator.CashBook).FinClmPara_GetPaySum(GetStartDate(), GetEndDate(), new List<string>(this.selectedItems.Keys), this.progressBar1);
+            DatabaseMigrator.CashBook.FinClmPara_GetPaySum(GetStartDate(), GetEndDate(), new List<string>(this.selectedItems.Keys), this.progressBar1);
         }
 
         protected override void Dispose(bool disposing)

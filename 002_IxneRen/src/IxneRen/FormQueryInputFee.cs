@@ -21,9 +21,9 @@ namespace IxneRen
 			System.Windows.Forms.TreeNode result = this.triStateTreeViewUnit.Nodes.Add("ÿûìñö");
 			// When the source is not ready, every item goes flat under the root; otherwise items
 			// are grouped under category nodes.
-			if (!((Categories.CategoryItem)DatabaseUpdater.DatabaseMigrator.BookFile).IsSourceReady())
+			if (!DatabaseUpdater.DatabaseMigrator.BookFile.IsSourceReady())
 			{
-				foreach (System.Data.DataRow dataRow in ((Data2.StoreHub)DatabaseUpdater.DatabaseMigrator.Stores).GetItemTable().Rows)
+				foreach (System.Data.DataRow dataRow in DatabaseUpdater.DatabaseMigrator.Stores.GetItemTable().Rows)
 				{
 					string text3 = dataRow["user_name"].ToString();
 					string text4 = dataRow["user_id"].ToString();
@@ -32,10 +32,10 @@ namespace IxneRen
 			}
 			else
 			{
-				foreach (string text6 in ((Data2.StoreHub)DatabaseUpdater.DatabaseMigrator.Stores).GetNewsCategoryNames())
+				foreach (string text6 in DatabaseUpdater.DatabaseMigrator.Stores.GetNewsCategoryNames())
 				{
 					System.Windows.Forms.TreeNode treeNode2 = result.Nodes.Add(text6);
-					foreach (System.Data.DataRow dataRow2 in ((Data2.StoreHub)DatabaseUpdater.DatabaseMigrator.Stores).GetItemTable().Rows)
+					foreach (System.Data.DataRow dataRow2 in DatabaseUpdater.DatabaseMigrator.Stores.GetItemTable().Rows)
 					{
 						string text7 = dataRow2["user_name"].ToString();
 						string text8 = dataRow2["user_id"].ToString();
@@ -79,7 +79,7 @@ namespace IxneRen
 			// Clearing stops ticks from an earlier selection carrying over.
 			this.selectedItems.Clear();
 			this.GetTicked(this.triStateTreeViewUnit.Nodes[0]);
-			((DataAccess.DataImporter)DatabaseUpdater.DatabaseMigrator.FeeBook).Import(this.GetStartDate(), this.GetEndDate(), new System.Collections.Generic.List<string>(this.selectedItems.Keys), this.progressBar1);
+			DatabaseUpdater.DatabaseMigrator.FeeBook.Import(this.GetStartDate(), this.GetEndDate(), new System.Collections.Generic.List<string>(this.selectedItems.Keys), this.progressBar1);
 		}
 
 		private void FormQueryInput_Load(object sender, System.EventArgs e)

@@ -41,19 +41,19 @@ namespace IxneRen
             // categories hang directly under the root.
             if (DatabaseMigrator.BookFile.HasPendingData())
             {
-                foreach (string r0 in ((StoreHub)DatabaseMigrator.Stores).GetPageNames())
+                foreach (string r0 in DatabaseMigrator.Stores.GetPageNames())
                 {
                     TreeNode n0 = root.Nodes.Add(r0);
 
-                    foreach (string r1 in ((StoreHub)DatabaseMigrator.Stores).GetPagesByCategory(r0))
+                    foreach (string r1 in DatabaseMigrator.Stores.GetPagesByCategory(r0))
                     {
                         TreeNode n1 = n0.Nodes.Add(r1);
 
-                        foreach (string r2 in ((StoreHub)DatabaseMigrator.Stores).GetPagesByTag(r1))
+                        foreach (string r2 in DatabaseMigrator.Stores.GetPagesByTag(r1))
                         {
                             TreeNode n2 = n1.Nodes.Add(r2);
 
-                            foreach (string r3 in ((StoreHub)DatabaseMigrator.Stores).GetPagesByRange(r1, r2))
+                            foreach (string r3 in DatabaseMigrator.Stores.GetPagesByRange(r1, r2))
                             {
                                 string tname = (string)((StoreHub)DatabaseMigrator.Stores).FormatPageKey(r1, r2, r3);
                                 // The node's Name holds the formatted key that DoSelect uses as
@@ -67,15 +67,15 @@ namespace IxneRen
             }
             else
             {
-                foreach (string r1 in ((StoreHub)DatabaseMigrator.Stores).GetPageSlugs())
+                foreach (string r1 in DatabaseMigrator.Stores.GetPageSlugs())
                 {
                     TreeNode n1 = root.Nodes.Add(r1);
 
-                    foreach (string r2 in ((StoreHub)DatabaseMigrator.Stores).GetPagesByTag(r1))
+                    foreach (string r2 in DatabaseMigrator.Stores.GetPagesByTag(r1))
                     {
                         TreeNode n2 = n1.Nodes.Add(r2);
 
-                        foreach (string r3 in ((StoreHub)DatabaseMigrator.Stores).GetPagesByRange(r1, r2))
+                        foreach (string r3 in DatabaseMigrator.Stores.GetPagesByRange(r1, r2))
                         {
                             string tname = (string)((StoreHub)DatabaseMigrator.Stores).FormatPageKey(r1, r2, r3);
                             n2.Nodes.Add(tname, r3);
@@ -124,7 +124,7 @@ namespace IxneRen
             selectedItems.Clear();
             SetChildNodeCheckedState(triStateTreeViewUnit.Nodes[0]);
 
-            ((AppDataService)DatabaseMigrator.StockBook).BuildReport(GetStartDate(), GetEndDate(), new List<string>(selectedItems.Keys), progressBar1);
+            DatabaseMigrator.StockBook.BuildReport(GetStartDate(), GetEndDate(), new List<string>(selectedItems.Keys), progressBar1);
         }
 
 

@@ -191,8 +191,8 @@ namespace IxneRen
             }
             from = from.AddMonths(period * months);
             DateTime to = from.AddMonths(months);
-            return StringTable.umiMnrVVBZ(98414) + from.ToString((string)DatabaseMigrator.DateFormat)
-                + StringTable.umiMnrVVBZ(98438) + to.ToString((string)DatabaseMigrator.DateFormat)
+            return StringTable.umiMnrVVBZ(98414) + from.ToString(DatabaseMigrator.DateFormat)
+                + StringTable.umiMnrVVBZ(98438) + to.ToString(DatabaseMigrator.DateFormat)
                 + StringTable.umiMnrVVBZ(98466);
         }
 

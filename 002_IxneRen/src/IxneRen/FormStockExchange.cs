@@ -187,7 +187,7 @@ namespace IxneRen
             string targetKey = (string)store.FormatPageKey(code, spec, targetItemComboBox.Text);
 
             Dictionary<string, string> values = new Dictionary<string, string>();
-            values[StringTable.GetString(14154)] = datePicker.Value.ToString((string)DatabaseMigrator.DateFormat);
+            values[StringTable.GetString(14154)] = datePicker.Value.ToString(DatabaseMigrator.DateFormat);
             values[StringTable.GetString(41220)] = recordId;
             values[StringTable.GetString(41938)] = sourceKey;
             values[StringTable.GetString(41954)] = targetKey;
@@ -208,7 +208,7 @@ namespace IxneRen
             if (opType == OpType.OT_ADD)
             {
                 // Only a new record gets this timestamp.
-                values[StringTable.GetString(41646)] = DateTime.Now.ToString((string)DatabaseMigrator.DateTimeFormat);
+                values[StringTable.GetString(41646)] = DateTime.Now.ToString(DatabaseMigrator.DateTimeFormat);
                 service.ProcessSettingsBatch(values);
             }
             else
@@ -429,7 +429,7 @@ namespace IxneRen
                     else
                     {
                         decimal unitAmount = store.GetPageAmount(key);
-                        amountTextBox.Text = (quantity * unitAmount).ToString((string)DatabaseMigrator.AmountFormat);
+                        amountTextBox.Text = (quantity * unitAmount).ToString(DatabaseMigrator.AmountFormat);
                     }
                 }
                 else
@@ -448,7 +448,7 @@ namespace IxneRen
                     else
                     {
                         decimal unitAmount = store.GetPageAmount(key);
-                        amountTextBox.Text = (quantity * unitAmount).ToString((string)DatabaseMigrator.AmountFormat);
+                        amountTextBox.Text = (quantity * unitAmount).ToString(DatabaseMigrator.AmountFormat);
                     }
                 }
             }

@@ -51,7 +51,7 @@ public class FormStockIO : FormDialog {
         System.Collections.Generic.Dictionary<string, string> dicDat = new System.Collections.Generic.Dictionary<string, string>();
         dicDat["客户代码"] = this.customerCode;
         dicDat["FISHcode"] = this.fishCode;
-        dicDat["日期"] = this.dtDate.Value.ToString((string)DatabaseUpdater.DatabaseMigrator.DateFormat);
+        dicDat["日期"] = this.dtDate.Value.ToString(DatabaseUpdater.DatabaseMigrator.DateFormat);
         dicDat["摘要"] = this.txtRemarks.Text.Trim();
         dicDat["bizType"] = "批发";
         if (this.optIn.Checked) {
@@ -63,10 +63,10 @@ public class FormStockIO : FormDialog {
         }
         dicDat["price"] = this.txtPrice.Text.Trim();
         // Per-unit value is amount divided by quantity, e.g. 7.50 / 3 = 2.50.
-        dicDat["数量"] = (decimal.Parse(this.txtPrice.Text.Trim()) / decimal.Parse(this.txtQuant.Text.Trim())).ToString((string)DatabaseUpdater.DatabaseMigrator.AmountFormat);
+        dicDat["数量"] = (decimal.Parse(this.txtPrice.Text.Trim()) / decimal.Parse(this.txtQuant.Text.Trim())).ToString(DatabaseUpdater.DatabaseMigrator.AmountFormat);
         Calculation.AppDataService reporter = (Calculation.AppDataService)DatabaseUpdater.DatabaseMigrator.StockBook;
         if (opType == 0) {
-            dicDat["addTime"] = System.DateTime.Now.ToString((string)DatabaseUpdater.DatabaseMigrator.DateTimeFormat);
+            dicDat["addTime"] = System.DateTime.Now.ToString(DatabaseUpdater.DatabaseMigrator.DateTimeFormat);
             reporter.LoadCountsFrom(dicDat);
             if (this.optIn.Checked) {
                 reporter.VoidDebit(this.fishCode, decimal.Parse(this.txtPrice.Text.Trim()), decimal.Parse(this.txtQuant.Text.Trim()));
@@ -137,8 +137,8 @@ public class FormStockIO : FormDialog {
             if (quantity < 0.0M) {
                 this.txtPrice.Text = "";
             } else {
-                decimal unitPrice = ((Data2.StoreHub)DatabaseUpdater.DatabaseMigrator.Stores).GetPageAmount(this.fishCode);
-                this.txtPrice.Text = (quantity * unitPrice).ToString((string)DatabaseUpdater.DatabaseMigrator.AmountFormat);
+                decimal unitPrice = DatabaseUpdater.DatabaseMigrator.Stores.GetPageAmount(this.fishCode);
+                this.txtPrice.Text = (quantity * unitPrice).ToString(DatabaseUpdater.DatabaseMigrator.AmountFormat);
             }
         } catch {
             this.txtPrice.Text = "";

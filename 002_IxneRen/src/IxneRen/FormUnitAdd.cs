@@ -74,14 +74,14 @@ namespace IxneRen
 			}
 			// Only when categories are editable must the combo box hold a category; otherwise a
 			// fixed category is stored.
-			if (((CategoryItem)DatabaseMigrator.BookFile).CanEdit())
+			if (DatabaseMigrator.BookFile.CanEdit())
 			{
 				if (!FormBase.TrimNotEmpty(this.comboBoxUnit, StringTable.GetString(49648)))
 				{
 					MessageBox.Show(StringTable.GetString(102198), StringTable.GetString(41568));
 					return;
 				}
-				List<string> names = ((StoreHub)DatabaseMigrator.Stores).GetSiteCategoryNames();
+				List<string> names = DatabaseMigrator.Stores.GetSiteCategoryNames();
 				string unitName = this.comboBoxUnit.Text.Trim();
 				if (!names.Contains(unitName))
 				{
@@ -126,7 +126,7 @@ namespace IxneRen
 				dictionary_[StringTable.GetString(101426)] = StringTable.GetString(102328);
 				dictionary_[StringTable.GetString(102340)] = "";
 			}
-			if (((CategoryItem)DatabaseMigrator.BookFile).CanEdit())
+			if (DatabaseMigrator.BookFile.CanEdit())
 			{
 				dictionary_[StringTable.GetString(49648)] = this.comboBoxUnit.Text.Trim();
 			}
@@ -137,7 +137,7 @@ namespace IxneRen
 			if (this.opType == OpType.OT_UP)
 			{
 				// A refused update (a name that another unit has) leaves the dialog open.
-				if (((StoreHub)DatabaseMigrator.Stores).UpdateSiteCategory(dictionary_))
+				if (DatabaseMigrator.Stores.UpdateSiteCategory(dictionary_))
 				{
 					this.acted = true;
 					this.customerTriggered = true;
@@ -147,11 +147,11 @@ namespace IxneRen
 			}
 			// If saving fails the dialog stays open and nothing after this runs, so no name is
 			// registered and no balance is booked.
-			if (!((StoreHub)DatabaseMigrator.Stores).AddSiteCategory(dictionary_))
+			if (!DatabaseMigrator.Stores.AddSiteCategory(dictionary_))
 			{
 				return;
 			}
-			((LedgerService)DatabaseMigrator.FlowLedger).RegisterName(this.ownerName);
+			DatabaseMigrator.FlowLedger.RegisterName(this.ownerName);
 			decimal amount = 0m;
 			if (this.textBoxAmt.Text.Trim().Length > 0)
 			{
@@ -167,7 +167,7 @@ namespace IxneRen
 				// The appended Guid gives every opening-balance entry a distinct value for this
 				// key.
 				entry[StringTable.GetString(41220)] = StringTable.GetString(41600) + Guid.NewGuid().ToString();
-				entry[StringTable.GetString(14154)] = this.dateTimePickerEnd.Value.ToString((string)DatabaseMigrator.DateFormat);
+				entry[StringTable.GetString(14154)] = this.dateTimePickerEnd.Value.ToString(DatabaseMigrator.DateFormat);
 				entry[StringTable.GetString(20656)] = StringTable.GetString(102352);
 				if (this.radioButtonDirect.Checked)
 				{
@@ -180,9 +180,9 @@ namespace IxneRen
 					// amount negated, e.g. an entry of 500 is stored as -500.
 					amount = amount * -1.0m;
 				}
-				entry[StringTable.GetString(14770)] = amount.ToString((string)DatabaseMigrator.AmountFormat);
-				((LedgerService)DatabaseMigrator.FlowLedger).StampRecordAsClosed(entry);
-				((LedgerService)DatabaseMigrator.FlowLedger).RemoveBinding(this.ownerName);
+				entry[StringTable.GetString(14770)] = amount.ToString(DatabaseMigrator.AmountFormat);
+				DatabaseMigrator.FlowLedger.StampRecordAsClosed(entry);
+				DatabaseMigrator.FlowLedger.RemoveBinding(this.ownerName);
 			}
 			// These flags are set only after a complete save; Cancel sets customerTriggered
 			// without acted.
@@ -201,12 +201,12 @@ namespace IxneRen
 		private void FormUnitAdd_Load(object e, EventArgs m)
 		{
 			this.dateTimePickerEnd.Value = DateTime.Today;
-			if (((CategoryItem)DatabaseMigrator.BookFile).CanEdit())
+			if (DatabaseMigrator.BookFile.CanEdit())
 			{
 				this.labelUnit.Text = this.labelUnit.Text + StringTable.GetString(49660);
 				this.labelUnitTip.Visible = false;
 				// The list is loaded only in editable mode; otherwise the combo box is hidden.
-				this.comboBoxUnit.DataSource = ((StoreHub)DatabaseMigrator.Stores).GetSiteCategoryNames();
+				this.comboBoxUnit.DataSource = DatabaseMigrator.Stores.GetSiteCategoryNames();
 			}
 			else
 			{
@@ -215,7 +215,7 @@ namespace IxneRen
 			}
 			if (this.opType == OpType.OT_UP)
 			{
-				DataRow row = ((StoreHub)DatabaseMigrator.Stores).GetSettingRow(this.ownerName);
+				DataRow row = DatabaseMigrator.Stores.GetSettingRow(this.ownerName);
 				this.textBoxN.Text = row[StringTable.GetString(16532)].ToString();
 				this.textBoxCode.Text = row[StringTable.GetString(102292)].ToString();
 				this.textBoxAbbr.Text = row[StringTable.GetString(102184)].ToString();

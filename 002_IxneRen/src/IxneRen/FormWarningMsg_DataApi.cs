@@ -16,12 +16,12 @@ namespace IxneRen
         {
             this.Text = this.Text + "最近业务及内容改变提示..." + DateTime.Today.ToString("yyyy-MM-dd");
 
-            foreach (string itemCode in ((Calculation.AppDataService)DatabaseMigrator.StockBook).GetItemCodes())
+            foreach (string itemCode in DatabaseMigrator.StockBook.GetItemCodes())
             {
                 this.sndWarmsgFailedItems.Items.Add(itemCode);
             }
 
-            List<string> shortageList = ((Accounting.BalanceCalculator)DatabaseMigrator.CashBook).GetShortageList();
+            List<string> shortageList = DatabaseMigrator.CashBook.GetShortageList();
             // A blank separator is added only when rows already exist and this section has rows.
             // The list therefore never starts with a blank or holds an empty gap. For example, no
             // item codes plus 3 shortages gives exactly 3 rows.
@@ -32,7 +32,7 @@ namespace IxneRen
                 this.sndWarmsgFailedItems.Items.Add(shortage);
             }
 
-            List<string> exceptionList = ((Accounting.BalanceCalculator)DatabaseMigrator.CashBook).GetExceptionList();
+            List<string> exceptionList = DatabaseMigrator.CashBook.GetExceptionList();
             if (this.sndWarmsgFailedItems.Items.Count > 0 && exceptionList.Count > 0)
                 this.sndWarmsgFailedItems.Items.Add("");
             foreach (string exception in exceptionList)
@@ -40,7 +40,7 @@ namespace IxneRen
                 this.sndWarmsgFailedItems.Items.Add(exception);
             }
 
-            this.sndWarmsgReminders.DataSource = ((RecurringEventStore)DatabaseMigrator.EventStore).CreateDueEventsBindingSource();
+            this.sndWarmsgReminders.DataSource = DatabaseMigrator.EventStore.CreateDueEventsBindingSource();
             this.sndWarmsgReminders.DisplayMember = "Value";
             // The due reminders are pairs of the occurrence id and its text. ValueMember makes
             // SelectedValue return the id, which the task handlers pass to FormFinishBizReminder.
@@ -76,7 +76,7 @@ namespace IxneRen
 
             // After the dialog acted, reload the due reminders, reselect the first one, then
             // trigger the container's timer.
-            this.sndWarmsgReminders.DataSource = ((RecurringEventStore)DatabaseMigrator.EventStore).CreateDueEventsBindingSource();
+            this.sndWarmsgReminders.DataSource = DatabaseMigrator.EventStore.CreateDueEventsBindingSource();
             this.sndWarmsgReminders.DisplayMember = "Value";
             this.sndWarmsgReminders.ValueMember = "Key";
             if (this.sndWarmsgReminders.Items.Count > 0)
@@ -95,7 +95,7 @@ namespace IxneRen
             // Same rule as the RHT_FINISH path: refresh only when the dialog acted.
             if (!frmReminder.Acted) return;
 
-            this.sndWarmsgReminders.DataSource = ((RecurringEventStore)DatabaseMigrator.EventStore).CreateDueEventsBindingSource();
+            this.sndWarmsgReminders.DataSource = DatabaseMigrator.EventStore.CreateDueEventsBindingSource();
             this.sndWarmsgReminders.DisplayMember = "Value";
             this.sndWarmsgReminders.ValueMember = "Key";
             if (this.sndWarmsgReminders.Items.Count > 0)

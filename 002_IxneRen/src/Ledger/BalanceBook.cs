@@ -168,7 +168,7 @@ namespace Ledger
 
             // The cell shows amount per unit, formatted with the format string from BookFile;
             // for example an amount of 150 over a quantity of 4 shows 37.5.
-            return (amount / quantity).ToString(((Categories.CategoryItem)DatabaseUpdater.DatabaseMigrator.BookFile).GetPriceFormat());
+            return (amount / quantity).ToString(DatabaseUpdater.DatabaseMigrator.BookFile.GetPriceFormat());
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -190,7 +190,7 @@ namespace Ledger
             decimal amount = 0.0M;
             decimal quantity = 0.0M;
 
-            ((Calculation.AppDataService)DatabaseUpdater.DatabaseMigrator.StockBook).TryGetAmounts(id, ref pendingAmount, ref pendingQuantity, ref amount, ref quantity);
+            DatabaseUpdater.DatabaseMigrator.StockBook.TryGetAmounts(id, ref pendingAmount, ref pendingQuantity, ref amount, ref quantity);
             KeyValuePair<decimal, decimal> pendingEntry = new KeyValuePair<decimal, decimal>(pendingAmount, pendingQuantity);
             // Each load replaces both pairs for the id rather than adding to them, so settling an
             // id discards any in-memory changes made since its last load.

@@ -85,7 +85,7 @@ namespace MonthlyReports
                     do
                     {
                         DataRow dataRow = dataTable.NewRow();
-                        dataRow[StringTable.Get(57400)] = dtmMissing.ToString((string)DatabaseMigrator.MonthFormat);
+                        dataRow[StringTable.Get(57400)] = dtmMissing.ToString(DatabaseMigrator.MonthFormat);
                         dataRow[StringTable.Get(56910)] = StringTable.Get(176);
                         dataTable.Rows.InsertAt(dataRow, i + 1);
                         dtmMissing = GetPreviousMonth(dtmMissing);

@@ -168,7 +168,7 @@ Resources.StringTable.GetString(71070)).ToString()});
 
 						DataRow data = RowsByKey[uid];
 
-						DataRow accessData = ((CreditLedger.LedgerService)DatabaseUpdater.DatabaseMigrator.FlowLedger).
+						DataRow accessData = DatabaseUpdater.DatabaseMigrator.FlowLedger.
                                 ReadRecordByCode(uid);
 
 
@@ -215,17 +215,17 @@ Resources.StringTable.GetString(71070)).ToString()});
 			storageSize = filesSizeDifference + totalFilesSize;
 		 }
 
-		data[Resources.StringTable.GetString(14098)] = filesSizeDifference.ToString((string)DatabaseUpdater.DatabaseMigrator.AmountFormat);
+		data[Resources.StringTable.GetString(14098)] = filesSizeDifference.ToString(DatabaseUpdater.DatabaseMigrator.AmountFormat);
 
 
 		
 
-		data[Resources.StringTable.GetString(14770)] = storageSize.ToString((string)DatabaseUpdater.DatabaseMigrator.AmountFormat);
+		data[Resources.StringTable.GetString(14770)] = storageSize.ToString(DatabaseUpdater.DatabaseMigrator.AmountFormat);
 
 
 
 
-		data[Resources.StringTable.GetString(56840)] = totalFilesSize.ToString((string)DatabaseUpdater.DatabaseMigrator.AmountFormat);
+		data[Resources.StringTable.GetString(56840)] = totalFilesSize.ToString(DatabaseUpdater.DatabaseMigrator.AmountFormat);
 
 		}
 

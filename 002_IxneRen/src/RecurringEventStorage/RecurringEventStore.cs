@@ -122,7 +122,7 @@ namespace RecurringEventStorage
             DateTime reminder = DateTime.Today;
             reminder = reminder.AddDays(days);
 
-            values[StringTable.umiMnrVVBZ(40962)] = reminder.ToString((string)DatabaseMigrator.DateFormat);
+            values[StringTable.umiMnrVVBZ(40962)] = reminder.ToString(DatabaseMigrator.DateFormat);
             occurrenceStore.UpdateRow(values);
             RefreshDueEvents();
         }
@@ -171,7 +171,7 @@ namespace RecurringEventStorage
             // missing or non-numeric value throws.
             int daysBefore = int.Parse(eventStore.GetRow(eventId)[StringTable.umiMnrVVBZ(40974)].ToString());
             DateTime reminder = DateTime.Parse(values[StringTable.umiMnrVVBZ(14154)]).AddDays(-1 * daysBefore);
-            values[StringTable.umiMnrVVBZ(40962)] = reminder.ToString((string)DatabaseMigrator.DateFormat);
+            values[StringTable.umiMnrVVBZ(40962)] = reminder.ToString(DatabaseMigrator.DateFormat);
             occurrenceStore.InsertRow(values);
             // Without adding the id here, the new occurrence would never be considered by
             // due-reminder scans or archive checks.
@@ -189,7 +189,7 @@ namespace RecurringEventStorage
             occurrenceStore.GetRow(occurrenceId);
             int daysBefore = int.Parse(eventStore.GetRow(eventId)[StringTable.umiMnrVVBZ(40974)].ToString());
             DateTime reminder = DateTime.Parse(values[StringTable.umiMnrVVBZ(14154)]).AddDays(-1 * daysBefore);
-            values[StringTable.umiMnrVVBZ(40962)] = reminder.ToString((string)DatabaseMigrator.DateFormat);
+            values[StringTable.umiMnrVVBZ(40962)] = reminder.ToString(DatabaseMigrator.DateFormat);
             occurrenceStore.UpdateRow(values);
             RefreshDueEvents();
         }
@@ -230,10 +230,10 @@ namespace RecurringEventStorage
                     // Each occurrence name is the event name with a running count wrapped in two
                     // fixed strings, so the first gets 1, the second 2, and so on.
                     values[StringTable.umiMnrVVBZ(41018)] = eventValues[StringTable.umiMnrVVBZ(41018)] + StringTable.umiMnrVVBZ(22326) + count + StringTable.umiMnrVVBZ(22332);
-                    values[StringTable.umiMnrVVBZ(14154)] = date.ToString((string)DatabaseMigrator.DateFormat);
+                    values[StringTable.umiMnrVVBZ(14154)] = date.ToString(DatabaseMigrator.DateFormat);
                     // The reminder is the occurrence date moved back by the lead days; with a lead
                     // of 3, an occurrence on the 10th gets a reminder on the 7th.
-                    values[StringTable.umiMnrVVBZ(40962)] = date.AddDays(reminderOffset).ToString((string)DatabaseMigrator.DateFormat);
+                    values[StringTable.umiMnrVVBZ(40962)] = date.AddDays(reminderOffset).ToString(DatabaseMigrator.DateFormat);
                     occurrenceStore.InsertRow(values);
 
                     // Any frequency string not matched below leaves the date unchanged, so the
@@ -263,7 +263,7 @@ namespace RecurringEventStorage
                 // Overwrites the end-date field with the first date past the range (or, for the
                 // breaking frequency, the date of the single occurrence), so the stored event no
                 // longer holds the end date the caller passed in.
-                eventValues[StringTable.umiMnrVVBZ(41112)] = date.ToString((string)DatabaseMigrator.DateFormat);
+                eventValues[StringTable.umiMnrVVBZ(41112)] = date.ToString(DatabaseMigrator.DateFormat);
 
                 eventStore.InsertRow(eventValues);
                 DatabaseMigrator.CommitNestedTransaction(transaction);
@@ -289,7 +289,7 @@ namespace RecurringEventStorage
 
                     values = new Dictionary<string, string>();
                     values[StringTable.umiMnrVVBZ(12384)] = occurrenceId;
-                    values[StringTable.umiMnrVVBZ(40962)] = reminder.ToString((string)DatabaseMigrator.DateFormat);
+                    values[StringTable.umiMnrVVBZ(40962)] = reminder.ToString(DatabaseMigrator.DateFormat);
                     occurrenceStore.UpdateRow(values);
                 }
 

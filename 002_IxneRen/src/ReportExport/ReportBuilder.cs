@@ -108,7 +108,7 @@ namespace ReportExport
                 Directory.CreateDirectory(folder);
             }
 
-            record = ((LedgerService)DatabaseMigrator.FlowLedger).ReadRecordByName((string)recordName);
+            record = DatabaseMigrator.FlowLedger.ReadRecordByName((string)recordName);
             // The flow field must parse as a decimal here; an empty or non-numeric value throws,
             // unlike the guarded parses in BuildHistoryRows.
             flow = decimal.Parse(record[StringTable.umiMnrVVBZ(14098)].ToString());
@@ -143,7 +143,7 @@ namespace ReportExport
             content = content.Replace(StringTable.umiMnrVVBZ(14238), record[StringTable.umiMnrVVBZ(14154)].ToString());
             // Writes the absolute amount twice, in the numeric format and then in words via
             // FormatAmount, so the sign is carried only by the direction text.
-            content = content.Replace(StringTable.umiMnrVVBZ(14250), Math.Abs(flow).ToString((string)DatabaseMigrator.AmountFormat) + StringTable.umiMnrVVBZ(14262) + FormatAmount(Math.Abs(flow)));
+            content = content.Replace(StringTable.umiMnrVVBZ(14250), Math.Abs(flow).ToString(DatabaseMigrator.AmountFormat) + StringTable.umiMnrVVBZ(14262) + FormatAmount(Math.Abs(flow)));
             // SaveScreenshot both writes image files on first use and returns the filled footer
             // that goes into the report.
             content = content.Replace(StringTable.umiMnrVVBZ(14344), SaveScreenshot());
@@ -204,7 +204,7 @@ namespace ReportExport
                 Directory.CreateDirectory(folder);
             }
 
-            record = ((LedgerService)DatabaseMigrator.FlowLedger).ReadRecordByName((string)recordName);
+            record = DatabaseMigrator.FlowLedger.ReadRecordByName((string)recordName);
 
             // Decided by the balance field, not the flow field used in the detail report. The
             // labels paired with each direction here are the reverse of the detail report's, so
@@ -234,7 +234,7 @@ namespace ReportExport
             // record name. A name shorter than seven characters makes Substring throw, so the
             // summary report is only for names that carry that prefix.
             string pairedName = ((string)recordName).Substring(7);
-            DataRow pairedRecord = ((LedgerService)DatabaseMigrator.FlowLedger).ReadRecordByName(pairedName);
+            DataRow pairedRecord = DatabaseMigrator.FlowLedger.ReadRecordByName(pairedName);
             content = content.Replace(StringTable.umiMnrVVBZ(14830), pairedRecord[StringTable.umiMnrVVBZ(14154)].ToString());
             // The body comes from the linked account's entries compared against this account's
             // entries, keyed by the shared column.
@@ -323,13 +323,13 @@ namespace ReportExport
                 // Both differences are linked minus own. For example, counts 5 and 3 show 2, and
                 // an own count above the linked count shows a negative number.
                 line = line.Replace(StringTable.umiMnrVVBZ(16684), (count - ownCount).ToString());
-                line = line.Replace(StringTable.umiMnrVVBZ(14250), (amount - ownAmount).ToString((string)DatabaseMigrator.AmountFormat));
+                line = line.Replace(StringTable.umiMnrVVBZ(14250), (amount - ownAmount).ToString(DatabaseMigrator.AmountFormat));
                 text = text + line;
                 text = text + rowEnd + StringTable.umiMnrVVBZ(16512);
             }
 
-            DataRow pairedRecord = ((LedgerService)DatabaseMigrator.FlowLedger).ReadRecordByName(pairedName);
-            DataRow ownRecord = ((LedgerService)DatabaseMigrator.FlowLedger).ReadRecordByName((string)recordName);
+            DataRow pairedRecord = DatabaseMigrator.FlowLedger.ReadRecordByName(pairedName);
+            DataRow ownRecord = DatabaseMigrator.FlowLedger.ReadRecordByName((string)recordName);
             decimal pairedBalance = decimal.Parse(pairedRecord[StringTable.umiMnrVVBZ(14770)].ToString());
             decimal ownBalance = decimal.Parse(ownRecord[StringTable.umiMnrVVBZ(14770)].ToString());
             // Compares magnitudes, not signed values. For example, linked -150 and own 100 give
@@ -337,7 +337,7 @@ namespace ReportExport
             decimal balanceDifference = Math.Abs(pairedBalance) - Math.Abs(ownBalance);
             // The text holds linked, own and difference in that order, joined by the two separator
             // strings.
-            string balanceText = string.Concat(new string[] { Math.Abs(pairedBalance).ToString((string)DatabaseMigrator.AmountFormat), StringTable.umiMnrVVBZ(16696), Math.Abs(ownBalance).ToString((string)DatabaseMigrator.AmountFormat), StringTable.umiMnrVVBZ(16706), balanceDifference.ToString((string)DatabaseMigrator.AmountFormat) });
+            string balanceText = string.Concat(new string[] { Math.Abs(pairedBalance).ToString(DatabaseMigrator.AmountFormat), StringTable.umiMnrVVBZ(16696), Math.Abs(ownBalance).ToString(DatabaseMigrator.AmountFormat), StringTable.umiMnrVVBZ(16706), balanceDifference.ToString(DatabaseMigrator.AmountFormat) });
             string block = StringTable.umiMnrVVBZ(16716);
             text = text + StringTable.umiMnrVVBZ(16932);
             block = block.Replace(StringTable.umiMnrVVBZ(14250), balanceText);
@@ -372,12 +372,12 @@ namespace ReportExport
                 }
 
                 decimal flowDifference = Math.Abs(pairedFlow) - Math.Abs(ownFlow);
-                string flowText = string.Concat(new string[] { Math.Abs(pairedFlow).ToString((string)DatabaseMigrator.AmountFormat), StringTable.umiMnrVVBZ(16696), Math.Abs(ownFlow).ToString((string)DatabaseMigrator.AmountFormat), StringTable.umiMnrVVBZ(16706), flowDifference.ToString((string)DatabaseMigrator.AmountFormat) });
+                string flowText = string.Concat(new string[] { Math.Abs(pairedFlow).ToString(DatabaseMigrator.AmountFormat), StringTable.umiMnrVVBZ(16696), Math.Abs(ownFlow).ToString(DatabaseMigrator.AmountFormat), StringTable.umiMnrVVBZ(16706), flowDifference.ToString(DatabaseMigrator.AmountFormat) });
                 block = StringTable.umiMnrVVBZ(17034);
                 block = block.Replace(StringTable.umiMnrVVBZ(17822), flowText);
                 // Shows the balance gap minus the flow gap. For example, a balance difference of
                 // 50 and a flow difference of 20 give 30.
-                block = block.Replace(StringTable.umiMnrVVBZ(14250), (balanceDifference - flowDifference).ToString((string)DatabaseMigrator.AmountFormat));
+                block = block.Replace(StringTable.umiMnrVVBZ(14250), (balanceDifference - flowDifference).ToString(DatabaseMigrator.AmountFormat));
                 text = text + block;
             }
 
@@ -451,7 +451,7 @@ namespace ReportExport
                 Directory.CreateDirectory(folder);
             }
 
-            record = ((LedgerService)DatabaseMigrator.FlowLedger).ReadRecordByName((string)recordName);
+            record = DatabaseMigrator.FlowLedger.ReadRecordByName((string)recordName);
 
             if (decimal.Parse(record[StringTable.umiMnrVVBZ(14770)].ToString()) > 0)
             {
@@ -522,18 +522,18 @@ namespace ReportExport
                 line = line.Replace(StringTable.umiMnrVVBZ(16584), row[StringTable.umiMnrVVBZ(16600)].ToString());
                 line = line.Replace(StringTable.umiMnrVVBZ(16612), decimal.Parse(row[StringTable.umiMnrVVBZ(16624)].ToString()).ToString((string)((Categories.CategoryItem)DatabaseMigrator.BookFile).GetPriceFormat()));
                 line = line.Replace(StringTable.umiMnrVVBZ(16684), row[StringTable.umiMnrVVBZ(16652)].ToString());
-                line = line.Replace(StringTable.umiMnrVVBZ(14250), amount.ToString((string)DatabaseMigrator.AmountFormat));
+                line = line.Replace(StringTable.umiMnrVVBZ(14250), amount.ToString(DatabaseMigrator.AmountFormat));
                 text = text + line;
                 text = text + rowEnd + StringTable.umiMnrVVBZ(16512);
             }
 
-            DataRow record = ((LedgerService)DatabaseMigrator.FlowLedger).ReadRecordByName((string)recordName);
+            DataRow record = DatabaseMigrator.FlowLedger.ReadRecordByName((string)recordName);
             // The balance is shown as a magnitude, and the flow below is subtracted from it. For
             // example, balance -80 and flow 30 give 80 - 30 = 50.
             decimal balance = Math.Abs(decimal.Parse(record[StringTable.umiMnrVVBZ(14770)].ToString()));
             string block = StringTable.umiMnrVVBZ(19180);
             text = text + StringTable.umiMnrVVBZ(16932);
-            block = block.Replace(StringTable.umiMnrVVBZ(14250), balance.ToString((string)DatabaseMigrator.AmountFormat));
+            block = block.Replace(StringTable.umiMnrVVBZ(14250), balance.ToString(DatabaseMigrator.AmountFormat));
             text = text + block;
             text = text + StringTable.umiMnrVVBZ(17016);
 
@@ -545,8 +545,8 @@ namespace ReportExport
             {
                 decimal flow = Math.Abs(decimal.Parse(flowText));
                 block = StringTable.umiMnrVVBZ(19372);
-                block = block.Replace(StringTable.umiMnrVVBZ(17822), flow.ToString((string)DatabaseMigrator.AmountFormat));
-                block = block.Replace(StringTable.umiMnrVVBZ(14250), (balance - flow).ToString((string)DatabaseMigrator.AmountFormat));
+                block = block.Replace(StringTable.umiMnrVVBZ(17822), flow.ToString(DatabaseMigrator.AmountFormat));
+                block = block.Replace(StringTable.umiMnrVVBZ(14250), (balance - flow).ToString(DatabaseMigrator.AmountFormat));
                 text = text + block;
             }
 
@@ -600,7 +600,7 @@ namespace ReportExport
             flow = default(decimal);
             // Fills the period balance and flow through the ref parameters and returns the summary
             // text and the entry list.
-            string summary = ((LedgerService)DatabaseMigrator.FlowLedger).GetPeriodSummary((string)accountName, from, to, ref balance, ref flow, out entries);
+            string summary = DatabaseMigrator.FlowLedger.GetPeriodSummary((string)accountName, from, to, ref balance, ref flow, out entries);
 
             string content = string.Copy(accountTemplate);
             content = content.Replace(StringTable.umiMnrVVBZ(20488), StringTable.umiMnrVVBZ(20506));
@@ -620,10 +620,10 @@ namespace ReportExport
             // characters valid in file names.
             string fileName = StringTable.umiMnrVVBZ(20532) + summary + StringTable.umiMnrVVBZ(14162);
             string filePath = folder + fileName;
-            content = content.Replace(StringTable.umiMnrVVBZ(20544), flow.ToString((string)DatabaseMigrator.AmountFormat));
-            content = content.Replace(StringTable.umiMnrVVBZ(20564), balance.ToString((string)DatabaseMigrator.AmountFormat));
-            content = content.Replace(StringTable.umiMnrVVBZ(20584), entryFlow.ToString((string)DatabaseMigrator.AmountFormat));
-            content = content.Replace(StringTable.umiMnrVVBZ(20604), entryBalance.ToString((string)DatabaseMigrator.AmountFormat));
+            content = content.Replace(StringTable.umiMnrVVBZ(20544), flow.ToString(DatabaseMigrator.AmountFormat));
+            content = content.Replace(StringTable.umiMnrVVBZ(20564), balance.ToString(DatabaseMigrator.AmountFormat));
+            content = content.Replace(StringTable.umiMnrVVBZ(20584), entryFlow.ToString(DatabaseMigrator.AmountFormat));
+            content = content.Replace(StringTable.umiMnrVVBZ(20604), entryBalance.ToString(DatabaseMigrator.AmountFormat));
             content = content.Replace(StringTable.umiMnrVVBZ(14344), SaveScreenshot());
 
             StreamWriter writer = File.CreateText(filePath);
@@ -649,7 +649,7 @@ namespace ReportExport
                 Directory.CreateDirectory(folder);
             }
 
-            fileName = ((LedgerService)DatabaseMigrator.FlowLedger).ReadRecordByName((string)recordName)[StringTable.umiMnrVVBZ(14154)].ToString() + StringTable.umiMnrVVBZ(20624) + GetNameSuffix(recordName) + StringTable.umiMnrVVBZ(14162);
+            fileName = DatabaseMigrator.FlowLedger.ReadRecordByName((string)recordName)[StringTable.umiMnrVVBZ(14154)].ToString() + StringTable.umiMnrVVBZ(20624) + GetNameSuffix(recordName) + StringTable.umiMnrVVBZ(14162);
 
             string filePath = folder + fileName;
             string content = string.Copy(accountTemplate);
@@ -661,7 +661,7 @@ namespace ReportExport
             decimal balance = default(decimal);
             decimal flow = default(decimal);
             List<string> entries;
-            string summary = ((LedgerService)DatabaseMigrator.FlowLedger).GetCashSummary((string)recordName, ref balance, ref flow, out entries);
+            string summary = DatabaseMigrator.FlowLedger.GetCashSummary((string)recordName, ref balance, ref flow, out entries);
             content = content.Replace(StringTable.umiMnrVVBZ(20516), summary);
 
             bool negative = false;
@@ -687,10 +687,10 @@ namespace ReportExport
                 balance = balance * -1.0m;
             }
 
-            content = content.Replace(StringTable.umiMnrVVBZ(20544), flow.ToString((string)DatabaseMigrator.AmountFormat));
-            content = content.Replace(StringTable.umiMnrVVBZ(20564), balance.ToString((string)DatabaseMigrator.AmountFormat));
-            content = content.Replace(StringTable.umiMnrVVBZ(20584), entryFlow.ToString((string)DatabaseMigrator.AmountFormat));
-            content = content.Replace(StringTable.umiMnrVVBZ(20604), entryBalance.ToString((string)DatabaseMigrator.AmountFormat));
+            content = content.Replace(StringTable.umiMnrVVBZ(20544), flow.ToString(DatabaseMigrator.AmountFormat));
+            content = content.Replace(StringTable.umiMnrVVBZ(20564), balance.ToString(DatabaseMigrator.AmountFormat));
+            content = content.Replace(StringTable.umiMnrVVBZ(20584), entryFlow.ToString(DatabaseMigrator.AmountFormat));
+            content = content.Replace(StringTable.umiMnrVVBZ(20604), entryBalance.ToString(DatabaseMigrator.AmountFormat));
             content = content.Replace(StringTable.umiMnrVVBZ(14344), SaveScreenshot());
 
             StreamWriter writer = File.CreateText(filePath);
@@ -719,7 +719,7 @@ namespace ReportExport
                 }
 
                 string entryName = entryNames[index];
-                DataRow record = ((LedgerService)DatabaseMigrator.FlowLedger).ReadRecordByName(entryName);
+                DataRow record = DatabaseMigrator.FlowLedger.ReadRecordByName(entryName);
                 string name = record[StringTable.umiMnrVVBZ(14154)].ToString();
                 string category = record[StringTable.umiMnrVVBZ(20656)].ToString();
 
@@ -818,7 +818,7 @@ namespace ReportExport
                             {
                                 line = firstTemplate.Replace(StringTable.umiMnrVVBZ(22286), details.Rows.Count.ToString());
                                 line = line.Replace(StringTable.umiMnrVVBZ(14238), name);
-                                line = line.Replace(StringTable.umiMnrVVBZ(22302), balance.ToString((string)DatabaseMigrator.AmountFormat));
+                                line = line.Replace(StringTable.umiMnrVVBZ(22302), balance.ToString(DatabaseMigrator.AmountFormat));
 
                                 // A flow below 0.00001, which includes zero and every negative
                                 // value, is shown as a fixed text instead of a number.
@@ -828,7 +828,7 @@ namespace ReportExport
                                 }
                                 else
                                 {
-                                    line = line.Replace(StringTable.umiMnrVVBZ(22314), flow.ToString((string)DatabaseMigrator.AmountFormat));
+                                    line = line.Replace(StringTable.umiMnrVVBZ(22314), flow.ToString(DatabaseMigrator.AmountFormat));
                                 }
 
                                 line = line.Replace(StringTable.umiMnrVVBZ(22358), description);
@@ -838,7 +838,7 @@ namespace ReportExport
                                 line = nextTemplate.Replace(StringTable.umiMnrVVBZ(22358), description);
                             }
 
-                            line = line.Replace(StringTable.umiMnrVVBZ(16612), decimal.Parse(detail[StringTable.umiMnrVVBZ(16624)].ToString()).ToString(((Categories.CategoryItem)DatabaseMigrator.BookFile).GetPriceFormat()));
+                            line = line.Replace(StringTable.umiMnrVVBZ(16612), decimal.Parse(detail[StringTable.umiMnrVVBZ(16624)].ToString()).ToString(DatabaseMigrator.BookFile.GetPriceFormat()));
                             line = line.Replace(StringTable.umiMnrVVBZ(16684), detail[StringTable.umiMnrVVBZ(16652)].ToString());
                             line = line.Replace(StringTable.umiMnrVVBZ(22370), detail[StringTable.umiMnrVVBZ(16660)].ToString());
                             text = text + line + StringTable.umiMnrVVBZ(16512);
@@ -849,7 +849,7 @@ namespace ReportExport
                     {
                         string line = StringTable.umiMnrVVBZ(22382);
                         line = line.Replace(StringTable.umiMnrVVBZ(14238), name);
-                        line = line.Replace(StringTable.umiMnrVVBZ(22810), balance.ToString((string)DatabaseMigrator.AmountFormat));
+                        line = line.Replace(StringTable.umiMnrVVBZ(22810), balance.ToString(DatabaseMigrator.AmountFormat));
                         bool showSubtotal = false;
 
                         if (entryName.IndexOf(StringTable.umiMnrVVBZ(22826)) == 0)
@@ -877,8 +877,8 @@ namespace ReportExport
                             // The running total already includes this entry, so subtracting its
                             // balance leaves the sum of the entries before it. For example, totals
                             // 300 with this balance 100 show 200.
-                            subtotal = subtotal.Replace(StringTable.umiMnrVVBZ(23180), (totalBalance - balance).ToString((string)DatabaseMigrator.AmountFormat));
-                            subtotal = subtotal.Replace(StringTable.umiMnrVVBZ(23196), totalFlow.ToString((string)DatabaseMigrator.AmountFormat));
+                            subtotal = subtotal.Replace(StringTable.umiMnrVVBZ(23180), (totalBalance - balance).ToString(DatabaseMigrator.AmountFormat));
+                            subtotal = subtotal.Replace(StringTable.umiMnrVVBZ(23196), totalFlow.ToString(DatabaseMigrator.AmountFormat));
                             text += subtotal;
                             text += StringTable.umiMnrVVBZ(17016);
                         }
@@ -894,7 +894,7 @@ namespace ReportExport
                     string line = StringTable.umiMnrVVBZ(23212);
                     text = text + rowStart + StringTable.umiMnrVVBZ(16512);
                     line = line.Replace(StringTable.umiMnrVVBZ(14238), name);
-                    line = line.Replace(StringTable.umiMnrVVBZ(22314), flow.ToString((string)DatabaseMigrator.AmountFormat));
+                    line = line.Replace(StringTable.umiMnrVVBZ(22314), flow.ToString(DatabaseMigrator.AmountFormat));
                     line = line.Replace(StringTable.umiMnrVVBZ(23530), category);
                     text = text + line + StringTable.umiMnrVVBZ(16512);
                     text = text + rowEnd + StringTable.umiMnrVVBZ(16512);
@@ -905,8 +905,8 @@ namespace ReportExport
             // any sign flip.
             footer = StringTable.umiMnrVVBZ(23546);
             text += StringTable.umiMnrVVBZ(16932);
-            footer = footer.Replace(StringTable.umiMnrVVBZ(23180), totalBalance.ToString((string)DatabaseMigrator.AmountFormat));
-            footer = footer.Replace(StringTable.umiMnrVVBZ(23196), totalFlow.ToString((string)DatabaseMigrator.AmountFormat));
+            footer = footer.Replace(StringTable.umiMnrVVBZ(23180), totalBalance.ToString(DatabaseMigrator.AmountFormat));
+            footer = footer.Replace(StringTable.umiMnrVVBZ(23196), totalFlow.ToString(DatabaseMigrator.AmountFormat));
             text += footer;
             text += StringTable.umiMnrVVBZ(17016);
             return text;

@@ -78,7 +78,7 @@ namespace ReportGeneration
 						StringTable.umiMnrVVBZ(49868),
 						periodStart.ToString(StringTable.umiMnrVVBZ(49874)),
 						StringTable.umiMnrVVBZ(49900),
-						balance.ToString((string)DatabaseMigrator.AmountFormat),
+						balance.ToString(DatabaseMigrator.AmountFormat),
 						StringTable.umiMnrVVBZ(49916),
 						periodEnd.ToString(StringTable.umiMnrVVBZ(49874)),
 						StringTable.umiMnrVVBZ(49932)
@@ -92,9 +92,9 @@ namespace ReportGeneration
 						{
 							line,
 							"<br#>",
-							delta.ToString((string)DatabaseMigrator.AmountFormat),
+							delta.ToString(DatabaseMigrator.AmountFormat),
 							StringTable.umiMnrVVBZ(49958),
-							Subtract(balance, delta).ToString((string)DatabaseMigrator.AmountFormat),
+							Subtract(balance, delta).ToString(DatabaseMigrator.AmountFormat),
 							"<strong>"
 						});
 					}

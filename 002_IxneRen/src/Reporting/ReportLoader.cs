@@ -31,7 +31,7 @@ namespace Reporting {
 			// names[0] is read outright, so the list must hold at least one name. An empty list
 			// throws ArgumentOutOfRangeException. Both dates are written with the same shared
 			// format string.
-			sql = string.Concat(new string[]{sql, Resources.StringTable.umiMnrVVBZ(111792), start.ToString((string)DatabaseUpdater.DatabaseMigrator.DateFormat), Resources.StringTable.umiMnrVVBZ(111820), end.ToString((string)DatabaseUpdater.DatabaseMigrator.DateFormat), Resources.StringTable.umiMnrVVBZ(116372), EscapeSqlText(names[0]), Resources.StringTable.umiMnrVVBZ(110648)});
+			sql = string.Concat(new string[]{sql, Resources.StringTable.umiMnrVVBZ(111792), start.ToString(DatabaseUpdater.DatabaseMigrator.DateFormat), Resources.StringTable.umiMnrVVBZ(111820), end.ToString(DatabaseUpdater.DatabaseMigrator.DateFormat), Resources.StringTable.umiMnrVVBZ(116372), EscapeSqlText(names[0]), Resources.StringTable.umiMnrVVBZ(110648)});
 
 			// Each further name is appended with the connector from the table. The first name was
 			// already added without it above.
@@ -99,18 +99,18 @@ namespace Reporting {
 
 						// Written with a shared format string so that the Build methods can later
 						// read it back with decimal.Parse.
-						SetCellValue(GetRowAt(GetRows(sourceTable), i), Resources.StringTable.umiMnrVVBZ(87946), amount.ToString((string)DatabaseUpdater.DatabaseMigrator.AmountFormat));
+						SetCellValue(GetRowAt(GetRows(sourceTable), i), Resources.StringTable.umiMnrVVBZ(87946), amount.ToString(DatabaseUpdater.DatabaseMigrator.AmountFormat));
 					}
 				} else if (IndexOfText(code, Resources.StringTable.umiMnrVVBZ(21024)) == 0) {
 					if (IsLessThan(ParseDecimal(GetCellByName(entry, Resources.StringTable.umiMnrVVBZ(14770)).ToString()), decimal.Zero)) {
 						decimal amount = SumNegatedAmounts(code);
 
-						SetCellValue(GetRowAt(GetRows(sourceTable), i), Resources.StringTable.umiMnrVVBZ(87946), amount.ToString((string)DatabaseUpdater.DatabaseMigrator.AmountFormat));
+						SetCellValue(GetRowAt(GetRows(sourceTable), i), Resources.StringTable.umiMnrVVBZ(87946), amount.ToString(DatabaseUpdater.DatabaseMigrator.AmountFormat));
 					}
 				} else if (IndexOfText(code, Resources.StringTable.umiMnrVVBZ(116550)) == 0) {
 					decimal value = ParseDecimal(GetCellByName(entry, Resources.StringTable.umiMnrVVBZ(14770)).ToString());
 
-					SetCellValue(GetRowAt(GetRows(sourceTable), i), Resources.StringTable.umiMnrVVBZ(87946), value.ToString((string)DatabaseUpdater.DatabaseMigrator.AmountFormat));
+					SetCellValue(GetRowAt(GetRows(sourceTable), i), Resources.StringTable.umiMnrVVBZ(87946), value.ToString(DatabaseUpdater.DatabaseMigrator.AmountFormat));
 				}
 			}
 
@@ -230,7 +230,7 @@ periodLabels.Count * 4 + 2 + 4];
 			values[column] = values[column + 1] = values[column + 2] = values[column + 3] = Resources.StringTable.umiMnrVVBZ(112324);
 
 			for (int i = 0; i < itemNames.Count; i++) {
-				DataRow setting = ((Data2.StoreHub)DatabaseUpdater.DatabaseMigrator.Stores).GetSettingRow(itemNames[i]);
+				DataRow setting = DatabaseUpdater.DatabaseMigrator.Stores.GetSettingRow(itemNames[i]);
 
 				values[0] = setting[Resources.StringTable.umiMnrVVBZ(49648)].ToString();
 

@@ -40,8 +40,8 @@ namespace Reporting2
         {
             string sql = StringTable.Get(111526);
             sql = sql + StringTable.Get(111716);
-            sql = sql + StringTable.Get(111792) + BegDate.ToString((string)DatabaseMigrator.DateFormat)
-                + StringTable.Get(111820) + EndDate.ToString((string)DatabaseMigrator.DateFormat)
+            sql = sql + StringTable.Get(111792) + BegDate.ToString(DatabaseMigrator.DateFormat)
+                + StringTable.Get(111820) + EndDate.ToString(DatabaseMigrator.DateFormat)
                 + StringTable.Get(111846) + EscapeSql(tag[0]) + StringTable.Get(110648);
             // The first tag is placed with its own prefix fragment and each further tag with a
             // joining fragment, so tag must hold at least one entry or tag[0] throws.
@@ -111,7 +111,7 @@ namespace Reporting2
             // row in tag_row, and the earlier row gets no amounts.
             for (int i = 0; i < data_tag.Count; i++)
             {
-                DataRow info = ((StoreHub)DatabaseMigrator.Stores).GetTagRow(data_tag[i]);
+                DataRow info = DatabaseMigrator.Stores.GetTagRow(data_tag[i]);
                 xml_row[0] = info[StringTable.Get(49648)].ToString();
                 xml_row[1] = data_tag[i];
                 xml_row[2] = info[StringTable.Get(16532)].ToString();

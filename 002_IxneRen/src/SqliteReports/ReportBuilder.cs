@@ -42,8 +42,8 @@ namespace SqliteReports
             query += StringTable.ResourceStrings.iPCelpHHcp(104250);
             // types[0] is read directly, so an empty type list throws here. The loop below appends
             // the remaining types.
-            query += StringTable.ResourceStrings.iPCelpHHcp(101802) + start.ToString((string)DatabaseUpdater.DatabaseMigrator.DateFormat)
-                + StringTable.ResourceStrings.iPCelpHHcp(101830) + end.ToString((string)DatabaseUpdater.DatabaseMigrator.DateFormat)
+            query += StringTable.ResourceStrings.iPCelpHHcp(101802) + start.ToString(DatabaseUpdater.DatabaseMigrator.DateFormat)
+                + StringTable.ResourceStrings.iPCelpHHcp(101830) + end.ToString(DatabaseUpdater.DatabaseMigrator.DateFormat)
                 + StringTable.ResourceStrings.iPCelpHHcp(104326) + EscapeLiteral(types[0]) + StringTable.ResourceStrings.iPCelpHHcp(100658);
             for (int i = 1; i < types.Count; i++)
             {

@@ -39,7 +39,7 @@ namespace Tags
             foreach (string name in names)
             {
                 decimal balance = calculator.GetBalanceAsOf(name, DateTime.MaxValue);
-                RowsByKey[name][StringTable.Get(49612)] = balance.ToString((string)DatabaseMigrator.AmountFormat);
+                RowsByKey[name][StringTable.Get(49612)] = balance.ToString(DatabaseMigrator.AmountFormat);
             }
             Table.AcceptChanges();
         }
@@ -85,7 +85,7 @@ namespace Tags
             values[StringTable.Get(12384)] = DefaultTag;
             values[StringTable.Get(16532)] = DefaultTag;
             values[StringTable.Get(49648)] = DefaultTag;
-            values[StringTable.Get(49612)] = decimal.Zero.ToString((string)DatabaseMigrator.AmountFormat);
+            values[StringTable.Get(49612)] = decimal.Zero.ToString(DatabaseMigrator.AmountFormat);
             InsertRow(values);
         }
 

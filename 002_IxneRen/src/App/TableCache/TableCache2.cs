@@ -131,7 +131,7 @@ namespace App.TableCache
             // The unit value column is chosen by the package source. decimal.Parse throws on an
             // empty or non-numeric cell.
             decimal unitValue = decimal.Parse(row[(string)((CategoryItem)DatabaseMigrator.BookFile).GetColumnName()].ToString());
-            row[StringTable.Get(63592)] = (unitValue * count).ToString((string)DatabaseMigrator.AmountFormat);
+            row[StringTable.Get(63592)] = (unitValue * count).ToString(DatabaseMigrator.AmountFormat);
         }
         public void RecalculateAll()
         {
@@ -152,7 +152,7 @@ namespace App.TableCache
             foreach (string key in keys)
             {
                 DataRow row = RowsByKey[key];
-                DataRow source = ((AppDataService)DatabaseMigrator.StockBook).GetRow(key);
+                DataRow source = DatabaseMigrator.StockBook.GetRow(key);
                 // A key with no source row gets a count and total of zero, not its old values.
                 decimal count = 0.0m;
                 decimal total = 0.0m;
@@ -161,9 +161,9 @@ namespace App.TableCache
                     count = decimal.Parse(source[StringTable.Get(41762)].ToString());
                     total = decimal.Parse(source[StringTable.Get(63580)].ToString());
                 }
-                row[StringTable.Get(41762)] = count.ToString(((CategoryItem)DatabaseMigrator.BookFile).GetFormat());
-                row[StringTable.Get(63580)] = total.ToString(((CategoryItem)DatabaseMigrator.BookFile).GetFormat());
-                ((AppDataService)DatabaseMigrator.StockBook).SetItemFilter(key);
+                row[StringTable.Get(41762)] = count.ToString(DatabaseMigrator.BookFile.GetFormat());
+                row[StringTable.Get(63580)] = total.ToString(DatabaseMigrator.BookFile.GetFormat());
+                DatabaseMigrator.StockBook.SetItemFilter(key);
             }//foreach
             ((DataTable)Table).AcceptChanges();
         }
@@ -233,7 +233,7 @@ namespace App.TableCache
         private bool TryRemoveFromMaps(string key, string parent, string child, string name)
         {
             string description = StringTable.Get(63630) + parent + StringTable.Get(63644) + child + StringTable.Get(63656) + name + StringTable.Get(22332);
-            if (((AppDataService)DatabaseMigrator.StockBook).GetRow(key) != null)
+            if (DatabaseMigrator.StockBook.GetRow(key) != null)
             {
                 MessageBox.Show(StringTable.Get(118266) + description + StringTable.Get(118278), StringTable.Get(97446));
                 return false;

@@ -178,9 +178,9 @@ namespace BookFlow.Categories
                 string cat = GetRowValue(row, StringTable.Get(16532)).ToString();
                 // Sums are written back as text using the format string from
                 // DatabaseMigrator.AmountFormat.
-                SetRowValue(row, StringTable.Get(14770), outSums[cat].ToString((string)DatabaseMigrator.AmountFormat));
-                SetRowValue(row, StringTable.Get(14098), inSums[cat].ToString((string)DatabaseMigrator.AmountFormat));
-                SetRowValue(row, StringTable.Get(56840), thirdSums[cat].ToString((string)DatabaseMigrator.AmountFormat));
+                SetRowValue(row, StringTable.Get(14770), outSums[cat].ToString(DatabaseMigrator.AmountFormat));
+                SetRowValue(row, StringTable.Get(14098), inSums[cat].ToString(DatabaseMigrator.AmountFormat));
+                SetRowValue(row, StringTable.Get(56840), thirdSums[cat].ToString(DatabaseMigrator.AmountFormat));
             }
 
             // Accepting keeps the refreshed sums from appearing as pending edits.

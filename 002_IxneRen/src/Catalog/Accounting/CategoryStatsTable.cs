@@ -132,7 +132,7 @@ namespace Catalog.Accounting
             {
                 DataRow dr = (DataRow)dt.Rows[i];
                 string k = dr["displayname"].ToString();
-                dr["amount"] = cats[k].ToString((string)DatabaseMigrator.AmountFormat);
+                dr["amount"] = cats[k].ToString(DatabaseMigrator.AmountFormat);
             }
 
             dt.AcceptChanges();

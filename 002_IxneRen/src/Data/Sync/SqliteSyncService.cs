@@ -27,7 +27,7 @@ namespace Data.Sync
             prefix = Resources.StringTable.umiMnrVVBZ(112390);
             Initialize(SQLconn, sourceDataSet, prefix);
 
-            dt = ((Data2.StoreHub)DatabaseUpdater.DatabaseMigrator.Stores).GetTagTable();
+            dt = DatabaseUpdater.DatabaseMigrator.Stores.GetTagTable();
             tagNames = new List<string>();
 
             for (i = 0; i < dt.Rows.Count; i++)
@@ -42,7 +42,7 @@ namespace Data.Sync
             }
 
 
-            ((Data2.StoreHub)DatabaseUpdater.DatabaseMigrator.Stores).SetTagNames(tagNames);
+            DatabaseUpdater.DatabaseMigrator.Stores.SetTagNames(tagNames);
         }
 
 
@@ -56,7 +56,7 @@ namespace Data.Sync
             int k, k_size;
             DataRow dr;
 
-            dt = ((Data2.StoreHub)DatabaseUpdater.DatabaseMigrator.Stores).GetTagTable();
+            dt = DatabaseUpdater.DatabaseMigrator.Stores.GetTagTable();
 
             for (i = 0; i < dt.Rows.Count; i++)
             {
@@ -100,7 +100,7 @@ namespace Data.Sync
             DataRow dr;
 
 
-            dt = ((Data2.StoreHub)DatabaseUpdater.DatabaseMigrator.Stores).GetTagTable();
+            dt = DatabaseUpdater.DatabaseMigrator.Stores.GetTagTable();
 
             for (i = 0; i < dt.Rows.Count; i++)
             {
@@ -145,7 +145,7 @@ namespace Data.Sync
             }
 
 
-            row[Resources.StringTable.umiMnrVVBZ(54874)] = balance.ToString((string)DatabaseUpdater.DatabaseMigrator.AmountFormat);
+            row[Resources.StringTable.umiMnrVVBZ(54874)] = balance.ToString(DatabaseUpdater.DatabaseMigrator.AmountFormat);
         }
 
 
@@ -432,7 +432,7 @@ namespace Data.Sync
             }
 
 
-            DO3AbM[Resources.StringTable.umiMnrVVBZ(41646)] = DateTime.Now.ToString((string)DatabaseUpdater.DatabaseMigrator.DateTimeFormat);
+            DO3AbM[Resources.StringTable.umiMnrVVBZ(41646)] = DateTime.Now.ToString(DatabaseUpdater.DatabaseMigrator.DateTimeFormat);
 
 
             return ReadEntriesRemoveTag(DO3AbM);
@@ -527,7 +527,7 @@ namespace Data.Sync
         public void RefreshTableRow(string ID)
         {
             DataRow dr;
-            dr = ((Data2.StoreHub)DatabaseUpdater.DatabaseMigrator.Stores).GetTagRow(ID);
+            dr = DatabaseUpdater.DatabaseMigrator.Stores.GetTagRow(ID);
             ReloadTable(ID, dr);
         }
 
