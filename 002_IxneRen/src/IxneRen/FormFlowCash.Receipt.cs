@@ -9,8 +9,7 @@ namespace IxneRen {
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnBrowseLinkClicked(object sender, LinkLabelLinkClickedEventArgs args) {
             this.fileDialog.FileName = "";
-            bool flag = File.Exists("Data/FlowCash/" + this.ItemCombo.Text + "/Delete-Money.jpg");
-            if (flag) {
+            if (File.Exists("Data/FlowCash/" + this.ItemCombo.Text + "/Delete-Money.jpg")) {
                 this.fileDialog.InitialDirectory = Path.GetFullPath("Data/FlowCash/" + this.ItemCombo.Text);
             } else {
                 this.fileDialog.InitialDirectory = Application.StartupPath;
@@ -31,8 +30,7 @@ namespace IxneRen {
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void CenterPreview() {
-            bool flag = this.Attachment != null;
-            if (flag) {
+            if (this.Attachment != null) {
                 // The stream stays open because Image.FromStream needs it for as long as the image
                 // is used.
                 MemoryStream stream = new MemoryStream(this.Attachment);
@@ -46,12 +44,10 @@ namespace IxneRen {
                 // Each axis is centred only when the image is smaller than the panel. For example,
                 // a 300-wide image in a 400-wide panel sits at x = 50. A larger axis stays at 0
                 // and scrolls.
-                bool flag2 = this.logoPictureBox.Width < this.buttonPanel.Width;
-                if (flag2) {
+                if (this.logoPictureBox.Width < this.buttonPanel.Width) {
                     this.logoPictureBox.Location = new Point((this.buttonPanel.Width - this.logoPictureBox.Width) / 2, this.logoPictureBox.Location.Y);
                 }
-                bool flag3 = this.logoPictureBox.Height < this.buttonPanel.Height;
-                if (flag3) {
+                if (this.logoPictureBox.Height < this.buttonPanel.Height) {
                     this.logoPictureBox.Location = new Point(this.logoPictureBox.Location.X, (this.buttonPanel.Height - this.logoPictureBox.Height) / 2);
                 }
             } else {
@@ -63,10 +59,8 @@ namespace IxneRen {
         private void OnComboSelectionChanged(object sender, EventArgs args) {
             // Selection loads a record only in DropDownList style, and only when an item is
             // selected.
-            bool flag = this.ItemCombo.DropDownStyle == ComboBoxStyle.DropDownList;
-            if (flag) {
-                bool flag2 = this.ItemCombo.SelectedItem == null;
-                if (!flag2) {
+            if (this.ItemCombo.DropDownStyle == ComboBoxStyle.DropDownList) {
+                if (this.ItemCombo.SelectedItem != null) {
                     string selected = this.ItemCombo.SelectedItem.ToString();
                     this.LoadCashRecord(selected);
                 }
