@@ -38,55 +38,55 @@ namespace Sqlite.TableStore
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual bool InsertRow(Dictionary<string, string> values)
         {
-            string text = Resources.StringTable.umiMnrVVBZ(110586);
-            string text2 = Resources.StringTable.umiMnrVVBZ(110594);
-            DataRow DataRow = Table.NewRow();
+            string columnList = Resources.StringTable.umiMnrVVBZ(110586);
+            string valueList = Resources.StringTable.umiMnrVVBZ(110594);
+            DataRow row = Table.NewRow();
             foreach (KeyValuePair<string, string> item in values)
             {
                 //储存项
-                text = String.Concat(text, item.Key, Resources.StringTable.umiMnrVVBZ(42));
-                text2 = String.Concat(text2, Resources.StringTable.umiMnrVVBZ(986), EscapeSqlValue(item.Value), Resources.StringTable.umiMnrVVBZ(110578));
-                DataRow[item.Key] = item.Value;
+                columnList = String.Concat(columnList, item.Key, Resources.StringTable.umiMnrVVBZ(42));
+                valueList = String.Concat(valueList, Resources.StringTable.umiMnrVVBZ(986), EscapeSqlValue(item.Value), Resources.StringTable.umiMnrVVBZ(110578));
+                row[item.Key] = item.Value;
             }
-            Table.Rows.Add(DataRow);
+            Table.Rows.Add(row);
             //数据提交
             Table.AcceptChanges();
             //去除逗号
-            text = text.Trim(new char[1] { ',' });
-            text += Resources.StringTable.umiMnrVVBZ(22332);
-            text2 = text2.Trim(new char[1] { ',' });
-            text2 += Resources.StringTable.umiMnrVVBZ(110614);
-            string sql = String.Concat(Resources.StringTable.umiMnrVVBZ(108464), Table.TableName, text, text2);
+            columnList = columnList.Trim(new char[1] { ',' });
+            columnList += Resources.StringTable.umiMnrVVBZ(22332);
+            valueList = valueList.Trim(new char[1] { ',' });
+            valueList += Resources.StringTable.umiMnrVVBZ(110614);
+            string sql = String.Concat(Resources.StringTable.umiMnrVVBZ(108464), Table.TableName, columnList, valueList);
             using (SQLiteCommand sQLiteCommand = Connection.CreateCommand())
             {
                 sQLiteCommand.CommandText = sql;
                 sQLiteCommand.ExecuteNonQuery();
             }
-            RowsByKey.Add(values[Resources.StringTable.umiMnrVVBZ(12384)], DataRow);
+            RowsByKey.Add(values[Resources.StringTable.umiMnrVVBZ(12384)], row);
             return true;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual bool UpdateRow(Dictionary<string, string> values)
         {
-            string text = values[Resources.StringTable.umiMnrVVBZ(12384)];
-            DataRow DataRow = RowsByKey[text];
+            string key = values[Resources.StringTable.umiMnrVVBZ(12384)];
+            DataRow row = RowsByKey[key];
             values.Remove(Resources.StringTable.umiMnrVVBZ(12384));
             foreach (KeyValuePair<string, string> item in values)
             {
-                DataRow[item.Key] = item.Value;
+                row[item.Key] = item.Value;
             }
-            DataRow.Table.AcceptChanges();
-            string text2 = String.Concat(Resources.StringTable.umiMnrVVBZ(108556), Table.TableName, Resources.StringTable.umiMnrVVBZ(110540));
+            row.Table.AcceptChanges();
+            string sql = String.Concat(Resources.StringTable.umiMnrVVBZ(108556), Table.TableName, Resources.StringTable.umiMnrVVBZ(110540));
             foreach (KeyValuePair<string, string> item2 in values)
             {
-                text2 = String.Concat(text2, item2.Key, Resources.StringTable.umiMnrVVBZ(110570), EscapeSqlValue(item2.Value), Resources.StringTable.umiMnrVVBZ(110578));
+                sql = String.Concat(sql, item2.Key, Resources.StringTable.umiMnrVVBZ(110570), EscapeSqlValue(item2.Value), Resources.StringTable.umiMnrVVBZ(110578));
             }
-            text2 = text2.Trim(new char[1] { ',' });
-            text2 = String.Concat(text2, Resources.StringTable.umiMnrVVBZ(110666), EscapeSqlValue(text), Resources.StringTable.umiMnrVVBZ(43434));
+            sql = sql.Trim(new char[1] { ',' });
+            sql = String.Concat(sql, Resources.StringTable.umiMnrVVBZ(110666), EscapeSqlValue(key), Resources.StringTable.umiMnrVVBZ(43434));
             using (SQLiteCommand sQLiteCommand = Connection.CreateCommand())
             {
-                sQLiteCommand.CommandText = text2;
+                sQLiteCommand.CommandText = sql;
                 sQLiteCommand.ExecuteNonQuery();
             }
             return true;
@@ -104,11 +104,11 @@ namespace Sqlite.TableStore
                 }
             }
             AcceptTableChanges(Table);
-            string text = (string)ConcatStrings(new string[] { Resources.StringTable.umiMnrVVBZ(108556), (string)GetTableName(Table), Resources.StringTable.umiMnrVVBZ(110692), EscapeSqlValue(newValue), Resources.StringTable.umiMnrVVBZ(110718), EscapeSqlValue(oldValue), Resources.StringTable.umiMnrVVBZ(43434) });
+            string sql = (string)ConcatStrings(new string[] { Resources.StringTable.umiMnrVVBZ(108556), (string)GetTableName(Table), Resources.StringTable.umiMnrVVBZ(110692), EscapeSqlValue(newValue), Resources.StringTable.umiMnrVVBZ(110718), EscapeSqlValue(oldValue), Resources.StringTable.umiMnrVVBZ(43434) });
             SQLiteCommand sQLiteCommand = (SQLiteCommand)CreateCommand5(Connection);
             try
             {
-                SetCommandText(sQLiteCommand, text);
+                SetCommandText(sQLiteCommand, sql);
                 RunNonQuery(sQLiteCommand);
             }
             finally
@@ -124,8 +124,8 @@ namespace Sqlite.TableStore
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual bool DeleteRow(string key)
         {
-            DataRow DataRow = RowsByKey[key];
-            RemoveRow(GetRows(Table), DataRow);
+            DataRow row = RowsByKey[key];
+            RemoveRow(GetRows(Table), row);
             AcceptTableChanges(Table);
             SQLiteCommand sQLiteCommand = (SQLiteCommand)CreateCommand5(Connection);
             try
