@@ -25,28 +25,28 @@ namespace IxneRen
 			{
 				foreach (System.Data.DataRow dataRow in DatabaseUpdater.DatabaseMigrator.Stores.GetItemTable().Rows)
 				{
-					string text3 = dataRow["user_name"].ToString();
-					string text4 = dataRow["user_id"].ToString();
-					result.Nodes.Add(text4, text3);
+					string name = dataRow["user_name"].ToString();
+					string id = dataRow["user_id"].ToString();
+					result.Nodes.Add(id, name);
 				}
 			}
 			else
 			{
-				foreach (string text6 in DatabaseUpdater.DatabaseMigrator.Stores.GetNewsCategoryNames())
+				foreach (string category in DatabaseUpdater.DatabaseMigrator.Stores.GetNewsCategoryNames())
 				{
-					System.Windows.Forms.TreeNode treeNode2 = result.Nodes.Add(text6);
-					foreach (System.Data.DataRow dataRow2 in DatabaseUpdater.DatabaseMigrator.Stores.GetItemTable().Rows)
+					System.Windows.Forms.TreeNode categoryNode = result.Nodes.Add(category);
+					foreach (System.Data.DataRow itemRow in DatabaseUpdater.DatabaseMigrator.Stores.GetItemTable().Rows)
 					{
-						string text7 = dataRow2["user_name"].ToString();
-						string text8 = dataRow2["user_id"].ToString();
+						string itemName = itemRow["user_name"].ToString();
+						string itemId = itemRow["user_id"].ToString();
 						// An item appears only under the category whose name matches this column
 						// exactly; rows matching no category are not shown.
-						if (dataRow2["ï؜̓"].ToString() == text6)
+						if (itemRow["ï؜̓"].ToString() == category)
 						{
-							treeNode2.Nodes.Add(text8, text7);
+							categoryNode.Nodes.Add(itemId, itemName);
 						}
 					}
-					treeNode2.Expand();
+					categoryNode.Expand();
 				}
 			}
 			result.Expand();
