@@ -47,8 +47,8 @@ namespace DataSync
 				DataTable dataTable = (DataTable)GetTableByName4(GetTables2(dataSet), text);
 				// The count is taken once before the inner loop; the loop only writes column
 				// values and never adds or removes rows, so it stays valid.
-				int num2 = GetCount2(GetRows3(dataTable));
-				for (int i = 0; i < num2; i++)
+				int rowCount = GetCount2(GetRows3(dataTable));
+				for (int i = 0; i < rowCount; i++)
 				{
 					DataRow dataRow = (DataRow)GetRowAt4(GetRows3(dataTable), i);
 					// Comparison is ordinal and case-sensitive; every matching row in every item
@@ -71,8 +71,8 @@ namespace DataSync
 			{
 				string text = QualifyTableName(GetColumnValue2(GetRowAt4(GetRows3(itemTable), num), StringTable.umiMnrVVBZ(12384)).ToString());
 				DataTable dataTable = (DataTable)GetTableByName4(GetTables2(dataSet), text);
-				int num2 = GetCount2(GetRows3(dataTable));
-				for (int i = 0; i < num2; i++)
+				int rowCount = GetCount2(GetRows3(dataTable));
+				for (int i = 0; i < rowCount; i++)
 				{
 					DataRow dataRow = (DataRow)GetRowAt4(GetRows3(dataTable), i);
 					// This method matches on a different key column and writes a different code
@@ -94,8 +94,8 @@ namespace DataSync
 			{
 				string text = QualifyTableName(GetColumnValue2(GetRowAt4(GetRows3(itemTable), num), StringTable.umiMnrVVBZ(12384)).ToString());
 				DataTable dataTable = (DataTable)GetTableByName4(GetTables2(dataSet), text);
-				int num2 = GetCount2(GetRows3(dataTable));
-				for (int i = 0; i < num2; i++)
+				int rowCount = GetCount2(GetRows3(dataTable));
+				for (int i = 0; i < rowCount; i++)
 				{
 					DataRow dataRow = (DataRow)GetRowAt4(GetRows3(dataTable), i);
 					// Stops at the first match in any item table; false only after every row of
