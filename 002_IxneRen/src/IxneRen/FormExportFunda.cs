@@ -82,16 +82,16 @@ namespace IxneRen
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected string CheckItemsAndGetFileName()
 		{
-			bool flag = false;
+			bool anyChecked = false;
 			foreach (System.Windows.Forms.CheckBox checkBox in flowLayoutPanel1.Controls)
 			{
 				if (checkBox.Checked)
 				{
-					flag = true;
+					anyChecked = true;
 					break;
 				}
 			}
-			if (!flag)
+			if (!anyChecked)
 			{
 				System.Windows.Forms.MessageBox.Show(ResourceStrings.StringTable.umiMnrVVBZ(81338), ResourceStrings.StringTable.umiMnrVVBZ(41568));
 				// An empty string means nothing was ticked; callers must treat it as "don't
