@@ -14,7 +14,7 @@ namespace IxneRen
         /// for the types that produce one, then reloads the detail list for the selected detail
         /// row's key.
         /// </summary>
-        void HandleBillingAction(object e, EventArgs m)
+        void HandleBillingAction(object sender, EventArgs e)
         {
             string tpe, csh;
 
@@ -140,10 +140,10 @@ namespace IxneRen
             DoDetailSelectWithGivenFunda(csh);
         }
 
-        void OnGridCellMouseDown(object e, DataGridViewCellMouseEventArgs m)
+        void OnGridCellMouseDown(object sender, DataGridViewCellMouseEventArgs e)
         {
             // Header clicks report a row index of -1 and are ignored.
-            if (GetMouseRowIndex(m) >= 0)
+            if (GetMouseRowIndex(e) >= 0)
             {
                 if (GetRowCount(GetGridRows(SummaryGrid)) != 0)
                 {
@@ -156,7 +156,7 @@ namespace IxneRen
         /// Lists the selected entry's visible, non-empty values for confirmation, then asks a
         /// second type-specific confirmation before cleaning up the entry and its detail row.
         /// </summary>
-        void ExportSelectedRows(object e, EventArgs m)
+        void ExportSelectedRows(object sender, EventArgs e)
         {
             string tpe, csh;
             string ShowBillTypeStr;
@@ -281,7 +281,7 @@ namespace IxneRen
             BindValue(GetCellValue(GetCellByName(GetRowCells(GetSelectedRowAt(GetSelectedRows(DetailGrid), 0)), Resources.StringTable.GetString(16532))).ToString(), tpe);
         }
 
-        void AddFlowRecord(object e, EventArgs m)
+        void AddFlowRecord(object sender, EventArgs e)
         {
             string tpe, csh;
 

@@ -9,7 +9,7 @@ namespace IxneRen {
     /// Runs after each rebind of the summary grid. Styling depends on which radio option is
     /// checked; if neither option below is checked, nothing is styled.
     /// </summary>
-    void OnDataBindingComplete(object e, DataGridViewBindingCompleteEventArgs m) {
+    void OnDataBindingComplete(object sender, DataGridViewBindingCompleteEventArgs e) {
       isInitializing = false;
       // The unit key is read before any rebinding or reselection, so the detail selection can be
       // restored at the end. When no detail row is selected, the key is null and no reselection is made.
@@ -117,12 +117,12 @@ namespace IxneRen {
       }
     }
     
-    void OnCashInClick(object e, EventArgs m) {
+    void OnCashInClick(object sender, EventArgs e) {
       ShowCashFlow(CashType.CASH_IN);
       TriggerBookRefresh();
     }
     
-    void OnCashOutClick(object e, EventArgs m) {
+    void OnCashOutClick(object sender, EventArgs e) {
       ShowCashFlow(CashType.CASH_OUT);
       TriggerBookRefresh();
     }
@@ -165,7 +165,7 @@ namespace IxneRen {
     /// Title, splitters from the program's settings, the units with their category totals, the
     /// view options, then the flows of the selected unit.
     /// </summary>
-    void OnFormLoad(object e, EventArgs m) {
+    void OnFormLoad(object sender, EventArgs e) {
       SetControlText(this, ConcatStrings(GetSharedInstance(), Resources.StringTable.GetString(60948)));
       SetControlWidth(outerSplitter, GetClientRectangle(this).Width);
       SetControlHeight(outerSplitter, GetClientRectangle(this).Height);
@@ -186,7 +186,7 @@ namespace IxneRen {
       RefreshFlowGrid();
     }
 
-    void OnOuterSplitterMoved(object e, SplitterEventArgs m) {
+    void OnOuterSplitterMoved(object sender, SplitterEventArgs e) {
       if (!loaded) { return; }
       ((DatabaseAccess.SettingsStore)StartupMaintenance.AppMaintenance.Worker).SetWaitInterval(outerSplitter.SplitterDistance);
     }
@@ -194,13 +194,13 @@ namespace IxneRen {
     /// <summary>
     /// A right click selects the unit under the mouse, so its menu acts on it.
     /// </summary>
-    void OnDetailGridCellMouseDown(object e, DataGridViewCellMouseEventArgs m) {
-      if (m.Button == MouseButtons.Right && m.RowIndex >= 0) {
-        SelectFundaById(DetailGrid, DetailGrid.Rows[m.RowIndex].Cells[Resources.StringTable.umiMnrVVBZ(12384)].Value);
+    void OnDetailGridCellMouseDown(object sender, DataGridViewCellMouseEventArgs e) {
+      if (e.Button == MouseButtons.Right && e.RowIndex >= 0) {
+        SelectFundaById(DetailGrid, DetailGrid.Rows[e.RowIndex].Cells[Resources.StringTable.umiMnrVVBZ(12384)].Value);
       }
     }
 
-    void OnDetailGridSelectionChanged(object e, EventArgs m) {
+    void OnDetailGridSelectionChanged(object sender, EventArgs e) {
       RefreshFlowGrid();
     }
 
@@ -216,7 +216,7 @@ namespace IxneRen {
         : GetSettingByName(DatabaseUpdater.DatabaseMigrator.FlowLedger, funda);
     }
 
-    void OnDetailFirstMenuItemClick(object e, EventArgs m) {
+    void OnDetailFirstMenuItemClick(object sender, EventArgs e) {
       FormUnitAdd f;
       do {
         f = new FormUnitAdd(CreateNewGuid().ToString());
@@ -229,7 +229,7 @@ namespace IxneRen {
     /// <summary>
     /// Edits the selected unit.
     /// </summary>
-    void OnDetailSecondMenuItemClick(object e, EventArgs m) {
+    void OnDetailSecondMenuItemClick(object sender, EventArgs e) {
       if (DetailGrid.SelectedRows.Count == 0) { return; }
       FormUnitAdd f = new FormUnitAdd(OpType.OT_UP, DetailGrid.SelectedRows[0].Cells[Resources.StringTable.umiMnrVVBZ(12384)].Value.ToString());
       ShowDialogResult(f);

@@ -57,7 +57,7 @@ namespace IxneRen
             }
         }
 
-        private void cbCheckChanged(object e, EventArgs m)
+        private void cbCheckChanged(object sender, EventArgs e)
         {
             if (checkBoxGenerate.Checked)
             {

@@ -60,7 +60,7 @@ namespace IxneRen
 			this.opType = opType;
 		}
 
-		private void btnOK0_Click(object e, EventArgs m)
+		private void btnOK0_Click(object sender, EventArgs e)
 		{
 			Control[] controls = new Control[]
 			{
@@ -192,13 +192,13 @@ namespace IxneRen
 			this.Close();
 		}
 
-		private void buttonC_Click(object e, EventArgs m)
+		private void buttonC_Click(object sender, EventArgs e)
 		{
 			this.customerTriggered = true;
 			this.Close();
 		}
 
-		private void FormUnitAdd_Load(object e, EventArgs m)
+		private void FormUnitAdd_Load(object sender, EventArgs e)
 		{
 			this.dateTimePickerEnd.Value = DateTime.Today;
 			if (DatabaseMigrator.BookFile.CanEdit())
@@ -226,7 +226,7 @@ namespace IxneRen
 			}
 		}
 
-		private void textBoxAmt_TextChanged(object e, EventArgs m)
+		private void textBoxAmt_TextChanged(object sender, EventArgs e)
 		{
 			// Validates on every edit, so bad input is reported before OK is pressed.
 			FormBase.ValidMoneyWithEmptyOK(this.textBoxAmt, StringTable.GetString(85742));

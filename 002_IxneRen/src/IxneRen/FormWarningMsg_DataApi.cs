@@ -12,7 +12,7 @@ namespace IxneRen
     {
         #region//Data API
 
-        private void FormWarningMsg_Load(object e, EventArgs m)
+        private void FormWarningMsg_Load(object sender, EventArgs e)
         {
             this.Text = this.Text + "最近业务及内容改变提示..." + DateTime.Today.ToString("yyyy-MM-dd");
 
@@ -62,7 +62,7 @@ namespace IxneRen
 
         //完成工作
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void FinishTask_Click(object e, EventArgs m)
+        private void FinishTask_Click(object sender, EventArgs e)
         {
             // Nothing to act on when no reminders are due.
             if (0 == this.sndWarmsgReminders.Items.Count)
@@ -84,7 +84,7 @@ namespace IxneRen
             ((FormContainer)WorkspaceLauncher.MdiParentForm).TrigTimer();
         }       //推迟工作
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void DelayTask_Click(object e, EventArgs m)
+        private void DelayTask_Click(object sender, EventArgs e)
         {
             if (0 == this.sndWarmsgReminders.Items.Count)
                 return;
