@@ -209,6 +209,7 @@ namespace RecurringRecords
 				entry["TableName"] = "DataDictionary";
 				groupMembers[groupId] = new List<string>();
 				var date = DateTime.Parse(record["StartDate"]);
+				var startDate = date;
 				var offset = -1 * int.Parse(record["PostPone"]);
 				var frequency = record["Frequency"];
 				var counter = 0;
@@ -249,23 +250,23 @@ namespace RecurringRecords
 						// AddMonths clamps to the month's last day, but each occurrence is counted
 						// from StartDate, so a day-31 start falls to 30 or 28 only in shorter
 						// months.
-						date = DateTime.Parse(record["StartDate"]).AddMonths(counter);
+						date = startDate.AddMonths(counter);
 					}
 					else if (frequency == "Bi-Monthly")
 					{
-						date = DateTime.Parse(record["StartDate"]).AddMonths(2 * counter);
+						date = startDate.AddMonths(2 * counter);
 					}
 					else if (frequency == "Quarterly")
 					{
-						date = DateTime.Parse(record["StartDate"]).AddMonths(3 * counter);
+						date = startDate.AddMonths(3 * counter);
 					}
 					else if (frequency == "Half Yearly")
 					{
-						date = DateTime.Parse(record["StartDate"]).AddMonths(6 * counter);
+						date = startDate.AddMonths(6 * counter);
 					}
 					else if (frequency == "Yearly")
 					{
-						date = DateTime.Parse(record["StartDate"]).AddMonths(12 * counter);
+						date = startDate.AddMonths(12 * counter);
 					}
 				}
 				// The stored EndDate becomes the first date past the last occurrence, not the
