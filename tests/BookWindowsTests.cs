@@ -539,6 +539,9 @@ namespace Tests
 
 			Assert.Equal(new[] { "FormFlowBill" }, Answer(bill.PerformClick));
 			Assert.Equal(new[] { "FormFlowStatement" }, Answer(statement.PerformClick));
+			// With no unit selected there is no statement to open.
+			Get<DataGridView>(book, "DetailGrid").ClearSelection();
+			Assert.Empty(Answer(statement.PerformClick));
 
 			FormChild.DoFundaSelectWithName(Get<DataGridView>(book, "DetailGrid"), "Bolt Co");
 			List<string> refused = Answer(bill.PerformClick);

@@ -31,12 +31,11 @@ namespace IxneRen
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OpenStatement(object sender, EventArgs e)
         {
-            if (GetRowCount(GetGridRows(SummaryGrid)) == 0)
+            if (GetRowCount(GetGridRows(SummaryGrid)) == 0 || DetailGrid.SelectedRows.Count == 0)
             {
                 return;
             }
-            // The statement value is read from the selected detail row. The guard above checks
-            // only the summary grid.
+            // The statement value is read from the selected detail row.
             ShowDialogResult(new FormFlowStatement(GetCellValue(GetCellByName(GetRowCells(GetSelectedRowAt(GetSelectedRows(DetailGrid), 0)), ResourceStrings.StringTable.GetString(12384))).ToString()));
         }
 
