@@ -92,10 +92,13 @@ namespace IxneRen
             // corner, then comes back on so the panel's scroll range fits the new picture size.
             this.panel_loading.AutoScroll = false;
             this.pictureBox_image.SizeMode = PictureBoxSizeMode.AutoSize;
-            // Image.FromStream needs its stream open for the image's whole life, yet the stream is
-            // closed straight after, so later redraws of a large or multi-frame picture may fail.
+            // Image.FromStream needs its stream open for the image's whole life, so the picture
+            // is read from a copy in memory and the file itself is closed straight after.
             FileStream img = new FileStream(this._picServerPath, FileMode.Open, FileAccess.Read);
-            this.pictureBox_image.Image = Image.FromStream(img);
+            MemoryStream picture = new MemoryStream();
+            img.CopyTo(picture);
+            picture.Position = 0;
+            this.pictureBox_image.Image = Image.FromStream(picture);
             img.Close();
             img.Dispose();
             this.pictureBox_image.Location = new Point(0, 0);
