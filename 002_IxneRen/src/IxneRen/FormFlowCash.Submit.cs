@@ -289,8 +289,9 @@ namespace IxneRen
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void UpdateEmailField(object sender, EventArgs e)
         {
-            // Throws if DirectionCombo has no selected value.
-            ApplyFeeCheck.Text = DirectionCombo.SelectedValue.ToString();
+            // With no unit selected the label keeps its text, as in UpdateEmailFieldSafely.
+            if (DirectionCombo.SelectedValue != null)
+                ApplyFeeCheck.Text = DirectionCombo.SelectedValue.ToString();
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -97,7 +97,9 @@ namespace IxneRen
 
         private void UpdateEmailFromUnit(object sender, EventArgs e)
         {
-            checkBoxEmail.Text = comboBoxUnit.SelectedValue.ToString();
+            // With no unit selected the label keeps its text, as in UpdateEmailIfPending.
+            if (comboBoxUnit.SelectedValue != null)
+                checkBoxEmail.Text = comboBoxUnit.SelectedValue.ToString();
         }
 
         private void UpdateEmailIfPending(object sender, EventArgs e)
